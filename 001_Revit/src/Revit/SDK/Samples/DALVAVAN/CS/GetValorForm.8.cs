@@ -1,0 +1,530 @@
+namespace Revit.SDK.Samples.DALVAVAN.CS {
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+
+    public partial class GetValorForm : Form {
+        // Methods
+        private void ApplyFieldActions(int fieldIndex, string actions, TextBox box) {
+            // Nothing runs again while the text still equals the last value stored for this field.
+            // Index 0 is never skipped.
+            if (fieldIndex > 0 && (this.ave.m_LastValEdt != null) && (fieldIndex < this.ave.m_LastValEdt.Count) && box.Text.Equals(this.ave.m_LastValEdt[fieldIndex])) {
+                return;
+            }
+
+            // Split the script into steps using the "<XReplaceBy>" marker. A null or empty result
+            // means there is nothing to apply.
+            List<string> steps = global::A.a.bdn(actions, "<XReplaceBy>");
+            if ((steps == null) || (steps.Count == 0)) {
+                return;
+            }
+            // A leading "|" step is dropped and defers the rest of the list: the remaining steps
+            // run only once m_iniciou is set.
+            if (steps[0].Equals("|")) {
+                steps.RemoveAt(0);
+                if (!this.ave.m_iniciou) {
+                    return;
+                }
+            }
+            if (this.ave.m_LastValEdt == null) {
+                this.ave.m_LastValEdt = new List<string>();
+            }
+            // Pad the list so that m_LastValEdt[fieldIndex] is valid. The handlers pass 1 to 25,
+            // so a list of at least 26 entries results and slot 0 goes unused by them.
+            while (this.ave.m_LastValEdt.Count <= fieldIndex) {
+                this.ave.m_LastValEdt.Add("");
+            }
+            foreach (string step in steps) {
+                if ((step.Length > 9) && step.Substring(0, 9).ToUpper().Equals("VALORLISTA:")) {
+                    this.ave.m_LastValEdt[fieldIndex] = step.Substring(9);
+                    box.Text = step.Substring(9);
+                }
+                else if ((step.Length > 4) && step.Substring(0, 4).ToUpper().Equals("MOD:")) {
+                    // Caps the field at the limit given after "MOD:". For example, "MOD:10" with
+                    // "12.5" in the box writes the formatted 10. A blank box is left alone.
+                    double limit = global::A.a.J(step.Substring(4));
+                    double current = global::A.a.J(box.Text);
+                    if ((box.Text.Trim() != "") && (current > limit)) {
+                        string limitText = global::A.a.A(limit, 8, true);
+                        // The limit is stored before the box is written. If that assignment
+                        // re-enters this method through the box's change handler, the check at the
+                        // top sees equal text and returns, so the step does not run twice.
+                        this.ave.m_LastValEdt[fieldIndex] = limitText;
+                        box.Text = limitText;
+                    }
+                }
+                else if ((step.Length > 7) && step.Substring(0, 7).ToUpper().Equals("RESULT:")) {
+                    // The suffix is stored before the box is written, for the same reason.
+                    // Otherwise a re-entrant call would append it again, e.g. "5" becoming "5 m m"
+                    // for "RESULT: m".
+                    this.ave.m_LastValEdt[fieldIndex] = box.Text + step.Substring(7);
+                    box.Text = box.Text + step.Substring(7);
+                }
+                else if (step.Equals("<<És árvore?>>")) {
+                    int firstCount = global::A.a.j(avr.Text);
+                    int secondCount = global::A.a.j(avv.Text);
+                    // awa is enabled only when both avr and avv hold counts greater than 1.
+                    awa.Enabled = (firstCount > 1) && (secondCount > 1);
+                }
+                else if (step.Equals("<<Texto em branco?>>")) {
+                    this.a();
+                }
+                else if ((step.Length >= 19) && step.Substring(0, 17).ToUpper().Equals("D-<<LISTACIDADES:")) {
+                    // The box text is read as an index into this field's list. A null or empty
+                    // list, or an index outside 0..Count-1, copies nothing.
+                    int listIndex = global::A.a.j(box.Text.Trim());
+                    List<string> list = null;
+                    // Field N uses m_lstNN. Any index outside 1 to 25 leaves the list null, and
+                    // the step does nothing.
+                    if (fieldIndex == 1) {
+                        list = this.ave.m_lst01;
+                    }
+                    if (fieldIndex == 2) {
+                        list = this.ave.m_lst02;
+                    }
+                    if (fieldIndex == 3) {
+                        list = this.ave.m_lst03;
+                    }
+                    if (fieldIndex == 4) {
+                        list = this.ave.m_lst04;
+                    }
+                    if (fieldIndex == 5) {
+                        list = this.ave.m_lst05;
+                    }
+                    if (fieldIndex == 6) {
+                        list = this.ave.m_lst06;
+                    }
+                    if (fieldIndex == 7) {
+                        list = this.ave.m_lst07;
+                    }
+                    if (fieldIndex == 8) {
+                        list = this.ave.m_lst08;
+                    }
+                    if (fieldIndex == 9) {
+                        list = this.ave.m_lst09;
+                    }
+                    if (fieldIndex == 10) {
+                        list = this.ave.m_lst10;
+                    }
+                    if (fieldIndex == 11) {
+                        list = this.ave.m_lst11;
+                    }
+                    if (fieldIndex == 12) {
+                        list = this.ave.m_lst12;
+                    }
+                    if (fieldIndex == 13) {
+                        list = this.ave.m_lst13;
+                    }
+                    if (fieldIndex == 14) {
+                        list = this.ave.m_lst14;
+                    }
+                    if (fieldIndex == 15) {
+                        list = this.ave.m_lst15;
+                    }
+                    if (fieldIndex == 16) {
+                        list = this.ave.m_lst16;
+                    }
+                    if (fieldIndex == 17) {
+                        list = this.ave.m_lst17;
+                    }
+                    if (fieldIndex == 18) {
+                        list = this.ave.m_lst18;
+                    }
+                    if (fieldIndex == 19) {
+                        list = this.ave.m_lst19;
+                    }
+                    if (fieldIndex == 20) {
+                        list = this.ave.m_lst20;
+                    }
+                    if (fieldIndex == 21) {
+                        list = this.ave.m_lst21;
+                    }
+                    if (fieldIndex == 22) {
+                        list = this.ave.m_lst22;
+                    }
+                    if (fieldIndex == 23) {
+                        list = this.ave.m_lst23;
+                    }
+                    if (fieldIndex == 24) {
+                        list = this.ave.m_lst24;
+                    }
+                    if (fieldIndex == 25) {
+                        list = this.ave.m_lst25;
+                    }
+                    if (((list != null) && (list.Count > 0)) && ((listIndex >= 0) && (listIndex < list.Count))) {
+                        if (step.Substring(17, 2).Equals("1>>")) {
+                            avn.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("2>>")) {
+                            avr.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("3>>")) {
+                            avv.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("4>>")) {
+                            avz.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("5>>")) {
+                            awd.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("6>>")) {
+                            awh.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("7>>")) {
+                            awl.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("8>>")) {
+                            awp.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("9>>")) {
+                            awt.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("10>")) {
+                            awx.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("11>")) {
+                            axb.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("12>")) {
+                            ayc.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("13>")) {
+                            ayi.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("14>")) {
+                            ayo.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("15>")) {
+                            ayu.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("16>")) {
+                            aza.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("17>")) {
+                            azg.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("18>")) {
+                            azm.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("19>")) {
+                            azs.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("20>")) {
+                            bbc.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("21>")) {
+                            azy.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("22>")) {
+                            bae.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("23>")) {
+                            bak.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("24>")) {
+                            baq.Text = list[listIndex];
+                        }
+                        if (step.Substring(17, 2).Equals("25>")) {
+                            baw.Text = list[listIndex];
+                        }
+                    }
+                }
+                else if ((step.Length > 0) && (box.Text.Trim().Length > 0)) {
+                    try {
+                        string text = box.Text.Trim();
+                        // Only the last character is normalised here. Either decimal separator
+                        // ("." or Cs()) becomes ".", and anything else becomes "".
+                        string lastChar = text.Substring(text.Length - 1);
+                        if (lastChar == asa.auj.Cs()) {
+                            lastChar = ".";
+                        }
+                        if (lastChar != ".") {
+                            lastChar = "";
+                        }
+                        if (step == "<<Mais>>" || step == "<<+Mais>>" || step == "<<+Zero>>" || step == "<<-Zero>>" || step == "<<Menos>>") {
+                            // Text such as "12." (a whole number followed only by the separator)
+                            // is left as typed, so the separator is not lost before the fraction
+                            // digits are entered.
+                            if ((lastChar == ".") && (text.Length > 1)) {
+                                if (text.Substring(0, text.Length - 1) == global::A.a.j(text.Substring(0, text.Length - 1)).ToString()) {
+                                    return;
+                                }
+                            }
+                            // Decimal text ending in '0', such as "1.50" or "2.0", is left as
+                            // typed. Reformatting it here would drop the zero before the next
+                            // digit is entered.
+                            if (text.Contains(".") || text.Contains(asa.auj.Cs())) {
+                                if (text[text.Length - 1] == '0') {
+                                    return;
+                                }
+                            }
+                            double number = global::A.a.J(text);
+                            // "<<+Mais>>" forces a positive value: 0 or -2 becomes 0.1. "<<Mais>>"
+                            // only reformats the parsed number.
+                            if (step == "<<+Mais>>") {
+                                if (number <= 0) {
+                                    number = 0.1;
+                                }
+                            }
+                            else if (step == "<<+Zero>>") {
+                                if (number >= 0) {
+                                    number = -0.1;
+                                }
+                            }
+                            else if (step == "<<-Zero>>") {
+                                // Clamp at 0 from below, e.g. -3 becomes 0 and 4.5 stays 4.5.
+                                number = Math.Max(0, number);
+                            }
+                            else if (step == "<<Menos>>") {
+                                // Clamp at 0 from above, e.g. 4.5 becomes 0 and -3 stays -3.
+                                number = Math.Min(0, number);
+                            }
+                            box.Text = global::A.a.A(number, false, 1d, 8, true);
+                        }
+                        else if (step == "<<+>>" || step == asa.auj.DZ() || step == asa.auj.Dz() || step == "<<-Inteiro>>" || step == "<<-Zero+1>>") {
+                            // The integer rules rewrite the text from the parsed integer. "<<+>>"
+                            // gives at least 1, "<<-Inteiro>>" at least 0, "<<-Zero+1>>" at most 0
+                            // and DZ() at most -1. Dz() keeps the parsed value and only rewrites
+                            // it.
+                            int integer = global::A.a.j(text);
+                            if (step == "<<+>>") {
+                                // For example, 0 or -5 becomes 1.
+                                integer = Math.Max(1, integer);
+                            }
+                            else if (step == "<<-Inteiro>>") {
+                                integer = Math.Max(0, integer);
+                            }
+                            else if (step == "<<-Zero+1>>") {
+                                integer = Math.Min(0, integer);
+                            }
+                            else if (step == asa.auj.DZ()) {
+                                // For example, 0 or 7 becomes -1.
+                                integer = Math.Min(-1, integer);
+                            }
+                            box.Text = integer.ToString();
+                        }
+                    }
+                    catch (Exception) {
+                        if (step == "<<+Mais>>" || step == "<<+>>") {
+                            box.Text = asa.auj.ab();
+                        }
+                        else if (step == "<<+Zero>>" || step == asa.auj.DZ()) {
+                            box.Text = asa.auj.dB();
+                        }
+                        else {
+                            box.Text = asa.auj.d();
+                        }
+                    }
+                }
+            }
+            // The final text is stored so that a later change with the same text returns at the
+            // top without re-applying the steps.
+            this.ave.m_LastValEdt[fieldIndex] = box.Text;
+        }
+
+        private void Field01Action(object sender, EventArgs e) {
+            A(1, this.ave.m_act01);
+        }
+
+        private void Field02Action(object sender, EventArgs e) {
+            A(2, this.ave.m_act02);
+        }
+
+        private void Field03Action(object sender, EventArgs e) {
+            A(3, this.ave.m_act03);
+        }
+
+        private void Field04Action(object sender, EventArgs e) {
+            A(4, this.ave.m_act04);
+        }
+
+        private void Field05Action(object sender, EventArgs e) {
+            A(5, this.ave.m_act05);
+        }
+
+        private void Field06Action(object sender, EventArgs e) {
+            A(6, this.ave.m_act06);
+        }
+
+        private void Field07Action(object sender, EventArgs e) {
+            A(7, this.ave.m_act07);
+        }
+
+        private void Field08Action(object sender, EventArgs e) {
+            A(8, this.ave.m_act08);
+        }
+
+        private void Field09Action(object sender, EventArgs e) {
+            A(9, this.ave.m_act09);
+        }
+
+        private void Field10Action(object sender, EventArgs e) {
+            A(10, this.ave.m_act10);
+        }
+
+        private void Field11Action(object sender, EventArgs e) {
+            A(11, this.ave.m_act11);
+        }
+
+        private void Field12Action(object sender, EventArgs e) {
+            A(12, this.ave.m_act12);
+        }
+
+        private void Field13Action(object sender, EventArgs e) {
+            A(13, this.ave.m_act13);
+        }
+
+        private void Field14Action(object sender, EventArgs e) {
+            A(14, this.ave.m_act14);
+        }
+
+        private void Field15Action(object sender, EventArgs e) {
+            A(15, this.ave.m_act15);
+        }
+
+        private void Field16Action(object sender, EventArgs e) {
+            A(16, this.ave.m_act16);
+        }
+
+        private void Field17Action(object sender, EventArgs e) {
+            A(17, this.ave.m_act17);
+        }
+
+        private void Field18Action(object sender, EventArgs e) {
+            A(18, this.ave.m_act18);
+        }
+
+        private void Field19Action(object sender, EventArgs e) {
+            A(19, this.ave.m_act19);
+        }
+
+        private void Field20Action(object sender, EventArgs e) {
+            A(20, this.ave.m_act20);
+        }
+
+        private void Field21Action(object sender, EventArgs e) {
+            A(21, this.ave.m_act21);
+        }
+
+        private void Field22Action(object sender, EventArgs e) {
+            A(22, this.ave.m_act22);
+        }
+
+        private void Field23Action(object sender, EventArgs e) {
+            A(23, this.ave.m_act23);
+        }
+
+        private void Field24Action(object sender, EventArgs e) {
+            A(24, this.ave.m_act24);
+        }
+
+        private void Field25Action(object sender, EventArgs e) {
+            A(25, this.ave.m_act25);
+        }
+
+        /// <summary>
+        /// Each box handler passes its field number, that field's m_actNN script and its own box.
+        /// The number has to agree with m_lstNN and with the box that the list-copy step uses for
+        /// the same number; field 20 is bbc and field 21 is azy.
+        /// </summary>
+        private void Field01BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(1, this.ave.m_act01, avn);
+        }
+
+        private void Field02BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(2, this.ave.m_act02, avr);
+        }
+
+        private void Field03BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(3, this.ave.m_act03, avv);
+        }
+
+        private void Field04BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(4, this.ave.m_act04, avz);
+        }
+
+        private void Field05BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(5, this.ave.m_act05, awd);
+        }
+
+        private void Field06BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(6, this.ave.m_act06, awh);
+        }
+
+        private void Field07BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(7, this.ave.m_act07, awl);
+        }
+
+        private void Field08BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(8, this.ave.m_act08, awp);
+        }
+
+        private void Field09BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(9, this.ave.m_act09, awt);
+        }
+
+        private void Field10BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(10, this.ave.m_act10, awx);
+        }
+
+        private void Field11BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(11, this.ave.m_act11, axb);
+        }
+
+        private void Field12BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(12, this.ave.m_act12, ayc);
+        }
+
+        private void Field13BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(13, this.ave.m_act13, ayi);
+        }
+
+        private void Field14BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(14, this.ave.m_act14, ayo);
+        }
+
+        private void Field15BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(15, this.ave.m_act15, ayu);
+        }
+
+        private void Field16BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(16, this.ave.m_act16, aza);
+        }
+
+        private void Field17BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(17, this.ave.m_act17, azg);
+        }
+
+        private void Field18BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(18, this.ave.m_act18, azm);
+        }
+
+        private void Field19BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(19, this.ave.m_act19, azs);
+        }
+
+        private void Field20BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(20, this.ave.m_act20, bbc);
+        }
+
+        private void Field21BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(21, this.ave.m_act21, azy);
+        }
+
+        private void Field22BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(22, this.ave.m_act22, bae);
+        }
+
+        private void Field23BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(23, this.ave.m_act23, bak);
+        }
+
+        private void Field24BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(24, this.ave.m_act24, baq);
+        }
+
+        private void Field25BoxAction(object sender, EventArgs e) {
+            ApplyFieldActions(25, this.ave.m_act25, baw);
+        }
+    }
+}

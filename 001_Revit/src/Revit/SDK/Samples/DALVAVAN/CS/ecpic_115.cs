@@ -1,0 +1,63 @@
+namespace Revit.SDK.Samples.DALVAVAN.CS
+{
+    using Autodesk.Revit.Attributes;
+    using Autodesk.Revit.DB;
+    using Autodesk.Revit.UI;
+
+    using ECPicDetailSV;
+    /// <summary>
+    /// Implements the Revit add-in interface IExternalCommand
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
+    [Journaling(JournalingMode.UsingCommandData)]
+    public class ecpic_115 : IExternalCommand
+    {
+        /// <summary>
+        /// Implement this method as an external command for Revit.
+        /// </summary>
+        /// <param name="commandData">An object that is passed to the external application 
+        /// which contains data related to the command, 
+        /// such as the application object and active view.</param>
+        /// <param name="message">A message that can be set by the external application 
+        /// which will be displayed if a failure or cancellation is returned by 
+        /// the external application.</param>
+        /// <param name="elements">A set of elements to which the external application 
+        /// can add elements that are to be highlighted in case of failure or cancellation.</param>
+        /// <returns>Return the status of the external command. 
+        /// A result of Succeeded means that the API external method functioned as expected. 
+        /// Cancelled can be used to signify that the user cancelled the external operation 
+        /// at some point. Failure should be returned if the application is unable to proceed with 
+        /// the operation.</returns>
+        public Result Execute(
+      ExternalCommandData commandData,
+      ref string message,
+      ElementSet elements)
+        {
+            // ActiveUIDocument is null when no project is open, so it is stored first and tested
+            // before anything else reads the shared state. The field keeps its value after this
+            // command ends, so the null check must stay right after the assignment.
+            PIC_V.V.Doc = commandData.Application.ActiveUIDocument;
+            // ne neu ko mo dc file
+            if (PIC_V.V.Doc == null)
+            {
+                // So this is how to show messageboxes in Revit
+                TaskDialog.Show(asa.auj.ak(), asa.auj.jM());
+                // Succeeded rather than Cancelled or Failed is returned, so Revit shows only the
+                // notice and no error of its own, and message stays unset.
+                return Result.Succeeded;
+            }
+            // App and UiApp are set only after a document is confirmed. On the early return they
+            // keep whatever an earlier command left in them.
+            PIC_V.V.App = commandData.Application.Application;
+            // Revit UIApplication, nen gan UIApped
+            PIC_V.V.UiApp = commandData.Application;
+            // All three shared fields must be set before this call, since the tool reads them from
+            // PIC_V.V and not from commandData.
+            A.B.I();
+            return Result.Succeeded;
+        }
+
+       
+    }
+}
