@@ -43,7 +43,7 @@ namespace SPDA_Risco_PIC
             // Tabs and actions stay disabled while the report is built. They are re-enabled at the
             // end of the method.
             mainTabs.Enabled = false;
-            actionPanel.Enabled = false;
+            mainMenu.Enabled = false;
             linhas = new List<string>();
             double lado1 = ReadNumber(projectSetting7);
             double lado2 = ReadNumber(projectSetting8);
@@ -692,7 +692,7 @@ namespace SPDA_Risco_PIC
                     zoneCheckList14.SelectedIndex = 0;
                 }
 
-                List<string> arrB11 = CollectSelectedValues(zoneListB11, zoneGroupB11, 1);
+                List<string> arrB11 = CollectSelectedValues(zoneListB11, zoneGroup11, 1);
                 double valB11 = str_to_num(arrB11[arrB11.Count - 1]);
                 string strB11 = arrB11[arrB11.Count - 1];
                 arrB11[arrB11.Count - 1] = StringTable.GetString280() + arrB11[arrB11.Count - 1];
@@ -704,7 +704,7 @@ namespace SPDA_Risco_PIC
                 arr12[arr12.Count - 1] = StringTable.GetString281() + arr12[arr12.Count - 1];
                 idxItem++;
                 linhas.AddRange(BuildReportLines(idxRelat, new List<int>() { idxCart, idxItem }, arr12));
-                List<string> arrC13 = CollectSelectedValues(zoneListC13, zoneGroupC13, 1);
+                List<string> arrC13 = CollectSelectedValues(zoneListC13, zoneGroup13, 1);
                 double valC13 = str_to_num(arrC13[arrC13.Count - 1]);
                 string strC13 = arrC13[arrC13.Count - 1];
                 arrC13[arrC13.Count - 1] = StringTable.GetString282() + arrC13[arrC13.Count - 1];
@@ -924,13 +924,13 @@ namespace SPDA_Risco_PIC
                 idxItem++;
                 linhas.AddRange(BuildReportLines(idxRelat, new List<int>() { idxCart, idxItem }, subOrd));
 
-                List<string> arrD15 = CollectSelectedValues(zoneListD15, zoneGroupD15, 1);
+                List<string> arrD15 = CollectSelectedValues(zoneListD15, zoneGroup15, 1);
                 double valD15 = str_to_num(arrD15[arrD15.Count - 1]);
                 string strD15 = arrD15[arrD15.Count - 1];
                 arrD15[arrD15.Count - 1] = StringTable.GetString338() + arrD15[arrD15.Count - 1];
                 idxItem++;
                 linhas.AddRange(BuildReportLines(idxRelat, new List<int>() { idxCart, idxItem }, arrD15));
-                List<string> arrE16 = CollectSelectedValues(zoneListE16, zoneGroupE16, 1);
+                List<string> arrE16 = CollectSelectedValues(zoneListE16, zoneGroup16, 1);
                 double valE16 = str_to_num(arrE16[arrE16.Count - 1]);
                 string strE16 = arrE16[arrE16.Count - 1];
                 arrE16[arrE16.Count - 1] = StringTable.GetString339() + arrE16[arrE16.Count - 1];
@@ -942,13 +942,13 @@ namespace SPDA_Risco_PIC
                 arr17[arr17.Count - 1] = StringTable.GetString340() + arr17[arr17.Count - 1];
                 idxItem++;
                 linhas.AddRange(BuildReportLines(idxRelat, new List<int>() { idxCart, idxItem }, arr17));
-                List<string> arrG18 = CollectSelectedValues(zoneListG18, zoneGroupG18, 1);
+                List<string> arrG18 = CollectSelectedValues(zoneListG18, zoneGroup18, 1);
                 double valG18 = str_to_num(arrG18[arrG18.Count - 1]);
                 string strG18 = arrG18[arrG18.Count - 1];
                 arrG18[arrG18.Count - 1] = StringTable.GetString341() + arrG18[arrG18.Count - 1];
                 idxItem++;
                 linhas.AddRange(BuildReportLines(idxRelat, new List<int>() { idxCart, idxItem }, arrG18));
-                List<string> arrF19 = CollectSelectedValues(zoneListF19, zoneGroupF19, 1);
+                List<string> arrF19 = CollectSelectedValues(zoneListF19, zoneGroup19, 1);
                 double valF19 = str_to_num(arrF19[arrF19.Count - 1]);
                 string strF19 = arrF19[arrF19.Count - 1];
                 arrF19[arrF19.Count - 1] = StringTable.GetString342() + arrF19[arrF19.Count - 1];
@@ -986,11 +986,11 @@ namespace SPDA_Risco_PIC
 
                 if (zoneLosses[0])
                 {
-                    List<string> arrI20 = CollectSelectedValues(zoneListI20, zoneGroupI20, 1);
+                    List<string> arrI20 = CollectSelectedValues(zoneListI20, zoneGroup20, 1);
                     factorT = str_to_num(arrI20[arrI20.Count - 1]);
                     sFactorT = arrI20[arrI20.Count - 1];
                     arrI20[arrI20.Count - 1] = StringTable.GetString347() + arrI20[arrI20.Count - 1];
-                    List<string> arrH21 = CollectSelectedValues(zoneListH21, zoneGroupH21, 1);
+                    List<string> arrH21 = CollectSelectedValues(zoneListH21, zoneGroup21, 1);
                     factorU = str_to_num(arrH21[arrH21.Count - 1]);
                     sFactorU = arrH21[arrH21.Count - 1];
                     arrH21[arrH21.Count - 1] = StringTable.GetString348() + arrH21[arrH21.Count - 1];
@@ -1110,11 +1110,11 @@ namespace SPDA_Risco_PIC
                 }
                 if (zoneLosses[1])
                 {
-                    List<string> arrN22 = CollectSelectedValues(zoneListN22, zoneGroupN22, 1);
+                    List<string> arrN22 = CollectSelectedValues(zoneListN22, zoneGroup22, 1);
                     l2FactorT = str_to_num(arrN22[arrN22.Count - 1]);
                     sL2FactorT = arrN22[arrN22.Count - 1];
                     arrN22[arrN22.Count - 1] = StringTable.GetString378() + arrN22[arrN22.Count - 1];
-                    List<string> arrM23 = CollectSelectedValues(zoneListM23, zoneGroupM23, 1);
+                    List<string> arrM23 = CollectSelectedValues(zoneListM23, zoneGroup23, 1);
                     l2FactorU = str_to_num(arrM23[arrM23.Count - 1]);
                     sL2FactorU = arrM23[arrM23.Count - 1];
                     arrM23[arrM23.Count - 1] = StringTable.GetString379() + arrM23[arrM23.Count - 1];
@@ -1172,7 +1172,7 @@ namespace SPDA_Risco_PIC
                     // belongs to the zone that was visible before the loop.
                     dA = Math.Max(str_to_num(zoneSetting25.Text), str_to_num(zoneSetting31.Text));
                     // The L3 factor is read from the same control pair as the L2 factor.
-                    List<string> arrL3 = CollectSelectedValues(zoneListN22, zoneGroupN22, 1);
+                    List<string> arrL3 = CollectSelectedValues(zoneListN22, zoneGroup22, 1);
                     l3FactorT = str_to_num(arrL3[arrL3.Count - 1]);
                     sL3FactorT = arrL3[arrL3.Count - 1];
                     arrL3[arrL3.Count - 1] = StringTable.GetString390() + arrL3[arrL3.Count - 1];
@@ -1219,15 +1219,15 @@ namespace SPDA_Risco_PIC
                     dA = Math.Max(str_to_num(zoneSetting25.Text), str_to_num(zoneSetting31.Text));
                     l4Setting32 = str_to_num(zoneSetting32.Text);
                     l4FactorS = 0.01;
-                    List<string> arrK33 = CollectSelectedValues(zoneListK33, zoneGroupK33, 1);
+                    List<string> arrK33 = CollectSelectedValues(zoneListK33, zoneGroup33, 1);
                     l4FactorT = str_to_num(arrK33[arrK33.Count - 1]);
                     sL4FactorT = arrK33[arrK33.Count - 1];
                     arrK33[arrK33.Count - 1] = StringTable.GetString402() + arrK33[arrK33.Count - 1];
-                    List<string> arrO34 = CollectSelectedValues(zoneListO34, zoneGroupO34, 1);
+                    List<string> arrO34 = CollectSelectedValues(zoneListO34, zoneGroup34, 1);
                     l4FactorU = str_to_num(arrO34[arrO34.Count - 1]);
                     sL4FactorU = arrO34[arrO34.Count - 1];
                     arrO34[arrO34.Count - 1] = StringTable.GetString403() + arrO34[arrO34.Count - 1];
-                    List<string> arrJ35 = CollectSelectedValues(zoneListJ35, zoneGroupJ35, 1);
+                    List<string> arrJ35 = CollectSelectedValues(zoneListJ35, zoneGroup35, 1);
                     double l4FactorV = str_to_num(arrJ35[arrJ35.Count - 1]);
                     sL4FactorV = arrJ35[arrJ35.Count - 1];
                     arrJ35[arrJ35.Count - 1] = StringTable.GetString404() + arrJ35[arrJ35.Count - 1];
@@ -1993,7 +1993,7 @@ namespace SPDA_Risco_PIC
             ReportText.SelectionLength = 0;
             ReportText.ScrollToCaret();
 
-            actionPanel.Enabled = true;
+            mainMenu.Enabled = true;
             mainTabs.Enabled = true;
             // The save and project buttons are enabled here, even if they were disabled before the
             // report was built.

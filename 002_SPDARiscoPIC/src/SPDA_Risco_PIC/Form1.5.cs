@@ -22,23 +22,23 @@ namespace SPDA_Risco_PIC
 				this.mainTabs.SelectedIndex = 8;
 				// The derived defaults below are written only when the box reads zero, so values
 				// the user typed survive reopening the page.
-				flag = (this.str_to_num(this.PrimaryValueBox.Text) == 0.0);
+				flag = (str_to_num(this.PrimaryValueBox.Text) == 0.0);
 				if (flag)
 				{
 					// Default area is length × width. For example, 10 × 20 gives 200.00.
-					this.PrimaryValueBox.Text = this.num_to_str(this.str_to_num(this.LengthBox.Text) * this.str_to_num(this.WidthBox.Text), 2, true);
+					this.PrimaryValueBox.Text = num_to_str(str_to_num(this.LengthBox.Text) * str_to_num(this.WidthBox.Text), 2, true);
 				}
-				flag = (this.str_to_num(this.SecondaryValueBox.Text) == 0.0);
+				flag = (str_to_num(this.SecondaryValueBox.Text) == 0.0);
 				if (flag)
 				{
 					// Default perimeter is 2 × (length + width). For example, 10 and 20 give
 					// 60.00.
-					this.SecondaryValueBox.Text = this.num_to_str((this.str_to_num(this.LengthBox.Text) + this.str_to_num(this.WidthBox.Text)) * 2.0, 2, true);
+					this.SecondaryValueBox.Text = num_to_str((str_to_num(this.LengthBox.Text) + str_to_num(this.WidthBox.Text)) * 2.0, 2, true);
 				}
-				this.DistanceBox.Text = this.num_to_str(this.str_to_num(this.HeightBox.Text), 2, true);
+				this.DistanceBox.Text = num_to_str(str_to_num(this.HeightBox.Text), 2, true);
 				// Any conductor value below 4 is replaced by the stored default before the counts
 				// are computed.
-				flag = (this.str_to_num(this.ConductorTypeBox.Text) < 4.0);
+				flag = (str_to_num(this.ConductorTypeBox.Text) < 4.0);
 				if (flag)
 				{
 					this.ConductorTypeBox.Text = Strings.StringTable.GetString581();
@@ -60,24 +60,24 @@ namespace SPDA_Risco_PIC
 				{
 					this.ProtectionLevelList.SelectedIndex = 1;
 				}
-				flag = (this.str_to_num(this.SecondDimensionBox.Text) == 0.0);
+				flag = (str_to_num(this.SecondDimensionBox.Text) == 0.0);
 				if (flag)
 				{
 					this.SecondDimensionBox.Text = Strings.StringTable.GetString582();
 				}
-				flag = (this.str_to_num(this.FirstDimensionBox.Text) == 0.0);
+				flag = (str_to_num(this.FirstDimensionBox.Text) == 0.0);
 				if (flag)
 				{
 					this.FirstDimensionBox.Text = Strings.StringTable.GetString583();
 				}
 				// Divides the secondary value by 2π. For example, 62.83 gives 10.00. This must run
 				// before UpdateProtectionGeometry, which reads angleBox into ReferenceLength.
-				this.angleBox.Text = this.num_to_str(this.str_to_num(this.SecondaryValueBox.Text) / 6.2831853071795862, 2, true);
+				this.angleBox.Text = num_to_str(str_to_num(this.SecondaryValueBox.Text) / 6.2831853071795862, 2, true);
 				this.UpdateProtectionGeometry(Strings.StringTable.GetString4());
 				// Each class list is loaded from its data file. An empty or missing file falls
 				// back to the built-in list. Loaded lines have one stored token replaced before
 				// display.
-				List<string> list = this.ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString584(), true);
+				List<string> list = ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString584(), true);
 				flag = (list == null || list.Count == 0);
 				if (flag)
 				{
@@ -114,7 +114,7 @@ namespace SPDA_Risco_PIC
 				}
 				this.FirstClassList.Items.Clear();
 				this.FirstClassList.Items.AddRange(list.ToArray());
-				list = this.ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString607(), true);
+				list = ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString607(), true);
 				flag = (list == null || list.Count == 0);
 				if (flag)
 				{
@@ -151,7 +151,7 @@ namespace SPDA_Risco_PIC
 				}
 				this.ThirdClassList.Items.Clear();
 				this.ThirdClassList.Items.AddRange(list.ToArray());
-				list = this.ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString608(), true);
+				list = ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString608(), true);
 				flag = (list == null || list.Count == 0);
 				if (flag)
 				{
@@ -183,7 +183,7 @@ namespace SPDA_Risco_PIC
 				}
 				this.SecondClassList.Items.Clear();
 				this.SecondClassList.Items.AddRange(list.ToArray());
-				list = this.ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString624(), true);
+				list = ReadDatFile(Form1.pasta_pe + Strings.StringTable.GetString624(), true);
 				// At least three lines are required because the loop below indexes lines 0 to 2
 				// directly, one per list box.
 				flag = (list == null || list.Count < 3);
@@ -201,7 +201,7 @@ namespace SPDA_Risco_PIC
 					// Each line holds the selected item indexes joined by the separator, as
 					// written by SaveClassSelections. An index is selected only if its text
 					// appears among the tokens.
-					List<string> list2 = this.str_to_list(list[m], Strings.StringTable.GetString35());
+					List<string> list2 = str_to_list(list[m], Strings.StringTable.GetString35());
 					// Line 0 belongs to FirstClassList, line 1 to SecondClassList and line 2 to
 					// ThirdClassList. The files are saved in a different order, but
 					// SaveClassSelections writes in this same order.
@@ -244,12 +244,12 @@ namespace SPDA_Risco_PIC
 			int method = this.MethodComboBox.SelectedIndex;
 			List<double> list2 = new List<double>
 			{
-				this.str_to_num(this.PrimaryValueBox.Text),
-				this.str_to_num(this.SecondaryValueBox.Text),
-				this.str_to_num(this.DistanceBox.Text),
+				str_to_num(this.PrimaryValueBox.Text),
+				str_to_num(this.SecondaryValueBox.Text),
+				str_to_num(this.DistanceBox.Text),
 				list[method]
 			};
-			double num = this.str_to_num(this.ConductorTypeBox.Text);
+			double num = str_to_num(this.ConductorTypeBox.Text);
 			// Slots 0 and 2 stay zero. Slot 1 is distance/spacing + conductor value and slot 3 is
 			// secondary/spacing + conductor value. For example, 60 / 20 + 4 = 7.
 			Form1.xDistances = new List<double>
@@ -299,11 +299,11 @@ namespace SPDA_Risco_PIC
 					Form1.xDistances.Add(Form1.xDistances[4]);
 				}
 			}
-			this.summaryLabelA.Text = Strings.StringTable.GetString627() + this.num_to_str(list2[3], 0, true) + Strings.StringTable.GetString628() + this.num_to_str(Form1.xDistances[3], 0, true) + Strings.StringTable.GetString92();
-			this.summaryLabelB.Text = Strings.StringTable.GetString629() + this.num_to_str(list2[3], 0, true) + Strings.StringTable.GetString628() + this.num_to_str(Form1.xDistances[1], 0, true) + Strings.StringTable.GetString92();
+			this.summaryLabelA.Text = Strings.StringTable.GetString627() + num_to_str(list2[3], 0, true) + Strings.StringTable.GetString628() + num_to_str(Form1.xDistances[3], 0, true) + Strings.StringTable.GetString92();
+			this.summaryLabelB.Text = Strings.StringTable.GetString629() + num_to_str(list2[3], 0, true) + Strings.StringTable.GetString628() + num_to_str(Form1.xDistances[1], 0, true) + Strings.StringTable.GetString92();
 			this.noteLabel.Text = Strings.StringTable.GetString630();
 			// ResultBox shows slot 4, the maximum, not the reduced slot 5.
-			this.ResultBox.Text = this.num_to_str(Form1.xDistances[4], 0, true);
+			this.ResultBox.Text = num_to_str(Form1.xDistances[4], 0, true);
 		}
 		private void RecalculateDownConductors(object sender, EventArgs e)
 		{
@@ -311,22 +311,22 @@ namespace SPDA_Risco_PIC
 		}
 		private void FormatPrimaryValue(object sender, EventArgs e)
 		{
-			this.PrimaryValueBox.Text = this.num_to_str(this.str_to_num(this.PrimaryValueBox.Text), 4, true);
+			this.PrimaryValueBox.Text = num_to_str(str_to_num(this.PrimaryValueBox.Text), 4, true);
 			this.UpdateDownConductors();
 		}
 		private void FormatSecondaryValue(object sender, EventArgs e)
 		{
-			this.SecondaryValueBox.Text = this.num_to_str(this.str_to_num(this.SecondaryValueBox.Text), 4, true);
+			this.SecondaryValueBox.Text = num_to_str(str_to_num(this.SecondaryValueBox.Text), 4, true);
 			this.UpdateDownConductors();
 		}
 		private void FormatDistance(object sender, EventArgs e)
 		{
-			this.DistanceBox.Text = this.num_to_str(this.str_to_num(this.DistanceBox.Text), 4, true);
+			this.DistanceBox.Text = num_to_str(str_to_num(this.DistanceBox.Text), 4, true);
 			this.UpdateDownConductors();
 		}
 		private void FormatConductorType(object sender, EventArgs e)
 		{
-			this.ConductorTypeBox.Text = this.str_to_int(this.ConductorTypeBox.Text).ToString();
+			this.ConductorTypeBox.Text = str_to_int(this.ConductorTypeBox.Text).ToString();
 			this.UpdateDownConductors();
 		}
 		private void ShowDownConductorHelp(object sender, EventArgs e)
@@ -345,34 +345,34 @@ namespace SPDA_Risco_PIC
 			bool flag = field.Equals(Strings.StringTable.GetString633());
 			if (flag)
 			{
-				this.SecondDimensionBox.Text = this.num_to_str(Math.Max(0.1, this.str_to_num(this.SecondDimensionBox.Text)), 4, true);
+				this.SecondDimensionBox.Text = num_to_str(Math.Max(0.1, str_to_num(this.SecondDimensionBox.Text)), 4, true);
 			}
 			flag = field.Equals(Strings.StringTable.GetString634());
 			if (flag)
 			{
-				this.FirstDimensionBox.Text = this.num_to_str(Math.Max(0.1, this.str_to_num(this.FirstDimensionBox.Text)), 4, true);
+				this.FirstDimensionBox.Text = num_to_str(Math.Max(0.1, str_to_num(this.FirstDimensionBox.Text)), 4, true);
 			}
 			flag = field.Equals(Strings.StringTable.GetString635());
 			if (flag)
 			{
-				this.SideLengthBox.Text = this.num_to_str(Math.Max(0.1, this.str_to_num(this.SideLengthBox.Text)), 4, true);
+				this.SideLengthBox.Text = num_to_str(Math.Max(0.1, str_to_num(this.SideLengthBox.Text)), 4, true);
 			}
 			flag = field.Equals(Strings.StringTable.GetString636());
 			if (flag)
 			{
-				this.angleBox.Text = this.num_to_str(Math.Max(0.0, this.str_to_num(this.angleBox.Text)), 4, true);
+				this.angleBox.Text = num_to_str(Math.Max(0.0, str_to_num(this.angleBox.Text)), 4, true);
 			}
 			flag = field.Equals(Strings.StringTable.GetString637());
 			if (flag)
 			{
-				this.angleBox.Text = this.num_to_str(this.str_to_num(this.ThirdDimensionBox.Text), 4, true);
+				this.angleBox.Text = num_to_str(str_to_num(this.ThirdDimensionBox.Text), 4, true);
 			}
 			// The MaxHeight and third-dimension triggers stop here, so editing results does not
 			// recompute them back into themselves.
 			flag = (field.Equals(Strings.StringTable.GetString638()) || field.Equals(Strings.StringTable.GetString637()));
 			if (!flag)
 			{
-				this.ReferenceLength = this.str_to_num(this.angleBox.Text);
+				this.ReferenceLength = str_to_num(this.angleBox.Text);
 				// The warning appears only for a level change to anything but index 1, and only
 				// while call_int1 is false.
 				flag = (field == Strings.StringTable.GetString639() && this.ProtectionLevelList.SelectedIndex != 1 && !Form1.call_int1);
@@ -389,15 +389,15 @@ namespace SPDA_Risco_PIC
 					// After SideLength is edited to a value different from the last computed one,
 					// SecondDimension is solved from it instead of SideLength being recomputed.
 					// lastRatio records the last computed SideLength.
-					bool flag2 = field.Equals(Strings.StringTable.GetString635()) && this.lastRatio > 0.0 && this.lastRatio != this.str_to_num(this.SideLengthBox.Text);
+					bool flag2 = field.Equals(Strings.StringTable.GetString635()) && this.lastRatio > 0.0 && this.lastRatio != str_to_num(this.SideLengthBox.Text);
 					if (flag2)
 					{
 						text = Strings.StringTable.GetString633();
 						list = new List<double>
 						{
 							(double)this.ProtectionLevelList.SelectedIndex,
-							this.str_to_num(this.FirstDimensionBox.Text),
-							this.str_to_num(this.SideLengthBox.Text)
+							str_to_num(this.FirstDimensionBox.Text),
+							str_to_num(this.SideLengthBox.Text)
 						};
 					}
 					else
@@ -406,8 +406,8 @@ namespace SPDA_Risco_PIC
 						list = new List<double>
 						{
 							(double)this.ProtectionLevelList.SelectedIndex,
-							this.str_to_num(this.FirstDimensionBox.Text),
-							this.str_to_num(this.SecondDimensionBox.Text)
+							str_to_num(this.FirstDimensionBox.Text),
+							str_to_num(this.SecondDimensionBox.Text)
 						};
 					}
 					// The ratio is first/second at level 0, 2 × first/second at level 1 and 0.8 ×
@@ -416,21 +416,21 @@ namespace SPDA_Risco_PIC
 					flag2 = (list[0] == 0.0);
 					if (flag2)
 					{
-						text2 = this.num_to_str(list[1] / list[2], 2, true);
+						text2 = num_to_str(list[1] / list[2], 2, true);
 					}
 					else
 					{
 						flag2 = (list[0] == 1.0);
 						if (flag2)
 						{
-							text2 = this.num_to_str(2.0 * list[1] / list[2], 2, true);
+							text2 = num_to_str(2.0 * list[1] / list[2], 2, true);
 						}
 						else
 						{
 							flag2 = (list[0] == 2.0);
 							if (flag2)
 							{
-								text2 = this.num_to_str(0.8 * list[1] / list[2], 2, true);
+								text2 = num_to_str(0.8 * list[1] / list[2], 2, true);
 							}
 						}
 					}
@@ -448,14 +448,14 @@ namespace SPDA_Risco_PIC
 							// For index 0 the result is max(0.03 × first − 10, 5). For example,
 							// 600 gives 8.00. For index 1 it is max(0.02 × first − 11, 5). For
 							// example, 1000 gives 9.00. Both have a floor of 5.
-							this.MaxHeightBox.Text = this.num_to_str(Math.Max(list[1] * 0.03 - 10.0, 5.0), 2, true);
+							this.MaxHeightBox.Text = num_to_str(Math.Max(list[1] * 0.03 - 10.0, 5.0), 2, true);
 						}
 						else
 						{
 							flag3 = (i == 1);
 							if (flag3)
 							{
-								this.MaxHeightBox.Text = this.num_to_str(Math.Max(list[1] * 0.02 - 11.0, 5.0), 2, true);
+								this.MaxHeightBox.Text = num_to_str(Math.Max(list[1] * 0.02 - 11.0, 5.0), 2, true);
 							}
 							else
 							{
@@ -463,9 +463,9 @@ namespace SPDA_Risco_PIC
 							}
 						}
 					}
-					this.lastRatio = this.str_to_num(this.SideLengthBox.Text);
+					this.lastRatio = str_to_num(this.SideLengthBox.Text);
 					// The third dimension is the larger of the side length and the max height.
-					this.ThirdDimensionBox.Text = this.num_to_str(Math.Max(this.lastRatio, this.str_to_num(this.MaxHeightBox.Text)), 2, true);
+					this.ThirdDimensionBox.Text = num_to_str(Math.Max(this.lastRatio, str_to_num(this.MaxHeightBox.Text)), 2, true);
 				}
 				flag = !field.Equals(Strings.StringTable.GetString643());
 				if (flag)
@@ -475,11 +475,11 @@ namespace SPDA_Risco_PIC
 					string text3 = Strings.StringTable.GetString644();
 					// The notes are filled only when the reference length is below the max height.
 					// For example, 12 and 8 give a difference of 4.00 and a half of 2.00.
-					bool flag4 = this.ReferenceLength < this.str_to_num(this.MaxHeightBox.Text);
+					bool flag4 = this.ReferenceLength < str_to_num(this.MaxHeightBox.Text);
 					if (flag4)
 					{
-						this.FirstNote = this.num_to_str(this.str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength, 2, true);
-						this.SecondNote = this.num_to_str((this.str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength) / 2.0, 2, true);
+						this.FirstNote = num_to_str(str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength, 2, true);
+						this.SecondNote = num_to_str((str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength) / 2.0, 2, true);
 						text3 = Strings.StringTable.GetString645() + this.FirstNote + Strings.StringTable.GetString646() + this.SecondNote + Strings.StringTable.GetString647();
 					}
 					this.resultLabel.Text = text3;
@@ -530,9 +530,9 @@ namespace SPDA_Risco_PIC
 		private void SaveClassLists()
 		{
 			this.saveButton.Enabled = false;
-			this.grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString584(), this.FirstClassList.Items.Cast<string>().ToList<string>(), true, true);
-			this.grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString607(), this.SecondClassList.Items.Cast<string>().ToList<string>(), true, true);
-			this.grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString608(), this.ThirdClassList.Items.Cast<string>().ToList<string>(), true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString584(), this.FirstClassList.Items.Cast<string>().ToList<string>(), true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString607(), this.SecondClassList.Items.Cast<string>().ToList<string>(), true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString608(), this.ThirdClassList.Items.Cast<string>().ToList<string>(), true, true);
 			this.SaveClassSelections();
 		}
 		private void SaveClassSelections()
@@ -560,7 +560,7 @@ namespace SPDA_Risco_PIC
 				// loader.
 				list.Add(text.Trim());
 			}
-			this.grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString624(), list, true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString624(), list, true, true);
 		}
 		private void AddListItem(ListBox listBox, Button button)
 		{
@@ -649,7 +649,7 @@ namespace SPDA_Risco_PIC
 			}
 			else
 			{
-				bool flag2 = MessageBox.Show(Strings.StringTable.GetString662() + this.list_to_str(list2, Strings.StringTable.GetString36()) + Strings.StringTable.GetString36(), Strings.StringTable.GetString663(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+				bool flag2 = MessageBox.Show(Strings.StringTable.GetString662() + list_to_str(list2, Strings.StringTable.GetString36()) + Strings.StringTable.GetString36(), Strings.StringTable.GetString663(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 				if (flag2)
 				{
 					button.Enabled = true;

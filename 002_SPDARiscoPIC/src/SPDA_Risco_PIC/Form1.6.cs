@@ -730,27 +730,27 @@ namespace SPDA_Risco_PIC
 
         private void OnReportSelectionClick(object sender, EventArgs e)
         {
-            this.HandleReportSelectionClick(this.ReportSelectionList, this.ExportButton);
+            this.AddListItem(this.ReportSelectionList, this.ExportButton);
         }
 
         private void OnReportSelectionChanged(object sender, EventArgs e)
         {
-            UpdateReportSelectionButton(this.ReportSelectionList, this.ExportButton);
+            EditListItem(this.ReportSelectionList, this.ExportButton);
         }
 
         private void OnReportSelectionExport(object sender, EventArgs e)
         {
-            ExportReportSelection(this.ReportSelectionList, this.ExportButton);
+            RemoveListItems(this.ReportSelectionList, this.ExportButton);
         }
 
         private void OnReportSelectionSave(object sender, EventArgs e)
         {
-            SaveReportSelection(this.ReportSelectionList);
+            SelectAll(this.ReportSelectionList);
         }
 
         private void OnReportSelectionPrint(object sender, EventArgs e)
         {
-            PrintReportSelection(this.ReportSelectionList);
+            SelectNone(this.ReportSelectionList);
         }
     }
 }

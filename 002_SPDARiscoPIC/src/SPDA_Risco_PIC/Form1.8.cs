@@ -2694,7 +2694,7 @@ namespace SPDA_Risco_PIC
             this.saveProjectButton.TabIndex = 24;
             this.saveProjectButton.Text = ">> Run Pivot";
             this.saveProjectButton.UseVisualStyleBackColor = true;
-            this.saveProjectButton.Click += new System.EventHandler(this.OnSaveProjectButtonClick);
+            this.saveProjectButton.Click += new System.EventHandler(this.OpenSpdaPage);
             // 
             // zoneNotesBox
             // 
@@ -2761,7 +2761,7 @@ namespace SPDA_Risco_PIC
             this.drawingHelpButton.TabIndex = 42;
             this.drawingHelpButton.Text = "Hilfe Zeichnung Griff/Schloss";
             this.drawingHelpButton.UseVisualStyleBackColor = true;
-            this.drawingHelpButton.Click += new System.EventHandler(this.OnDrawingHelpClick);
+            this.drawingHelpButton.Click += new System.EventHandler(this.OnRebuildReportClick);
             // 
             // forwardButton9
             // 
@@ -2795,7 +2795,7 @@ namespace SPDA_Risco_PIC
             this.MethodComboBox.Name = "MethodComboBox";
             this.MethodComboBox.Size = new System.Drawing.Size(58, 21);
             this.MethodComboBox.TabIndex = 39;
-            this.MethodComboBox.SelectedIndexChanged += new System.EventHandler(this.OnMethodChanged);
+            this.MethodComboBox.SelectedIndexChanged += new System.EventHandler(this.RecalculateDownConductors);
             // 
             // confirmButton
             // 
@@ -2806,7 +2806,7 @@ namespace SPDA_Risco_PIC
             this.confirmButton.TabIndex = 38;
             this.confirmButton.Text = "Hilfe Zeichnung Schrank";
             this.confirmButton.UseVisualStyleBackColor = true;
-            this.confirmButton.Click += new System.EventHandler(this.OnConfirmClick);
+            this.confirmButton.Click += new System.EventHandler(this.OnAppendReportClick);
             // 
             // backButton6
             // 
@@ -2883,7 +2883,7 @@ namespace SPDA_Risco_PIC
             this.calculateButton.TabIndex = 37;
             this.calculateButton.Text = "Berechnen";
             this.calculateButton.UseVisualStyleBackColor = true;
-            this.calculateButton.Click += new System.EventHandler(this.OnCalculateClick);
+            this.calculateButton.Click += new System.EventHandler(this.ShowDownConductorHelp);
             // 
             // infoLabelC
             // 
@@ -2900,7 +2900,7 @@ namespace SPDA_Risco_PIC
             this.ThirdDimensionBox.Name = "ThirdDimensionBox";
             this.ThirdDimensionBox.Size = new System.Drawing.Size(52, 20);
             this.ThirdDimensionBox.TabIndex = 35;
-            this.ThirdDimensionBox.Leave += new System.EventHandler(this.FormatThirdDimensionText);
+            this.ThirdDimensionBox.Leave += new System.EventHandler(this.OnThirdDimensionChanged);
             // 
             // angleLabel
             // 
@@ -2917,7 +2917,7 @@ namespace SPDA_Risco_PIC
             this.angleBox.Name = "angleBox";
             this.angleBox.Size = new System.Drawing.Size(52, 20);
             this.angleBox.TabIndex = 33;
-            this.angleBox.Leave += new System.EventHandler(this.FormatAngleText);
+            this.angleBox.Leave += new System.EventHandler(this.OnAngleChanged);
             // 
             // infoLabelB
             // 
@@ -2935,7 +2935,7 @@ namespace SPDA_Risco_PIC
             this.MaxHeightBox.Name = "MaxHeightBox";
             this.MaxHeightBox.Size = new System.Drawing.Size(52, 20);
             this.MaxHeightBox.TabIndex = 31;
-            this.MaxHeightBox.Leave += new System.EventHandler(this.FormatMaxHeightText);
+            this.MaxHeightBox.Leave += new System.EventHandler(this.OnMaxHeightChanged);
             // 
             // ProtectionLevelList
             // 
@@ -2984,7 +2984,7 @@ namespace SPDA_Risco_PIC
             this.SideLengthBox.Name = "SideLengthBox";
             this.SideLengthBox.Size = new System.Drawing.Size(52, 20);
             this.SideLengthBox.TabIndex = 10;
-            this.SideLengthBox.Leave += new System.EventHandler(this.FormatSideLengthText);
+            this.SideLengthBox.Leave += new System.EventHandler(this.OnSideLengthChanged);
             // 
             // firstDimensionLabel
             // 
@@ -3001,7 +3001,7 @@ namespace SPDA_Risco_PIC
             this.FirstDimensionBox.Name = "FirstDimensionBox";
             this.FirstDimensionBox.Size = new System.Drawing.Size(52, 20);
             this.FirstDimensionBox.TabIndex = 8;
-            this.FirstDimensionBox.Leave += new System.EventHandler(this.FormatFirstDimensionText);
+            this.FirstDimensionBox.Leave += new System.EventHandler(this.OnFirstDimensionChanged);
             // 
             // secondDimensionLabel
             // 
@@ -3018,7 +3018,7 @@ namespace SPDA_Risco_PIC
             this.SecondDimensionBox.Name = "SecondDimensionBox";
             this.SecondDimensionBox.Size = new System.Drawing.Size(52, 20);
             this.SecondDimensionBox.TabIndex = 6;
-            this.SecondDimensionBox.Leave += new System.EventHandler(this.FormatSecondDimensionText);
+            this.SecondDimensionBox.Leave += new System.EventHandler(this.OnSecondDimensionChanged);
             // 
             // dimensionsGroupA
             // 
@@ -3077,7 +3077,7 @@ namespace SPDA_Risco_PIC
             this.ConductorTypeBox.Name = "ConductorTypeBox";
             this.ConductorTypeBox.Size = new System.Drawing.Size(52, 20);
             this.ConductorTypeBox.TabIndex = 14;
-            this.ConductorTypeBox.Leave += new System.EventHandler(this.FormatConductorTypeText);
+            this.ConductorTypeBox.Leave += new System.EventHandler(this.FormatConductorType);
             // 
             // resultBoxLabel
             // 
@@ -3151,7 +3151,7 @@ namespace SPDA_Risco_PIC
             this.DistanceBox.Name = "DistanceBox";
             this.DistanceBox.Size = new System.Drawing.Size(52, 20);
             this.DistanceBox.TabIndex = 10;
-            this.DistanceBox.Leave += new System.EventHandler(this.FormatDistanceText);
+            this.DistanceBox.Leave += new System.EventHandler(this.FormatDistance);
             // 
             // secondaryValueLabel
             // 
@@ -3168,7 +3168,7 @@ namespace SPDA_Risco_PIC
             this.SecondaryValueBox.Name = "SecondaryValueBox";
             this.SecondaryValueBox.Size = new System.Drawing.Size(52, 20);
             this.SecondaryValueBox.TabIndex = 8;
-            this.SecondaryValueBox.Leave += new System.EventHandler(this.FormatSecondaryValueText);
+            this.SecondaryValueBox.Leave += new System.EventHandler(this.FormatSecondaryValue);
             // 
             // primaryValueLabel
             // 
@@ -3185,7 +3185,7 @@ namespace SPDA_Risco_PIC
             this.PrimaryValueBox.Name = "PrimaryValueBox";
             this.PrimaryValueBox.Size = new System.Drawing.Size(52, 20);
             this.PrimaryValueBox.TabIndex = 6;
-            this.PrimaryValueBox.Leave += new System.EventHandler(this.FormatPrimaryValueText);
+            this.PrimaryValueBox.Leave += new System.EventHandler(this.FormatPrimaryValue);
             // 
             // outputPage
             // 
@@ -3211,7 +3211,7 @@ namespace SPDA_Risco_PIC
             this.saveButton.TabIndex = 42;
             this.saveButton.Text = "Übertragung an Fenerkasse";
             this.saveButton.UseVisualStyleBackColor = true;
-            this.saveButton.Click += new System.EventHandler(this.OnSaveButtonClick);
+            this.saveButton.Click += new System.EventHandler(this.OnSaveListsClick);
             // 
             // thirdClassGroup
             // 
@@ -3236,7 +3236,7 @@ namespace SPDA_Risco_PIC
             this.thirdClassResetButton.TabIndex = 10;
             this.thirdClassResetButton.Text = "Zurücksetzen";
             this.thirdClassResetButton.UseVisualStyleBackColor = true;
-            this.thirdClassResetButton.Click += new System.EventHandler(this.OnThirdClassResetClick);
+            this.thirdClassResetButton.Click += new System.EventHandler(this.SelectNoneThirdClass);
             // 
             // thirdClassDeleteButton
             // 
@@ -3246,7 +3246,7 @@ namespace SPDA_Risco_PIC
             this.thirdClassDeleteButton.TabIndex = 9;
             this.thirdClassDeleteButton.Text = "Löschen";
             this.thirdClassDeleteButton.UseVisualStyleBackColor = true;
-            this.thirdClassDeleteButton.Click += new System.EventHandler(this.OnThirdClassDeleteClick);
+            this.thirdClassDeleteButton.Click += new System.EventHandler(this.SelectAllThirdClass);
             // 
             // thirdClassHelpButton
             // 
@@ -3256,7 +3256,7 @@ namespace SPDA_Risco_PIC
             this.thirdClassHelpButton.TabIndex = 8;
             this.thirdClassHelpButton.Text = "Hilfe";
             this.thirdClassHelpButton.UseVisualStyleBackColor = true;
-            this.thirdClassHelpButton.Click += new System.EventHandler(this.OnThirdClassHelpClick);
+            this.thirdClassHelpButton.Click += new System.EventHandler(this.RemoveThirdClassItems);
             // 
             // thirdClassComputeButton
             // 
@@ -3266,7 +3266,7 @@ namespace SPDA_Risco_PIC
             this.thirdClassComputeButton.TabIndex = 7;
             this.thirdClassComputeButton.Text = "@BERECHNEN";
             this.thirdClassComputeButton.UseVisualStyleBackColor = true;
-            this.thirdClassComputeButton.Click += new System.EventHandler(this.OnThirdClassComputeClick);
+            this.thirdClassComputeButton.Click += new System.EventHandler(this.EditThirdClassItem);
             // 
             // thirdClassCloseButton
             // 
@@ -3276,7 +3276,7 @@ namespace SPDA_Risco_PIC
             this.thirdClassCloseButton.TabIndex = 6;
             this.thirdClassCloseButton.Text = "Schließen";
             this.thirdClassCloseButton.UseVisualStyleBackColor = true;
-            this.thirdClassCloseButton.Click += new System.EventHandler(this.OnThirdClassCloseClick);
+            this.thirdClassCloseButton.Click += new System.EventHandler(this.AddThirdClassItem);
             // 
             // ThirdClassList
             // 
@@ -3310,7 +3310,7 @@ namespace SPDA_Risco_PIC
             this.secondClassResetButton.TabIndex = 10;
             this.secondClassResetButton.Text = "Zurücksetzen";
             this.secondClassResetButton.UseVisualStyleBackColor = true;
-            this.secondClassResetButton.Click += new System.EventHandler(this.OnSecondClassResetClick);
+            this.secondClassResetButton.Click += new System.EventHandler(this.SelectNoneSecondClass);
             // 
             // secondClassDeleteButton
             // 
@@ -3320,7 +3320,7 @@ namespace SPDA_Risco_PIC
             this.secondClassDeleteButton.TabIndex = 9;
             this.secondClassDeleteButton.Text = "Löschen";
             this.secondClassDeleteButton.UseVisualStyleBackColor = true;
-            this.secondClassDeleteButton.Click += new System.EventHandler(this.OnSecondClassDeleteClick);
+            this.secondClassDeleteButton.Click += new System.EventHandler(this.SelectAllSecondClass);
             // 
             // secondClassHelpButton
             // 
@@ -3330,7 +3330,7 @@ namespace SPDA_Risco_PIC
             this.secondClassHelpButton.TabIndex = 8;
             this.secondClassHelpButton.Text = "Hilfe";
             this.secondClassHelpButton.UseVisualStyleBackColor = true;
-            this.secondClassHelpButton.Click += new System.EventHandler(this.OnSecondClassHelpClick);
+            this.secondClassHelpButton.Click += new System.EventHandler(this.RemoveSecondClassItems);
             // 
             // secondClassComputeButton
             // 
@@ -3340,7 +3340,7 @@ namespace SPDA_Risco_PIC
             this.secondClassComputeButton.TabIndex = 7;
             this.secondClassComputeButton.Text = "@BERECHNEN";
             this.secondClassComputeButton.UseVisualStyleBackColor = true;
-            this.secondClassComputeButton.Click += new System.EventHandler(this.OnSecondClassComputeClick);
+            this.secondClassComputeButton.Click += new System.EventHandler(this.EditSecondClassItem);
             // 
             // secondClassCloseButton
             // 
@@ -3350,7 +3350,7 @@ namespace SPDA_Risco_PIC
             this.secondClassCloseButton.TabIndex = 6;
             this.secondClassCloseButton.Text = "Schließen";
             this.secondClassCloseButton.UseVisualStyleBackColor = true;
-            this.secondClassCloseButton.Click += new System.EventHandler(this.OnSecondClassCloseClick);
+            this.secondClassCloseButton.Click += new System.EventHandler(this.AddSecondClassItem);
             // 
             // SecondClassList
             // 
@@ -3384,7 +3384,7 @@ namespace SPDA_Risco_PIC
             this.firstClassResetButton.TabIndex = 5;
             this.firstClassResetButton.Text = "Zurücksetzen";
             this.firstClassResetButton.UseVisualStyleBackColor = true;
-            this.firstClassResetButton.Click += new System.EventHandler(this.OnFirstClassResetClick);
+            this.firstClassResetButton.Click += new System.EventHandler(this.SelectNoneFirstClass);
             // 
             // firstClassDeleteButton
             // 
@@ -3394,7 +3394,7 @@ namespace SPDA_Risco_PIC
             this.firstClassDeleteButton.TabIndex = 4;
             this.firstClassDeleteButton.Text = "Löschen";
             this.firstClassDeleteButton.UseVisualStyleBackColor = true;
-            this.firstClassDeleteButton.Click += new System.EventHandler(this.OnFirstClassDeleteClick);
+            this.firstClassDeleteButton.Click += new System.EventHandler(this.SelectAllFirstClass);
             // 
             // firstClassHelpButton
             // 
@@ -3404,7 +3404,7 @@ namespace SPDA_Risco_PIC
             this.firstClassHelpButton.TabIndex = 3;
             this.firstClassHelpButton.Text = "Hilfe";
             this.firstClassHelpButton.UseVisualStyleBackColor = true;
-            this.firstClassHelpButton.Click += new System.EventHandler(this.OnFirstClassHelpClick);
+            this.firstClassHelpButton.Click += new System.EventHandler(this.RemoveFirstClassItems);
             // 
             // firstClassComputeButton
             // 
@@ -3414,7 +3414,7 @@ namespace SPDA_Risco_PIC
             this.firstClassComputeButton.TabIndex = 2;
             this.firstClassComputeButton.Text = "@BERECHNEN";
             this.firstClassComputeButton.UseVisualStyleBackColor = true;
-            this.firstClassComputeButton.Click += new System.EventHandler(this.OnFirstClassComputeClick);
+            this.firstClassComputeButton.Click += new System.EventHandler(this.EditFirstClassItem);
             // 
             // firstClassCloseButton
             // 
@@ -3424,7 +3424,7 @@ namespace SPDA_Risco_PIC
             this.firstClassCloseButton.TabIndex = 1;
             this.firstClassCloseButton.Text = "Schließen";
             this.firstClassCloseButton.UseVisualStyleBackColor = true;
-            this.firstClassCloseButton.Click += new System.EventHandler(this.OnFirstClassCloseClick);
+            this.firstClassCloseButton.Click += new System.EventHandler(this.AddFirstClassItem);
             // 
             // FirstClassList
             // 

@@ -184,8 +184,8 @@ namespace SPDA_Risco_PIC
                 System.Windows.Forms.Application.Exit();
                 return;
             }
-            largura_picture = qa.Width;
-            altura_picture = qa.Height;
+            largura_picture = pictureBox.Width;
+            altura_picture = pictureBox.Height;
             lloi = System.IO.Directory.GetFiles(pasta_pe, Strings.StringTable.GetString48()).ToList();
             lloi.Sort();
             // Matching files are moved to the end of the sorted list; after RemoveAt the loop
@@ -223,9 +223,9 @@ namespace SPDA_Risco_PIC
             // Converte List<string> para array
             object[] items = lv.ToArray();
             ReportSelectionList.Items.AddRange(items);
-            qf.Enabled = false;
+            projectLabel2.Enabled = false;
             projectSetting2.Enabled = false;
-            qf.Visible = false;
+            projectLabel2.Visible = false;
             projectSetting2.Visible = false;
             projeto_atual = Strings.StringTable.GetString4();
             ResetProject();
@@ -245,16 +245,16 @@ namespace SPDA_Risco_PIC
 
         private void ShowSelectedPicture(object A_0, EventArgs A_1)
         {
-            qa.Image = null;
+            pictureBox.Image = null;
             // Every entry but the last loads a picture; the last one hides the picture and shows
             // the manual entry fields.
             if (projectCombo.SelectedIndex >= 0 && projectCombo.SelectedIndex < projectCombo.Items.Count - 1)
             {
                 try
                 {
-                    qf.Enabled = false;
+                    projectLabel2.Enabled = false;
                     projectSetting2.Enabled = false;
-                    qf.Visible = false;
+                    projectLabel2.Visible = false;
                     projectSetting2.Visible = false;
                     // The displayed text has its first 7 characters removed to recover the file
                     // name; a missing or bad file is absorbed by the catch, leaving the picture
@@ -262,28 +262,28 @@ namespace SPDA_Risco_PIC
                     Image bao = Image.FromFile(pasta_pe + Strings.StringTable.GetString65() + projectCombo.SelectedItem.ToString().Substring(7) + Strings.StringTable.GetString66());
                     // When checked, the picture is shown at native size; otherwise it is zoomed
                     // into the size recorded at load.
-                    if (abe.Checked)
+                    if (reportCheckBox.Checked)
                     {
-                        qa.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Normal;
-                        qa.Width = bao.Width;
-                        qa.Height = bao.Height;
-                        qa.Image = bao;
+                        pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Normal;
+                        pictureBox.Width = bao.Width;
+                        pictureBox.Height = bao.Height;
+                        pictureBox.Image = bao;
                     }
                     else
                     {
-                        qa.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-                        qa.Width = largura_picture;
-                        qa.Height = altura_picture;
-                        qa.Image = bao;
+                        pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+                        pictureBox.Width = largura_picture;
+                        pictureBox.Height = altura_picture;
+                        pictureBox.Image = bao;
                     }
                 }
                 catch { }
             }
             else if (projectCombo.SelectedIndex == projectCombo.Items.Count - 1)
             {
-                qf.Enabled = true;
+                projectLabel2.Enabled = true;
                 projectSetting2.Enabled = true;
-                qf.Visible = true;
+                projectLabel2.Visible = true;
                 projectSetting2.Visible = true;
                 projectSetting2.Focus();
             }
@@ -385,12 +385,12 @@ namespace SPDA_Risco_PIC
 
         private void StepXwForward(object A_0, EventArgs A_1)
         {
-            xw.SelectedIndex += 1;
+            quickEntryTabs.SelectedIndex += 1;
         }
 
         private void StepXwBack(object A_0, EventArgs A_1)
         {
-            xw.SelectedIndex -= 1;
+            quickEntryTabs.SelectedIndex -= 1;
         }
 
         private void StepTzForward1(object A_0, EventArgs A_1)
@@ -709,7 +709,7 @@ namespace SPDA_Risco_PIC
                 PrimaryValueBox.Text = num_to_str(str_to_num(LengthBox.Text) * str_to_num(WidthBox.Text), 4, true);
                 if (inCalcSPDA)
                 {
-                    E();
+                    UpdateDownConductors();
                 }
             }
         }
@@ -726,7 +726,7 @@ namespace SPDA_Risco_PIC
                 PrimaryValueBox.Text = num_to_str(str_to_num(LengthBox.Text) * str_to_num(WidthBox.Text), 4, true);
                 if (inCalcSPDA)
                 {
-                    E();
+                    UpdateDownConductors();
                 }
             }
         }
@@ -744,7 +744,7 @@ namespace SPDA_Risco_PIC
                 DistanceBox.Text = num_to_str(str_to_num(HeightBox.Text), 4, true);
                 if (inCalcSPDA)
                 {
-                    E();
+                    UpdateDownConductors();
                 }
             }
         }
@@ -1120,8 +1120,8 @@ namespace SPDA_Risco_PIC
                 optionsList.SetSelected(0, false);
                 suppressSelectionEvents = false;
             }
-            ve.Enabled = ok;
-            vk.Enabled = ok;
+            zoneGroupA.Enabled = ok;
+            zoneGroupB.Enabled = ok;
         }
 
         /// <summary>
@@ -1240,45 +1240,45 @@ namespace SPDA_Risco_PIC
 
         private void SetWbEnabledFromCheck(object A_0, EventArgs A_1)
         {
-            wb.Enabled = zoneCheck4.Checked;
+            zoneDetailsGroupA.Enabled = zoneCheck4.Checked;
         }
 
         private void SetWoEnabledFromCheck(object A_0, EventArgs A_1)
         {
-            wo.Enabled = zoneCheck5.Checked;
+            zoneDetailsGroupD.Enabled = zoneCheck5.Checked;
         }
 
         private void SetWlEnabledFromCheck(object A_0, EventArgs A_1)
         {
-            wl.Enabled = zoneCheck6.Checked;
+            zoneDetailsGroupC.Enabled = zoneCheck6.Checked;
         }
 
         private void SetWgEnabledFromCheck(object A_0, EventArgs A_1)
         {
-            wg.Enabled = zoneCheck7.Checked;
+            zoneDetailsGroupB.Enabled = zoneCheck7.Checked;
         }
 
         /// <summary>
-        /// Shows or enables the SPDA panel controls together, with ya as the opposite, and records
+        /// Shows or enables the SPDA panel controls together, with quickEntryTitleLabel as the opposite, and records
         /// the state in inCalcSPDA that the size handlers check.
         /// </summary>
         private void SetSpdaPanelEnabled(bool ba)
         {
-            xw.Enabled = ba;
-            xu.Enabled = ba;
+            quickEntryTabs.Enabled = ba;
+            methodLabel.Enabled = ba;
             OptionsList.Enabled = ba;
-            aak.Enabled = ba;
+            optionsLabel.Enabled = ba;
             MethodComboBox.Enabled = ba;
             confirmButton.Enabled = ba;
-            abb.Enabled = ba;
-            xw.Visible = ba;
-            xu.Visible = ba;
+            drawingHelpButton.Enabled = ba;
+            quickEntryTabs.Visible = ba;
+            methodLabel.Visible = ba;
             OptionsList.Visible = ba;
-            aak.Visible = ba;
+            optionsLabel.Visible = ba;
             MethodComboBox.Visible = ba;
             confirmButton.Visible = ba;
-            abb.Visible = ba;
-            ya.Visible = !ba;
+            drawingHelpButton.Visible = ba;
+            quickEntryTitleLabel.Visible = !ba;
             inCalcSPDA = ba;
         }
 
@@ -1288,8 +1288,8 @@ namespace SPDA_Risco_PIC
             {
                 // On tab 1 each button is enabled only when all three of its dimensions are
                 // positive.
-                re.Enabled = (str_to_num(projectSetting7.Text) > 0.0 && str_to_num(projectSetting8.Text) > 0.0 && str_to_num(projectSetting9.Text) > 0.0);
-                rd.Enabled = (str_to_num(projectSetting10.Text) > 0.0 && str_to_num(projectSetting11.Text) > 0.0 && str_to_num(projectSetting12.Text) > 0.0);
+                projectGroupA14.Enabled = (str_to_num(projectSetting7.Text) > 0.0 && str_to_num(projectSetting8.Text) > 0.0 && str_to_num(projectSetting9.Text) > 0.0);
+                projectGroupA15.Enabled = (str_to_num(projectSetting10.Text) > 0.0 && str_to_num(projectSetting11.Text) > 0.0 && str_to_num(projectSetting12.Text) > 0.0);
             }
             else if (mainTabs.SelectedIndex == 7)
             {
@@ -1299,7 +1299,7 @@ namespace SPDA_Risco_PIC
                 {
                     SetSpdaPanelEnabled(false);
                 }
-                xr.Focus();
+                reloadButton.Focus();
             }
             else
             {
