@@ -1,0 +1,15 @@
+// Stand-in for Revit's API: an axis-aligned box (Min, Max) in the coordinates of its Transform.
+namespace Autodesk.Revit.DB
+{
+    public class BoundingBoxXYZ
+    {
+        public XYZ Min { get; set; } = XYZ.Zero;
+        public XYZ Max { get; set; } = XYZ.Zero;
+        public Transform Transform { get; set; } = Transform.Identity;
+        public bool Enabled { get; set; } = true;
+        public bool get_MinEnabled(int dim) => Enabled;
+        public bool get_MaxEnabled(int dim) => Enabled;
+
+        public bool Contains(XYZ p) => p.X >= Min.X && p.X <= Max.X && p.Y >= Min.Y && p.Y <= Max.Y && p.Z >= Min.Z && p.Z <= Max.Z;
+    }
+}

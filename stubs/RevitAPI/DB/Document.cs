@@ -1,0 +1,111 @@
+// Stand-in for Revit's API: a project held in memory. Elements are kept by id; every change goes through
+// Modifying, which needs an open transaction and logs how to undo it for RollBack.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.ApplicationServices;
+
+namespace Autodesk.Revit.DB
+{
+    public class Document : IDisposable
+    {
+        private readonly SortedDictionary<long, Element> m_elements = new SortedDictionary<long, Element>();
+        private readonly Dictionary<long, Category> m_categories = new Dictionary<long, Category>();
+        private long m_nextId = 1;
+        internal readonly List<Action> UndoLog = new List<Action>();
+        internal Transaction OpenTransaction;
+        internal int OpenGroups;
+        internal bool Loading;
+        internal readonly List<ElementId> SelectionIds = new List<ElementId>();
+        internal readonly Queue<string> Picks = new Queue<string>();
+        internal readonly string Guid = System.Guid.NewGuid().ToString();
+        private ElementId m_activeViewId = ElementId.InvalidElementId;
+
+        internal Document(Application application, string pathName)
+        {
+            Application = application; PathName = pathName ?? "";
+            Title = System.IO.Path.GetFileNameWithoutExtension(PathName);
+        }
+
+        public Application Application { get; }
+        public string PathName { get; }
+        public string Title { get; }
+        public bool IsFamilyDocument => false;
+        public bool IsModifiable => OpenTransaction != null || Loading;
+        public bool IsReadOnly => false;
+        public View ActiveView => GetElement(m_activeViewId) as View;
+        internal void SetActiveView(ElementId id) => m_activeViewId = id;
+
+        internal IEnumerable<Element> AllElements => m_elements.Values;
+        internal bool Contains(ElementId id) => id != null && m_elements.ContainsKey(id.Value);
+
+        public Element GetElement(ElementId id) => id != null && m_elements.TryGetValue(id.Value, out Element e) ? e : null;
+        public Element GetElement(string uniqueId) => m_elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
+        public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
+
+        internal Category GetCategory(ElementId id)
+        {
+            if (id == null || id.Value == -1) return null;
+            if (!m_categories.TryGetValue(id.Value, out Category c))
+            {
+                string name = Enum.IsDefined(typeof(BuiltInCategory), (int)id.Value) ? ((BuiltInCategory)(int)id.Value).ToString().Replace("OST_", "") : id.Value.ToString();
+                m_categories[id.Value] = c = new Category(id, name);
+            }
+            return c;
+        }
+
+        /// <summary>Records one change; it needs an open transaction (the model file's loader aside).</summary>
+        internal void Modifying(Action undo)
+        {
+            if (Loading) return;
+            if (OpenTransaction == null)
+                throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document is being modified outside a transaction.");
+            UndoLog.Add(undo);
+        }
+
+        internal void UndoTo(int mark)
+        {
+            for (int i = UndoLog.Count - 1; i >= mark; i--) UndoLog[i]();
+            UndoLog.RemoveRange(mark, UndoLog.Count - mark);
+        }
+
+        /// <summary>Adds a new element to the model, giving it the next free id when it has none.</summary>
+        internal T AddElement<T>(T e) where T : Element
+        {
+            if (e.Id == ElementId.InvalidElementId) e.Id = new ElementId(m_nextId);
+            m_nextId = Math.Max(m_nextId, e.Id.Value + 1);
+            Modifying(() => m_elements.Remove(e.Id.Value));
+            e.Document = this;
+            m_elements[e.Id.Value] = e;
+            return e;
+        }
+
+        public ICollection<ElementId> Delete(ElementId elementId) => Delete(new List<ElementId> { elementId });
+
+        /// <summary>Deletes the elements, what they host and what views among them own, and parts their connectors.</summary>
+        public ICollection<ElementId> Delete(ICollection<ElementId> elementIds)
+        {
+            var gone = new List<ElementId>();
+            var todo = new Queue<ElementId>(elementIds);
+            while (todo.Count > 0)
+            {
+                ElementId id = todo.Dequeue();
+                if (!(GetElement(id) is Element e) || gone.Contains(id)) continue;
+                if (gone.Count == 0 && OpenTransaction == null) Modifying(null);
+                foreach (Connector c in e.ConnectorList) foreach (Connector o in c.Refs.ToList()) c.DisconnectFrom(o);
+                Modifying(() => m_elements[e.Id.Value] = e);
+                m_elements.Remove(id.Value);
+                gone.Add(id);
+                foreach (Element d in m_elements.Values)
+                    if ((d is FamilyInstance fi && fi.Host == e) || d.OwnerViewId == id) todo.Enqueue(d.Id);
+            }
+            SelectionIds.RemoveAll(gone.Contains);
+            return gone;
+        }
+
+        public void Regenerate() { }
+        public bool Close() => Close(false);
+        public bool Close(bool saveModified) { Application.DocumentList.Remove(this); return true; }
+        public void Dispose() { }
+    }
+}

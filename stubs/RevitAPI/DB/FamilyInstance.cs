@@ -1,0 +1,20 @@
+// Stand-in for Revit's API: a placed family instance, with its symbol, host and connectors.
+namespace Autodesk.Revit.DB
+{
+    public class FamilyInstance : Element
+    {
+        protected internal FamilyInstance() { }
+
+        public FamilySymbol Symbol => Document?.GetElement(GetTypeId()) as FamilySymbol;
+        public Element Host { get; internal set; }
+        public MEPModel MEPModel => new MEPModel(this);
+        public XYZ HandOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisX);
+        public XYZ FacingOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisY);
+        public Transform GetTransform()
+        {
+            var t = Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0);
+            t.Origin = (Location as LocationPoint)?.Point ?? XYZ.Zero;
+            return t;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Revit's API: how a parameter's value is stored.
+namespace Autodesk.Revit.DB
+{
+    public enum StorageType { None, Integer, Double, String, ElementId }
+}

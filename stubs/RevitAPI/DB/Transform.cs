@@ -1,0 +1,55 @@
+// Stand-in for Revit's API: an affine transform (origin plus three basis vectors), applied for real.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public class Transform
+    {
+        public Transform(Transform source)
+        {
+            Origin = source.Origin; BasisX = source.BasisX; BasisY = source.BasisY; BasisZ = source.BasisZ;
+        }
+        private Transform(XYZ o, XYZ x, XYZ y, XYZ z) { Origin = o; BasisX = x; BasisY = y; BasisZ = z; }
+
+        public XYZ Origin { get; set; }
+        public XYZ BasisX { get; set; }
+        public XYZ BasisY { get; set; }
+        public XYZ BasisZ { get; set; }
+        public bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
+        public bool IsTranslation => BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
+
+        public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
+        public static Transform CreateTranslation(XYZ v) => new Transform(v, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
+        public static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
+
+        /// <summary>Rotation by angle (radians) about the axis through point (Rodrigues' formula).</summary>
+        public static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ point)
+        {
+            XYZ k = axis.Normalize();
+            Func<XYZ, XYZ> rot = v => v.Multiply(Math.Cos(angle)).Add(k.CrossProduct(v).Multiply(Math.Sin(angle))).Add(k.Multiply(k.DotProduct(v) * (1 - Math.Cos(angle))));
+            XYZ x = rot(XYZ.BasisX), y = rot(XYZ.BasisY), z = rot(XYZ.BasisZ);
+            return new Transform(point.Subtract(rot(point)), x, y, z);
+        }
+
+        public XYZ OfVector(XYZ v) => BasisX.Multiply(v.X).Add(BasisY.Multiply(v.Y)).Add(BasisZ.Multiply(v.Z));
+        public XYZ OfPoint(XYZ p) => Origin.Add(OfVector(p));
+
+        public Transform Multiply(Transform r) => new Transform(OfPoint(r.Origin), OfVector(r.BasisX), OfVector(r.BasisY), OfVector(r.BasisZ));
+        public static Transform operator *(Transform a, Transform b) => a.Multiply(b);
+
+        public Transform Inverse
+        {
+            get
+            {
+                // the inverse of the 3x3 part through the cofactors, then of the translation
+                XYZ a = BasisX, b = BasisY, c = BasisZ;
+                double det = a.TripleProduct(b, c);
+                XYZ r0 = b.CrossProduct(c).Divide(det), r1 = c.CrossProduct(a).Divide(det), r2 = a.CrossProduct(b).Divide(det);
+                XYZ x = new XYZ(r0.X, r1.X, r2.X), y = new XYZ(r0.Y, r1.Y, r2.Y), z = new XYZ(r0.Z, r1.Z, r2.Z);
+                var inv = new Transform(XYZ.Zero, x, y, z);
+                inv.Origin = inv.OfVector(Origin).Negate();
+                return inv;
+            }
+        }
+    }
+}

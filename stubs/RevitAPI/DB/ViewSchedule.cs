@@ -1,0 +1,38 @@
+// Stand-in for Revit's API: a schedule view. Its body lists the elements of its category, one row each (row 0
+// holds the headings), with a column for each field that is not hidden; a cell shows the element's parameter
+// of the field's name. The model file gives the category and fields as "@fields=OST_Category:Name[/FieldType],...".
+using System;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class ViewSchedule : View
+    {
+        protected internal ViewSchedule() { ViewType = ViewType.Schedule; }
+
+        public ScheduleDefinition Definition { get; } = new ScheduleDefinition();
+
+        internal void SetFields(string spec)
+        {
+            string[] cf = spec.Split(new[] { ':' }, 2);
+            Definition.CategoryId = new ElementId((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), cf[0]));
+            foreach (string f in cf[1].Split(','))
+            {
+                string[] nt = f.Split('/');
+                Definition.AddField(this, nt[0].Trim(), nt.Length > 1 ? (ScheduleFieldType)Enum.Parse(typeof(ScheduleFieldType), nt[1]) : ScheduleFieldType.Instance);
+            }
+        }
+
+        public TableData GetTableData() => new TableData(this);
+
+        public string GetCellText(SectionType sectionType, int row, int column)
+        {
+            if (sectionType != SectionType.Body) return "";
+            ScheduleField field = Definition.VisibleFields().ElementAt(column);
+            if (row == 0) return field.GetName();
+            Element e = Definition.Rows(Document).ElementAt(row - 1);
+            Parameter p = e.LookupParameter(field.GetName());
+            return p == null ? "" : p.AsValueString() ?? "";
+        }
+    }
+}

@@ -1,0 +1,134 @@
+// Stand-in for Revit's API: the stand-in's own project file, a small text model that the host opens.
+// One element a line, fields split by '|':
+//   id | class | category | name | type id | level id | location | connectors | parameters
+// location: "x,y,z" (a point), "x,y,z x,y,z" (a line), "x,y,z x,y,z x,y,z" (an arc: ends, then a point on it),
+//   or for a Level its elevation; coordinates in feet.
+// connectors: space-separated "x,y,z[/domain][>element.connector]", domain c (conduit/tray, the default), e, h or p.
+// parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
+//   "name:s=value" keeps it text. Names of BuiltInParameter members are those parameters. Keys starting with '@'
+//   set the element itself: @host=id, @view=id (a view-specific element), @family=name (a symbol's family),
+//   @viewtype=FloorPlan, @rotation=radians, @scale=n, @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
+// Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
+// "pickpoint = x,y,z"; '#' starts a comment.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Revit.StandIn
+{
+    public static class ModelFile
+    {
+        public static Document Open(Application application, string path) => Read(application, File.ReadAllLines(path), Path.GetFullPath(path));
+
+        public static Document Read(Application application, IEnumerable<string> lines, string pathName)
+        {
+            var doc = new Document(application, pathName) { Loading = true };
+            var links = new List<Tuple<Connector, long, int>>();
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] f = line.Split('|').Select(s => s.Trim()).ToArray();
+                if (f.Length == 1)
+                {
+                    string[] kv = line.Split(new[] { '=' }, 2).Select(s => s.Trim()).ToArray();
+                    if (kv[0] == "view") doc.SetActiveView(new ElementId(long.Parse(kv[1])));
+                    else if (kv[0] == "selection") doc.SelectionIds.AddRange(kv[1].Split(',').Select(s => new ElementId(long.Parse(s.Trim()))));
+                    else doc.Picks.Enqueue(kv[0] + "=" + kv[1]);
+                    continue;
+                }
+                Array.Resize(ref f, 9);
+                Type cls = typeof(Element).Assembly.GetTypes().FirstOrDefault(t => t.Name == f[1] && typeof(Element).IsAssignableFrom(t))
+                    ?? throw new InvalidDataException("Unknown element class: " + f[1]);
+                var e = (Element)Activator.CreateInstance(cls, true);
+                e.Id = new ElementId(long.Parse(f[0]));
+                e.Name = f[3] ?? "";
+                if (!string.IsNullOrEmpty(f[2]))
+                    e.Category = doc.GetCategory(long.TryParse(f[2], out long cid) ? new ElementId(cid) : new ElementId((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), f[2])));
+                if (!string.IsNullOrEmpty(f[4])) e.SetTypeId(new ElementId(long.Parse(f[4])));
+                if (!string.IsNullOrEmpty(f[5])) e.LevelId = new ElementId(long.Parse(f[5]));
+                doc.AddElement(e);
+                SetLocation(e, f[6]);
+                int n = 0;
+                foreach (string c in (f[7] ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] to = c.Split('>');
+                    string[] pd = to[0].Split('/');
+                    Domain dom = pd.Length < 2 ? Domain.DomainCableTrayConduit
+                        : pd[1] == "e" ? Domain.DomainElectrical : pd[1] == "h" ? Domain.DomainHvac : pd[1] == "p" ? Domain.DomainPiping : Domain.DomainCableTrayConduit;
+                    var con = new Connector(e, ++n, Point(pd[0]), dom);
+                    e.ConnectorList.Add(con);
+                    if (to.Length > 1) { string[] r = to[1].Split('.'); links.Add(Tuple.Create(con, long.Parse(r[0]), int.Parse(r[1]))); }
+                }
+                foreach (string p in (f[8] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] kv = p.Split(new[] { '=' }, 2);
+                    SetParameter(doc, e, kv[0].Trim(), kv.Length > 1 ? kv[1].Trim() : "");
+                }
+            }
+            foreach (var l in links)
+                l.Item1.ConnectTo(doc.GetElement(new ElementId(l.Item2))?.ConnectorList.FirstOrDefault(c => c.Id == l.Item3)
+                    ?? throw new InvalidDataException("No connector " + l.Item2 + "." + l.Item3));
+            doc.Loading = false;
+            application.DocumentList.Add(doc);
+            return doc;
+        }
+
+        private static void SetLocation(Element e, string s)
+        {
+            if (string.IsNullOrEmpty(s)) return;
+            if (e is Level lv) { lv.Elevation = Num(s); return; }
+            XYZ[] p = s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Point).ToArray();
+            if (p.Length == 1) e.Location = new LocationPoint(p[0]);
+            else if (p.Length == 2) e.Location = new LocationCurve(Line.CreateBound(p[0], p[1]));
+            else e.Location = new LocationCurve(Arc.Create(p[0], p[1], p[2]));
+        }
+
+        private static void SetParameter(Document doc, Element e, string key, string value)
+        {
+            switch (key)
+            {
+                case "@host": ((FamilyInstance)e).Host = doc.GetElement(new ElementId(long.Parse(value))); return;
+                case "@view": e.OwnerViewId = new ElementId(long.Parse(value)); return;
+                case "@family": ((ElementType)e).FamilyName = value; return;
+                case "@viewtype": ((View)e).ViewType = (ViewType)Enum.Parse(typeof(ViewType), value); return;
+                case "@scale": ((View)e).Scale = int.Parse(value); return;
+                case "@fields": ((ViewSchedule)e).SetFields(value); return;
+                case "@rotation": e.Location = new LocationPoint(((LocationPoint)e.Location).Point, Num(value)); return;
+            }
+            bool text = key.EndsWith(":s");
+            if (text) key = key.Substring(0, key.Length - 2);
+            BuiltInParameter bip = Enum.TryParse(key, out BuiltInParameter b) && Enum.IsDefined(typeof(BuiltInParameter), b) ? b : BuiltInParameter.INVALID;
+            if (!text && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) e.AddParameter(key, StorageType.Integer, i, bip);
+            else if (!text && value.Contains(".") && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) e.AddParameter(key, StorageType.Double, d, bip);
+            else if (!text && value.StartsWith("#") && long.TryParse(value.Substring(1), out long id)) e.AddParameter(key, StorageType.ElementId, new ElementId(id), bip);
+            else e.AddParameter(key, StorageType.String, value, bip);
+        }
+
+        private static double Num(string s) => double.Parse(s, CultureInfo.InvariantCulture);
+        private static XYZ Point(string s)
+        {
+            double[] v = s.Split(',').Select(Num).ToArray();
+            return new XYZ(v[0], v[1], v.Length > 2 ? v[2] : 0);
+        }
+
+        /// <summary>One line that tells an element's state, so that a change shows as a different line.</summary>
+        public static string Describe(Element e)
+        {
+            string loc = e.Location is LocationPoint lp ? "at " + lp.Point + (lp.Rotation != 0 ? " rot " + lp.Rotation.ToString("0.####", CultureInfo.InvariantCulture) : "")
+                : e.Location is LocationCurve lc ? "from " + lc.Curve.GetEndPoint(0) + " to " + lc.Curve.GetEndPoint(1)
+                : e is Level lv ? "elevation " + lv.Elevation.ToString(CultureInfo.InvariantCulture) : "";
+            string pars = string.Join("; ", e.ParameterList.Where(p => p.HasValue).Select(p => p.Definition.Name + "=" + p.AsValueString()));
+            string cons = string.Join(" ", e.ConnectorList.Select(c => c.Origin + (c.IsConnected ? ">" + string.Join(",", c.Refs.Select(r => r.Owner.Id + "." + r.Id)) : "")));
+            return string.Join(" | ", e.Id, e.GetType().Name, e.Category?.Name, e.Name, e.GetTypeId() is ElementId t && t.Value != -1 ? t.ToString() : "",
+                e.LevelId.Value != -1 ? e.LevelId.ToString() : "", loc, cons, pars);
+        }
+
+        /// <summary>Registers an add-in application as loaded (the host does this before OnStartup).</summary>
+        public static void AddLoadedApplication(Application application, Autodesk.Revit.UI.IExternalApplication app) => application.LoadedApplications.Add(app);
+    }
+}

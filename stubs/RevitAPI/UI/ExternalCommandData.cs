@@ -1,0 +1,15 @@
+// Stand-in for Revit's API: what the host hands a command: the application, with the active document.
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Revit.UI
+{
+    public class ExternalCommandData
+    {
+        public ExternalCommandData(UIApplication application) { Application = application; }
+
+        public UIApplication Application { get; }
+        public View View => Application.ActiveUIDocument?.Document.ActiveView;
+        public IDictionary<string, string> JournalData { get; } = new Dictionary<string, string>();
+    }
+}
