@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using asa;
+using ChartElement = asa.auj;
 
 namespace A
 {

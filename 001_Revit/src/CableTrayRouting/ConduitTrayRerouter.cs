@@ -27,13 +27,13 @@ namespace CableTrayRouting
 
             if (d.ActiveView.ViewType == ViewType.ThreeD)
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.arT());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.arT());
                 return;
             }
 
             if (RoutingHelpers.bdn(23) == false)
             {
-                TaskDialog.Show(LocalizedText.Messages.Bw(), LocalizedText.Messages.lu());
+                TaskDialog.Show(asa.auj.Bw(), asa.auj.lu());
                 return;
             }
 
@@ -59,7 +59,7 @@ namespace CableTrayRouting
                 // ends at 76.
                 try
                 {
-                    Reference selRef = s.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element, selFilter, LocalizedText.Messages.art());
+                    Reference selRef = s.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element, selFilter, asa.auj.art());
                     if (selRef != null)
                     {
                         selEle = d.GetElement(selRef);
@@ -88,7 +88,7 @@ namespace CableTrayRouting
             // Only a piece with exactly two connectors, a straight run, can be split.
             if (connectList.Count != 2)
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.arU());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.arU());
                 return;
             }
             XYZ orig = connectList[0].Origin;
@@ -97,7 +97,7 @@ namespace CableTrayRouting
             // Check that both connectors lie at nearly the same elevation
             if (!RoutingHelpers.A(orig.Z, dest.Z, ((orig.DistanceTo(dest)) * 0.1)))
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.aru());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.aru());
                 return;
             }
 
@@ -107,10 +107,10 @@ namespace CableTrayRouting
             double nps_size0 = RoutingHelpers.J(dataCounduitCabletray[1]);
             int slope0 = RoutingHelpers.j(dataCounduitCabletray[2]);
 
-            dataCounduitCabletray = RoutingHelpers.B(LocalizedText.Messages.arV(), new List<string>() { LocalizedText.Messages.d(), LocalizedText.Messages.ar(), LocalizedText.Messages.d() });
+            dataCounduitCabletray = RoutingHelpers.B(asa.auj.arV(), new List<string>() { asa.auj.d(), asa.auj.ar(), asa.auj.d() });
             dataCounduitCabletray[1] = RoutingHelpers.A(RoutingHelpers.J(dataCounduitCabletray[1]) * nps_size0, slope0, true);
 
-            dataCounduitCabletray = RoutingHelpers.A(LocalizedText.Messages.hX(), new List<string>() { LocalizedText.Messages.arv(), LocalizedText.Messages.arW() + offset_side0 + LocalizedText.Messages.lF(), LocalizedText.Messages.arw() }, dataCounduitCabletray, new List<int>() { 0, 5, 5 }, null, new List<List<string>>() { new List<string>() { LocalizedText.Messages.arX(), LocalizedText.Messages.arx(), LocalizedText.Messages.arY() }, null, new List<string>() { LocalizedText.Messages.ary(), LocalizedText.Messages.arZ() } });
+            dataCounduitCabletray = RoutingHelpers.A(asa.auj.hX(), new List<string>() { asa.auj.arv(), asa.auj.arW() + offset_side0 + asa.auj.lF(), asa.auj.arw() }, dataCounduitCabletray, new List<int>() { 0, 5, 5 }, null, new List<List<string>>() { new List<string>() { asa.auj.arX(), asa.auj.arx(), asa.auj.arY() }, null, new List<string>() { asa.auj.ary(), asa.auj.arZ() } });
             // All three fields are indexed below, so a null or shorter result ends the command.
             if (dataCounduitCabletray == null || dataCounduitCabletray.Count < 3)
             {
@@ -121,17 +121,17 @@ namespace CableTrayRouting
             // ratio.
             dataCounduitCabletray[1] = RoutingHelpers.A(RoutingHelpers.J(dataCounduitCabletray[1]) / nps_size0, 2, true);
             double mb_radius = RoutingHelpers.C(RoutingHelpers.J(dataCounduitCabletray[1]) * 10);
-            RoutingHelpers.b(LocalizedText.Messages.arV(), dataCounduitCabletray);
+            RoutingHelpers.b(asa.auj.arV(), dataCounduitCabletray);
 
             // try to determine the 'insert location' for new elbow
-            XYZ basicOrigin = RoutingHelpers.A((XYZ)null, LocalizedText.Messages.arz(), null, LocalizedText.Messages.arz(), null, true);
+            XYZ basicOrigin = RoutingHelpers.A((XYZ)null, asa.auj.arz(), null, asa.auj.arz(), null, true);
             // A null point ends the command before any model change.
             if (basicOrigin == null)
             {
                 return;
             }
 
-            XYZ guessOrigin = RoutingHelpers.A(basicOrigin, LocalizedText.Messages.aSA(), null, LocalizedText.Messages.aSA(), null);
+            XYZ guessOrigin = RoutingHelpers.A(basicOrigin, asa.auj.aSA(), null, asa.auj.aSA(), null);
             if (guessOrigin == null)
             {
                 return;
@@ -140,9 +140,9 @@ namespace CableTrayRouting
             XYZ leftOrigin = null;
             // A third point is picked only for the sideways option; it decides which side the
             // bypass goes to.
-            if (dataCounduitCabletray[0] == LocalizedText.Messages.BQ())
+            if (dataCounduitCabletray[0] == asa.auj.BQ())
             {
-                leftOrigin = RoutingHelpers.A(basicOrigin, LocalizedText.Messages.aSa(), null, LocalizedText.Messages.aSa(), null);
+                leftOrigin = RoutingHelpers.A(basicOrigin, asa.auj.aSa(), null, asa.auj.aSa(), null);
                 if (leftOrigin == null)
                 {
                     return;
@@ -171,13 +171,13 @@ namespace CableTrayRouting
             List<double> minapproachExistingSys = RoutingHelpers.K(selEle, false);
 
             // make sure we have enough room in space for new elbows now that we know all neccessary parameters
-            double verticalLengthNeeded = (dataCounduitCabletray[2] == LocalizedText.Messages.d() ? mb_radius : 0);
+            double verticalLengthNeeded = (dataCounduitCabletray[2] == asa.auj.d() ? mb_radius : 0);
             // Both diagonal legs use up verticalLengthNeeded of run length each, plus the amount
             // from minapproachExistingSys[0]. With mb_radius 0.5 the picked points must be at
             // least 1.0 plus that amount apart.
             if (basicOrigin.DistanceTo(guessOrigin) < ((verticalLengthNeeded * 2) + RoutingHelpers.C(minapproachExistingSys[0])))
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.aSB());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.aSB());
                 return;
             }
 
@@ -186,7 +186,7 @@ namespace CableTrayRouting
             // point 2 beyond dest gives 12 + 2 = 14 and is rejected. C(1) is the only allowance.
             if ((orig.DistanceTo(dest) + RoutingHelpers.C(1)) < (orig.DistanceTo(basicOrigin) + dest.DistanceTo(basicOrigin)) || (orig.DistanceTo(dest) + RoutingHelpers.C(1)) < (orig.DistanceTo(guessOrigin) + dest.DistanceTo(guessOrigin)))
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.aSb());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.aSb());
                 return;
             }
 
@@ -195,17 +195,17 @@ namespace CableTrayRouting
             XYZ vecSecondVertical = guessOrigin + (toward * verticalLengthNeeded * -1);
 
             // shift the middle segment to the chosen side
-            if (dataCounduitCabletray[0] == LocalizedText.Messages.d())
+            if (dataCounduitCabletray[0] == asa.auj.d())
             {
                 vecFirstVertical -= XYZ.BasisZ * mb_radius;
                 vecSecondVertical -= XYZ.BasisZ * mb_radius;
             }
-            else if (dataCounduitCabletray[0] == LocalizedText.Messages.ab())
+            else if (dataCounduitCabletray[0] == asa.auj.ab())
             {
                 vecFirstVertical += XYZ.BasisZ * mb_radius;
                 vecSecondVertical += XYZ.BasisZ * mb_radius;
             }
-            else if (dataCounduitCabletray[0] == LocalizedText.Messages.BQ())
+            else if (dataCounduitCabletray[0] == asa.auj.BQ())
             {
                 // Chooses +90° or -90° from the run's heading, whichever puts a unit step from
                 // basicOrigin nearer the side point. leftOrigin is only set for this same option
@@ -219,7 +219,7 @@ namespace CableTrayRouting
             // The transaction starts only after every input and check, so each return above leaves
             // the model untouched.
             Transaction with = new Transaction(d);
-            with.Start(LocalizedText.Messages.aSC());
+            with.Start(asa.auj.aSC());
 
             // Suppress warnings raised while modifying elements
             FailureHandlingOptions failOpt = with.GetFailureHandlingOptions();
@@ -271,7 +271,7 @@ namespace CableTrayRouting
             {
                 // Rolling back also undoes the disconnects made above.
                 with.RollBack();
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.aSc());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.aSc());
                 return;
             }
 
@@ -279,7 +279,7 @@ namespace CableTrayRouting
             List<Connector> firstEleConnect = RoutingHelpers.d(firstEle, false);
             if (firstEleConnect == null || firstEleConnect.Count != 2)
             {
-                TaskDialog.Show(LocalizedText.Messages.ja(), LocalizedText.Messages.aSD());
+                TaskDialog.Show(asa.auj.ja(), asa.auj.aSD());
                 return;
             }
             if (dest.DistanceTo(firstEleConnect[1].Origin) < dest.DistanceTo(firstEleConnect[0].Origin))
