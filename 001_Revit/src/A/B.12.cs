@@ -11,8 +11,8 @@ namespace A {
         /// the picker is cancelled.
         /// </summary>
         public static void C() {
-            List<string> settingsList = a.g(asa.auj.aKA());
-            List<string> libraryList = a.g(asa.auj.aKa());
+            List<string> settingsList = global::A.a.g(asa.auj.aKA());
+            List<string> libraryList = global::A.a.g(asa.auj.aKa());
             Dictionary<string, List<string>> info = new Dictionary<string, List<string>>();
 
             //ADD SETTINGS INFO TO DICTIONARY
@@ -65,7 +65,7 @@ namespace A {
                             
             int prefVersionIndex = -1;
             while (true) {
-                prefVersionIndex = a.A(asa.auj.aKb(), revitVersions, prefVersionIndex, 0, true);
+                prefVersionIndex = global::A.a.A(asa.auj.aKb(), revitVersions, prefVersionIndex, 0, true);
                 // Any out-of-range index, including -1, ends the command.
                 if (prefVersionIndex < 0 || prefVersionIndex >= revitVersions.Count || !info.ContainsKey(revitVersions[prefVersionIndex])) {
                     //CANCEL, END COMMAND
@@ -73,7 +73,7 @@ namespace A {
                 }
 
                 //EDIT SETTING INPUT
-                List<string> settingsOutput = a.A(asa.auj.PU(),
+                List<string> settingsOutput = global::A.a.A(asa.auj.PU(),
                                               new List<string>() { asa.auj.aKC() + revitVersions[prefVersionIndex], asa.auj.aKc(), asa.auj.aKD() },
                                               new List<string>() { revitVersions[prefVersionIndex], info[revitVersions[prefVersionIndex]][1], info[revitVersions[prefVersionIndex]][0] },
                                               new List<int>() { 0, 15, 13 },
@@ -96,8 +96,8 @@ namespace A {
                             libraryList.Add(info.ElementAt(i).Key);
                             libraryList.Add(info.ElementAt(i).Value[1]);
                         }
-                        a.b(asa.auj.aKA(), settingsList);
-                        a.b(asa.auj.aKa(), libraryList);
+                        global::A.a.b(asa.auj.aKA(), settingsList);
+                        global::A.a.b(asa.auj.aKa(), libraryList);
                     }
                 }
             }

@@ -235,7 +235,7 @@ namespace A
             // warnings are handled the same way.
             trans.Start(asa.auj.HK());
             FailureHandlingOptions failOpt = trans.GetFailureHandlingOptions();
-            failOpt.SetFailuresPreprocessor(new a.asj());
+            failOpt.SetFailuresPreprocessor(new global::A.a.asj());
             trans.SetFailureHandlingOptions(failOpt);
             // Index 0 is the placeholder, so a floor plan for the line length and filtering is
             // used only for a real selection.
@@ -303,13 +303,13 @@ namespace A
                 // taken. Otherwise a counter from 1 is appended until the name is free.
                 if (viewTemplate != null && !floorplan_blindviews.ContainsKey(tempstring.Trim()))
                 {
-                    view.Name = a.A(tempstring.Trim());
+                    view.Name = global::A.a.A(tempstring.Trim());
                 }
                 else
                 {
                     tempindex = 1;
                     for (; floorplan_blindviews.ContainsKey(tempstring + tempindex.ToString()); tempindex++) ;
-                    view.Name = a.A(tempstring + tempindex.ToString());
+                    view.Name = global::A.a.A(tempstring + tempindex.ToString());
                 }
             }
             // The transaction must be committed before the active view changes, because Revit does
@@ -340,9 +340,9 @@ namespace A
                 {
                     try
                     {
-                        String pathUpdates = a.B(true);
+                        String pathUpdates = global::A.a.B(true);
                          
-                        String pathTB_Blank = a.C();
+                        String pathTB_Blank = global::A.a.C();
                         FileInfo p1 = new FileInfo(pathUpdates + asa.auj.ant());
                         FileInfo p2 = new FileInfo(pathTB_Blank + asa.auj.ant());
                         // The template is looked for first beside the second path and then beside
@@ -380,7 +380,7 @@ namespace A
                             trans = new Transaction(document);
                             trans.Start(asa.auj.HK());
                             failOpt = trans.GetFailureHandlingOptions();
-                            failOpt.SetFailuresPreprocessor(new a.asj());
+                            failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                             trans.SetFailureHandlingOptions(failOpt);
                         
                             ElementTransformUtils.CopyElements(newDoc.GetElement(fams[0].OwnerViewId) as View,
@@ -407,11 +407,11 @@ namespace A
             trans = new Transaction(document);
             trans.Start(asa.auj.HK());
             failOpt = trans.GetFailureHandlingOptions();
-            failOpt.SetFailuresPreprocessor(new a.asj());
+            failOpt.SetFailuresPreprocessor(new global::A.a.asj());
             trans.SetFailureHandlingOptions(failOpt);
             Element level = null;
 
-            double offset_pos = a.C((double)(-40 * viewprefillindex_titleblock));
+            double offset_pos = global::A.a.C((double)(-40 * viewprefillindex_titleblock));
             XYZ entrypoint = null;
             XYZ pos = null;
 
@@ -419,7 +419,7 @@ namespace A
             {
                 // In plan mode the start point is picked by the user. A null point, meaning a
                 // cancelled pick, commits the empty transaction and ends the command.
-                pos = a.A(null, asa.auj.anv(), null, asa.auj.anW(), trans);
+                pos = global::A.a.A(null, asa.auj.anv(), null, asa.auj.anW(), trans);
                 if (pos == null)
                 {
                     trans.Commit();
@@ -448,8 +448,8 @@ namespace A
 
                 level = fams[0];
                 BoundingBoxXYZ boundingbox = level.get_BoundingBox(view);
-                entrypoint = a.B(boundingbox.Min, boundingbox.Max);
-                offset_pos = a.C((double)(-40 * viewprefillindex_titleblock));
+                entrypoint = global::A.a.B(boundingbox.Min, boundingbox.Max);
+                offset_pos = global::A.a.C((double)(-40 * viewprefillindex_titleblock));
                 fams = new FilteredElementCollector(document, view.Id).WherePasses(levelorfilter).ToList();
                 if (fams != null && fams.Count > 0)
                 {
@@ -465,7 +465,7 @@ namespace A
                         }
                     }
                 }
-                pos = new XYZ(offset_pos + a.C((double)(40 * viewprefillindex_titleblock)), 0, 0);
+                pos = new XYZ(offset_pos + global::A.a.C((double)(40 * viewprefillindex_titleblock)), 0, 0);
             }
             List<BuiltInCategory> builtInCategoryList = new List<BuiltInCategory>()
             { BuiltInCategory.OST_ConduitFitting, BuiltInCategory.OST_CableTrayFitting,
@@ -505,7 +505,7 @@ namespace A
             Parameter LINELENGTH = null;
             if (viewTemplate != null)
             {
-                LINELENGTH = a.A(viewTemplate);
+                LINELENGTH = global::A.a.A(viewTemplate);
                 if (LINELENGTH != null)
                     linelength = Convert.ToDouble(LINELENGTH.AsInteger());
                 // A missing or zero value falls back to 50, so length-based offsets are never 0.
@@ -556,7 +556,7 @@ namespace A
                 {
                     try
                     {
-                        Level generateLevel5 = a.I(famInstance);
+                        Level generateLevel5 = global::A.a.I(famInstance);
                         View generateLevel6 = document.GetElement(generateLevel5.FindAssociatedPlanViewId()) as View;
                         // The size check runs only when the level's associated view is not a floor
                         // plan. Elements without a box, or rejected by a.A at 0.1 of the line
@@ -564,13 +564,13 @@ namespace A
                         if (generateLevel6 != null && generateLevel6.ViewType != ViewType.FloorPlan)
                         {
                             BoundingBoxXYZ boundingBox = famInstance.get_BoundingBox(generateLevel6);
-                            if (boundingBox == null || a.A(boundingBox.Min, boundingBox.Max, a.C(.1 * linelength)))
+                            if (boundingBox == null || global::A.a.A(boundingBox.Min, boundingBox.Max, global::A.a.C(.1 * linelength)))
                                 continue;
                         }
                     }
                     catch { }
 
-                    BuiltInCategory tempbuildincat = a.D(famInstance);
+                    BuiltInCategory tempbuildincat = global::A.a.D(famInstance);
                     String tempfamname = asa.auj.F();
                     string tempfamname2 = asa.auj.F();
                     String tempName = asa.auj.F();
@@ -603,7 +603,7 @@ namespace A
                         if (onepara == null)
                         {
                             trans.Commit();
-                            a.A(new List<string> { asa.auj.anX() }, false, false, null, false, true);
+                            global::A.a.A(new List<string> { asa.auj.anX() }, false, false, null, false, true);
                             TaskDialog.Show(asa.auj.yi(), asa.auj.anx());
                             return;
                         }
@@ -645,8 +645,8 @@ namespace A
                         // divided by 1000, rounded to 2 places and given a unit suffix.
                         if (onepara != null && onepara.StorageType == StorageType.Double && onepara.HasValue && (Math.Abs(onepara.AsDouble()) > 0))
                         {
-                            tempName = tempName + (a.A(a.b(onepara.AsDouble()) / 1000.0, 2, true)) + asa.auj.ag();
-                            tempfamname2 = tempfamname2 + asa.auj.SY() + (a.A(a.b(onepara.AsDouble()) / 1000.0, 2, true)) + asa.auj.ag();
+                            tempName = tempName + (global::A.a.A(global::A.a.b(onepara.AsDouble()) / 1000.0, 2, true)) + asa.auj.ag();
+                            tempfamname2 = tempfamname2 + asa.auj.SY() + (global::A.a.A(global::A.a.b(onepara.AsDouble()) / 1000.0, 2, true)) + asa.auj.ag();
                         }
                         tempName += asa.auj.CT();
                         if (tempfamname.Trim() != asa.auj.F())
@@ -656,7 +656,7 @@ namespace A
                         }
                     }
 
-                    String newSortingName = a.k(famInstance) + tempfamname2;
+                    String newSortingName = global::A.a.k(famInstance) + tempfamname2;
                     String newtagname = ((FamilyInstance)famInstance).Symbol.FamilyName + asa.auj.CT() + ((FamilyInstance)famInstance).Symbol.Name + asa.auj.CT() + tempName;
                     // Any name containing one of these six strings is left out of the list.
                     if (!newtagname.ToLower().Contains(asa.auj.anY()) && !newtagname.ToLower().Contains(asa.auj.any()) &&
@@ -749,7 +749,7 @@ namespace A
                 namelist.Add(onename.Substring(2));
             }
             List<string> wnd_families_final =
-                  a.A(asa.auj.aOh(), asa.auj.aOI(),
+                  global::A.a.A(asa.auj.aOh(), asa.auj.aOI(),
                   namelist, true, true, true);
 
 
@@ -778,8 +778,8 @@ namespace A
                             tempPos = sortNameToPealedName[tempPos];
                             if (sortByname.ContainsKey(tempPos))
                             {
-                                String space = a.h(sortByname[tempPos], !viewScalenotValid);
-                                List<string> attribstrings = a.bdn(tempPos, asa.auj.CT());
+                                String space = global::A.a.h(sortByname[tempPos], !viewScalenotValid);
+                                List<string> attribstrings = global::A.a.bdn(tempPos, asa.auj.CT());
                                 // When the fourth part of the key, the description, is present, it
                                 // replaces the key as the row label.
                                 if (attribstrings.Count > 3 && attribstrings[3].Trim().Length > 0)
@@ -797,7 +797,7 @@ namespace A
             Dictionary<string, List<string>> replacingList =
             A(arrangeHorizontal, pur_fuo);
 
-            Parameter viewparameter7 = a.A(view);
+            Parameter viewparameter7 = global::A.a.A(view);
             double linelength2 = 50;
             if (viewparameter7 != null)
             {
@@ -868,13 +868,13 @@ namespace A
                             if (viewScalenotValid)
                             {
                                 Element occ = sortByname[tosearch];
-                                List<String> onetag = a.bdn(tosearch, asa.auj.CT());
+                                List<String> onetag = global::A.a.bdn(tosearch, asa.auj.CT());
                                 // The key needs at least category, family and type parts, at
                                 // indices 0 to 2, to place a symbol.
                                 if (onetag.Count < 3) { continue; }
 
                                 double iz1 = 0;
-                                Level generateLevel1 = a.I(occ);
+                                Level generateLevel1 = global::A.a.I(occ);
 
                                 Parameter onepara = occ.LookupParameter(asa.auj.Wd());
                                 if (onepara == null)
@@ -885,9 +885,9 @@ namespace A
                                 {
                                     iz1 = onepara.AsDouble();
                                 }
-                                else iz1 = a.A(occ.Id, false, 0.0, true);
+                                else iz1 = global::A.a.A(occ.Id, false, 0.0, true);
                                 Level levelF = (tempLevel == null) ? generateLevel1 : tempLevel;
-                                newFamily2 = a.A(onetag[1].Trim(), onetag[2].Trim(), new XYZ(pos.X, pos.Y, iz1), 0, levelF, viewprefill_titleblock, null, false, false, false, trans, false, null, true);
+                                newFamily2 = global::A.a.A(onetag[1].Trim(), onetag[2].Trim(), new XYZ(pos.X, pos.Y, iz1), 0, levelF, viewprefill_titleblock, null, false, false, false, trans, false, null, true);
                                 if (newFamily2 == null || !newFamily2.IsValidObject)
                                 {
                                     continue;
@@ -896,27 +896,27 @@ namespace A
                                 // For this case the transaction is committed before the three
                                 // scale helpers run and is reopened after them. Each helper
                                 // failure is ignored on its own.
-                                if (a.I(newFamily2.Id) == 0)
+                                if (global::A.a.I(newFamily2.Id) == 0)
                                 {
                                     trans.Commit();
                                     try
                                     {
-                                        double newScale = a.I(occ.Id);
-                                        double newScale2 = a.h(occ.Id);
+                                        double newScale = global::A.a.I(occ.Id);
+                                        double newScale2 = global::A.a.h(occ.Id);
                                         double verticaloffSet = newScale / newScale2;
                                         try
                                         {
-                                            a.A(newFamily2.Id, true, newScale2, 2, asa.auj.F(), asa.auj.F(), 0);
+                                            global::A.a.A(newFamily2.Id, true, newScale2, 2, asa.auj.F(), asa.auj.F(), 0);
                                         }
                                         catch { }
                                         try
                                         {
-                                            a.A(newFamily2.Id, true, newScale2, 3, asa.auj.F(), asa.auj.F(), 0);
+                                            global::A.a.A(newFamily2.Id, true, newScale2, 3, asa.auj.F(), asa.auj.F(), 0);
                                         }
                                         catch { }
                                         try
                                         {
-                                            a.A(newFamily2.Id, true, verticaloffSet, 4, asa.auj.F(), asa.auj.F(), 0);
+                                            global::A.a.A(newFamily2.Id, true, verticaloffSet, 4, asa.auj.F(), asa.auj.F(), 0);
                                         }
                                         catch { }
                                     }
@@ -924,7 +924,7 @@ namespace A
                                     trans = new Transaction(document);
                                     trans.Start(asa.auj.HK());
                                     failOpt = trans.GetFailureHandlingOptions();
-                                    failOpt.SetFailuresPreprocessor(new a.asj());
+                                    failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                     trans.SetFailureHandlingOptions(failOpt);
                                 }
 
@@ -950,7 +950,7 @@ namespace A
                                             }
 
 
-                                            txtNote = a.A(BuiltInCategory.OST_LightingFixtures,
+                                            txtNote = global::A.a.A(BuiltInCategory.OST_LightingFixtures,
                                                 BuiltInCategory.OST_LightingFixtureTags,
                                                 newFamily2, famtyname, onetag2.Name, false, false, false, 0d, 0d, null, false, TagOrientation.Horizontal);
                                         }
@@ -962,7 +962,7 @@ namespace A
                                         trans = new Transaction(document);
                                         trans.Start(asa.auj.HK());
                                         failOpt = trans.GetFailureHandlingOptions();
-                                        failOpt.SetFailuresPreprocessor(new a.asj());
+                                        failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                         trans.SetFailureHandlingOptions(failOpt);
                                         if (angle_view_to_project != 0.0f)
                                         {
@@ -998,10 +998,10 @@ namespace A
                                 }
                                 if (!Paras_changed)
                                 {
-                                    a.A(newFamily2.Id, true, iz1, true);
+                                    global::A.a.A(newFamily2.Id, true, iz1, true);
                                 }
 
-                                date = a.K(occ);
+                                date = global::A.a.K(occ);
                                 onepara = newFamily2.LookupParameter(asa.auj.anw());
                                 if (onepara != null)
                                 {
@@ -1019,10 +1019,10 @@ namespace A
                                     resBuf buff = new resBuf();
                                     buff.v_type = 5;
                                     buff.v1_i_yn = 1;
-                                    a.A(newFamily2.Id, asa.auj.anw(), buff, true, true, builtInCategoryList, asa.auj.F(), new ForgeTypeId(string.Empty), trans);
+                                    global::A.a.A(newFamily2.Id, asa.auj.anw(), buff, true, true, builtInCategoryList, asa.auj.F(), new ForgeTypeId(string.Empty), trans);
                                 }
 
-                                List<Element> inNestedFamList = a.A(newFamily2, true, true);
+                                List<Element> inNestedFamList = global::A.a.A(newFamily2, true, true);
 
                                 if (inNestedFamList != null)
                                 {
@@ -1043,7 +1043,7 @@ namespace A
                                             resBuf buff = new resBuf();
                                             buff.v_type = 5;
                                             buff.v1_i_yn = 1;
-                                            a.A(nestedFam.Id, asa.auj.anw(), buff, true, true, builtInCategoryList, asa.auj.F(), new ForgeTypeId(string.Empty), trans);
+                                            global::A.a.A(nestedFam.Id, asa.auj.anw(), buff, true, true, builtInCategoryList, asa.auj.F(), new ForgeTypeId(string.Empty), trans);
                                         }
 
                                     }
@@ -1082,7 +1082,7 @@ namespace A
                             trans = new Transaction(document);
                             trans.Start(asa.auj.HK());
                             failOpt = trans.GetFailureHandlingOptions();
-                            failOpt.SetFailuresPreprocessor(new a.asj());
+                            failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                             trans.SetFailureHandlingOptions(failOpt);
                             if (newFamily2 != null && newFamily2.IsValidObject)
                             {
@@ -1111,11 +1111,11 @@ namespace A
                                 // Each row is at least 5 line lengths tall. It grows to the symbol
                                 // height plus 0.15 line lengths, plus 3 more when there is extra
                                 // text.
-                                double max_sizeY = a.C(5 * linelength2);
+                                double max_sizeY = global::A.a.C(5 * linelength2);
                                 if (groupBox != null)
                                 {
                                     max_sizeX = Math.Max(max_sizeX, groupBox.Max.X - groupBox.Min.X);
-                                    max_sizeY = Math.Max(max_sizeY, groupBox.Max.Y - groupBox.Min.Y + a.C(0.15 * linelength2) + ((date.Length > 0) ? a.C(3 * linelength2) : 0));
+                                    max_sizeY = Math.Max(max_sizeY, groupBox.Max.Y - groupBox.Min.Y + global::A.a.C(0.15 * linelength2) + ((date.Length > 0) ? global::A.a.C(3 * linelength2) : 0));
                                     double halfVal = max_sizeY * 0.5;
                                     List<ElementId> move_list1 = new List<ElementId> { newFamily2.Id };
                                     if (txtNote != null && txtNote.IsValidObject)
@@ -1124,9 +1124,9 @@ namespace A
                                     // 4.712… is 3π/2, so this direction is "down" turned by the
                                     // plan angle. pos steps down by half the row height, and the
                                     // symbol is moved so its box sits in the row.
-                                    XYZ temp_pos1 = a.A(pos, 4.71238898038469 - angle_view_to_project, halfVal);
+                                    XYZ temp_pos1 = global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, halfVal);
                                     ElementTransformUtils.MoveElements(document, move_list1,
-                                        a.A(pos, 4.71238898038469 - angle_view_to_project, (max_sizeY + groupBox.Min.Y - ((date.Length > 0) ? a.C(3 * linelength2) : 0) - pos.Y))
+                                        global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, (max_sizeY + groupBox.Min.Y - ((date.Length > 0) ? global::A.a.C(3 * linelength2) : 0) - pos.Y))
                                         - pos);
                                     pos = temp_pos1;
                                 }
@@ -1144,15 +1144,15 @@ namespace A
                                     trans = new Transaction(document);
                                     trans.Start(asa.auj.HK());
                                     failOpt = trans.GetFailureHandlingOptions();
-                                    failOpt.SetFailuresPreprocessor(new a.asj());
+                                    failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                     trans.SetFailureHandlingOptions(failOpt);
                                     BoundingBoxXYZ boundingBoxXYZ1 = newFamily2.get_BoundingBox(viewprefill_titleblock);
-                                    XYZ temp_pos = a.A(pos, 4.71238898038469 - angle_view_to_project, pos.Y - boundingBoxXYZ1.Min.Y + a.C(.1 * linelength2));
-                                    dateGroup = a.A(document, date, temp_pos, 2, 0, 0, 1, 2, 0, 0, 0, trans, asa.auj.aOi());
+                                    XYZ temp_pos = global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, pos.Y - boundingBoxXYZ1.Min.Y + global::A.a.C(.1 * linelength2));
+                                    dateGroup = global::A.a.A(document, date, temp_pos, 2, 0, 0, 1, 2, 0, 0, 0, trans, asa.auj.aOi());
                                     if (dateGroup != null && dateGroup.IsValidObject)
                                     {
                                         newElements.Add(dateGroup);
-                                        max_sizeX = Math.Max(max_sizeX, a.C(a.e(date) * 2 * linelength2));
+                                        max_sizeX = Math.Max(max_sizeX, global::A.a.C(global::A.a.e(date) * 2 * linelength2));
                                     }
                                 }
 
@@ -1164,7 +1164,7 @@ namespace A
                                     List<ElementId> rotateList = new List<ElementId> { newFamily2.Id };
                                     if (txtNote != null && txtNote.IsValidObject)
                                         rotateList.Add(txtNote.Id);
-                                    XYZ location1 = a.J(newFamily2);
+                                    XYZ location1 = global::A.a.J(newFamily2);
                                     Line rotLine = Line.CreateBound(location1, location1 + XYZ.BasisZ);
                                     try
                                     {
@@ -1173,7 +1173,7 @@ namespace A
                                     catch { }
                                 }
                                 Element insertGroup1 = newFamily2;
-                                string fam_type = a.h(sortByname[tosearch], !viewScalenotValid);
+                                string fam_type = global::A.a.h(sortByname[tosearch], !viewScalenotValid);
                                 // A replacement description from replacingList overrides the
                                 // default text. A match on the extra text takes priority over a
                                 // match on the row key.
@@ -1185,14 +1185,14 @@ namespace A
                                 {
                                     fam_type = replacingList[date][0];
                                 }
-                                newFamily2 = a.A(document, fam_type, pos, 2.5, 0, a.C(viewprefillindex_scale), 0, 1, 0, 0, 0, trans, asa.auj.aOi());
+                                newFamily2 = global::A.a.A(document, fam_type, pos, 2.5, 0, global::A.a.C(viewprefillindex_scale), 0, 1, 0, 0, 0, trans, asa.auj.aOi());
                                 if (newFamily2 != null)
                                 {
                                     trans.Commit();
                                     trans = new Transaction(document);
                                     trans.Start(asa.auj.HK());
                                     failOpt = trans.GetFailureHandlingOptions();
-                                    failOpt.SetFailuresPreprocessor(new a.asj());
+                                    failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                     trans.SetFailureHandlingOptions(failOpt);
                                     double fixedScaleDif = 0;
                                     groupBox = newFamily2.get_BoundingBox(view);
@@ -1212,7 +1212,7 @@ namespace A
                                         trans = new Transaction(document);
                                         trans.Start(asa.auj.HK());
                                         failOpt = trans.GetFailureHandlingOptions();
-                                        failOpt.SetFailuresPreprocessor(new a.asj());
+                                        failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                         trans.SetFailureHandlingOptions(failOpt);
                                         try
                                         {
@@ -1235,12 +1235,12 @@ namespace A
                                     if (fixedScaleDif > max_sizeY)
                                     {
                                         double diffY = (fixedScaleDif - max_sizeY) / 2;
-                                        max_sizeDownY1 = diffY + a.C(linelength2);
+                                        max_sizeDownY1 = diffY + global::A.a.C(linelength2);
                                         alignFusion = element;
                                         if (firstTitleBlock && viewScalenotValid )
                                             if (angle_view_to_project != 0.0f)
                                             max_sizeUpY1=max_sizeDownY1;
-                                        XYZ temp_pos2 = a.A(pos, 4.71238898038469 - angle_view_to_project, diffY);
+                                        XYZ temp_pos2 = global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, diffY);
                                         List<ElementId> move_list = new List<ElementId> { newFamily2.Id, insertGroup1.Id };
                                         if (txtNote != null && txtNote.IsValidObject)
                                             move_list.Add(txtNote.Id);
@@ -1261,9 +1261,9 @@ namespace A
                                 // line lengths below, then the next row starts 5 line lengths
                                 // below. For example, with a line length of 50 the gap is
                                 // a.C(250).
-                                pos = a.A(pos, 4.71238898038469 - angle_view_to_project, max_sizeY * 0.5);
-                                core_origin.Add(a.A(pos, 4.71238898038469 - angle_view_to_project, a.C(2.5 * linelength2)));
-                                pos = a.A(pos, 4.71238898038469 - angle_view_to_project, a.C(5 * linelength2));
+                                pos = global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, max_sizeY * 0.5);
+                                core_origin.Add(global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, global::A.a.C(2.5 * linelength2)));
+                                pos = global::A.a.A(pos, 4.71238898038469 - angle_view_to_project, global::A.a.C(5 * linelength2));
                             }
                         }
                     }
@@ -1280,14 +1280,14 @@ namespace A
                 // Descriptions are moved right of the symbol column by half the widest symbol plus
                 // 10 line lengths, along the plan angle.
                 ElementTransformUtils.MoveElements(document, overall_listH,
-                    a.A(XYZ.Zero, -angle_view_to_project, max_sizeX / 2 + a.C(10 * linelength2)));
+                    global::A.a.A(XYZ.Zero, -angle_view_to_project, max_sizeX / 2 + global::A.a.C(10 * linelength2)));
 
             }
             trans.Commit();
                 trans = new Transaction(document);
                 trans.Start(asa.auj.HK());
                 failOpt = trans.GetFailureHandlingOptions();
-                failOpt.SetFailuresPreprocessor(new a.asj());
+                failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                 trans.SetFailureHandlingOptions(failOpt);
                 if (viewScalenotValid && angle_view_to_project != 0.0f)
                 {
@@ -1305,42 +1305,42 @@ namespace A
                             // all items except architectural labels
                             if (element != null && element.IsValidObject && element.GetType() == typeof(TextNote))
                             {
-                                geometry1 = a.A(groupBox, pos, element, angle_view_to_project);
+                                geometry1 = global::A.a.A(groupBox, pos, element, angle_view_to_project);
                             }
                             else
                             {
                                 // Each element is rotated upright, measured, and rotated back, so
                                 // its extent is taken in the plan's own axes. The commit is needed
                                 // for the new box.
-                                XYZ center_location = a.B(groupBox.Min, groupBox.Max);
+                                XYZ center_location = global::A.a.B(groupBox.Min, groupBox.Max);
                                 Line rotLine = Line.CreateBound(center_location, center_location + XYZ.BasisZ);
                                 ElementTransformUtils.RotateElement(document, element.Id, rotLine, angle_view_to_project);
                                 trans.Commit();
                                 groupBox = element.get_BoundingBox(document.ActiveView);
 
-                                XYZ center_location2 = a.B(groupBox.Min, groupBox.Max);
+                                XYZ center_location2 = global::A.a.B(groupBox.Min, groupBox.Max);
                                 XYZ bottomLeft = new XYZ(groupBox.Min.X, groupBox.Min.Y, 0);
                                 XYZ bottomRight = new XYZ(groupBox.Max.X, groupBox.Min.Y, 0);
 
                                 XYZ topRight = new XYZ(groupBox.Max.X, groupBox.Max.Y, 0);
                                 XYZ topLeft = new XYZ(groupBox.Min.X, groupBox.Max.Y, 0);
                                 geometry1 = new List<XYZ> {
-                    a.B(bottomLeft, topLeft),
-                    a.B(bottomRight, topRight),
-                    a.B(bottomLeft, bottomRight),
-                    a.B(topRight, topLeft) };
-                                geometry1 = new List<XYZ>{ a.A(center_location2,
-                    a.bdn(center_location2, geometry1[0])+ angle_view_to_project*-1, a.A(center_location2, geometry1[0])),
-                                    a.A(center_location2,
-                    a.bdn(center_location2, geometry1[1])+ angle_view_to_project*-1, a.A(center_location2, geometry1[1])),
-                                    a.A(center_location2,
-                    a.bdn(center_location2, geometry1[2])+ angle_view_to_project*-1, a.A(center_location2, geometry1[2])),
-                                    a.A(center_location2,
-                    a.bdn(center_location2, geometry1[3])+ angle_view_to_project*-1, a.A(center_location2, geometry1[3])) };
+                    global::A.a.B(bottomLeft, topLeft),
+                    global::A.a.B(bottomRight, topRight),
+                    global::A.a.B(bottomLeft, bottomRight),
+                    global::A.a.B(topRight, topLeft) };
+                                geometry1 = new List<XYZ>{ global::A.a.A(center_location2,
+                    global::A.a.bdn(center_location2, geometry1[0])+ angle_view_to_project*-1, global::A.a.A(center_location2, geometry1[0])),
+                                    global::A.a.A(center_location2,
+                    global::A.a.bdn(center_location2, geometry1[1])+ angle_view_to_project*-1, global::A.a.A(center_location2, geometry1[1])),
+                                    global::A.a.A(center_location2,
+                    global::A.a.bdn(center_location2, geometry1[2])+ angle_view_to_project*-1, global::A.a.A(center_location2, geometry1[2])),
+                                    global::A.a.A(center_location2,
+                    global::A.a.bdn(center_location2, geometry1[3])+ angle_view_to_project*-1, global::A.a.A(center_location2, geometry1[3])) };
                                 trans = new Transaction(document);
                                 trans.Start(asa.auj.HK());
                                 failOpt = trans.GetFailureHandlingOptions();
-                                failOpt.SetFailuresPreprocessor(new a.asj());
+                                failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                                 trans.SetFailureHandlingOptions(failOpt);
                                 ElementTransformUtils.RotateElement(document, element.Id, rotLine, angle_view_to_project * -1);
 
@@ -1351,11 +1351,11 @@ namespace A
                                 // box edges line up with the plan angle. When they do, the extra
                                 // points are trimmed and the order is reversed so edges pair up as
                                 // expected.
-                                if (a.bdn(a.bdn(geometry1[2], geometry1[3]), angle_view_to_project, 0.017453292519943295) ||
-                                    a.bdn(a.bdn(geometry1[3], geometry1[2]), angle_view_to_project, 0.017453292519943295))
+                                if (global::A.a.bdn(global::A.a.bdn(geometry1[2], geometry1[3]), angle_view_to_project, 0.017453292519943295) ||
+                                    global::A.a.bdn(global::A.a.bdn(geometry1[3], geometry1[2]), angle_view_to_project, 0.017453292519943295))
                                 {
-                                    if (a.bdn(a.bdn(geometry1[0], geometry1[1]), angle_view_to_project + 1.5707963267948966, 0.017453292519943295) ||
-                                        a.bdn(a.bdn(geometry1[1], geometry1[0]), angle_view_to_project + 1.5707963267948966, 0.017453292519943295))
+                                    if (global::A.a.bdn(global::A.a.bdn(geometry1[0], geometry1[1]), angle_view_to_project + 1.5707963267948966, 0.017453292519943295) ||
+                                        global::A.a.bdn(global::A.a.bdn(geometry1[1], geometry1[0]), angle_view_to_project + 1.5707963267948966, 0.017453292519943295))
                                     {
                                         while
                                             (geometry1.Count > 4)
@@ -1373,15 +1373,15 @@ namespace A
                                     // Profile edges shorter than one converted unit times the line
                                     // length are replaced by a unit-length edge along the plan
                                     // angle, or 90° to it, so later projections have a direction.
-                                    if (a.A(preProfile[0], preProfile[1]) < linelength2 * a.C(1))
+                                    if (global::A.a.A(preProfile[0], preProfile[1]) < linelength2 * global::A.a.C(1))
                                     {
-                                        preProfile[1] = a.A(preProfile[0],
-                                            angle_view_to_project, a.C(1));
+                                        preProfile[1] = global::A.a.A(preProfile[0],
+                                            angle_view_to_project, global::A.a.C(1));
                                     }
-                                    if (a.A(inverseProfile[0], inverseProfile[1]) < linelength2 * a.C(1))
+                                    if (global::A.a.A(inverseProfile[0], inverseProfile[1]) < linelength2 * global::A.a.C(1))
                                     {
-                                        inverseProfile[1] = a.A(inverseProfile[0],
-                                            angle_view_to_project + 1.5707963267948966, a.C(1));
+                                        inverseProfile[1] = global::A.a.A(inverseProfile[0],
+                                            angle_view_to_project + 1.5707963267948966, global::A.a.C(1));
                                     }
                                 }
                                 else
@@ -1390,29 +1390,29 @@ namespace A
                                     // element's two edges. The combined lists then span the full
                                     // extent along both plan axes.
                                     addPt1 = geometry1[0];
-                                    addPt1 = a.A(preProfile[0], preProfile[1], addPt1,
-                                        a.A(addPt1, a.bdn(preProfile[0], preProfile[1]) + 1.5707963267948966, 1d), false, view);
+                                    addPt1 = global::A.a.A(preProfile[0], preProfile[1], addPt1,
+                                        global::A.a.A(addPt1, global::A.a.bdn(preProfile[0], preProfile[1]) + 1.5707963267948966, 1d), false, view);
                                     if (addPt1 != null)
                                     {
                                         preProfile.Add(addPt1);
                                     }
                                     addPt1 = geometry1[1];
-                                    addPt1 = a.A(preProfile[0], preProfile[1], addPt1,
-                                        a.A(addPt1, a.bdn(preProfile[0], preProfile[1]) + 1.5707963267948966, 1d), false, view);
+                                    addPt1 = global::A.a.A(preProfile[0], preProfile[1], addPt1,
+                                        global::A.a.A(addPt1, global::A.a.bdn(preProfile[0], preProfile[1]) + 1.5707963267948966, 1d), false, view);
                                     if (addPt1 != null)
                                     {
                                         preProfile.Add(addPt1);
                                     }
                                     addPt2 = geometry1[2];
-                                    addPt2 = a.A(inverseProfile[0], inverseProfile[1], addPt2,
-                                        a.A(addPt2, a.bdn(inverseProfile[0], inverseProfile[1]) + 1.5707963267948966, 1d), false, view);
+                                    addPt2 = global::A.a.A(inverseProfile[0], inverseProfile[1], addPt2,
+                                        global::A.a.A(addPt2, global::A.a.bdn(inverseProfile[0], inverseProfile[1]) + 1.5707963267948966, 1d), false, view);
                                     if (addPt2 != null)
                                     {
                                         inverseProfile.Add(addPt2);
                                     }
                                     addPt2 = geometry1[3];
-                                    addPt2 = a.A(inverseProfile[0], inverseProfile[1], addPt2,
-                                        a.A(addPt2, a.bdn(inverseProfile[0], inverseProfile[1]) + 1.5707963267948966, 1d), false, view);
+                                    addPt2 = global::A.a.A(inverseProfile[0], inverseProfile[1], addPt2,
+                                        global::A.a.A(addPt2, global::A.a.bdn(inverseProfile[0], inverseProfile[1]) + 1.5707963267948966, 1d), false, view);
                                     if (addPt2 != null)
                                     {
                                         inverseProfile.Add(addPt2);
@@ -1424,59 +1424,59 @@ namespace A
 
 
 
-                    preProfile = a.bdn(preProfile);
-                    inverseProfile = a.bdn(inverseProfile);
+                    preProfile = global::A.a.bdn(preProfile);
+                    inverseProfile = global::A.a.bdn(inverseProfile);
                     if (preProfile.Count != 0)
                     {
-                        double inverse_a1 = a.d(-1 * angle_view_to_project);
-                        if (a.bdn(a.bdn(preProfile[1], preProfile[0]), inverse_a1, 0.017453292519943295))
+                        double inverse_a1 = global::A.a.d(-1 * angle_view_to_project);
+                        if (global::A.a.bdn(global::A.a.bdn(preProfile[1], preProfile[0]), inverse_a1, 0.017453292519943295))
                         {
                             preProfile.Reverse();
                         }
-                        if (a.bdn(a.bdn(inverseProfile[1], inverseProfile[0]), inverse_a1 + 1.5707963267948966, 0.017453292519943295))
+                        if (global::A.a.bdn(global::A.a.bdn(inverseProfile[1], inverseProfile[0]), inverse_a1 + 1.5707963267948966, 0.017453292519943295))
                         {
                             inverseProfile.Reverse();
                         }
-                        var p3 = a.A(inverseProfile[0], a.A(inverseProfile[0], inverse_a1, 1), preProfile[0], a.A(preProfile[0], inverse_a1 + 1.5707963267948966, 1), false, view);
-                        var p2 = a.A(inverseProfile[0], a.A(inverseProfile[0], inverse_a1, 1), preProfile[1], a.A(preProfile[1], inverse_a1 + 1.5707963267948966, 1), false, view);
-                        var p0 = a.A(inverseProfile[1], a.A(inverseProfile[1], inverse_a1, 1), preProfile[0], a.A(preProfile[0], inverse_a1 + 1.5707963267948966, 1), false, view);
-                        var p1 = a.A(inverseProfile[1], a.A(inverseProfile[1], inverse_a1, 1), preProfile[1], a.A(preProfile[1], inverse_a1 + 1.5707963267948966, 1), false, view);
+                        var p3 = global::A.a.A(inverseProfile[0], global::A.a.A(inverseProfile[0], inverse_a1, 1), preProfile[0], global::A.a.A(preProfile[0], inverse_a1 + 1.5707963267948966, 1), false, view);
+                        var p2 = global::A.a.A(inverseProfile[0], global::A.a.A(inverseProfile[0], inverse_a1, 1), preProfile[1], global::A.a.A(preProfile[1], inverse_a1 + 1.5707963267948966, 1), false, view);
+                        var p0 = global::A.a.A(inverseProfile[1], global::A.a.A(inverseProfile[1], inverse_a1, 1), preProfile[0], global::A.a.A(preProfile[0], inverse_a1 + 1.5707963267948966, 1), false, view);
+                        var p1 = global::A.a.A(inverseProfile[1], global::A.a.A(inverseProfile[1], inverse_a1, 1), preProfile[1], global::A.a.A(preProfile[1], inverse_a1 + 1.5707963267948966, 1), false, view);
                         // The frame corners are pushed 5 line lengths outward sideways and 2.5
                         // line lengths past the rows vertically. The title band is 10 line lengths
                         // on top.
-                        p3 = a.A(p3, inverse_a1 + Math.PI, a.C(5 * linelength2));
-                        p0 = a.A(p0, inverse_a1 + Math.PI, a.C(5 * linelength2));
-                        p2 = a.A(p2, inverse_a1, a.C(5 * linelength2));
-                        p1 = a.A(p1, inverse_a1, a.C(5 * linelength2));
+                        p3 = global::A.a.A(p3, inverse_a1 + Math.PI, global::A.a.C(5 * linelength2));
+                        p0 = global::A.a.A(p0, inverse_a1 + Math.PI, global::A.a.C(5 * linelength2));
+                        p2 = global::A.a.A(p2, inverse_a1, global::A.a.C(5 * linelength2));
+                        p1 = global::A.a.A(p1, inverse_a1, global::A.a.C(5 * linelength2));
                         // The bottom extension from an oversized description applies only when
                         // that row was the last one placed.
                         if (alignFusion != alignFusion_old)
                         {
                             max_sizeDownY1 = 0;
                         }
-                        p3 = a.A(p3, inverse_a1 + 4.71238898038469,
-                            a.C(-2.5 * linelength2) + max_sizeDownY1);
-                        p2 = a.A(p2, inverse_a1 + 4.71238898038469,
-                            a.C(-2.5 * linelength2) + max_sizeDownY1);
-                        p0 = a.A(p0, inverse_a1 + 1.5707963267948966,
-                            a.C(-2.5 * linelength2) + max_sizeUpY1);
-                        p1 = a.A(p1, inverse_a1 + 1.5707963267948966,
-                            a.C(-2.5 * linelength2) + max_sizeUpY1);
-                        addPt2 = a.A(p0, inverse_a1 + 1.5707963267948966,
-                            a.C(10 * linelength2));
-                        addPt1 = a.A(p1, inverse_a1 + 1.5707963267948966,
-                            a.C(10 * linelength2));
+                        p3 = global::A.a.A(p3, inverse_a1 + 4.71238898038469,
+                            global::A.a.C(-2.5 * linelength2) + max_sizeDownY1);
+                        p2 = global::A.a.A(p2, inverse_a1 + 4.71238898038469,
+                            global::A.a.C(-2.5 * linelength2) + max_sizeDownY1);
+                        p0 = global::A.a.A(p0, inverse_a1 + 1.5707963267948966,
+                            global::A.a.C(-2.5 * linelength2) + max_sizeUpY1);
+                        p1 = global::A.a.A(p1, inverse_a1 + 1.5707963267948966,
+                            global::A.a.C(-2.5 * linelength2) + max_sizeUpY1);
+                        addPt2 = global::A.a.A(p0, inverse_a1 + 1.5707963267948966,
+                            global::A.a.C(10 * linelength2));
+                        addPt1 = global::A.a.A(p1, inverse_a1 + 1.5707963267948966,
+                            global::A.a.C(10 * linelength2));
 
-                        a.A(document, null, false, p3, addPt1, p2, addPt2, 0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
-                        a.A(document, false, p0, p1, 0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
-                        a.A(document, asa.auj.anS(),
-                            a.B(p0, addPt1), 5, 0, 0, 1, 1, 0, 0, 0, trans, asa.auj.aOj());
+                        global::A.a.A(document, null, false, p3, addPt1, p2, addPt2, 0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
+                        global::A.a.A(document, false, p0, p1, 0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
+                        global::A.a.A(document, asa.auj.anS(),
+                            global::A.a.B(p0, addPt1), 5, 0, 0, 1, 1, 0, 0, 0, trans, asa.auj.aOj());
 
-                        double addWidth = max_sizeX / 2 + a.C(5 * linelength2);
-                        addPt1 = a.A(pos, inverse_a1, addWidth);
-                        addPt2 = a.A(p3, p2, addPt1, a.A(addPt1, inverse_a1 + 1.5707963267948966, 1), false, view);
-                        addPt1 = a.A(p0, p1, addPt1, a.A(addPt1, inverse_a1 + 1.5707963267948966, 1), false, view);
-                        a.A(document, false, addPt1, addPt2,
+                        double addWidth = max_sizeX / 2 + global::A.a.C(5 * linelength2);
+                        addPt1 = global::A.a.A(pos, inverse_a1, addWidth);
+                        addPt2 = global::A.a.A(p3, p2, addPt1, global::A.a.A(addPt1, inverse_a1 + 1.5707963267948966, 1), false, view);
+                        addPt1 = global::A.a.A(p0, p1, addPt1, global::A.a.A(addPt1, inverse_a1 + 1.5707963267948966, 1), false, view);
+                        global::A.a.A(document, false, addPt1, addPt2,
                             0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
                         // The last divider point lies below the final row, where the frame edge
                         // already is, so it is dropped. The same is done in the unrotated branch.
@@ -1484,9 +1484,9 @@ namespace A
                             core_origin.RemoveAt(core_origin.Count - 1);
                         foreach (XYZ pOrigin in core_origin)
                         {
-                            addPt2 = a.A(p3, p0, pOrigin, a.A(pOrigin, inverse_a1, 1), false, view);
-                            addPt1 = a.A(p2, p1, pOrigin, a.A(pOrigin, inverse_a1, 1), false, view);
-                            a.A(document, false, addPt1, addPt2,
+                            addPt2 = global::A.a.A(p3, p0, pOrigin, global::A.a.A(pOrigin, inverse_a1, 1), false, view);
+                            addPt1 = global::A.a.A(p2, p1, pOrigin, global::A.a.A(pOrigin, inverse_a1, 1), false, view);
+                            global::A.a.A(document, false, addPt1, addPt2,
                             0, 0, 0, trans, true, asa.auj.F(), 0, asa.auj.aOJ());
                         }
                     }
@@ -1520,26 +1520,26 @@ namespace A
                     }
                     // Frame padding: 5 line lengths left and right, 2.5 above and below, and an
                     // extra 10 on top for the title band that the line at pMaxY separates.
-                    pminX -= a.C(5 * linelength2);
-                    pMaxX += a.C(5 * linelength2);
-                    pMinY -= a.C(2.5 * linelength2);
-                    pMaxY += a.C(2.5 * linelength2);
-                    a.bdn(document, false, new XYZ(pminX, pMinY, 0), new XYZ(pMaxX, pMaxY + a.C(10 * linelength2), 0),
+                    pminX -= global::A.a.C(5 * linelength2);
+                    pMaxX += global::A.a.C(5 * linelength2);
+                    pMinY -= global::A.a.C(2.5 * linelength2);
+                    pMaxY += global::A.a.C(2.5 * linelength2);
+                    global::A.a.bdn(document, false, new XYZ(pminX, pMinY, 0), new XYZ(pMaxX, pMaxY + global::A.a.C(10 * linelength2), 0),
                     0, 0, 0, trans, false, asa.auj.F(), 0, asa.auj.aOJ());
-                    a.A(document, false, new XYZ(pminX, pMaxY, 0), new XYZ(pMaxX, pMaxY, 0),
+                    global::A.a.A(document, false, new XYZ(pminX, pMaxY, 0), new XYZ(pMaxX, pMaxY, 0),
                       0, 0, 0, trans, false, asa.auj.F(), 0, asa.auj.aOJ());
-                    a.A(document, asa.auj.anS(), new XYZ((pMaxX + pminX) / 2, pMaxY + a.C(5 * linelength2), 0), 5, 0, 0, 1, 1, 0, 0, 0, trans, asa.auj.aOj());
+                    global::A.a.A(document, asa.auj.anS(), new XYZ((pMaxX + pminX) / 2, pMaxY + global::A.a.C(5 * linelength2), 0), 5, 0, 0, 1, 1, 0, 0, 0, trans, asa.auj.aOj());
                     // The column divider sits half the widest symbol plus 5 line lengths right of
                     // pos. With a zero angle this is a plain x offset.
-                    double addWidth = a.A(pos, angle_view_to_project,
-                              max_sizeX / 2 + a.C(5 * linelength2)).X;
-                    a.A(document, false, new XYZ(addWidth, pMinY, 0),
+                    double addWidth = global::A.a.A(pos, angle_view_to_project,
+                              max_sizeX / 2 + global::A.a.C(5 * linelength2)).X;
+                    global::A.a.A(document, false, new XYZ(addWidth, pMinY, 0),
                               new XYZ(addWidth, pMaxY, 0), 0, 0, 0, trans, false, asa.auj.F(), 0, asa.auj.aOJ());
                     if (core_origin.Count > 0)
                         core_origin.RemoveAt(core_origin.Count - 1);
                     foreach (XYZ pOrigin in core_origin)
                     {
-                        a.A(document, false, new XYZ(pminX, pOrigin.Y, 0),
+                        global::A.a.A(document, false, new XYZ(pminX, pOrigin.Y, 0),
                              new XYZ(pMaxX, pOrigin.Y, 0), 0, 0, 0, trans, false, asa.auj.F(), 0, asa.auj.aOJ());
                     }
                 }

@@ -102,16 +102,16 @@ namespace A
             namesB.Sort();
             namesA.Add(asa.auj.F());
             namesA.AddRange(namesB);
-            List<string> opts = a.B(asa.auj.aop(), new List<string>() { asa.auj.Bq(), asa.auj.aoQ(), asa.auj.Bq(), asa.auj.d(), asa.auj.F(),
+            List<string> opts = global::A.a.B(asa.auj.aop(), new List<string>() { asa.auj.Bq(), asa.auj.aoQ(), asa.auj.Bq(), asa.auj.d(), asa.auj.F(),
             asa.auj.d(), asa.auj.ab() });
             // The two "only" modes are exclusive: if horizontal-only was stored, vertical-only is
             // reset.
             if (opts[6] == asa.auj.ab()) { opts[5] = asa.auj.d(); }
             int optIndFirst = 0;
-            double dblOffset = a.J(opts[0]);
-            double dblOffsetSecond = a.J(opts[1]);
-            int numCt = a.j(opts[2]);
-            double dblSpacing = a.J(opts[3]);
+            double dblOffset = global::A.a.J(opts[0]);
+            double dblOffsetSecond = global::A.a.J(opts[1]);
+            int numCt = global::A.a.j(opts[2]);
+            double dblSpacing = global::A.a.J(opts[3]);
 
             List<string> opts2 = null;
             if (namesA.Count > 0)
@@ -124,20 +124,20 @@ namespace A
                 // A fitting remembered from the last run takes precedence over the default, but
                 // only if it still exists in this document.
                 if (opts[4] != asa.auj.F() && names.Contains(opts[4])) { optIndFirst = names.IndexOf(opts[4]); }
-                opts2 = a.A(asa.auj.aoR(), new List<string>() { asa.auj.aor(),asa.auj.aoG(),asa.auj.aoS(),
+                opts2 = global::A.a.A(asa.auj.aoR(), new List<string>() { asa.auj.aor(),asa.auj.aoG(),asa.auj.aoS(),
                     asa.auj.aos(),asa.auj.aoT(),asa.auj.aot(),asa.auj.aoU()}, new List<string>() {
-                                                                        optIndFirst.ToString(),a.A(dblOffset,2,true),a.A(dblOffsetSecond,2,true),numCt.ToString(),
-                a.A(dblSpacing,2,true),opts[5],opts[6]}, new List<int>() { 0, 5, 5, 5, 5, 0, 0 },
+                                                                        optIndFirst.ToString(),global::A.a.A(dblOffset,2,true),global::A.a.A(dblOffsetSecond,2,true),numCt.ToString(),
+                global::A.a.A(dblSpacing,2,true),opts[5],opts[6]}, new List<int>() { 0, 5, 5, 5, 5, 0, 0 },
                 new List<string>() { asa.auj.F(), asa.auj.Dw(), asa.auj.Dx(), asa.auj.dA(), asa.auj.DW(),asa.auj.F(),
                     asa.auj.F()},new List<List<string>>() { names, null, null, null, null, null, null });
                 if (opts2 == null || opts2.Count < 6) { return; }
-                opts2[0] = (a.j(opts2[0]) - 1).ToString();
+                opts2[0] = (global::A.a.j(opts2[0]) - 1).ToString();
             }
             else
             {
-                opts2 = a.A(asa.auj.aoR(), new List<string>() { asa.auj.aoG(), asa.auj.aoS(),
+                opts2 = global::A.a.A(asa.auj.aoR(), new List<string>() { asa.auj.aoG(), asa.auj.aoS(),
                     asa.auj.aos(), asa.auj.aoT(),asa.auj.aot(), asa.auj.aoU()}, new List<string>() {
-                                                                        a.A(dblOffset,2,true), a.A(dblOffsetSecond,2,true), numCt.ToString(), a.A(dblSpacing,2,true),
+                                                                        global::A.a.A(dblOffset,2,true), global::A.a.A(dblOffsetSecond,2,true), numCt.ToString(), global::A.a.A(dblSpacing,2,true),
                                                                         opts[5],opts[6]}, new List<int>() { 5, 5, 5, 5, 0, 0 },
                 new List<string>() { asa.auj.Dw(), asa.auj.Dx(), asa.auj.dA(), asa.auj.DW(), asa.auj.F(), asa.auj.F()});
                 if (opts2 == null || opts2.Count < 5) { return; }
@@ -145,38 +145,38 @@ namespace A
                 // added at index 0 to keep the later indices in line.
                 opts2.Insert(0, asa.auj.dB());
             }
-            optIndFirst = a.j(opts2[0]);
-            dblOffset = a.J(opts2[1]);
-            dblOffsetSecond = a.J(opts2[2]);
-            numCt = a.j(opts2[3]);
-            dblSpacing = a.J(opts2[4]);
-            opts[0] = a.A(dblOffset, 2, true);
-            opts[1] = a.A(dblOffsetSecond, 2, true);
+            optIndFirst = global::A.a.j(opts2[0]);
+            dblOffset = global::A.a.J(opts2[1]);
+            dblOffsetSecond = global::A.a.J(opts2[2]);
+            numCt = global::A.a.j(opts2[3]);
+            dblSpacing = global::A.a.J(opts2[4]);
+            opts[0] = global::A.a.A(dblOffset, 2, true);
+            opts[1] = global::A.a.A(dblOffsetSecond, 2, true);
             opts[2] = numCt.ToString();
-            opts[3] = a.A(dblSpacing, 2, true);
+            opts[3] = global::A.a.A(dblSpacing, 2, true);
             if (optIndFirst >= 0 && optIndFirst < namesA.Count) { opts[4] = namesA[optIndFirst]; }
             opts[5] = opts2[5];
             opts[6] = opts2[6];
             // Settings are saved before the unit conversions below, so stored values stay in the
             // units the user typed.
-            a.b(asa.auj.aop(), opts);
+            global::A.a.b(asa.auj.aop(), opts);
 
             bool isVertOffsetOnly = opts2[5].Trim() == asa.auj.ab();
             bool isHorzOffsetOnly = opts2[6].Trim() == asa.auj.ab();
 
             // The offsets are typed in metres and converted from millimetres. For example, 0.6
             // becomes 600 mm before a.C is applied.
-            dblOffset = a.C(dblOffset * 1000);
-            dblOffsetSecond = a.C(dblOffsetSecond * 1000);
-            dblSpacing = a.c(dblSpacing);
+            dblOffset = global::A.a.C(dblOffset * 1000);
+            dblOffsetSecond = global::A.a.C(dblOffsetSecond * 1000);
+            dblSpacing = global::A.a.c(dblSpacing);
             string fFamStr = asa.auj.F();
             string fTypeStr = asa.auj.F();
             if (optIndFirst >= 0 && optIndFirst < namesA.Count)
             {
                 try
                 {
-                    fFamStr = a.bdn(namesA[optIndFirst], asa.auj.pW())[0];
-                    fTypeStr = a.bdn(namesA[optIndFirst], asa.auj.pW())[1];
+                    fFamStr = global::A.a.bdn(namesA[optIndFirst], asa.auj.pW())[0];
+                    fTypeStr = global::A.a.bdn(namesA[optIndFirst], asa.auj.pW())[1];
                 }
                 catch { }
             }
@@ -190,7 +190,7 @@ namespace A
             // returns null and ends the command.
             if (eles.Count == 0)
             {
-                List<Element> els = a.bdn(asa.auj.aoV(), new List<BuiltInCategory>()
+                List<Element> els = global::A.a.bdn(asa.auj.aoV(), new List<BuiltInCategory>()
                     { BuiltInCategory.OST_Conduit });
                 if (els == null) { return; }
                 foreach (Element e in els)
@@ -206,7 +206,7 @@ namespace A
                 Element ele = document.GetElement(id);
                 if (ele != null && ele.IsValidObject)
                 {
-                    List<Connector> cts = a.d(ele, false);
+                    List<Connector> cts = global::A.a.d(ele, false);
                     if (cts == null || cts.Count < 2) { continue; }
                     List<XYZ> xyzsX = new List<XYZ>();
 
@@ -215,7 +215,7 @@ namespace A
                         xyzsX.Add(ct.Origin);
                     }
 
-                    xyzsX = a.A(xyzsX);
+                    xyzsX = global::A.a.A(xyzsX);
                     XYZ ptA = xyzsX[0];
                     XYZ ptB = xyzsX[xyzsX.Count - 1];
                     if (ptA.Z > ptB.Z)
@@ -226,7 +226,7 @@ namespace A
 
                     // Runs whose ends differ in height by less than the 50-unit tolerance are
                     // skipped, so only vertical runs are treated.
-                    if (System.Math.Abs(ptA.Z - ptB.Z) < a.C(50)) { continue; }
+                    if (System.Math.Abs(ptA.Z - ptB.Z) < global::A.a.C(50)) { continue; }
                     // A run no longer than one segment needs no split.
                     if (ptA.DistanceTo(ptB) <= dblOffset) { continue; }
 
@@ -236,7 +236,7 @@ namespace A
                         // ctInUse becomes the connector at the lower end. Its radius is only a
                         // fallback; the conduit's own diameter and parameter override it when
                         // present.
-                        if (ptA.IsAlmostEqualTo(ct.Origin, a.C(1))) { ctInUse = ct; }
+                        if (ptA.IsAlmostEqualTo(ct.Origin, global::A.a.C(1))) { ctInUse = ct; }
                     }
 
                     Autodesk.Revit.DB.Electrical.Conduit conduit = ele as Autodesk.Revit.DB.Electrical.Conduit;
@@ -268,7 +268,7 @@ namespace A
                             // current piece instead.
                             if (isConnected)
                             {
-                                List<Connector> cts2 = a.bdn(ele, false, true);
+                                List<Connector> cts2 = global::A.a.bdn(ele, false, true);
                                 if (cts2 != null && cts2.Count > 0)
                                 {
                                     using (Transaction t = new Transaction(document, asa.auj.aov()))
@@ -280,7 +280,7 @@ namespace A
                                             {
                                                 try
                                                 {
-                                                    ct.DisconnectFrom(a.A(ct, false, false, -1));
+                                                    ct.DisconnectFrom(global::A.a.A(ct, false, false, -1));
                                                 }
                                                 catch { }
                                             }
@@ -344,8 +344,8 @@ namespace A
                                     {
                                         dblAngle = dblSpacing + Math.PI;
                                     }
-                                    ptCA += a.A(XYZ.Zero, dblAngle, dblCtDiameter);
-                                    ptB += a.A(XYZ.Zero, dblAngle, dblCtDiameter);
+                                    ptCA += global::A.a.A(XYZ.Zero, dblAngle, dblCtDiameter);
+                                    ptB += global::A.a.A(XYZ.Zero, dblAngle, dblCtDiameter);
                                 }
 
                                 XYZ ptCB2 = null;
@@ -386,19 +386,19 @@ namespace A
                                     // This centres the fittings between the two pieces.
                                     if (isClockWise)
                                     {
-                                        vOffsetFirst = a.A(XYZ.Zero, dblSpacing + Math.PI, dblCtDiameter);
+                                        vOffsetFirst = global::A.a.A(XYZ.Zero, dblSpacing + Math.PI, dblCtDiameter);
                                     }
                                     XYZ pt1 = ptCA + vOffsetFirst;
-                                    pt1 += a.A(XYZ.Zero, dblSpacing, dblCtDiameter * 0.5);
+                                    pt1 += global::A.a.A(XYZ.Zero, dblSpacing, dblCtDiameter * 0.5);
                                     for (int p = 0; p < numCt; p++)
                                     {
                                         pt1 += vPath * dblPerimeter;
-                                        Element ele1 = a.A(fFamStr, fTypeStr, pt1,
+                                        Element ele1 = global::A.a.A(fFamStr, fTypeStr, pt1,
                                             dblSpacing + (isHorzOffsetOnly ? 0 : (Math.PI * 0.5)), level,
                                             view, null, false, false, false, null, true);
                                         if (ele1 != null && ele1.IsValidObject)
                                         {
-                                            XYZ pt2 = a.g(ele1, false);
+                                            XYZ pt2 = global::A.a.g(ele1, false);
                                             using (Transaction t = new Transaction(document, asa.auj.aow()))
                                             {
                                                 t.Start();
@@ -408,7 +408,7 @@ namespace A
                                                 if (isVertOffsetOnly && !isHorzOffsetOnly)
                                                 {
                                                     Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(
-                                                        pt2, a.A(pt2, dblSpacing, 1.0));
+                                                        pt2, global::A.a.A(pt2, dblSpacing, 1.0));
                                                     try
                                                     {
                                                         ElementTransformUtils.RotateElement(document, ele1.Id, axis, Math.PI * 0.5);
@@ -418,14 +418,14 @@ namespace A
                                                     try
                                                     {
                                                         ElementTransformUtils.MoveElement(document, ele1.Id,
-                                                        a.A(XYZ.Zero, dblSpacing, a.C(5.5 * -1)));
+                                                        global::A.a.A(XYZ.Zero, dblSpacing, global::A.a.C(5.5 * -1)));
                                                     }
                                                     catch { }
                                                 }
                                                 // A fitting whose reported point lands more than the
                                                 // 50-unit tolerance off the target height is moved
                                                 // back along the run by the height difference.
-                                                if (pt2 != null && Math.Abs(pt2.Z - pt1.Z) > a.C(50))
+                                                if (pt2 != null && Math.Abs(pt2.Z - pt1.Z) > global::A.a.C(50))
                                                 {
                                                     try
                                                     {
@@ -456,7 +456,7 @@ namespace A
         {
             Document document = V.Doc.Document;
             Autodesk.Revit.UI.Selection.Selection selection = V.Doc.Selection;
-            Dictionary<string, List<Autodesk.Revit.DB.Electrical.ElectricalSystem>> dicEles = a.bdn(false);
+            Dictionary<string, List<Autodesk.Revit.DB.Electrical.ElectricalSystem>> dicEles = global::A.a.bdn(false);
             if (dicEles == null || dicEles.Count == 0)
             {
                 TaskDialog.Show(asa.auj.Bw(), asa.auj.aaP());
@@ -468,10 +468,10 @@ namespace A
             for (int i = 0; i < dicEles.Count; i++)
             {
                 string comp = dicEles.ElementAt(i).Key;
-                List<string> pardts = a.bdn(comp, asa.auj.kL());
+                List<string> pardts = global::A.a.bdn(comp, asa.auj.kL());
                 // The last part of the split key identifies the panel element. Keys whose element
                 // cannot be found are left out of every list.
-                Element bEle = a.k(pardts[pardts.Count - 1]);
+                Element bEle = global::A.a.k(pardts[pardts.Count - 1]);
                 if (bEle != null && bEle.IsValidObject)
                 {
                     dicId.Add(bEle.Id, comp);
@@ -495,7 +495,7 @@ namespace A
             {
                 compNames.Sort();
                 List<string> comps = new List<string>(compNames);
-                comps = a.A(asa.auj.PZ(), comps, -1, compNames, asa.auj.aLE(), true);
+                comps = global::A.a.A(asa.auj.PZ(), comps, -1, compNames, asa.auj.aLE(), true);
                 if (comps == null || comps.Count == 0) { return; }
                 foreach (string str in comps)
                 {
@@ -503,7 +503,7 @@ namespace A
                     {
                         // The chooser returns indexes into the sorted compNames. Entries that do
                         // not parse or are out of range are skipped.
-                        ids.Add(dicIdFlp[compNames[a.j(str)]]);
+                        ids.Add(dicIdFlp[compNames[global::A.a.j(str)]]);
                     }
                     catch { }
                 }
@@ -512,7 +512,7 @@ namespace A
 
             string strPath = asa.auj.F();
             string verFlag = asa.auj.adm();
-            strPath = a.A(asa.auj.aox()) + verFlag;
+            strPath = global::A.a.A(asa.auj.aox()) + verFlag;
             // verFlag serves both as the file filter extension and as the default name suffix.
             FileSaveDialog fsd = new FileSaveDialog(asa.auj.aoY() + verFlag + asa.auj.aDS() + verFlag);
             fsd.InitialFileName = strPath;
@@ -522,7 +522,7 @@ namespace A
             strPath = ModelPathUtils.ConvertModelPathToUserVisiblePath(fsd.GetSelectedModelPath());
 
             string divider = asa.auj.CP();
-            string divider2 = a.D();
+            string divider2 = global::A.a.D();
 
             List<string> csvInfo = new List<string>();
             csvInfo.Add(asa.auj.Sx() + divider + asa.auj.adO() + divider + asa.auj.aoZ() +
@@ -546,7 +546,7 @@ namespace A
                             // two accepted values, are left out.
                             if (pam != null && pam.HasValue && pam.StorageType == StorageType.String && pam.AsString().Contains(asa.auj.Cn()))
                             {
-                                List<string> opts = a.bdn(pam.AsString(), asa.auj.Cn());
+                                List<string> opts = global::A.a.bdn(pam.AsString(), asa.auj.Cn());
                                 if (opts.Count >= 7)
                                 {
                                     if (opts[6] == asa.auj.d() || opts[6] == asa.auj.ab())
@@ -560,7 +560,7 @@ namespace A
                                         // The flag in opts[6] selects which rating to export:
                                         // field 4 or field 5, depending on its numeric value.
                                         csvInfo.Add(ele.PanelName + divider + ele.Name + divider +
-                                            sections + divider + a.A(a.J(opts[4 + a.j(opts[6])]), 1, true, divider2));
+                                            sections + divider + global::A.a.A(global::A.a.J(opts[4 + global::A.a.j(opts[6])]), 1, true, divider2));
                                     }
                                 }
                             }
@@ -568,8 +568,8 @@ namespace A
                     }
                 }
             }
-            a.A(strPath, asa.auj.vQ(), csvInfo, -1, true, false);
-            a.b(strPath, asa.auj.F());
+            global::A.a.A(strPath, asa.auj.vQ(), csvInfo, -1, true, false);
+            global::A.a.b(strPath, asa.auj.F());
         }
     }
 }

@@ -11,7 +11,7 @@ using asa;
 
 namespace A
 {
-    internal class B
+    internal partial class B
     {
         public static void i()
         {
@@ -63,42 +63,42 @@ namespace A
 
             // Stored settings hold the piece length, the fitting name and the mode, with defaults
             // given. A stored fitting name that is no longer in Names falls back to index 0.
-            List<String> sl2 = A.a.B(auj.apL(), new List<String> { auj.Bq(), auj.F(), auj.d() });
+            List<String> sl2 = global::A.a.B(auj.apL(), new List<String> { auj.Bq(), auj.F(), auj.d() });
             int f1 = 0;
-            double fl1 = A.a.J(sl2[0]);
+            double fl1 = global::A.a.J(sl2[0]);
             if (sl2[1] != auj.F() && Names.Contains(sl2[1])) f1 = Names.IndexOf(sl2[1]);
-            int f2 = A.a.j(sl2[2]);
+            int f2 = global::A.a.j(sl2[2]);
 
-            List<String> sl1 = A.a.A(auj.hs(), new List<String> { auj.apC(), auj.apc(), auj.apD() },
-                new List<String> { f1.ToString(), A.a.A(fl1, 2, true), f2.ToString() }, new List<int> { 0, 5, 40 }, new List<String> { auj.F(), auj.Dw(), auj.F() },
+            List<String> sl1 = global::A.a.A(auj.hs(), new List<String> { auj.apC(), auj.apc(), auj.apD() },
+                new List<String> { f1.ToString(), global::A.a.A(fl1, 2, true), f2.ToString() }, new List<int> { 0, 5, 40 }, new List<String> { auj.F(), auj.Dw(), auj.F() },
                 new List<List<String>> { Names, null, null });
             // A cancelled dialog, or one returning fewer than three values, ends the command with
             // no changes.
             if (sl1 == null || sl1.Count < 3) return;
 
-            f1 = A.a.j(sl1[0]);
-            fl1 = A.a.J(sl1[1]);
-            f2 = A.a.j(sl1[2]);
+            f1 = global::A.a.j(sl1[0]);
+            fl1 = global::A.a.J(sl1[1]);
+            f2 = global::A.a.j(sl1[2]);
 
             // The entered values are saved before validation, so a rejected length is still
             // remembered for the next run.
-            sl2[0] = A.a.A(fl1, 2, true);
+            sl2[0] = global::A.a.A(fl1, 2, true);
             sl2[1] = Names[f1];
             sl2[2] = f2.ToString();
-            A.a.b(auj.apL(), sl2);
+            global::A.a.b(auj.apL(), sl2);
 
             // Lengths below 0.01 are refused. The value is then multiplied by 1000 before A.a.C,
             // so 2.5 is passed as 2500.
             if (fl1 < 0.01) { TaskDialog.Show(auj.ja(), auj.apd()); return; }
-            fl1 = A.a.C(fl1 * 1000);
+            fl1 = global::A.a.C(fl1 * 1000);
 
             String ConFamilyName = auj.F(); String ConTypeName = auj.F();
             if (f1 >= 0 && f1 < Names.Count)
             {
                 // The chosen name is split back into family and type at the same separator used to
                 // build it.
-                ConFamilyName = A.a.bdn(Names[f1], auj.pW())[0];
-                ConTypeName = A.a.bdn(Names[f1], auj.pW())[1];
+                ConFamilyName = global::A.a.bdn(Names[f1], auj.pW())[0];
+                ConTypeName = global::A.a.bdn(Names[f1], auj.pW())[1];
             }
 
 
@@ -126,7 +126,7 @@ namespace A
                 // is used.
                 if (xyzPLs.Any() == false) RemEI.Clear();
                 else {
-                    List<XYZ> xyzPs = A.a.A(xyzPLs);
+                    List<XYZ> xyzPs = global::A.a.A(xyzPLs);
                     XYZ xyz1 = xyzPs[0];
                     XYZ xyz2 = xyzPs[xyzPs.Count - 1];
 
@@ -135,8 +135,8 @@ namespace A
                         // The second point of the projection line is one unit from the endpoint,
                         // at a right angle to the direction from xyz1 to xyz2. That makes the
                         // result the perpendicular foot on the line.
-                        if (A.a.A(A.a.A(xyz1, xyz2, xyzPLs[i], A.a.A(xyzPLs[i], A.a.bdn(xyz1, xyz2) + (Math.PI / 2.0), 1.0)
-                            , false), xyzPLs[i]) > A.a.C(50)
+                        if (global::A.a.A(global::A.a.A(xyz1, xyz2, xyzPLs[i], global::A.a.A(xyzPLs[i], global::A.a.bdn(xyz1, xyz2) + (Math.PI / 2.0), 1.0)
+                            , false), xyzPLs[i]) > global::A.a.C(50)
                             ) { RemEI.Clear(); break; }
                     }
                 }
@@ -147,7 +147,7 @@ namespace A
                 // In placement mode this dialog explains why the selection was rejected before the
                 // pick starts.
                 if (f2 == 1) TaskDialog.Show(auj.ja(), auj.apl());
-                List<Element> elements = A.a.bdn(auj.apM(), new List<BuiltInCategory> { BuiltInCategory.OST_Conduit });
+                List<Element> elements = global::A.a.bdn(auj.apM(), new List<BuiltInCategory> { BuiltInCategory.OST_Conduit });
                 if (elements == null) return;
                 foreach (Element e3 in elements) RemEI.Add(e3.Id);
             }
@@ -181,7 +181,7 @@ namespace A
                 if (xyzPLs.Any() == false) return;
                 // The whole span runs from the first to the last ordered endpoint of all chosen
                 // conduits. Only one conduit id is kept, to drive a single pass along that span.
-                xyzPLs = A.a.A(xyzPLs);
+                xyzPLs = global::A.a.A(xyzPLs);
                 xyzInO = xyzPLs[0];
                 xyzInD = xyzPLs[xyzPLs.Count - 1];
                 RemEI = new List<ElementId> { idC };
@@ -190,7 +190,7 @@ namespace A
             {
                 Element cd3 = Doc.GetElement(f7);
                 if (cd3 != null && cd3.IsValidObject) {
-                    List<Connector> v00 = A.a.d(cd3, false);
+                    List<Connector> v00 = global::A.a.d(cd3, false);
                     // Only elements with exactly two connectors are treated as cuttable runs.
                     if (v00 != null && v00.Count == 2) {
                         Conduit c1 = cd3 as Conduit;
@@ -205,7 +205,7 @@ namespace A
 
                             // A run is processed only if it is longer than one piece and both ends
                             // lie within A.a.C(50) in Z. Sloped runs are skipped.
-                            if (xyz1.DistanceTo(xyz2) > fl1 && A.a.A(xyz1.Z, xyz2.Z, A.a.C(50))) {
+                            if (xyz1.DistanceTo(xyz2) > fl1 && global::A.a.A(xyz1.Z, xyz2.Z, global::A.a.C(50))) {
                                 double d6 = 0.0;
                                 // The run's offset is read once here and later applied to every
                                 // fitting placed along it.
@@ -256,7 +256,7 @@ namespace A
                                         // so they can be rejoined to whichever piece ends up
                                         // nearest. The loop runs backwards so RemoveAt does not
                                         // skip an entry.
-                                        v00 = A.a.bdn(c1, false, true);
+                                        v00 = global::A.a.bdn(c1, false, true);
                                         if (v00 != null && v00.Count > 0)
                                         {
                                             using (Transaction v1 = new Transaction(Doc, auj.apN()))
@@ -264,7 +264,7 @@ namespace A
                                                 v1.Start();
                                                 for (int i = v00.Count - 1; i >= 0; i--)
                                                 {
-                                                    Connector cr1 = A.a.A(v00[i], false, false, -1.0);
+                                                    Connector cr1 = global::A.a.A(v00[i], false, false, -1.0);
                                                     if (cr1 == null || cr1.IsValidObject == false) { v00.RemoveAt(i); continue; }
                                                     try { v00[i].DisconnectFrom(cr1); }
                                                     catch { }
@@ -312,8 +312,8 @@ namespace A
                                                 v1.Start();
                                                 for (int i = v00.Count - 1; i >= 0; i--)
                                                 {
-                                                    List<Connector> cnrs1 = A.a.d(c1, true);
-                                                    List<Connector> cnrs2 = A.a.d(newC1, true);
+                                                    List<Connector> cnrs1 = global::A.a.d(c1, true);
+                                                    List<Connector> cnrs2 = global::A.a.d(newC1, true);
                                                     if (cnrs1 != null || cnrs2 != null)
                                                     {
                                                         if (cnrs1 == null) cnrs1 = cnrs2;
@@ -346,23 +346,23 @@ namespace A
                                     XYZ xyz5 = xyz1 + XYZ.Zero;
                                     // The fitting is oriented using the plan angle from the cut
                                     // point toward the run end.
-                                    XYZ ocXyz = A.a.bdn(xyz1, xyz2);
+                                    XYZ ocXyz = global::A.a.bdn(xyz1, xyz2);
 
-                                    Element inst1 = A.a.A(ConFamilyName, ConTypeName, xyz5, ocXyz, level2, V, null, false, false, false, null, true);
+                                    Element inst1 = global::A.a.A(ConFamilyName, ConTypeName, xyz5, ocXyz, level2, V, null, false, false, false, null, true);
 
                                     int f4 = 0;
                                     if (inst1 != null && inst1.IsValidObject)
                                     {
-                                        v00 = A.a.d(inst1, true);
-                                        List<Connector> v12 = A.a.d(c1, false);
-                                        List<Connector> v20 = A.a.d(newC1, false);
+                                        v00 = global::A.a.d(inst1, true);
+                                        List<Connector> v12 = global::A.a.d(c1, false);
+                                        List<Connector> v20 = global::A.a.d(newC1, false);
                                         bool v81 = false;
                                         if (v00 != null && v00.Count > 0 && v12 != null && v12.Count > 1 && v20 != null && v20.Count > 1) {
 
                                             // The two connector points nearest the previous cut
                                             // start become xyz3 and xyz6 after the swap below. The
                                             // fitting height is then read from them.
-                                            List<XYZ> xyzs7 = A.a.A(new List<XYZ> { v12[0].Origin, v12[1].Origin, v20[0].Origin, v20[1].Origin });
+                                            List<XYZ> xyzs7 = global::A.a.A(new List<XYZ> { v12[0].Origin, v12[1].Origin, v20[0].Origin, v20[1].Origin });
                                             if (xyzs7 != null && xyzs7.Count > 1) {
                                                 xyz3 = xyzs7[0];
                                                 XYZ xyz6 = xyzs7[1];
@@ -370,7 +370,7 @@ namespace A
 
                                                 Connector conn1 = v00[0];
                                                 Connector conn2 = v12[0];
-                                                XYZ or1 = A.a.C(inst1, true, false);
+                                                XYZ or1 = global::A.a.C(inst1, true, false);
                                                 if (or1 == null) or1 = conn1.Origin;
                                                 // The height at the cut comes from linear
                                                 // interpolation between xyz3 and xyz6, weighted by
@@ -383,12 +383,12 @@ namespace A
                                                 // axis is neither parallel nor opposite to the
                                                 // conduit's. A fitting that is already aligned is
                                                 // left alone.
-                                                if (or2.DistanceTo(or1) > A.a.C(1) || conn1.CoordinateSystem.BasisZ.IsAlmostEqualTo(conn2.CoordinateSystem.BasisZ, 0.01)
+                                                if (or2.DistanceTo(or1) > global::A.a.C(1) || conn1.CoordinateSystem.BasisZ.IsAlmostEqualTo(conn2.CoordinateSystem.BasisZ, 0.01)
                                                     == false && conn1.CoordinateSystem.BasisZ.IsAlmostEqualTo(-conn2.CoordinateSystem.BasisZ, 0.01) == false) {
 
                                                     using (Transaction v1 = new Transaction(Doc, auj.apH())) {
                                                         v1.Start();
-                                                        if (or2.DistanceTo(or1) > A.a.C(1)) { try { ElementTransformUtils.MoveElement(Doc, inst1.Id, or2 - or1); v81 = true; } catch { } }
+                                                        if (or2.DistanceTo(or1) > global::A.a.C(1)) { try { ElementTransformUtils.MoveElement(Doc, inst1.Id, or2 - or1); v81 = true; } catch { } }
                                                         if (conn1.CoordinateSystem.BasisZ.IsAlmostEqualTo(conn2.CoordinateSystem.BasisZ, 0.01)
                                                             == false && conn1.CoordinateSystem.BasisZ.IsAlmostEqualTo(-conn2.CoordinateSystem.BasisZ, 0.01) == false) {
                                                             try
@@ -407,7 +407,7 @@ namespace A
                                             }
                                         }
 
-                                        XYZ xyzI1 = A.a.g(inst1, false);
+                                        XYZ xyzI1 = global::A.a.g(inst1, false);
 
                                         using (Transaction v1 = new Transaction(Doc, auj.apH())) {
                                             v1.Start();
@@ -415,11 +415,11 @@ namespace A
                                             // above did not happen. It applies only if the gap is
                                             // larger than A.a.C(10), which avoids small jitter
                                             // moves.
-                                            if (v81 == false && Math.Abs(xyzI1.Z - xyz1.Z) > A.a.C(10)) {
+                                            if (v81 == false && Math.Abs(xyzI1.Z - xyz1.Z) > global::A.a.C(10)) {
                                                 try { ElementTransformUtils.MoveElement(Doc, inst1.Id, new XYZ(0, 0, xyz1.Z - xyzI1.Z)); }
                                                 catch { }
 
-                                                xyzI1 = A.a.g(inst1, false);
+                                                xyzI1 = global::A.a.g(inst1, false);
                                             }
 
                                             // The run's offset d6 is written to each named
@@ -435,8 +435,8 @@ namespace A
                                             v1.Commit();
                                         }
 
-                                        v12 = A.a.d(c1, true);
-                                        v20 = A.a.d(newC1, true);
+                                        v12 = global::A.a.d(c1, true);
+                                        v20 = global::A.a.d(newC1, true);
                                         // This step is for cut mode only. From each piece, the
                                         // unconnected connector nearest the cut is taken, so each
                                         // piece offers exactly one end to the fitting.
@@ -457,7 +457,7 @@ namespace A
                                             foreach (Connector cr4 in v12)
                                             {
                                                 if (cr4.IsValidObject == false) continue;
-                                                List<Connector> cnrs3 = A.a.d(cr4.Owner, false);
+                                                List<Connector> cnrs3 = global::A.a.d(cr4.Owner, false);
                                                 if (cnrs3 == null || cnrs3.Count != 2) continue;
                                                 // This continues only if the owner has exactly two
                                                 // connectors and cr4 is one of them, so xyzA and
@@ -479,10 +479,10 @@ namespace A
                                                     // xyzA is always the conduit's far end and xyzB the
                                                     // end being joined, whichever index they hold.
                                                     if (cr4.Id == cnrs3[0].Id) { xyzA = cnrs3[1].Origin; xyzB = cnrs3[0].Origin; }
-                                                    XYZ xyzP = A.a.A(xyzA, xyzB, cr6.Origin, A.a.A(cr6.Origin, A.a.bdn(xyzA, xyzB) + (Math.PI / 2.0), 1.0), false);
-                                                    if (xyzP != null && A.a.A(A.a.A(xyzA, xyzB), A.a.A(xyzA, xyzP) + A.a.A(xyzP, xyzB), A.a.C(10)))
+                                                    XYZ xyzP = global::A.a.A(xyzA, xyzB, cr6.Origin, global::A.a.A(cr6.Origin, global::A.a.bdn(xyzA, xyzB) + (Math.PI / 2.0), 1.0), false);
+                                                    if (xyzP != null && global::A.a.A(global::A.a.A(xyzA, xyzB), global::A.a.A(xyzA, xyzP) + global::A.a.A(xyzP, xyzB), global::A.a.C(10)))
                                                     {
-                                                        if (cr5 == null || A.a.A(xyzP, xyzA) < A.a.A(xyzD1, xyzA)) { cr5 = cr6; xyzD1 = xyzP; }
+                                                        if (cr5 == null || global::A.a.A(xyzP, xyzA) < global::A.a.A(xyzD1, xyzA)) { cr5 = cr6; xyzD1 = xyzP; }
                                                     }
                                                 }
                                                 if (cr5 == null) continue;
@@ -490,13 +490,13 @@ namespace A
                                                 using (Transaction v1 = new Transaction(Doc, auj.api()))
                                                 {
                                                     v1.Start();
-                                                    XYZ xyzN = A.a.A(cnrs3[0].Origin, cnrs3[1].Origin, cr5.Origin, A.a.A(cr5.Origin, A.a.bdn(cnrs3[0].Origin, cnrs3[1].Origin) + (Math.PI / 2.0), 1.0), false);
+                                                    XYZ xyzN = global::A.a.A(cnrs3[0].Origin, cnrs3[1].Origin, cr5.Origin, global::A.a.A(cr5.Origin, global::A.a.bdn(cnrs3[0].Origin, cnrs3[1].Origin) + (Math.PI / 2.0), 1.0), false);
                                                     // If the conduit end is more than A.a.C(5) from the
                                                     // fitting connector's projection, the conduit is
                                                     // redrawn from its far end to that projection. Both
                                                     // ends are set to the cut height, so the pipe
                                                     // reaches the fitting before connecting.
-                                                    if (A.a.A(cr4.Origin, xyzN) > A.a.C(5))
+                                                    if (global::A.a.A(cr4.Origin, xyzN) > global::A.a.C(5))
                                                     {
                                                         try
                                                         {
@@ -506,7 +506,7 @@ namespace A
                                                                 XYZ xyzA = cnrs3[0].Origin;
                                                                 XYZ xyzB = cnrs3[1].Origin;
                                                                 if (cr4.Id == cnrs3[0].Id) { xyzA = cnrs3[1].Origin; xyzB = cnrs3[0].Origin; }
-                                                                xyzB = A.a.A(xyzA, xyzB, cr5.Origin, A.a.A(cr5.Origin, A.a.bdn(xyzA, xyzB) + (Math.PI / 2.0), 1.0), false);
+                                                                xyzB = global::A.a.A(xyzA, xyzB, cr5.Origin, global::A.a.A(cr5.Origin, global::A.a.bdn(xyzA, xyzB) + (Math.PI / 2.0), 1.0), false);
                                                                 if (lCurve4.Curve.GetEndPoint(0).DistanceTo(xyzA) < lCurve4.Curve.GetEndPoint(1).DistanceTo(xyzA))
                                                                     lCurve4.Curve = Line.CreateBound(new XYZ(xyzA.X, xyzA.Y, xyz1.Z), new XYZ(xyzB.X, xyzB.Y, xyz1.Z));
                                                                 else lCurve4.Curve = Line.CreateBound(new XYZ(xyzB.X, xyzB.Y, xyz1.Z), new XYZ(xyzA.X, xyzA.Y, xyz1.Z));
@@ -536,8 +536,8 @@ namespace A
                                     // Success is raised to 2 so the fitting is kept.
                                     if (f4 == 0 && f2 == 0)
                                     {
-                                        List<Connector> v12 = A.a.d(c1, true);
-                                        List<Connector> v20 = A.a.d(newC1, true);
+                                        List<Connector> v12 = global::A.a.d(c1, true);
+                                        List<Connector> v20 = global::A.a.d(newC1, true);
                                         if (v12 != null && v12.Count > 0 && v20 != null && v20.Count > 0)
                                         {
                                             foreach (Connector cr2 in v12) {

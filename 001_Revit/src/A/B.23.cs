@@ -34,12 +34,12 @@ namespace A
             Selection sel = V.Doc.Selection;
             View V_Actice = doc.ActiveView;
             //选择一个视图
-            if (a.bdn(21) == false)
+            if (global::A.a.bdn(21) == false)
             {
                 TaskDialog.Show(auj.Bw(), auj.lu());
                 return;
             }
-            List<View> V_sListView = a.A(ViewType.FloorPlan, 1, 2, true, 3, auj.aln());
+            List<View> V_sListView = global::A.a.A(ViewType.FloorPlan, 1, 2, true, 3, auj.aln());
             if (V_sListView != null && V_sListView.Count > 0)
                 V_Actice = V_sListView[0];
             //获取本层 标高
@@ -107,7 +107,7 @@ namespace A
                         {
                             if (_ele.get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_PANEL_PARAM) != null)
                             { //是电气设备，且该参数不为空
-                                if (a.G(_ele))
+                                if (global::A.a.G(_ele))
                                     _listID.Add(_idSel);
                             }
                         }
@@ -137,9 +137,9 @@ namespace A
                 //通过类型搜索匹配的配电箱
                 List<BuiltInCategory> _listcat = new List<Autodesk.Revit.DB.BuiltInCategory>();
                 _listcat.Add(BuiltInCategory.OST_ElectricalEquipment);
-                _ic = a.B(V_Actice, _listcat);
+                _ic = global::A.a.B(V_Actice, _listcat);
                 //收集所有已经选中的配电箱
-                ICollection<ElementId> _icSelsYB = a.bdn(_listcat);
+                ICollection<ElementId> _icSelsYB = global::A.a.bdn(_listcat);
                 List<string> _liststr = new List<string>();
                 Dictionary<string, List<Element>> _dictEle = new Dictionary<string, List<Element>>();
                 //先按类型进行查找
@@ -147,11 +147,11 @@ namespace A
                 {
                     Element _ele = doc.GetElement(_idPanel);
                     if (_ele == null || !_ele.IsValidObject) continue;
-                    if ((long)a.D(_ele) == (long)BuiltInCategory.OST_ElectricalEquipment)
+                    if ((long)global::A.a.D(_ele) == (long)BuiltInCategory.OST_ElectricalEquipment)
                     {//电气设备配电箱，判断回路号参数是否有
                         if (_listID.Contains(_idPanel) == false && _ele.get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_PANEL_PARAM) != null)
                         {
-                            if (a.G(_ele)) _listID.Add(_idPanel);
+                            if (global::A.a.G(_ele)) _listID.Add(_idPanel);
                         }
 
                     }
@@ -168,7 +168,7 @@ namespace A
                     Parameter _p = _elePanel.get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_PANEL_PARAM);
                     if (null == _p || _p.StorageType != StorageType.String)
                         continue;
-                    Level _lv = a.I(_elePanel);
+                    Level _lv = global::A.a.I(_elePanel);
                     if (null == _lv)
                         continue;
                     // The key is circuit panel name plus level name. The count finds names that
@@ -192,7 +192,7 @@ namespace A
                     if (null == _p || _p.StorageType != StorageType.String)
                         continue;
 
-                    Level _lv = a.I(_elePanel);
+                    Level _lv = global::A.a.I(_elePanel);
                     if (null == _lv)
                         continue;
                     string _str = _p.AsString() + auj.aDp() + _lv.Name + auj.Ce();
@@ -201,7 +201,7 @@ namespace A
                     if (_dictCount.ContainsKey(_str) && _dictCount[_str] > 1)
                         _str = _str + auj.alO() + _elePanel.Id.Value.ToString() + auj.Ce();
                     //求最大值
-                    _iSel = Math.Max(_iSel, (a.e(_str) + 12));
+                    _iSel = Math.Max(_iSel, (global::A.a.e(_str) + 12));
                     // The id is appended to every label, so _dictNameId.Add never sees a duplicate
                     // key.
                     _str = _str + auj.NP() + _elePanel.Id.Value.ToString();
@@ -222,24 +222,24 @@ namespace A
                 if (_listName.Count > 1)
                 {
                     //先读自定义数据获取缺省选择的配电箱
-                    List<string> _listReg = a.g(auj.aFb());
+                    List<string> _listReg = global::A.a.g(auj.aFb());
                     if (_listReg != null && _listReg.Count > 0)
                     {
                         // A stored index from an earlier run overrides the in-view default only
                         // while it is still within range. After elements change it may name a
                         // different panel.
-                        int _iReg = a.j(_listReg[0]);
+                        int _iReg = global::A.a.j(_listReg[0]);
                         if (_iReg >= 0 && _iReg < _listName.Count)
                             _iDefault = _iReg;
                     }
-                    _iSel = a.A(auj.alP(), auj.F(), _listName, _iSel, _iDefault);
+                    _iSel = global::A.a.A(auj.alP(), auj.F(), _listName, _iSel, _iDefault);
                     if (_iSel >= 0 && _iSel < _listName.Count)
                     {
                         //保存自定义
                         if (_listReg == null || _listReg.Count == 0)
                             _listReg = new List<string> { auj.F() };
                         _listReg[0] = _iSel.ToString();
-                        a.b(auj.aFb(), _listReg);
+                        global::A.a.b(auj.aFb(), _listReg);
                     }
                 }
                 else
@@ -302,17 +302,17 @@ namespace A
                 listcat.Add(BuiltInCategory.OST_TelephoneDevices);
                 // When the answer to the dialog is No, the first argument passed to the filter is
                 // true.
-                listIdSelFilter obj = a.A(true, listcat, TaskDialog.Show(auj.Bw(), auj.nk(), TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No
+                listIdSelFilter obj = global::A.a.A(true, listcat, TaskDialog.Show(auj.Bw(), auj.nk(), TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No
                     , true);
-                string str_cs = auj.aGu() + a.b(auj.mw()) + auj.mX();
-                IList<Reference> _listRef = a.A(obj, str_cs, listcat, true);
+                string str_cs = auj.aGu() + global::A.a.b(auj.mw()) + auj.mX();
+                IList<Reference> _listRef = global::A.a.A(obj, str_cs, listcat, true);
                 if (_listRef != null)
                 {
                     foreach (Reference refPick in _listRef)
                     {
                         Element ele = doc.GetElement(refPick);
                         if (ele == null || !ele.IsValidObject) continue;
-                        if (ele.Category.Id.Value == (long)BuiltInCategory.OST_ElectricalEquipment && a.G(ele))
+                        if (ele.Category.Id.Value == (long)BuiltInCategory.OST_ElectricalEquipment && global::A.a.G(ele))
                         {//是电气设备，且参数有用 
                             _listYb.Add(ele.Id);
                             continue;
@@ -325,7 +325,7 @@ namespace A
                             {
                                 Element _ele = doc.GetElement(_idSub);
                                 if (_ele == null || !_ele.IsValidObject) continue;
-                                if (a.G(_ele))
+                                if (global::A.a.G(_ele))
                                 {
                                     if (!_listYb.Contains(_idSub))
                                         _listYb.Add(_idSub);
@@ -336,7 +336,7 @@ namespace A
                             if (!_blFalg)
                             {//将父族所有电气设备增加到其中
                                 if (_famIns.Category != null && !_listYb.Contains(ele.Id) && 
-                                    a.G(ele)
+                                    global::A.a.G(ele)
                                     )
                                     _listYb.Add(ele.Id);
                             }
@@ -369,8 +369,8 @@ namespace A
                 Element _e1 = doc.GetElement(_idDevice);
                 // Each device is processed alone: it is removed from the circuit it already
                 // belongs to, and a new circuit of its own type is created on the chosen panel.
-                if (_e1 == null || !_e1.IsValidObject || a.G(_e1) == false) continue;
-                List<Connector> _list1 = a.A(_e1, Domain.DomainElectrical);
+                if (_e1 == null || !_e1.IsValidObject || global::A.a.G(_e1) == false) continue;
+                List<Connector> _list1 = global::A.a.A(_e1, Domain.DomainElectrical);
                 if (_list1 == null || _list1.Count == 0) continue;
                 //删除原先设备到配电箱的连接
                 ElectricalSystem _es = null;
@@ -417,7 +417,7 @@ namespace A
                         _trans = new Transaction(doc);
                         _trans.Start(auj.Xe());
                         _fail = _trans.GetFailureHandlingOptions();
-                        _fail.SetFailuresPreprocessor(new a.asj());
+                        _fail.SetFailuresPreprocessor(new global::A.a.asj());
                         _trans.SetFailureHandlingOptions(_fail);
                         try
                         {
@@ -465,7 +465,7 @@ namespace A
                         _trans = new Transaction(doc);
                         _trans.Start(auj.apQ());
                         _fail = _trans.GetFailureHandlingOptions();
-                        _fail.SetFailuresPreprocessor(new a.asj());
+                        _fail.SetFailuresPreprocessor(new global::A.a.asj());
                         _trans.SetFailureHandlingOptions(_fail);
                         try
                         {
@@ -495,7 +495,7 @@ namespace A
                     }
                 }
             }
-            TaskDialog.Show(auj.Bw(), _ia.ToString() + auj.apq() + a.A(_eleYB, true, false, auj.F()));
+            TaskDialog.Show(auj.Bw(), _ia.ToString() + auj.apq() + global::A.a.A(_eleYB, true, false, auj.F()));
         }
         #endregion
         #region 快速创建CAD
@@ -509,7 +509,7 @@ namespace A
             {
                 foreach (ElementId _idSel in sel.GetElementIds())
                 {
-                    if (a.h(doc.GetElement(_idSel)))
+                    if (global::A.a.h(doc.GetElement(_idSel)))
                         _listIds.Add(_idSel);
                 }
             }
@@ -519,7 +519,7 @@ namespace A
                 tub_SelFilter _sel = new tub_SelFilter();
                 IList<Reference> refs = null;
                 try
-                { refs = sel.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, _sel, auj.apr() + a.b(auj.mw()) + auj.mX()); }
+                { refs = sel.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, _sel, auj.apr() + global::A.a.b(auj.mw()) + auj.mX()); }
                 catch { return;  }
                 if (refs != null)
                 {
@@ -533,7 +533,7 @@ namespace A
             }
             if (_listIds.Count == 0) return;
             //【2025-11-05 01:19:26】生成微给选择是单线图还是双线图
-            int icad = a.A(auj.fq(), auj.apS(), null, auj.aps(), auj.apT(), null, null);
+            int icad = global::A.a.A(auj.fq(), auj.apS(), null, auj.aps(), auj.apT(), null, null);
             if (icad == 2)
                 icad = 0;
             else if (icad != 1)
@@ -541,7 +541,7 @@ namespace A
             foreach (ElementId _id in _listIds)
             {
                 //判断是否可以生成CAD图
-                if (a.F(_id)==false ) 
+                if (global::A.a.F(_id)==false ) 
                     continue;
                 Element _eleMech = doc.GetElement(_id);
                 if (_eleMech == null || !_eleMech.IsValidObject ) continue;
@@ -577,7 +577,7 @@ namespace A
                         buf3.v1_i_yn = icad;
                         try
                         {
-                            a.A(_eleMech.Id, auj.aGx(), buf3,
+                            global::A.a.A(_eleMech.Id, auj.aGx(), buf3,
                             true,true
                             ,new List<BuiltInCategory>
                             {
@@ -604,7 +604,7 @@ namespace A
                         )
                     {
                         //如果是1，则进行修改
-                        a.A(_eleMech, 9);
+                        global::A.a.A(_eleMech, 9);
                     }
                 }
  
@@ -627,7 +627,7 @@ namespace A
         {//有电气系统，是配电箱
             if (node_Elec == null || !node_Elec.IsValidObject || node_Elec.Category == null || node_Elec.Category.Id.Value != (long)BuiltInCategory.OST_ElectricalEquipment)
                 return;
-            List<ElectricalSystem> _listPS = a.D(node_Elec, false, true);
+            List<ElectricalSystem> _listPS = global::A.a.D(node_Elec, false, true);
             if (_listPS == null || _listPS.Count == 0)
                 return;
             // The parent must already have an entry; its item 0 supplies P_safety and is copied as
@@ -635,18 +635,18 @@ namespace A
             if (dict_pd_cs == null || !dict_pd_cs.ContainsKey(node_Elec.Id)) return;
             //读取配电箱的 供电线路、功率因数余、配线的线路保护、额定控制短路分断能力、断路器短延时
             double d_unit = 127;
-            List<string> _listYBInfo = a.b(node_Elec);//指  (配电箱供电线路,功率因数余额,线路保护,额定控制短路分断能力,断路器短延时)
+            List<string> _listYBInfo = global::A.a.b(node_Elec);//指  (配电箱供电线路,功率因数余额,线路保护,额定控制短路分断能力,断路器短延时)
             // Only item 3 is kept. isub, d_power_sum and d_cos are local to this block and go
             // unused.
             if (_listYBInfo != null && _listYBInfo.Count >= 5)
             {
                 int isub = System.Convert.ToInt32(_listYBInfo[0]);
                 int d_power_sum = System.Convert.ToInt32(_listYBInfo[1]);
-                d_unit = a.J(_listYBInfo[3]);
-                double d_cos= a.J(_listYBInfo[4]);
+                d_unit = global::A.a.J(_listYBInfo[3]);
+                double d_cos= global::A.a.J(_listYBInfo[4]);
             }
-            double P_safety = a.J(dict_pd_cs[node_Elec.Id][0]);
-            string str_YbName = a.A(node_Elec, false, false, auj.F());
+            double P_safety = global::A.a.J(dict_pd_cs[node_Elec.Id][0]);
+            string str_YbName = global::A.a.A(node_Elec, false, false, auj.F());
             //读取总线回路参数 提取所有的配电箱 【10/12/2018 10:22:29】改成用回路系统名称选择器
             Dictionary<string, ElectricalSystem> dict_adElec = new Dictionary<string, ElectricalSystem>();
             List<string> _listBdName = new List<string>();
@@ -673,7 +673,7 @@ namespace A
                 {
                     string str_elecSys = elecSys.Name;
                     if (ele1 != null && ele1.IsValidObject)
-                        str_elecSys = a.A(ele1, false, false, auj.F());
+                        str_elecSys = global::A.a.A(ele1, false, false, auj.F());
                     // Duplicate display names get a suffix repeated until the name is unique, so
                     // every circuit keeps its own key in dict_adElec.
                     while (dict_adElec.ContainsKey(str_elecSys))
@@ -690,11 +690,11 @@ namespace A
             if (_listBdName.Count + _listNoBdName.Count == 0) return;
             if (_listBdName.Count > 1)
             {
-                _listBdName = a.A(_listBdName);
+                _listBdName = global::A.a.A(_listBdName);
 
             }
             if (_listNoBdName.Count > 1)
-                _listNoBdName = a.A(_listNoBdName);
+                _listNoBdName = global::A.a.A(_listNoBdName);
 
             // Circuits with no fed panel are ordered first, then circuits feeding panels, each
             // group sorted separately by a.A.
@@ -728,23 +728,23 @@ namespace A
                         ElementId _elemenYB_Id = _es.Id;
                         if (EleYB1 != null && EleYB1.IsValidObject)
                         {
-                            _strYB_name = a.A(EleYB1, false, false, auj.F());
+                            _strYB_name = global::A.a.A(EleYB1, false, false, auj.F());
                             _elemenYB_Id = EleYB1.Id;
                         }
                         //1、配电箱的负荷情况
-                        List<string> _listLoad = a.C(_es);
-                        List<string> _listPara = a.c(_es);
-                        double d_e = a.J(_listPara[4]);
+                        List<string> _listLoad = global::A.a.C(_es);
+                        List<string> _listPara = global::A.a.c(_es);
+                        double d_e = global::A.a.J(_listPara[4]);
                         // When flag 6 is 1, value 5 replaces value 4 as the current used in the
                         // calculation.
-                        if (a.j(_listPara[6]) == 1)
-                            d_e = a.J(_listPara[5]);
+                        if (global::A.a.j(_listPara[6]) == 1)
+                            d_e = global::A.a.J(_listPara[5]);
                         //计算
                         //获取额定功率因数
-                        int ie = a.j(_listLoad[0]);
+                        int ie = global::A.a.j(_listLoad[0]);
                         // The factor from _listPara[8] is clamped to at least 1, so a zero or
                         // missing count never zeroes d_s and the divisions below stay defined.
-                        double d_s = a.J(_listLoad[3]) * Math.Max(1, a.j(_listPara[8]));
+                        double d_s = global::A.a.J(_listLoad[3]) * Math.Max(1, global::A.a.j(_listPara[8]));
                         //计算设备额线路额定电流
                         double d_unitDevice = d_unit;
                         // The default line voltage for three-phase circuits is d_unit times
@@ -809,7 +809,7 @@ namespace A
                         if (select_or_Create != 0)
                             dict_pd_cs.Add(_elemenYB_Id, new List<string> {
                         //0:导体截面
-                        a.A(d_safeArea,6,false),
+                        global::A.a.A(d_safeArea,6,false),
                          //1:供电回路是配电箱
                         _strYB_name,
                         //2:计算功率
@@ -817,19 +817,19 @@ namespace A
                         //3:供电电压
                         , str_YbName
                         //4DY:额定电压
-                        , a.A(d_unitDevice,0,false)
+                        , global::A.a.A(d_unitDevice,0,false)
                         //5SL:相数
                         , ie.ToString()
                         //6DL:负载额定电流
-                        , a.A(d_e,2,false)
+                        , global::A.a.A(d_e,2,false)
                         //7GLYS:功率因数
-                        ,(a.j(_listPara[8]) > 1?_listPara[8] +auj.ae():auj.F()) + _listLoad[3]
+                        ,(global::A.a.j(_listPara[8]) > 1?_listPara[8] +auj.ae():auj.F()) + _listLoad[3]
                         //facea:集电线路
                         , auj.F()
                         //8KDS:需用系数
-                        , a.A(d_k1,2,true)
+                        , global::A.a.A(d_k1,2,true)
                         //facea:集电线路
-                        , a.A(node_Elec.Id,null,false, auj.F())
+                        , global::A.a.A(node_Elec.Id,null,false, auj.F())
                         //9PD_MZ 计算书名字
                         , _strQFH
                         ,auj.abI()
@@ -838,7 +838,7 @@ namespace A
                         else
                             dict_pd_cs.Add(_elemenYB_Id, new List<string> {
                         //0:导体截面
-                        a.A(d_safeArea,6,false),
+                        global::A.a.A(d_safeArea,6,false),
                          //1:供电回路是配电箱
                         _strYB_name,
                         //2:计算功率
@@ -846,19 +846,19 @@ namespace A
                         //3:供电电压
                         , str_YbName
                         //4DY:额定电压
-                        , a.A(d_unitDevice,0,false)
+                        , global::A.a.A(d_unitDevice,0,false)
                         //5SL:相数
                         , ie.ToString()
                         //6DL:负载额定电流
-                        , a.A(d_e,2,false)
+                        , global::A.a.A(d_e,2,false)
                         //7GLYS:功率因数
-                        ,(a.j(_listPara[8]) > 1?_listPara[8] +auj.ae():auj.F()) + _listLoad[3]
+                        ,(global::A.a.j(_listPara[8]) > 1?_listPara[8] +auj.ae():auj.F()) + _listLoad[3]
                         //facea:集电线路
                         , auj.F()
                         //8KDS:需用系数
-                        , a.A(d_k1,2,true)
+                        , global::A.a.A(d_k1,2,true)
                         //facea:集电线路
-                        , a.A(node_Elec.Id,null,false, auj.F())
+                        , global::A.a.A(node_Elec.Id,null,false, auj.F())
                         }
                         );
 

@@ -22,14 +22,14 @@ namespace A
 		{
 			Document doc = V.Doc.Document;
 			Selection selection = V.Doc.Selection;
-			if (!a.bdn(23))
+			if (!global::A.a.bdn(23))
 			{
 				TaskDialog.Show(auj.Bw(), auj.lu());
 				return;
 			}
 			if (TaskDialog.Show(auj.Bw(), auj.apt(), TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No)
 				return;
-			var systemsByPanel = a.bdn(false);
+			var systemsByPanel = global::A.a.bdn(false);
 			if (systemsByPanel == null || systemsByPanel.Count == 0)
 			{
 				TaskDialog.Show(auj.Bw(), auj.anm());
@@ -47,7 +47,7 @@ namespace A
 					// BuiltInCategory lookup.
 					if (selected != null && selected.IsValidObject && selected.Category != null && selected.Category.Id.Value == -2001040L)
 					{
-						List<ElectricalSystem> systems = a.i(selected, false);
+						List<ElectricalSystem> systems = global::A.a.i(selected, false);
 						if (systems != null && systems.Count != 0)
 						{
 							panel = selected;
@@ -77,8 +77,8 @@ namespace A
 					TaskDialog.Show(auj.Bw(), auj.anm());
 					return;
 				}
-				panelNames = a.A(panelNames);
-				int panelIndex = a.A(auj.apU(), panelNames);
+				panelNames = global::A.a.A(panelNames);
+				int panelIndex = global::A.a.A(auj.apU(), panelNames);
 				// A cancelled or out-of-range pick ends the command with no changes.
 				if (panelIndex < 0 || panelIndex >= panelNames.Count)
 					return;
@@ -86,36 +86,36 @@ namespace A
 			}
 			if (panel == null)
 				return;
-			List<string> settings = a.B(auj.apu(), new List<string>{auj.ar(), auj.d(), auj.abI()});
+			List<string> settings = global::A.a.B(auj.apu(), new List<string>{auj.ar(), auj.d(), auj.abI()});
 			string value = settings[0];
-			int mode = a.j(settings[1]);
+			int mode = global::A.a.j(settings[1]);
 			Parameter parameter = panel.LookupParameter(auj.apV());
 			// A positive double already stored on the board takes priority over the remembered
 			// default as the dialog's starting value.
 			bool hasStoredValue = parameter != null && parameter.HasValue && parameter.StorageType == StorageType.Double && parameter.AsDouble() > 0.0;
 			if (hasStoredValue)
 			{
-				value = a.A(parameter.AsDouble(), 2, true);
+				value = global::A.a.A(parameter.AsDouble(), 2, true);
 			}
 			string savedValue = settings[0];
-			var input = a.A(auj.apX(), new List<string>{auj.apx(), auj.aac()}, new List<string>{value, mode.ToString()}, new List<int>{5, 27}, new List<string>{auj.Dw(), auj.F()}, new List<List<string>>{null, new List<string>{auj.apv(), auj.apW(), auj.apw()}}, new List<int>{0, 3});
+			var input = global::A.a.A(auj.apX(), new List<string>{auj.apx(), auj.aac()}, new List<string>{value, mode.ToString()}, new List<int>{5, 27}, new List<string>{auj.Dw(), auj.F()}, new List<List<string>>{null, new List<string>{auj.apv(), auj.apW(), auj.apw()}}, new List<int>{0, 3});
 			if (input == null || input.Count < 2)
 				return;
 			// When the dialog was seeded from the board's own value, the remembered default in
 			// settings[0] is kept. This stops one board's value from replacing the global default.
 			settings[0] = hasStoredValue ? savedValue : input[0];
 			settings[1] = input[1];
-			a.b(auj.apu(), settings);
+			global::A.a.b(auj.apu(), settings);
 			value = input[0];
-			mode = a.j(input[1]);
+			mode = global::A.a.j(input[1]);
 			if (value == null)
 				return;
 			// Zero, negative or unparsable input ends the command. Every later fault calculation
 			// starts from this value.
-			double startValue = a.J(value);
+			double startValue = global::A.a.J(value);
 			if (startValue <= 0.0)
 				return;
-			string panelName = a.A(panel, false, false, auj.F());
+			string panelName = global::A.a.A(panel, false, false, auj.F());
 			var rows = new Dictionary<ElementId, List<string>>();
 			bool noCableSection = false;
 			// Row layout used throughout: [0] start fault value, [1] name, [3] label, [7] cable
@@ -124,9 +124,9 @@ namespace A
 			// Non-zero modes need 13 slots, while mode 0 uses only 11.
 			if (mode != 0)
 			{
-				var electricalSystem = a.N(panel);
-				List<string> systemData = a.C(electricalSystem);
-				List<string> cableData = a.c(electricalSystem);
+				var electricalSystem = global::A.a.N(panel);
+				List<string> systemData = global::A.a.C(electricalSystem);
+				List<string> cableData = global::A.a.c(electricalSystem);
 				string typeIndex = auj.d();
 				if (cableData != null && cableData.Count > 2)
 				{
@@ -135,14 +135,14 @@ namespace A
 				double section = 0.0;
 				if (systemData != null && systemData.Count > 3)
 				{
-					section = a.J(systemData[3]);
+					section = global::A.a.J(systemData[3]);
 				}
 				if (cableData != null && cableData.Count > 8)
 				{
 					// The section is multiplied by the parallel-run count from cableData[8],
 					// floored at 1. A missing or zero count therefore leaves the section
 					// unchanged. For example, 95 with a count of 3 gives 285.
-					section *= Math.Max(1, a.j(cableData[8]));
+					section *= Math.Max(1, global::A.a.j(cableData[8]));
 				}
 				if (cableData != null && cableData.Count > 2)
 				{
@@ -153,14 +153,14 @@ namespace A
 				noCableSection = (section == 0.0);
 				rows.Add(panel.Id, new List<string>
 				{
-					a.A(startValue, 6, false),
+					global::A.a.A(startValue, 6, false),
 					panelName,
 					auj.F(),
 					auj.apY(),
 					auj.F(),
 					auj.F(),
 					auj.F(),
-					a.A(section, 2, true),
+					global::A.a.A(section, 2, true),
 					auj.F(),
 					auj.F(),
 					auj.F(),
@@ -172,7 +172,7 @@ namespace A
 			{
 				rows.Add(panel.Id, new List<string>
 				{
-					a.A(startValue, 6, false),
+					global::A.a.A(startValue, 6, false),
 					panelName,
 					auj.F(),
 					auj.apY(),
@@ -195,31 +195,31 @@ namespace A
 			}
 			if (rows.Count == 0)
 			{
-				TaskDialog.Show(auj.Bw(), auj.apy() + a.A(panel, true, false, auj.F()));
+				TaskDialog.Show(auj.Bw(), auj.apy() + global::A.a.A(panel, true, false, auj.F()));
 				return;
 			}
 			// The column width is at least 10 and grows to the longest name. Labels and names are
 			// padded to this width so the picker lines align.
-			int width = Math.Max(10, a.e(panelName));
+			int width = Math.Max(10, global::A.a.e(panelName));
 			for (int l = 0; l < rows.Count; l++)
 			{
 				int previousWidth = width;
-				width = Math.Max(previousWidth, a.e(rows.ElementAt(l).Value[1]));
+				width = Math.Max(previousWidth, global::A.a.e(rows.ElementAt(l).Value[1]));
 			}
 			if (mode != 0)
 			{
-				var timeInput = a.A(auj.apZ(), new List<string>{auj.apz()}, new List<string>{settings[2]}, new List<int>{7}, new List<string>{auj.Dw()});
+				var timeInput = global::A.a.A(auj.apZ(), new List<string>{auj.apz()}, new List<string>{settings[2]}, new List<int>{7}, new List<string>{auj.Dw()});
 				if (timeInput == null || timeInput.Count < 1)
 					return;
 				// The default time must be positive. Otherwise the command stops before anything
 				// is stored.
-				if (a.J(timeInput[0]) <= 0.0)
+				if (global::A.a.J(timeInput[0]) <= 0.0)
 				{
 					TaskDialog.Show(auj.ja(), auj.aQA());
 					return;
 				}
 				settings[2] = timeInput[0];
-				a.b(auj.apu(), settings);
+				global::A.a.b(auj.apu(), settings);
 				var typeNames = new List<string>
 				{
 					auj.P(),
@@ -253,23 +253,23 @@ namespace A
 					// Each row starts with the default time. A time already stored after the
 					// separator in the board's string parameter overrides it. Parse failures are
 					// ignored, so the default is kept.
-					double time = a.J(settings[2]);
+					double time = global::A.a.J(settings[2]);
 					try
 					{
 						Parameter storedParameter = rowElement.LookupParameter(auj.apV());
 						if (storedParameter != null && storedParameter.HasValue && storedParameter.StorageType == StorageType.String)
 						{
-							timeInput = a.bdn(storedParameter.AsString(), auj.G());
+							timeInput = global::A.a.bdn(storedParameter.AsString(), auj.G());
 							if (timeInput != null && timeInput.Count > 1)
 							{
-								time = a.J(timeInput[1]);
+								time = global::A.a.J(timeInput[1]);
 							}
 						}
 					}
 					catch
 					{
 					}
-					rows[rows.ElementAt(index).Key][12] = a.A(time, 4, true);
+					rows[rows.ElementAt(index).Key][12] = global::A.a.A(time, 4, true);
 					string insulationMark = auj.bj();
 					try
 					{
@@ -277,7 +277,7 @@ namespace A
 						// range or unparsable throws and is swallowed, which leaves the default
 						// mark. Slot [11] holds the mark from here on, and later checks read the
 						// mark rather than the index.
-						if (typeNames[a.j(rows[rows.ElementAt(index).Key][11])].Contains(auj.aEC()))
+						if (typeNames[global::A.a.j(rows[rows.ElementAt(index).Key][11])].Contains(auj.aEC()))
 						{
 							insulationMark = auj.alF();
 						}
@@ -298,18 +298,18 @@ namespace A
 					for (int l = 0; l < rows.Count; l++)
 					{
 						string label = rows.ElementAt(l).Value[3];
-						while (a.e(label) < width)
+						while (global::A.a.e(label) < width)
 						{
 							label += auj.E();
 						}
 						string name = rows.ElementAt(l).Value[1];
-						while (a.e(name) < width)
+						while (global::A.a.e(name) < width)
 						{
 							name += auj.E();
 						}
 						lines.Add(label + auj.m() + name + auj.aQa() + rows.ElementAt(l).Value[12] + auj.aQB());
 					}
-					var picked = a.A(auj.aQb(), auj.aQC(), lines, true, false, true, -1, null, new List<string>{auj.aQc(), auj.IE()}, width * 2 + 40);
+					var picked = global::A.a.A(auj.aQb(), auj.aQC(), lines, true, false, true, -1, null, new List<string>{auj.aQc(), auj.IE()}, width * 2 + 40);
 					if (picked == null)
 						break;
 					if (picked.Count == 0)
@@ -318,11 +318,11 @@ namespace A
 					}
 					else
 					{
-						timeText = a.A(a.J(rows.ElementAt(a.j(picked[0])).Value[12]), 4, true);
-						timeInput = a.A(auj.aQd(), new List<string>{auj.aQE()}, new List<string>{timeText}, new List<int>{7}, new List<string>{auj.Dw()});
+						timeText = global::A.a.A(global::A.a.J(rows.ElementAt(global::A.a.j(picked[0])).Value[12]), 4, true);
+						timeInput = global::A.a.A(auj.aQd(), new List<string>{auj.aQE()}, new List<string>{timeText}, new List<int>{7}, new List<string>{auj.Dw()});
 						if (timeInput != null && timeInput.Count >= 1)
 						{
-							newTime = a.J(timeInput[0]);
+							newTime = global::A.a.J(timeInput[0]);
 							// A non-positive time is rejected and no row is changed.
 							if (newTime <= 0.0)
 							{
@@ -330,10 +330,10 @@ namespace A
 							}
 							else
 							{
-								timeText = a.A(newTime, 4, true);
+								timeText = global::A.a.A(newTime, 4, true);
 								foreach (string pickedText in picked)
 								{
-									int pickedIndex = a.j(pickedText);
+									int pickedIndex = global::A.a.j(pickedText);
 									if (pickedIndex >= 0 && pickedIndex < rows.Count)
 									{
 										rows[rows.ElementAt(pickedIndex).Key][12] = timeText;
@@ -354,23 +354,23 @@ namespace A
 					for (int l = 0; l < rows.Count; l++)
 					{
 						string label = rows.ElementAt(l).Value[3];
-						while (a.e(label) < width)
+						while (global::A.a.e(label) < width)
 						{
 							label += auj.E();
 						}
 						string name = rows.ElementAt(l).Value[1];
-						while (a.e(name) < width)
+						while (global::A.a.e(name) < width)
 						{
 							name += auj.E();
 						}
-						current = a.J(rows.ElementAt(l).Value[0]);
-						string currentText = a.A(current, 2, false) + auj.abS();
+						current = global::A.a.J(rows.ElementAt(l).Value[0]);
+						string currentText = global::A.a.A(current, 2, false) + auj.abS();
 						// Values below 10 get a prefix so the picker columns stay aligned.
 						if (current < 10.0)
 						{
 							currentText = auj.aAY() + currentText;
 						}
-						while (a.e(name) < width)
+						while (global::A.a.e(name) < width)
 						{
 							name += auj.E();
 						}
@@ -402,16 +402,16 @@ namespace A
 								capacity = currentText;
 							}
 						}
-						capacity = a.A(a.J(capacity), 2, true) + auj.abS();
+						capacity = global::A.a.A(global::A.a.J(capacity), 2, true) + auj.abS();
 						lines.Add(label + auj.m() + name + auj.m() + currentText + auj.aQa() + capacity);
 					}
 					// The loop ends when the picker is cancelled or returns an invalid index.
-					int chosenIndex = a.A(auj.aQg(), lines, -1, width * 2 + 60, true);
+					int chosenIndex = global::A.a.A(auj.aQg(), lines, -1, width * 2 + 60, true);
 					if (chosenIndex < 0 || chosenIndex >= lines.Count)
 						break;
-					capacity = a.A(a.J(rows.ElementAt(chosenIndex).Value[8]), 2, true);
-					string prompt = auj.ajI() + rows.ElementAt(chosenIndex).Value[1] + auj.aQH() + a.A(a.J(rows.ElementAt(chosenIndex).Value[0]), 2, true);
-					var capacityInput = a.A(prompt, new List<string>
+					capacity = global::A.a.A(global::A.a.J(rows.ElementAt(chosenIndex).Value[8]), 2, true);
+					string prompt = auj.ajI() + rows.ElementAt(chosenIndex).Value[1] + auj.aQH() + global::A.a.A(global::A.a.J(rows.ElementAt(chosenIndex).Value[0]), 2, true);
+					var capacityInput = global::A.a.A(prompt, new List<string>
 					{
 						auj.aQh()
 					}, new List<string>
@@ -428,7 +428,7 @@ namespace A
 					{
 						if (capacityInput.Count >= 1)
 						{
-							current = a.J(capacityInput[0]);
+							current = global::A.a.J(capacityInput[0]);
 							if (current <= 0.0)
 							{
 								TaskDialog.Show(auj.ja(), auj.aQI());
@@ -438,11 +438,11 @@ namespace A
 								// A capacity below the fault value only triggers a warning and is
 								// still saved, so the user can keep an undersized value on
 								// purpose.
-								if (current < a.J(rows.ElementAt(chosenIndex).Value[0]))
+								if (current < global::A.a.J(rows.ElementAt(chosenIndex).Value[0]))
 								{
 									TaskDialog.Show(auj.ak(), auj.aQi() + rows.ElementAt(chosenIndex).Value[1] + auj.Ce());
 								}
-								rows[rows.ElementAt(chosenIndex).Key][8] = a.A(current, 2, true);
+								rows[rows.ElementAt(chosenIndex).Key][8] = global::A.a.A(current, 2, true);
 							}
 						}
 					}
@@ -453,14 +453,14 @@ namespace A
 				List<string> rowData = rows.ElementAt(index).Value;
 				// The upstream board is resolved from slot [10]. Its capacity is used only if that
 				// board also has a row in this run. Otherwise 0 is written.
-				Element upstream = a.k(rowData[10]);
+				Element upstream = global::A.a.k(rowData[10]);
 				Element target = doc.GetElement(rows.ElementAt(index).Key);
 				double upstreamCapacity = 0.0;
 				if (upstream != null && upstream.IsValidObject && rows.ContainsKey(upstream.Id))
 				{
-					upstreamCapacity = a.J(rows[upstream.Id][8]);
+					upstreamCapacity = global::A.a.J(rows[upstream.Id][8]);
 				}
-				double ownCapacity = a.J(rowData[8]);
+				double ownCapacity = global::A.a.J(rowData[8]);
 				if (target != null && target.IsValidObject)
 				{
 					// Each row is saved in its own transaction, so an earlier row stays committed
@@ -474,11 +474,11 @@ namespace A
 						{
 							targetParameter = target.LookupParameter(auj.apV());
 							parameterSet = false;
-							double faultValue = a.J(rows[target.Id][0]);
+							double faultValue = global::A.a.J(rows[target.Id][0]);
 							string suffix = auj.F();
 							if (targetParameter != null && targetParameter.HasValue && targetParameter.StorageType == StorageType.String)
 							{
-								List<string> storedParts = a.bdn(targetParameter.AsString(), auj.G());
+								List<string> storedParts = global::A.a.bdn(targetParameter.AsString(), auj.G());
 								if (storedParts != null && storedParts.Count > 1)
 								{
 									// The text after the separator in the stored string is kept,
@@ -491,7 +491,7 @@ namespace A
 							{
 								suffix = auj.G() + rows[target.Id][12];
 							}
-							string storedText = a.A(faultValue, 4, true) + suffix;
+							string storedText = global::A.a.A(faultValue, 4, true) + suffix;
 							if (targetParameter != null)
 							{
 								try
@@ -511,7 +511,7 @@ namespace A
 								resBuf textBuffer = new resBuf();
 								textBuffer.v_type = 3;
 								textBuffer.v3_s = storedText;
-								a.A(target.Id, auj.apV(), textBuffer, true, false, new List<BuiltInCategory>
+								global::A.a.A(target.Id, auj.apV(), textBuffer, true, false, new List<BuiltInCategory>
 								{
 									BuiltInCategory.OST_ElectricalEquipment,
 									BuiltInCategory.OST_ElectricalCircuit
@@ -538,7 +538,7 @@ namespace A
 								resBuf capacityBuffer = new resBuf();
 								capacityBuffer.v_type = 2;
 								capacityBuffer.v2_d = ownCapacity;
-								a.A(target.Id, auj.Su(), capacityBuffer, true, true, new List<BuiltInCategory>
+								global::A.a.A(target.Id, auj.Su(), capacityBuffer, true, true, new List<BuiltInCategory>
 								{
 									BuiltInCategory.OST_ElectricalEquipment,
 									BuiltInCategory.OST_ElectricalCircuit
@@ -562,11 +562,11 @@ namespace A
 								resBuf upstreamBuffer = new resBuf();
 								upstreamBuffer.v_type = 2;
 								upstreamBuffer.v2_d = upstreamCapacity;
-								a.A(target.Id, auj.SV(), upstreamBuffer, true, true, BuiltInCategory.OST_ElectricalEquipment, auj.F(), new ForgeTypeId(string.Empty), transaction);
+								global::A.a.A(target.Id, auj.SV(), upstreamBuffer, true, true, BuiltInCategory.OST_ElectricalEquipment, auj.F(), new ForgeTypeId(string.Empty), transaction);
 							}
 							// In mode 0 the capacity on the board's own circuits is reset to 0, so
 							// the value lives only on the equipment.
-							var targetSystems = a.D(target, false, true);
+							var targetSystems = global::A.a.D(target, false, true);
 							if (targetSystems != null && targetSystems.Count > 0)
 							{
 								foreach (ElectricalSystem system in targetSystems)
@@ -589,7 +589,7 @@ namespace A
 										var zeroBuffer = new resBuf();
 										zeroBuffer.v_type = 2;
 										zeroBuffer.v2_d = 0.0;
-										a.A(system.Id, auj.Su(), zeroBuffer, true, true, new List<BuiltInCategory>
+										global::A.a.A(system.Id, auj.Su(), zeroBuffer, true, true, new List<BuiltInCategory>
 										{
 											BuiltInCategory.OST_ElectricalEquipment,
 											BuiltInCategory.OST_ElectricalCircuit
@@ -627,7 +627,7 @@ namespace A
 							resBuf capacityBuffer = new resBuf();
 							capacityBuffer.v_type = 2;
 							capacityBuffer.v2_d = upstreamCapacity;
-							a.A(upstream.Id, auj.Su(), capacityBuffer, true, true, new List<BuiltInCategory>
+							global::A.a.A(upstream.Id, auj.Su(), capacityBuffer, true, true, new List<BuiltInCategory>
 							{
 								BuiltInCategory.OST_ElectricalEquipment,
 								BuiltInCategory.OST_ElectricalCircuit
@@ -655,10 +655,10 @@ namespace A
 								resBuf upstreamBuffer = new resBuf();
 								upstreamBuffer.v_type = 2;
 								upstreamBuffer.v2_d = upstreamCapacity;
-								a.A(upstream.Id, auj.SV(), upstreamBuffer, true, true, BuiltInCategory.OST_ElectricalEquipment, auj.F(), new ForgeTypeId(string.Empty), transaction2);
+								global::A.a.A(upstream.Id, auj.SV(), upstreamBuffer, true, true, BuiltInCategory.OST_ElectricalEquipment, auj.F(), new ForgeTypeId(string.Empty), transaction2);
 							}
 						}
-						var upstreamSystems = a.D(upstream, false, true);
+						var upstreamSystems = global::A.a.D(upstream, false, true);
 						if (upstreamSystems != null && upstreamSystems.Count > 0)
 						{
 							foreach (var system in upstreamSystems)
@@ -681,7 +681,7 @@ namespace A
 									var zeroBuffer = new resBuf();
 									zeroBuffer.v_type = 2;
 									zeroBuffer.v2_d = 0.0;
-									a.A(system.Id, auj.Su(), zeroBuffer, true, true, new List<BuiltInCategory>
+									global::A.a.A(system.Id, auj.Su(), zeroBuffer, true, true, new List<BuiltInCategory>
 									{
 										BuiltInCategory.OST_ElectricalEquipment,
 										BuiltInCategory.OST_ElectricalCircuit
@@ -740,14 +740,14 @@ namespace A
 				for (int index = 0; index < rows.Count; index++)
 				{
 					var rowData = rows.ElementAt(index).Value;
-					double section = a.J(rowData[7]);
+					double section = global::A.a.J(rowData[7]);
 					if (rowData[7].ToUpper().Contains(auj.aNz()))
 					{
 						// A section text containing the multiplier token is multiplied by the
 						// count after that token, so parallel runs are summed.
-						section *= a.J(a.bdn(rowData[7].ToUpper(), auj.aNz())[1]);
+						section *= global::A.a.J(global::A.a.bdn(rowData[7].ToUpper(), auj.aNz())[1]);
 					}
-					double time = a.J(rowData[12]);
+					double time = global::A.a.J(rowData[12]);
 					// The k factor is 143 by default, 115 for the marked insulation with a section
 					// below 300, and 103 for the marked insulation at 300 or more.
 					double kFactor = 143.0;
@@ -759,14 +759,14 @@ namespace A
 					{
 						kFactor = 103.0;
 					}
-					double faultCurrent = a.J(rowData[2]);
+					double faultCurrent = global::A.a.J(rowData[2]);
 					// The energy check compares I²t with k²S². For example, 10 kA for 0.1 s gives
 					// (10000)²·0.1 = 1e7, while k=115 and S=16 give 13225·256 ≈ 3.39e6. Since the
 					// energy exceeds the withstand value, the row fails. Both values are shown
 					// divided by 1e6, with 3 decimals below 1 and 2 decimals otherwise.
 					double energy = Math.Pow(faultCurrent * 1000.0, 2.0) * time;
 					double withstand = Math.Pow(kFactor, 2.0) * Math.Pow(section, 2.0);
-					tableRows.Add(new List<string>{rowData[3], rowData[1], a.A(faultCurrent, 2, true) + auj.abS(), rowData[7], rowData[11], a.A(kFactor, 0, true), rowData[12], a.A(energy / 1000000.0, (energy / 1000000.0 < 1.0) ? 3 : 2, true) + auj.aQp(), a.A(withstand / 1000000.0, (withstand / 1000000.0 < 1.0) ? 3 : 2, true) + auj.aQp(), (energy < withstand) ? auj.aQq() : auj.aQQ()});
+					tableRows.Add(new List<string>{rowData[3], rowData[1], global::A.a.A(faultCurrent, 2, true) + auj.abS(), rowData[7], rowData[11], global::A.a.A(kFactor, 0, true), rowData[12], global::A.a.A(energy / 1000000.0, (energy / 1000000.0 < 1.0) ? 3 : 2, true) + auj.aQp(), global::A.a.A(withstand / 1000000.0, (withstand / 1000000.0 < 1.0) ? 3 : 2, true) + auj.aQp(), (energy < withstand) ? auj.aQq() : auj.aQQ()});
 				}
 			}
 			else
@@ -787,7 +787,7 @@ namespace A
 				for (int index = 0; index < rows.Count; index++)
 				{
 					var rowData = rows.ElementAt(index).Value;
-					tableRows.Add(new List<string>{rowData[3], rowData[1], a.A(a.J(rowData[2]), 2, true) + auj.abS(), rowData[4], rowData[5], rowData[6], rowData[7], rowData[9], a.A(a.J(rowData[0]), 2, true) + auj.abS(), a.A(a.J(rowData[8]), 2, true) + auj.abS()});
+					tableRows.Add(new List<string>{rowData[3], rowData[1], global::A.a.A(global::A.a.J(rowData[2]), 2, true) + auj.abS(), rowData[4], rowData[5], rowData[6], rowData[7], rowData[9], global::A.a.A(global::A.a.J(rowData[0]), 2, true) + auj.abS(), global::A.a.A(global::A.a.J(rowData[8]), 2, true) + auj.abS()});
 					// The first row is the board itself. Its upstream-cable columns 2 to 7 are
 					// blanked.
 					if (index == 0)
@@ -799,7 +799,7 @@ namespace A
 					}
 				}
 			}
-			title = a.A(title);
+			title = global::A.a.A(title);
 			if (n)
 			{
 				var projectInfo = V.Doc.Document.ProjectInformation;
@@ -816,7 +816,7 @@ namespace A
 					projectName = V.Doc.Document.Title;
 				}
 				string filePath = null;
-				string fileName = a.A(projectName + auj.aF() + title);
+				string fileName = global::A.a.A(projectName + auj.aF() + title);
 				filePath = pathName + fileName + auj.adm();
 				FileSaveDialog fileSaveDialog = new FileSaveDialog(auj.adN());
 				fileSaveDialog.InitialFileName = filePath;
@@ -844,7 +844,7 @@ namespace A
 					// The file header holds the column count and the data row count (the header
 					// row is excluded), then the column formats, then the title.
 					fileLines.Add(tableRows[0].Count.ToString() + auj.CP() + (tableRows.Count - 1).ToString());
-					fileLines.Add(a.bdn(columnFormats, auj.CP()) + auj.CP());
+					fileLines.Add(global::A.a.bdn(columnFormats, auj.CP()) + auj.CP());
 					fileLines.Add(title);
 					for (int rowIndex = 0; rowIndex < tableRows.Count; rowIndex++)
 					{
@@ -858,8 +858,8 @@ namespace A
 						}
 						fileLines.Add(line);
 					}
-					a.A(filePath, auj.adm(), fileLines, 0, true, false);
-					a.b(filePath, auj.adv());
+					global::A.a.A(filePath, auj.adm(), fileLines, 0, true, false);
+					global::A.a.b(filePath, auj.adv());
 					return;
 				}
 			}
@@ -882,7 +882,7 @@ namespace A
 						transaction3.Commit();
 					}
 				}
-				a.A(new List<string>
+				global::A.a.A(new List<string>
 				{
 					auj.anl()
 				}, false, false, null, false, false);
@@ -911,7 +911,7 @@ namespace A
 						// The width of one character in pixels is derived from column 0's width
 						// divided by the measured length of a reference text. All later column
 						// widths scale from this value.
-						double pixelsPerChar = header.GetColumnWidthInPixels(0) / a.bdn(auj.adO(), true);
+						double pixelsPerChar = header.GetColumnWidthInPixels(0) / global::A.a.bdn(auj.adO(), true);
 						TableSectionData body = tableData.GetSectionData(SectionType.Body);
 						if (0 >= header.NumberOfRows)
 						{
@@ -1042,7 +1042,7 @@ namespace A
 										}
 										if (column < tableRows[otherRow].Count)
 										{
-											charCount = Math.Max(charCount, a.bdn(otherText, false));
+											charCount = Math.Max(charCount, global::A.a.bdn(otherText, false));
 										}
 									}
 									charCount += 2.0;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
-internal class B
+internal partial class B
 {
     /// <summary>
     /// Returns one formatted row per valid electrical equipment instance found in the linked
@@ -134,7 +134,7 @@ internal class B
                                 if (item.Definition.GetDataType().Equals(SpecTypeId.ApparentPower))
                                 {
                                     groupNumber = 0;
-                                    loadValue = a.A(UnitUtils.ConvertFromInternalUnits(item.AsDouble(), UnitTypeId.VoltAmperes), 2);
+                                    loadValue = global::A.a.A(UnitUtils.ConvertFromInternalUnits(item.AsDouble(), UnitTypeId.VoltAmperes), 2);
                                     loadName = item.Definition.Name.Trim();
                                     loadName = loadName.Substring(0, loadName.Length - 9).Trim();
                                 }
@@ -148,7 +148,7 @@ internal class B
                                 if (item.Definition.GetDataType().Equals(SpecTypeId.Current))
                                 {
                                     groupNumber = 1;
-                                    loadValue = a.A(UnitUtils.ConvertFromInternalUnits(item.AsDouble(), UnitTypeId.Amperes), 2);
+                                    loadValue = global::A.a.A(UnitUtils.ConvertFromInternalUnits(item.AsDouble(), UnitTypeId.Amperes), 2);
                                     loadName = item.Definition.Name.Trim();
                                     if (loadName.ToUpper().EndsWith(asa.auj.aRC()))
                                     {
@@ -197,7 +197,7 @@ internal class B
                         }
                     }
 
-                    var tags = a.b(labels);
+                    var tags = global::A.a.b(labels);
                     // If the parameter is absent, the factor defaults to 1 (100%), while the load
                     // and current values default to 0.
                     double demandFactor = equipInst.get_Parameter(BuiltInParameter.RBS_ELEC_PANEL_TOTAL_DEMAND_FACTOR_PARAM)?.AsDouble() ?? 1;
@@ -212,8 +212,8 @@ internal class B
                     // as a percentage with 4 decimals (0.85 gives 85), connected current, demand
                     // current, estimated demand current, total load, MCB rating, then the load
                     // pairs.
-                    result.Add(a.bdn([link.Id.Value.ToString(), labels.Id.Value.ToString(), a.bdn(tags, asa.auj.RQ()),
-                        a.A(estimatedLoad, 2), a.A(demandFactor * 100, 4), a.A(connectedCurrent, 2), a.A(demandCurrent, 2), a.A(estimatedDemandCurrent, 2), a.A(totalLoad, 2), a.A(mcbRating, 2), a.bdn(list1, asa.auj.RQ())], null));
+                    result.Add(global::A.a.bdn([link.Id.Value.ToString(), labels.Id.Value.ToString(), global::A.a.bdn(tags, asa.auj.RQ()),
+                        global::A.a.A(estimatedLoad, 2), global::A.a.A(demandFactor * 100, 4), global::A.a.A(connectedCurrent, 2), global::A.a.A(demandCurrent, 2), global::A.a.A(estimatedDemandCurrent, 2), global::A.a.A(totalLoad, 2), global::A.a.A(mcbRating, 2), global::A.a.bdn(list1, asa.auj.RQ())], null));
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace A
 
             // This gate is checked before anything is read, so a failed check shows one message
             // and touches nothing.
-            if (!a.bdn(23))
+            if (!global::A.a.bdn(23))
             {
                 TaskDialog.Show(asa.auj.Bw(), asa.auj.lu());
                 return;
@@ -42,7 +42,7 @@ namespace A
                 return;
             }
 
-            Dictionary<string, Element> listLV = a.bdn();
+            Dictionary<string, Element> listLV = global::A.a.bdn();
             if (listLV == null || listLV.Count == 0)
             {
                 TaskDialog.Show(asa.auj.Bw(), asa.auj.aRd());
@@ -83,9 +83,9 @@ namespace A
                     KeyValuePair<string, Element> v = listLV.ElementAt(i);
                     cacLv.Add(v.Key);
                 }
-                cacLv = a.A(cacLv);
+                cacLv = global::A.a.A(cacLv);
 
-                int viTri = a.A(asa.auj.aRe(), asa.auj.aRF(), cacLv, 0, 0);
+                int viTri = global::A.a.A(asa.auj.aRe(), asa.auj.aRF(), cacLv, 0, 0);
                 // A cancelled or out-of-range choice ends the command, because no panel is known.
                 if (viTri < 0 || viTri >= cacLv.Count)
                 {
@@ -147,7 +147,7 @@ namespace A
                             // load.
                             if (CogLi.Count > 0)
                             {
-                                a.A(CogLi, false, false, (Transaction)null, false, false);
+                                global::A.a.A(CogLi, false, false, (Transaction)null, false, false);
                             }
                             var vhCtHieu = asa.auj.OS();
                             collector = new FilteredElementCollector(doc);
@@ -201,7 +201,7 @@ namespace A
             bool BaoVeMoi = false;
             // When the marker file exists, the expected protective family is loaded if missing,
             // and the fixture list is collected again so the new types can be picked.
-            if (File.Exists(a.C() + asa.auj.aRg()))
+            if (File.Exists(global::A.a.C() + asa.auj.aRg()))
             {
                 foreach (Element loc in cacLoc)
                 {
@@ -213,7 +213,7 @@ namespace A
                 }
                 if (BaoVeMoi == false)
                 {
-                    a.A(asa.auj.aRH(), false, false, (Transaction)null);
+                    global::A.a.A(asa.auj.aRH(), false, false, (Transaction)null);
                     // This reuses the collector that was already filtered. The type and category
                     // filters are reapplied, which gives the same filter set.
                     cacLoc = collector.OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_ElectricalFixtures).ToElements();
@@ -249,7 +249,7 @@ namespace A
             int kch = 15;
             for (int i = 0; i < cacLCList.Count; i++)
             {
-                kch = Math.Max(kch, a.e(cacLCList[i]));
+                kch = Math.Max(kch, global::A.a.e(cacLCList[i]));
             }
 
             var hienThiBangDuLieu0 = asa.auj.aRj();
@@ -257,7 +257,7 @@ namespace A
             // Saved settings from the last run: [0] family key, [1] keep-rotation flag, [2]
             // fixed-angle flag, [3] angle. Field 0 is turned into a list index for the dialog. If
             // the saved key is no longer offered, index "0" is used.
-            List<string> ataAcrx22 = a.B(hienThiBangDuLieu0, hienThiBangDuLieu1);
+            List<string> ataAcrx22 = global::A.a.B(hienThiBangDuLieu0, hienThiBangDuLieu1);
 
             if (!ataAcrx22[0].Trim().Equals(asa.auj.F()) && cacLCList.Contains(ataAcrx22[0]))
             {
@@ -274,7 +274,7 @@ namespace A
                 thietLapss1a2 = new List<bool> {true, true, false, false};
             }
 
-            ataAcrx22 = a.A(asa.auj.aRK(), new List<string> {asa.auj.aof(), asa.auj.aRk(), asa.auj.aRL(), asa.auj.aRl()}, ataAcrx22, new List<int> {kch + 5, a.e(asa.auj.aRM()) + 5, a.e(asa.auj.aRm()) + 5, 5}, new List<string> {asa.auj.F(), asa.auj.aRN(), asa.auj.F(), asa.auj.DW()}, new List<List<string>> {cacLCList, null, null, null}, null, new List<int> {1, 2, 2, 2}, thietLapss1a2);
+            ataAcrx22 = global::A.a.A(asa.auj.aRK(), new List<string> {asa.auj.aof(), asa.auj.aRk(), asa.auj.aRL(), asa.auj.aRl()}, ataAcrx22, new List<int> {kch + 5, global::A.a.e(asa.auj.aRM()) + 5, global::A.a.e(asa.auj.aRm()) + 5, 5}, new List<string> {asa.auj.F(), asa.auj.aRN(), asa.auj.F(), asa.auj.DW()}, new List<List<string>> {cacLCList, null, null, null}, null, new List<int> {1, 2, 2, 2}, thietLapss1a2);
             // A cancelled dialog or one with fewer than four fields ends the command before
             // anything is placed.
             if (ataAcrx22 == null || ataAcrx22.Count < 4)
@@ -284,9 +284,9 @@ namespace A
 
             // The dialog returns an index, which is mapped back to the key. The resolved settings
             // are saved so the next run starts from them.
-            ataAcrx22[0] = cacLCList[a.j(ataAcrx22[0])];
+            ataAcrx22[0] = cacLCList[global::A.a.j(ataAcrx22[0])];
             FamilySymbol thietBiLoc = cacBoPhanLC[ataAcrx22[0]];
-            a.b(asa.auj.aRj(), ataAcrx22);
+            global::A.a.b(asa.auj.aRj(), ataAcrx22);
 
             // Levels are sorted by elevation, lowest first. Duplicate names get a suffix so both
             // dictionaries stay keyed in step and ElementAt(i) reads the same level in each.
@@ -312,13 +312,13 @@ namespace A
             List<string> cacGes1 = new List<string>();
             foreach (string ges in listGes)
             {
-                List<string> dpv = a.bdn(ges, null);
-                RevitLinkInstance link = a.k(dpv[0]) as RevitLinkInstance;
+                List<string> dpv = global::A.a.bdn(ges, null);
+                RevitLinkInstance link = global::A.a.k(dpv[0]) as RevitLinkInstance;
                 if (link == null) continue;
-                Element banVe = a.A(dpv[1], link.GetLinkDocument());
+                Element banVe = global::A.a.A(dpv[1], link.GetLinkDocument());
                 Transform chuyenDoi = link.GetTransform();
                 if (banVe == null || !banVe.IsValidObject) continue;
-                XYZ viTri = a.J(banVe);
+                XYZ viTri = global::A.a.J(banVe);
 				if (viTri == null) continue;
                 viTri = chuyenDoi.OfPoint(viTri);
 
@@ -331,7 +331,7 @@ namespace A
                 {
                     // The offset from a.C(5.00) is added to Z before comparing. It is computed
                     // inside the loop but does not change between passes.
-                    double pt = viTri.Z + a.C(5.00);
+                    double pt = viTri.Z + global::A.a.C(5.00);
 		            KeyValuePair<string, double> vs = cacTangSo.ElementAt(i);
                 if (pt >= vs.Value)
                 {
@@ -341,7 +341,7 @@ namespace A
                 }
                 }
                 TangCao.Add(ges, tang);
-                List<string> pcList = a.bdn(dpv[2], asa.auj.RQ());
+                List<string> pcList = global::A.a.bdn(dpv[2], asa.auj.RQ());
 
                 // The sort key is built from Z, then X, then Y, each zero-padded to 8 characters.
                 // Sorting these strings orders the list by height, then plan position. The sign is
@@ -349,9 +349,9 @@ namespace A
                 bool nghichx = viTri.X < 0;
                 bool nghichy = viTri.Y < 0;
                 bool nghichz = viTri.Z < 0;
-                var xdau = a.A(Math.Abs(a.b(viTri.X)), 0);
-                var ydau = a.A(Math.Abs(a.b(viTri.Y)), 0);
-                var zdau = a.A(Math.Abs(a.b(viTri.Z)), 0);
+                var xdau = global::A.a.A(Math.Abs(global::A.a.b(viTri.X)), 0);
+                var ydau = global::A.a.A(Math.Abs(global::A.a.b(viTri.Y)), 0);
+                var zdau = global::A.a.A(Math.Abs(global::A.a.b(viTri.Z)), 0);
                 while (xdau.Length < 8) xdau = asa.auj.d() + xdau;
                 while (ydau.Length < 8) ydau = asa.auj.d() + ydau;
                 while (zdau.Length < 8) zdau = asa.auj.d() + zdau;
@@ -374,22 +374,22 @@ namespace A
             for (int i = 0; i < cacGes1.Count; i++)
             {
                 var kcIndex = cacGes1[i];
-                List<string> vhPc = a.bdn(kcIndex, asa.auj.RQ());
+                List<string> vhPc = global::A.a.bdn(kcIndex, asa.auj.RQ());
                 kcIndex = vhPc[0];
                 while (kcIndex.Contains(asa.auj.aAY())) kcIndex = kcIndex.Replace(asa.auj.aAY(), asa.auj.aRn());
                 while (kcIndex.Contains(asa.auj.aRO())) kcIndex = kcIndex.Replace(asa.auj.aRO(), asa.auj.aRn());
-                List<string> cotbl = a.bdn(kcIndex, asa.auj.E());
+                List<string> cotbl = global::A.a.bdn(kcIndex, asa.auj.E());
                 // The list label shows X, Y and Z in thousandths with 2 decimals. For example, a
                 // padded "0012345" X reads 12.35. Note the key order Z, X, Y is reordered here to
                 // X, Y, Z.
-                kcIndex = a.A(a.J(cotbl[1]) / 1000.00, 2) + asa.auj.aRo() + a.A(a.J(cotbl[2]) / 1000.00, 2) + asa.auj.aRP() + a.A(a.J(cotbl[0]) / 1000.00, 2);
+                kcIndex = global::A.a.A(global::A.a.J(cotbl[1]) / 1000.00, 2) + asa.auj.aRo() + global::A.a.A(global::A.a.J(cotbl[2]) / 1000.00, 2) + asa.auj.aRP() + global::A.a.A(global::A.a.J(cotbl[0]) / 1000.00, 2);
                 dbgc.Add(asa.auj.aRp() + kcIndex + asa.auj.VP() + vhPc[1]);
             }
             while (dbgc[0].Length < 40) dbgc[0] += asa.auj.E();
-            while (a.e(dbgc[0]) < 40) dbgc[0] += asa.auj.E();
+            while (global::A.a.e(dbgc[0]) < 40) dbgc[0] += asa.auj.E();
             // A null result is a cancel. An empty result means nothing was chosen, so a message is
             // shown instead of stopping silently.
-            List<string> kq = a.A(asa.auj.aRQ(), asa.auj.aRq(), dbgc, true, true, true);
+            List<string> kq = global::A.a.A(asa.auj.aRQ(), asa.auj.aRq(), dbgc, true, true, true);
             if (kq == null)
             {
                 return;
@@ -408,8 +408,8 @@ namespace A
                 dbgc = new List<string>();
                 foreach (string matr3s in kq)
                 {
-                    listGes.Add(cacGesMap[cacGes1[a.j(matr3s)]]);
-                    dbgc.Add(dbgc1[a.j(matr3s)]);
+                    listGes.Add(cacGesMap[cacGes1[global::A.a.j(matr3s)]]);
+                    dbgc.Add(dbgc1[global::A.a.j(matr3s)]);
                 }
                 {
                     // Rename loop: starting at -2, the picker is shown again until it returns out
@@ -419,7 +419,7 @@ namespace A
                     var errList = new List<int>();
                     while (true)
                     {
-                        tt = a.A(asa.auj.aRr(), dbgc, tt, 0, true, asa.auj.aRS(), asa.auj.aRs());
+                        tt = global::A.a.A(asa.auj.aRr(), dbgc, tt, 0, true, asa.auj.aRS(), asa.auj.aRs());
                         if (tt < 0 || tt >= dbgc.Count) break;
                         var ataAcrx44 = dbgc[tt].Substring(dbgc[tt].IndexOf(asa.auj.Cc()) + 1).Trim();
                         // A trailing bracketed part (the level) is removed by reversing, cutting
@@ -431,7 +431,7 @@ namespace A
                             ataAcrx44 = ataAcrx44.Substring(ataAcrx44.IndexOf(asa.auj.WY()) + 1).Trim();
                             ataAcrx44 = new string(ataAcrx44.Reverse().ToArray());
                         }
-                        ataAcrx44 = a.A(asa.auj.aOv(), dbgc[tt], asa.auj.aRT(), ataAcrx44, 20);
+                        ataAcrx44 = global::A.a.A(asa.auj.aOv(), dbgc[tt], asa.auj.aRT(), ataAcrx44, 20);
                         if (ataAcrx44 != null)
                         {
                             if (!ataAcrx44.Trim().Equals(asa.auj.F()))
@@ -467,7 +467,7 @@ namespace A
 
             // Load modes: 1 and 2 take power from record fields 8 and 3, 3 is entered by the user,
             // and 4 splits by load classification. Anything else is a cancel.
-            int luaChon = a.A(asa.auj.aRt(), null, asa.auj.aRU(), asa.auj.aRu(), asa.auj.aRV(), asa.auj.aRv(), asa.auj.aRW());
+            int luaChon = global::A.a.A(asa.auj.aRt(), null, asa.auj.aRU(), asa.auj.aRu(), asa.auj.aRV(), asa.auj.aRv(), asa.auj.aRW());
             if (luaChon < 1 || luaChon > 4)
             {
                 return;
@@ -481,7 +481,7 @@ namespace A
 
             if (lx == 3)
             {
-                luaChon = a.A(asa.auj.aRt(), null, null, asa.auj.aRw(), asa.auj.aRX(), null, null);
+                luaChon = global::A.a.A(asa.auj.aRt(), null, null, asa.auj.aRw(), asa.auj.aRX(), null, null);
                 if (luaChon < 1 || luaChon > 2)
                 {
                     return;
@@ -498,14 +498,14 @@ namespace A
 
                 if (luaChon == 1)
                 {
-                    string ges2 = a.A(asa.auj.aRx(), null, asa.auj.aRY(), asa.auj.F(), 6);
+                    string ges2 = global::A.a.A(asa.auj.aRx(), null, asa.auj.aRY(), asa.auj.F(), 6);
                     if (ges2 == null)
                     {
                         return;
                     }
                     // A single value at or below zero, or one that cannot be parsed, ends the
                     // command instead of placing zero-load devices.
-                    double kbcheese = a.J(ges2);
+                    double kbcheese = global::A.a.J(ges2);
                     if (kbcheese <= 0)
                     {
                         return;
@@ -526,7 +526,7 @@ namespace A
                         {
                         ges1[0] += asa.auj.E();
                     }
-                        viTri = a.A(asa.auj.aRy(), ges1, viTri, 0, true, asa.auj.aRZ(), asa.auj.aRs());
+                        viTri = global::A.a.A(asa.auj.aRy(), ges1, viTri, 0, true, asa.auj.aRZ(), asa.auj.aRs());
                         if (viTri < 0 || viTri >= ges1.Count)
                         {
                             break;
@@ -540,12 +540,12 @@ namespace A
                     var km = asa.auj.F();
                         if (ges1[viTri].Contains(asa.auj.m()))
                         {
-                            km = a.A(a.J(ges1[viTri].Substring(ges1[viTri].IndexOf(asa.auj.m()) + 1).Trim()), 2, true);
+                            km = global::A.a.A(global::A.a.J(ges1[viTri].Substring(ges1[viTri].IndexOf(asa.auj.m()) + 1).Trim()), 2, true);
                         }
-                        km = a.A(asa.auj.aRz(), asa.auj.abc() + ges3, asa.auj.arA(), km, 6);
+                        km = global::A.a.A(asa.auj.aRz(), asa.auj.abc() + ges3, asa.auj.arA(), km, 6);
                         if (km != null)
                         {
-                            var cs = a.J(km);
+                            var cs = global::A.a.J(km);
                             // A value at or below zero is ignored and the row keeps its earlier
                             // value.
                             if (cs <= 0)
@@ -554,11 +554,11 @@ namespace A
                             }
                             if (ges1[viTri].Contains(asa.auj.m()))
                             {
-                                ges1[viTri] = ges1[viTri].Substring(0, ges1[viTri].IndexOf(asa.auj.m())) + asa.auj.m() + a.A(cs, 2, true) + asa.auj.ara();
+                                ges1[viTri] = ges1[viTri].Substring(0, ges1[viTri].IndexOf(asa.auj.m())) + asa.auj.m() + global::A.a.A(cs, 2, true) + asa.auj.ara();
                             }
                             else
                             {
-                                ges1[viTri] = ges1[viTri].Trim() + asa.auj.m() + a.A(cs, 2, true) + asa.auj.ara();
+                                ges1[viTri] = ges1[viTri].Trim() + asa.auj.m() + global::A.a.A(cs, 2, true) + asa.auj.ara();
                             }
                         }
                     }
@@ -571,7 +571,7 @@ namespace A
                         {
                             cs = ges1[i].Substring(ges1[i].IndexOf(asa.auj.m()) + 1).Trim();
                         }
-                        cacCs[i + asa.auj.CT() + cacGes[i]] = a.J(cs);
+                        cacCs[i + asa.auj.CT() + cacGes[i]] = global::A.a.J(cs);
                     }
                 }
             } else if (lx == 4)
@@ -600,16 +600,16 @@ namespace A
                     try
                     {
                         var cd = cacGes[i];
-                        var dpv = a.bdn(listGes[i], null);
+                        var dpv = global::A.a.bdn(listGes[i], null);
                         if (dpv == null || dpv.Count < 11)
                         {
                             continue;
                         }
-                        dpv = a.bdn(dpv[10], asa.auj.RQ());
+                        dpv = global::A.a.bdn(dpv[10], asa.auj.RQ());
                         List<List<string>> ges2 = new List<List<string>>();
                         foreach (string ges in dpv)
                         {
-                            var ges3 = a.bdn(ges, asa.auj.CT());
+                            var ges3 = global::A.a.bdn(ges, asa.auj.CT());
                             // Parts with fewer than 3 fields are skipped without a message.
                             if (ges3 != null && ges3.Count >= 3)
                             {
@@ -641,7 +641,7 @@ namespace A
 
                 if (listGes2.Count > 0)
                 {
-                    TaskDialog.Show(asa.auj.ak(), (listGes2.Count > 1 ? asa.auj.arb() : asa.auj.arB()) + asa.auj.arC() + a.bdn(listGes2, asa.auj.CF()));
+                    TaskDialog.Show(asa.auj.ak(), (listGes2.Count > 1 ? asa.auj.arb() : asa.auj.arB()) + asa.auj.arC() + global::A.a.bdn(listGes2, asa.auj.CF()));
                     return;
                 }
             }
@@ -678,10 +678,10 @@ namespace A
                 {
                     cs2 = cacCs[i + asa.auj.CT() + cd];
                 }
-                List<string> ban = a.bdn(dcs, null);
-                RevitLinkInstance link = a.k(ban[0]) as RevitLinkInstance;
+                List<string> ban = global::A.a.bdn(dcs, null);
+                RevitLinkInstance link = global::A.a.k(ban[0]) as RevitLinkInstance;
                 if (link == null) continue;
-                Element banVe = a.A(ban[1], link.GetLinkDocument());
+                Element banVe = global::A.a.A(ban[1], link.GetLinkDocument());
                 Transform chuyenDoi = link.GetTransform();
                 double goc = 0;
                 // Rotation of the link in plan. It is added to the element's own rotation so the
@@ -689,19 +689,19 @@ namespace A
                 double gocly = Math.Atan2(chuyenDoi.BasisX.Y, chuyenDoi.BasisX.X);
 
                 if (banVe == null || !banVe.IsValidObject) continue;
-                XYZ viTri = a.J(banVe);
+                XYZ viTri = global::A.a.J(banVe);
                 if (viTri == null) continue;
                 viTri = chuyenDoi.OfPoint(viTri);
 
-                var dpv = a.bdn(ban[2], asa.auj.RQ());
+                var dpv = global::A.a.bdn(ban[2], asa.auj.RQ());
                 // Fields: [0] poles, [1] phase, [3] voltage for one pole, [4] voltage used for
                 // more than one pole.
-                int cuc = a.j(dpv[0]);
-                int pha = a.j(dpv[1]);
-                double dien = a.J(dpv[3]);
+                int cuc = global::A.a.j(dpv[0]);
+                int pha = global::A.a.j(dpv[1]);
+                double dien = global::A.a.J(dpv[3]);
                 if (cuc > 1)
                 {
-                    dien = a.J(dpv[4]);
+                    dien = global::A.a.J(dpv[4]);
                 }
 
                 LocationPoint lpv = banVe.Location as LocationPoint;
@@ -717,7 +717,7 @@ namespace A
                 }
                 if (ataAcrx22[2] == asa.auj.ab())
                 {
-                    goc = a.c(a.J(ataAcrx22[3]));
+                    goc = global::A.a.c(global::A.a.J(ataAcrx22[3]));
                 }
 
                 Level banVeTang = null;
@@ -747,7 +747,7 @@ namespace A
 
                 // matr10s is passed to every placement call, so data gathered across devices stays
                 // in one list.
-                Element banve1 = a.A(thietBiLoc.FamilyName, thietBiLoc.Name, viTri, goc, banVeTang, (View)null, matr10s, false, false, false, (Transaction)null);
+                Element banve1 = global::A.a.A(thietBiLoc.FamilyName, thietBiLoc.Name, viTri, goc, banVeTang, (View)null, matr10s, false, false, false, (Transaction)null);
                 if (banve1 == null)
                 {
                     TaskDialog.Show(asa.auj.ak(), asa.auj.arE());
@@ -760,11 +760,11 @@ namespace A
                 // parts.
                 if (lx == 1)
                 {
-                    cs2 = a.J(ban[8]);
+                    cs2 = global::A.a.J(ban[8]);
                 }
                 else if (lx == 2)
                 {
-                    cs2 = a.J(ban[3]);
+                    cs2 = global::A.a.J(ban[3]);
                 }
                 else if (lx == 4)
                 {
@@ -785,7 +785,7 @@ namespace A
                     if (lgMap.ContainsKey(cd))
                     {
                         List<List<string>> cacGesMapList = lgMap[cd];
-                        List<Element> cacSltbDoc = a.b(banve1, true);
+                        List<Element> cacSltbDoc = global::A.a.b(banve1, true);
                         if (cacSltbDoc != null)
                         {
                             // Going backwards keeps the indices valid while non-fixture entries
@@ -827,7 +827,7 @@ namespace A
                                 }
 
                                 danhSos.Add(new List<Element> { banve1, danhSo1 });
-                                dss.Add(a.J(phanVien[1]));
+                                dss.Add(global::A.a.J(phanVien[1]));
                             }
                         }
                         else
@@ -916,7 +916,7 @@ namespace A
                         }
                         if (!duocDat)
                         {
-                            a.A(banve1.Id, true, cs2, 2, asa.auj.F(), asa.auj.F(), -1);
+                            global::A.a.A(banve1.Id, true, cs2, 2, asa.auj.F(), asa.auj.F(), -1);
                         }
                         Parameter thamSo = banve1.LookupParameter(asa.auj.VQ());
                         if (thamSo != null && !thamSo.IsReadOnly && thamSo.StorageType == StorageType.Double)
@@ -1058,7 +1058,7 @@ namespace A
                             break;
                         }
 
-                        var sltbCon = a.b(banve1, true);
+                        var sltbCon = global::A.a.b(banve1, true);
                         for (int j2 = 0; j2 < dsDatDuoc.Count; j2++)
                         {
                             if (j2 + 1 >= danhSos.Count)
@@ -1094,7 +1094,7 @@ namespace A
                                 {
                                     foreach (Parameter p in element.Parameters)
                                     {
-                                        if (p != null && (p.Definition.GetDataType()).Equals(SpecTypeId.ApparentPower) && p.HasValue && p.AsDouble() > 0 && a.A(cs2, p.AsDouble(), UnitUtils.ConvertToInternalUnits(0.01, UnitTypeId.VoltAmperes)))
+                                        if (p != null && (p.Definition.GetDataType()).Equals(SpecTypeId.ApparentPower) && p.HasValue && p.AsDouble() > 0 && global::A.a.A(cs2, p.AsDouble(), UnitUtils.ConvertToInternalUnits(0.01, UnitTypeId.VoltAmperes)))
                                         {
                                             sltb1 = element;
                                             cacIdsSltb.Add(sltb1.Id);
@@ -1187,7 +1187,7 @@ namespace A
 
                 // Connects the collected elements to the chosen panel with the record's voltage,
                 // poles and phase, then writes the display name into the circuit's text parameter.
-                ElectricalSystem hethong = a.A(doc, sltb, cacIdsSltb, dien, cuc, pha, banVeTang, true, cd, matr10s);
+                ElectricalSystem hethong = global::A.a.A(doc, sltb, cacIdsSltb, dien, cuc, pha, banVeTang, true, cd, matr10s);
                 if (hethong != null && hethong.IsValidObject)
                 {
                     Parameter thamSo = hethong.LookupParameter(asa.auj.oB());
@@ -1209,14 +1209,14 @@ namespace A
 
             if (ds.Count > 0)
             {
-                TaskDialog.Show(asa.auj.arK(), a.bdn(ds, asa.auj.CF()));
+                TaskDialog.Show(asa.auj.arK(), global::A.a.bdn(ds, asa.auj.CF()));
             }
 
             // Points of kept devices are marked in one step. When none were kept, a message is
             // shown instead.
             if (ats2323.Count > 0)
             {
-                a.A(doc, ats2323.Count + asa.auj.ark(), XYZ.Zero, ats2323, 0.0, 255, 0, 0, true, true, asa.auj.F(), asa.auj.F());
+                global::A.a.A(doc, ats2323.Count + asa.auj.ark(), XYZ.Zero, ats2323, 0.0, 255, 0, 0, true, true, asa.auj.F(), asa.auj.F());
             }
             else
             {

@@ -18,7 +18,7 @@ namespace A
     /// Commands for an electrical model: one checks conduits for cable sizes that are too far
     /// apart, the other reassigns the load classification on a panel's circuit elements.
     /// </summary>
-    class B
+    partial class B
     {
         /// <summary>
         /// Checks the chosen conduits for mismatched cable sizes, selects the first element of each
@@ -37,7 +37,7 @@ namespace A
 
                 // The command stops at this check before it reads the selection or opens any
                 // dialog.
-                if (!a.bdn(21))
+                if (!global::A.a.bdn(21))
                 {
                     TaskDialog.Show(doiTuong.Bw(), doiTuong.lu());
                     return;
@@ -72,7 +72,7 @@ namespace A
                     // same as picking nothing.
                     try
                     {
-                        pickedReferenceList = DBPUBLIC.Doc.Selection.PickObjects(ObjectType.Element, sel, doiTuong.aES() + a.b(doiTuong.mw()) + doiTuong.mX());
+                        pickedReferenceList = DBPUBLIC.Doc.Selection.PickObjects(ObjectType.Element, sel, doiTuong.aES() + global::A.a.b(doiTuong.mw()) + doiTuong.mX());
                     }
                     catch
                     {
@@ -113,11 +113,11 @@ namespace A
                     // elements1 is the run used for bookkeeping; elements2 decides which element
                     // gets tested and is tried with two option sets before it falls back to
                     // elements1.
-                    List<Element> elements1 = a.bdn(selEle, false, false, false);
-                    List<Element> elements2 = a.bdn(selEle, true, true, false);
+                    List<Element> elements1 = global::A.a.bdn(selEle, false, false, false);
+                    List<Element> elements2 = global::A.a.bdn(selEle, true, true, false);
                     if (elements2 == null || elements2.Count == 0)
                     {
-                        elements2 = a.bdn(selEle, false, true, false);
+                        elements2 = global::A.a.bdn(selEle, false, true, false);
                     }
                     if (elements2 == null || elements2.Count == 0)
                     {
@@ -159,13 +159,13 @@ namespace A
                     {
                         selectList.Add(firstEle.Id);
 
-                        List<Connector> Csub = a.d(firstEle, false);
+                        List<Connector> Csub = global::A.a.d(firstEle, false);
                         // A marker line needs two connector origins; if it cannot be built, the
                         // element stays selected but no line is drawn for it.
                         if (Csub.Count > 1)
                             try
                             {
-                                fixLineList.Add(a.B(Csub[0].Origin, Csub[1].Origin));
+                                fixLineList.Add(global::A.a.B(Csub[0].Origin, Csub[1].Origin));
                             }
                             catch
                             {
@@ -187,13 +187,13 @@ namespace A
                         // line uses a fixed offset of -10.0.
                         if (fixLineList.Count > 1)
                         {
-                            offset = a.b(fixLineList);
+                            offset = global::A.a.b(fixLineList);
                         }
                         else
                         {
-                            offset = a.A((View)null, true, -10.0);
+                            offset = global::A.a.A((View)null, true, -10.0);
                         }
-                        a.A(revitDoc, doiTuong.arN(), offset, fixLineList, 0.0, 255, 0, 0, true, true, doiTuong.F(), doiTuong.F());
+                        global::A.a.A(revitDoc, doiTuong.arN(), offset, fixLineList, 0.0, 255, 0, 0, true, true, doiTuong.F(), doiTuong.F());
 
                     }
                 }
@@ -248,7 +248,7 @@ namespace A
                     string name = parameter.Definition.Name;
                     if (name[0] >= '0' && name[0] <= '9' && (name.Contains(doiTuong.bG()) || name.Contains(doiTuong.bg()) || name.Contains(doiTuong.bH())))
                     {
-                        double strValue = a.J(name);
+                        double strValue = global::A.a.J(name);
                         // minValue uses 0 to mean "not set yet", so the first size found becomes
                         // the minimum.
                         minValue = minValue == 0 ? strValue : Math.Min(minValue, strValue);
@@ -304,7 +304,7 @@ namespace A
             // for a pick list.
             if (selEle == null)
             {
-                ICollection<ElementId> elementIds = a.bdn(new List<BuiltInCategory> { BuiltInCategory.OST_ElectricalCircuit });
+                ICollection<ElementId> elementIds = global::A.a.bdn(new List<BuiltInCategory> { BuiltInCategory.OST_ElectricalCircuit });
 
 
                 List<string> eleNames = new List<string>();
@@ -336,7 +336,7 @@ namespace A
                     {
                         continue;
                     }
-                    Level level = a.I(baseEle);
+                    Level level = global::A.a.I(baseEle);
                     if (level == null)
                     {
                         continue;
@@ -380,7 +380,7 @@ namespace A
                 // The list is sorted before it is shown, so the index that comes back from the
                 // dialog refers to this sorted order.
                 eleNames.Sort();
-                List<string> selNameList = a.A(doiTuong.Oa(), eleNames, -1, null);
+                List<string> selNameList = global::A.a.A(doiTuong.Oa(), eleNames, -1, null);
 
 
                 if (selNameList == null || selNameList.Count < 1)
@@ -390,7 +390,7 @@ namespace A
 
                 // The first chosen entry is turned into an index with a.j; any result outside the
                 // list ends the command.
-                int selIndex = a.j(selNameList[0]);
+                int selIndex = global::A.a.j(selNameList[0]);
                 if (selIndex < 0 || selIndex >= eleNames.Count)
                 {
                     return;
@@ -404,7 +404,7 @@ namespace A
 
             if (selEle != null)
             {
-                List<ElectricalSystem> electricalSystemList = a.A(selEle);
+                List<ElectricalSystem> electricalSystemList = global::A.a.A(selEle);
                 if (electricalSystemList == null || electricalSystemList.Count == 0)
                 {
                     TaskDialog.Show(doiTuong.Bw(), doiTuong.OB());
@@ -441,7 +441,7 @@ namespace A
                 // is resolved through a.j just like a picked entry.
                 if (names.Count > 1)
                 {
-                    selNameList = a.A(doiTuong.aGw(), doiTuong.arP(), names, true, true, true);
+                    selNameList = global::A.a.A(doiTuong.aGw(), doiTuong.arP(), names, true, true, true);
                 }
                 else
                 {
@@ -461,7 +461,7 @@ namespace A
                     {
                         // Each chosen entry is turned into an index into names; an entry that
                         // cannot be resolved is skipped quietly.
-                        foreach (Element cirEle in eleDic[names[a.j(str)]].Elements)
+                        foreach (Element cirEle in eleDic[names[global::A.a.j(str)]].Elements)
                         {
                             selEleIdList.Add(cirEle.Id);
                         }
@@ -478,7 +478,7 @@ namespace A
                 int isZerolineExported = names.Count > selNameList.Count ? 2 : 1;
                 if (isZerolineExported == 2)
                 {
-                    isZerolineExported = a.A(doiTuong.Qw(), null, null, doiTuong.Oa(), doiTuong.arp(), null, null);
+                    isZerolineExported = global::A.a.A(doiTuong.Qw(), null, null, doiTuong.Oa(), doiTuong.arp(), null, null);
                 }
 
                 if (isZerolineExported == 1)
@@ -560,7 +560,7 @@ namespace A
 
                                 if (i == 1)
                                 {
-                                    tmpEle = a.B(conduitEle, true);
+                                    tmpEle = global::A.a.B(conduitEle, true);
                                 }
                                 if (tmpEle == null || !tmpEle.IsValidObject)
                                 {
@@ -582,13 +582,13 @@ namespace A
                                             // a number.
                                             if (param != null && param.HasValue && param.StorageType == StorageType.Integer && param.AsInteger() == 1 && param.Definition != null &&
                                                 param.Definition.Name != null && param.Definition.Name.Length > 2 &&
-                                                param.Definition.Name.Contains(doiTuong.E()) && a.A(
+                                                param.Definition.Name.Contains(doiTuong.E()) && global::A.a.A(
                                                     param.Definition.Name[param.Definition.Name.Length - 1]))
                                             {
                                                 // This reuses selNameList as scratch space; the
                                                 // circuit choice is no longer needed at this point.
-                                                selNameList = a.bdn(param.Definition.Name, doiTuong.E());
-                                                if (selNameList[selNameList.Count - 1] == a.j(selNameList[selNameList.Count - 1]).ToString())
+                                                selNameList = global::A.a.bdn(param.Definition.Name, doiTuong.E());
+                                                if (selNameList[selNameList.Count - 1] == global::A.a.j(selNameList[selNameList.Count - 1]).ToString())
                                                 {
                                                     conduitNumNames ??= new List<string>();
                                                     conduitNumNames.Add(param.Definition.Name);
@@ -699,7 +699,7 @@ namespace A
 
                     // The picker opens with selIndex preselected; an index outside the list means
                     // cancel.
-                    selIndex = a.A(doiTuong.aau(), zerolineCircuitNameList, selIndex);
+                    selIndex = global::A.a.A(doiTuong.aau(), zerolineCircuitNameList, selIndex);
 
                     if (selIndex < 0 || selIndex >= zerolineCircuitNameList.Count)
                     {
@@ -726,7 +726,7 @@ namespace A
                                 conduitNumNames = null;
                                 if (i == 1)
                                 {
-                                    tmpEle = a.B(conduitEle, true);
+                                    tmpEle = global::A.a.B(conduitEle, true);
                                 }
 
                                 if (tmpEle == null || !tmpEle.IsValidObject)
@@ -744,11 +744,11 @@ namespace A
                                             param = paraInterator.Current as Parameter;
                                             if (param != null && param.HasValue && param.StorageType == StorageType.Integer && param.AsInteger() == 1 && param.Definition != null &&
                                                 param.Definition.Name != null && param.Definition.Name.Length > 2 &&
-                                                param.Definition.Name.Contains(doiTuong.E()) && a.A(
+                                                param.Definition.Name.Contains(doiTuong.E()) && global::A.a.A(
                                                     param.Definition.Name[param.Definition.Name.Length - 1]))
                                             {
-                                                selNameList = a.bdn(param.Definition.Name, doiTuong.E());
-                                                if (selNameList[selNameList.Count - 1] == a.j(selNameList[selNameList.Count - 1]).ToString())
+                                                selNameList = global::A.a.bdn(param.Definition.Name, doiTuong.E());
+                                                if (selNameList[selNameList.Count - 1] == global::A.a.j(selNameList[selNameList.Count - 1]).ToString())
                                                 {
                                                     conduitNumNames ??= new List<string>();
                                                     conduitNumNames.Add(param.Definition.Name);
@@ -842,12 +842,12 @@ namespace A
                                 // be connected again.
                                 Dictionary<Connector, Connector> sub = new Dictionary<Connector, Connector>();
                                 {
-                                    Element asub = a.B(conduitEle, false);
+                                    Element asub = global::A.a.B(conduitEle, false);
                                     {
                                         List<Connector> csub = null;
                                         if (asub != null && asub.IsValidObject)
                                         {
-                                            csub = a.bdn(asub, false, true);
+                                            csub = global::A.a.bdn(asub, false, true);
                                         }
                                         {
                                             Transaction tran = null;
@@ -864,7 +864,7 @@ namespace A
                                                     // Each of the three transactions installs the a.asj
                                                     // failures preprocessor, so failures raised during
                                                     // disconnect, write or reconnect are handled by it.
-                                                    failureHandlingOptions.SetFailuresPreprocessor(new global::a.asj
+                                                    failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.asj
                                                         ());
                                                     tran.SetFailureHandlingOptions(failureHandlingOptions);
 
@@ -872,7 +872,7 @@ namespace A
                                                     {
                                                         if (conn != null && conn.IsValidObject)
                                                         {
-                                                            Connector subConn = a.A(conn, false, false, -1.0);
+                                                            Connector subConn = global::A.a.A(conn, false, false, -1.0);
                                                             if (subConn != null && subConn.IsValidObject)
                                                             {
                                                                 if (!sub.ContainsKey(conn))
@@ -891,7 +891,7 @@ namespace A
                                                 tran = new Transaction(revitDoc);
                                                 tran.Start(doiTuong.arS());
                                                 failureHandlingOptions = tran.GetFailureHandlingOptions();
-                                                failureHandlingOptions.SetFailuresPreprocessor(new global::a.asj
+                                                failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.asj
                                                     ());
                                                 tran.SetFailureHandlingOptions(failureHandlingOptions);
                                                 // A Set that throws skips only that parameter; the
@@ -914,7 +914,7 @@ namespace A
                                                     tran = new Transaction(revitDoc);
                                                     tran.Start(doiTuong.ars());
                                                     failureHandlingOptions = tran.GetFailureHandlingOptions();
-                                                    failureHandlingOptions.SetFailuresPreprocessor(new global::a.asj
+                                                    failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.asj
                                                         ());
                                                     tran.SetFailureHandlingOptions(failureHandlingOptions);
 

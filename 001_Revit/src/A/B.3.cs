@@ -54,10 +54,10 @@ namespace A
                     Element el = PIC_V.V.Doc.Document.GetElement(rid);
                     if( el != null )
                     {
-                        if(a.D(el) == (int)BuiltInCategory.OST_CableTray ||
-                           a.D(el) == (int)BuiltInCategory.OST_Conduit || 
-                           a.D(el) == (int)BuiltInCategory.OST_CableTrayFitting ||
-                           a.D(el) == (int)BuiltInCategory.OST_ConduitFitting)
+                        if(global::A.a.D(el) == (int)BuiltInCategory.OST_CableTray ||
+                           global::A.a.D(el) == (int)BuiltInCategory.OST_Conduit || 
+                           global::A.a.D(el) == (int)BuiltInCategory.OST_CableTrayFitting ||
+                           global::A.a.D(el) == (int)BuiltInCategory.OST_ConduitFitting)
                         {
                             lElemSel.Add(el.Id);
                         }
@@ -77,7 +77,7 @@ namespace A
                     try
                     {
                         iLRef = PIC_V.V.Doc.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, cli_selFil,
-                                                             "Titulo " + a.b(EX.Resource1.sSelEleEle_2));
+                                                             "Titulo " + global::A.a.b(EX.Resource1.sSelEleEle_2));
                     }
                     catch
                     {
@@ -101,7 +101,7 @@ namespace A
             }
 
             //23072025 lisb - alert de esta apenas 1a vez
-            List<Autodesk.Revit.DB.View> lViewChk = a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
+            List<Autodesk.Revit.DB.View> lViewChk = global::A.a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
             List<string> lTitMens = new List<string>();
             lTitMens.Add(EX.Resource1.sTitVisaoBlank);
             if( lViewChk != null )
@@ -130,9 +130,9 @@ namespace A
                         m_labels.Add(EX.Resource1.sTitVisaoAuxDi + lTitMens[0]);
                     }
 
-                    a.A(m_labels, false, false);
+                    global::A.a.A(m_labels, false, false);
 
-                    lViewChk = a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
+                    lViewChk = global::A.a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
                     if( lViewChk != null )
                     {
                         foreach(Autodesk.Revit.DB.View vi in lViewChk)
@@ -146,7 +146,7 @@ namespace A
                     if( iEnv == 0 && lTitMens[0].Length > 0)
                     {
                         Autodesk.Revit.UI.TaskDialog.Show("INFO", EX.Resource1.sTitanalisar);
-                        a.c();
+                        global::A.a.c();
                     }
                 }
             }
@@ -170,7 +170,7 @@ namespace A
                 }
 
                 //trata de objectos fisicamente ligados
-                List<Element> lElemInter = a.bdn(elOrig, false, false, false);
+                List<Element> lElemInter = global::A.a.bdn(elOrig, false, false, false);
 
                 if( lElemInter == null || lElemInter.Count == 0 )
                 {
@@ -214,32 +214,32 @@ namespace A
             m_dtForm.alt_fixa = 50;
 
             //ficheiro com info previa
-            List<string> lSF = a.g(a.B(true) + EX.Resource1.bd_f_dtFiap);
+            List<string> lSF = global::A.a.g(global::A.a.B(true) + EX.Resource1.bd_f_dtFiap);
             if (lSF != null)
             {
                 if (lSF.Count > 0)
                 {
-                    m_dtForm.perc_e_1 = a.J(lSF[0]);
+                    m_dtForm.perc_e_1 = global::A.a.J(lSF[0]);
                 }
                 if (lSF.Count > 1)
                 {
-                    m_dtForm.perc_e_2 = a.J(lSF[1]);
+                    m_dtForm.perc_e_2 = global::A.a.J(lSF[1]);
                 }
                 if (lSF.Count > 2)
                 {
-                    m_dtForm.perc_e_x = a.J(lSF[2]);
+                    m_dtForm.perc_e_x = global::A.a.J(lSF[2]);
                 }
                 if (lSF.Count > 3)
                 {
-                    m_dtForm.perc_l_c = a.J(lSF[3]);
+                    m_dtForm.perc_l_c = global::A.a.J(lSF[3]);
                 }
                 if (lSF.Count > 4)
                 {
-                    m_dtForm.perc_l_r = a.J(lSF[4]);
+                    m_dtForm.perc_l_r = global::A.a.J(lSF[4]);
                 }
                 if( lSF.Count > 5 )
                 {
-                    m_dtForm.dia_min = a.j(lSF[5]);
+                    m_dtForm.dia_min = global::A.a.j(lSF[5]);
                 }
                 if (lSF.Count > 6)
                 {
@@ -253,7 +253,7 @@ namespace A
                 }
                 if (lSF.Count > 8)
                 {
-                    m_dtForm.alt_fixa = a.J(lSF[8]);
+                    m_dtForm.alt_fixa = global::A.a.J(lSF[8]);
                 }
             }
             using (dtForm cli_setform = new dtForm(m_dtForm))
@@ -336,7 +336,7 @@ namespace A
                             cli_t.Start(EX.Resource1.sTransDEL);
 
                             FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                            failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                            failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                             cli_t.SetFailureHandlingOptions(failureOpt);
                         }
 
@@ -366,7 +366,7 @@ namespace A
                             resBuf pAux = new resBuf();
                             pAux.v_type = (int)TYP._str;
                             pAux.v3_s = m_dtForm.m_lst[ict][12];
-                            a.A(el_Main.Id, 
+                            global::A.a.A(el_Main.Id, 
                                 EX.Resource1.p_FPR_TipSFio, pAux, 
                                 true, true, new List<BuiltInCategory> { BuiltInCategory.OST_Conduit, BuiltInCategory.OST_CableTray },
                                 PIC_V.V.sBlank, new ForgeTypeId(String.Empty), cli_t);
@@ -419,7 +419,7 @@ namespace A
                     if ( !( elPri.GetType() != typeof(Conduit)) ||
                          !( elPri.GetType() != typeof(CableTray)) )
                     {
-                        List<Connector> lcnO = a.d(elPri, false);
+                        List<Connector> lcnO = global::A.a.d(elPri, false);
                         if (lcnO != null)
                         {
                             foreach (Connector cnO in lcnO)
@@ -428,7 +428,7 @@ namespace A
                                 {
                                     continue;
                                 }
-                                List<Connector> lelDesC = a.A(cnO);
+                                List<Connector> lelDesC = global::A.a.A(cnO);
                                 if (lelDesC == null)
                                 {
                                     continue;
@@ -471,7 +471,7 @@ namespace A
                                         {
                                             lElemFilsV.Add(eli, new List<Element> { cn.Owner });
                                         }
-                                        string sK_T = a.A(eli, cn.Owner.Id, false);
+                                        string sK_T = global::A.a.A(eli, cn.Owner.Id, false);
                                         if (lElemCnRootV.ContainsKey(sK_T))
                                         {
                                             // A repeated key keeps the last connector seen for
@@ -501,7 +501,7 @@ namespace A
                                 lcnO[0].IsValidObject &&
                                 lcnO[1].IsValidObject)
                             {
-                                double dTmpCom = a.b(lcnO[0].Origin.DistanceTo(lcnO[1].Origin)) / 1000.0;
+                                double dTmpCom = global::A.a.b(lcnO[0].Origin.DistanceTo(lcnO[1].Origin)) / 1000.0;
                                 dRef_D1 += dTmpCom;
                                 // The first two-connector segment becomes the reference. It is
                                 // later replaced by a segment whose ends lie within the a.C(10.0)
@@ -509,10 +509,10 @@ namespace A
                                 // segment seen so far. Only level segments update dRef_DA, so a
                                 // sloped first segment never sets the bar.
                                 if (elidRefAux.Equals(ElementId.InvalidElementId) ||
-                                    (a.A(lcnO[0].Origin.Z, lcnO[1].Origin.Z, a.C(10.0)) && dTmpCom > dRef_DA))
+                                    (global::A.a.A(lcnO[0].Origin.Z, lcnO[1].Origin.Z, global::A.a.C(10.0)) && dTmpCom > dRef_DA))
                                 {
                                     //18122025 é a apenas organização dos DX de origem para deixar a info dos troços
-                                    if(a.A(lcnO[0].Origin.Z, lcnO[1].Origin.Z, a.C(10.0)))
+                                    if(global::A.a.A(lcnO[0].Origin.Z, lcnO[1].Origin.Z, global::A.a.C(10.0)))
                                     {
                                         dRef_DA = dTmpCom;
                                     }
@@ -543,7 +543,7 @@ namespace A
                             new string[] { EX.Resource1.p_FPR_TipSFio, m_dtForm.m_lst[ict][6], EX.Resource1.tSTR },
                             new string[] { EX.Resource1.p_EleIni, m_dtForm.m_lst[ict][0], EX.Resource1.tSIN },
                             new string[] { EX.Resource1.p_EleFim, m_dtForm.m_lst[ict][1], EX.Resource1.tSIN },
-                            new string[] { EX.Resource1.p_Como, a.A(dRef_D1, 1.0, 2), EX.Resource1.tSTR },
+                            new string[] { EX.Resource1.p_Como, global::A.a.A(dRef_D1, 1.0, 2), EX.Resource1.tSTR },
                             new string[] { EX.Resource1.p_CoS, m_dtForm.m_lst[ict][7], EX.Resource1.tSDB },
                             new string[] { EX.Resource1.p_NPH, m_dtForm.m_lst[ict][4], EX.Resource1.tSDB },
                         };
@@ -552,7 +552,7 @@ namespace A
                             {
                                 if (sar[2] == EX.Resource1.tSTR)
                                 {
-                                    double dCnValToSav = a.J(sar[1]);
+                                    double dCnValToSav = global::A.a.J(sar[1]);
                                     // Only the reference segment chosen in the length pass keeps
                                     // the real value. Every other segment gets 0 (or blank for
                                     // text), and only when its parameter already holds a value, so
@@ -591,11 +591,11 @@ namespace A
                                             cli_t.Start(EX.Resource1.sTransDEL);
 
                                             FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                                            failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                                            failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                             cli_t.SetFailureHandlingOptions(failureOpt);
                                         }
 
-                                        a.A(elPri.Id,
+                                        global::A.a.A(elPri.Id,
                                             sar[0], pAux,
                                             true, true, new List<BuiltInCategory> { BuiltInCategory.OST_Conduit, BuiltInCategory.OST_CableTray },
                                             PIC_V.V.sBlank, GroupTypeId.ElectricalCircuiting, cli_t);
@@ -603,7 +603,7 @@ namespace A
                                 }
                                 else if (sar[2] == EX.Resource1.tSIN)
                                 {
-                                    int iCnValToSav = a.j(sar[1]);
+                                    int iCnValToSav = global::A.a.j(sar[1]);
                                     if (!elidRefAux.Equals(elPri.Id))
                                     {
                                         iCnValToSav = 0;
@@ -638,11 +638,11 @@ namespace A
                                             cli_t.Start(EX.Resource1.sTransDEL);
 
                                             FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                                            failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                                            failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                             cli_t.SetFailureHandlingOptions(failureOpt);
                                         }
 
-                                        a.A(elPri.Id,
+                                        global::A.a.A(elPri.Id,
                                             sar[0], pAux,
                                             true, true, new List<BuiltInCategory> { BuiltInCategory.OST_Conduit, BuiltInCategory.OST_CableTray },
                                             PIC_V.V.sBlank, GroupTypeId.ElectricalCircuiting, cli_t);
@@ -685,11 +685,11 @@ namespace A
                                             cli_t.Start(EX.Resource1.sTransDEL);
 
                                             FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                                            failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                                            failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                             cli_t.SetFailureHandlingOptions(failureOpt);
                                         }
 
-                                        a.A(elPri.Id,
+                                        global::A.a.A(elPri.Id,
                                             sar[0], pAux,
                                             true, true, new List<BuiltInCategory> { BuiltInCategory.OST_Conduit, BuiltInCategory.OST_CableTray },
                                             PIC_V.V.sBlank, GroupTypeId.ElectricalCircuiting, cli_t);
@@ -703,7 +703,7 @@ namespace A
                 }
 
                 //lê dia e altura maxima de instalação, caso localiza o elemento principal
-                string sKnValR_1 = a.L(el_Main);
+                string sKnValR_1 = global::A.a.L(el_Main);
                 // No dimension table for the main element's key means no resizing for this group.
                 // Parameters already written are committed.
                 if (!m_dtForm.m_ldia.ContainsKey(sKnValR_1))
@@ -722,8 +722,8 @@ namespace A
                 List<double> lDcurr_2 = null;
 
                 //chave composta de 2 elementos sendo que o 1o é o identificador do fio unico e 2o do tubo unico ou tipo de raiz (temperatura)
-                List<string> lKnId = a.bdn(m_dtForm.m_lst[ict][4], TP_MAIN.sSEPARADOR());
-                int iKnId0 = a.j(lKnId[0]);
+                List<string> lKnId = global::A.a.bdn(m_dtForm.m_lst[ict][4], TP_MAIN.sSEPARADOR());
+                int iKnId0 = global::A.a.j(lKnId[0]);
                 for(int i = 0; i < lDatt.Count; i++)
                 {
                     if(iKnId0 == Convert.ToInt32(lDatt[i][0]))
@@ -752,7 +752,7 @@ namespace A
                 else if (iDia_ConVsTray != 0)
                 {
                     //_integer - tem chave interna
-                    iKnId0 = a.j(lKnId[1]);
+                    iKnId0 = global::A.a.j(lKnId[1]);
                     for (int i = 0; i < lDatt.Count; i++)
                     {
                         if (iKnId0 == Convert.ToInt32(lDatt[i][0]))
@@ -785,7 +785,7 @@ namespace A
                         Parameter pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DiaO = a.A(a.b(pAux.AsDouble()), dDfull, 0.5);
+                            bEQ_DiaO = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDfull, 0.5);
                         }
                     }
                     else
@@ -795,12 +795,12 @@ namespace A
                         Parameter pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DC_1 = a.A(a.b(pAux.AsDouble()), dDfull, 0.5);
+                            bEQ_DC_1 = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDfull, 0.5);
                         }
                         pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DC_2 = a.A(a.b(pAux.AsDouble()), dDcabo, 0.5);
+                            bEQ_DC_2 = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDcabo, 0.5);
                         }
                         bEQ_DiaO = bEQ_DC_1 && bEQ_DC_2;
                     }
@@ -825,7 +825,7 @@ namespace A
                     cli_t.Start(EX.Resource1.sTransDEL);
 
                     FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                    failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                    failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                     cli_t.SetFailureHandlingOptions(failureOpt);
                 }
 
@@ -841,7 +841,7 @@ namespace A
                         bv_idx = m_dtForm.ltrc[ict].Count - 1; //ordenado primeiro topo, depois interno ou vai pelo count - 1
                     }
                     ElementId eliRef = m_dtForm.ltrc[ict][bv_idx];
-                    List<Connector> lCon2Main = a.B(PIC_V.V.Doc.Document.GetElement(eliRef), false, true, false);
+                    List<Connector> lCon2Main = global::A.a.B(PIC_V.V.Doc.Document.GetElement(eliRef), false, true, false);
                     if (lCon2Main == null || lCon2Main.Count == 0)
                     {
                         continue;
@@ -850,9 +850,9 @@ namespace A
                     Connector conAux_2 = null;
                     foreach (Connector conR in lCon2Main)
                     {
-                        Connector conSec = a.A(conR, false, false, -1.0);
+                        Connector conSec = global::A.a.A(conR, false, false, -1.0);
                         if (conSec == null ||
-                            a.B(conSec.Owner, true, true))
+                            global::A.a.B(conSec.Owner, true, true))
                         {
                             continue;
                         }
@@ -889,17 +889,17 @@ namespace A
                     {
                         continue;
                     }
-                    if (!a.F(elTmp, true))
+                    if (!global::A.a.F(elTmp, true))
                     {
                         continue;
                     }
-                    List<Connector> lcn = a.bdn(elTmp, false, true);
+                    List<Connector> lcn = global::A.a.bdn(elTmp, false, true);
                     if( lcn == null || lcn.Count != 2)
                     {
                         continue;
                     }
-                    Connector conDC_1 = a.A(lcn[0], false, false, -1.0);
-                    Connector conDC_2 = a.A(lcn[1], false, false, -1.0);
+                    Connector conDC_1 = global::A.a.A(lcn[0], false, false, -1.0);
+                    Connector conDC_2 = global::A.a.A(lcn[1], false, false, -1.0);
                     if ( conDC_1 == null || conDC_2 == null)
                     {
                         continue;
@@ -982,7 +982,7 @@ namespace A
                                     {
                                         // a.C converts the dimension before Set. Every conduit in
                                         // the group gets dDfull, not just the main element.
-                                        p1.Set(a.C(dDfull));
+                                        p1.Set(global::A.a.C(dDfull));
                                     }
                                     if (lElemFilsV.ContainsKey(eliRef))
                                     {
@@ -998,16 +998,16 @@ namespace A
                                             // segment's side is nearer the minus point, the sBasR
                                             // parameters are written instead.
                                             string sSufix = EX.Resource1.sExtn;
-                                            string sKnId = a.A(eliRef, elFilh.Id, false);
+                                            string sKnId = global::A.a.A(eliRef, elFilh.Id, false);
                                             if (lElemCnRootV.ContainsKey(sKnId))
                                             {
                                                 Connector conW = lElemCnRootV[sKnId];
-                                                XYZ xyzOri = a.J(elFilh);
+                                                XYZ xyzOri = global::A.a.J(elFilh);
                                                 LocationPoint lPoAu = (elFilh.Location as LocationPoint);
                                                 if (xyzOri != null && lPoAu != null)
                                                 {
-                                                    XYZ xyz_P = a.A(xyzOri, lPoAu.Rotation + (Math.PI / 2.0), 1);
-                                                    XYZ xyz_N = a.A(xyzOri, lPoAu.Rotation - (Math.PI / 2.0), 1);
+                                                    XYZ xyz_P = global::A.a.A(xyzOri, lPoAu.Rotation + (Math.PI / 2.0), 1);
+                                                    XYZ xyz_N = global::A.a.A(xyzOri, lPoAu.Rotation - (Math.PI / 2.0), 1);
 
                                                     if (conW.Origin.DistanceTo(xyz_N) < conW.Origin.DistanceTo(xyz_P))
                                                     {
@@ -1022,7 +1022,7 @@ namespace A
                                                 try
                                                 {
                                                     //09022024 - filhos podem ter valores numericos na etiqueta do escrito
-                                                    p1.Set(a.C(dDfull*0.5));
+                                                    p1.Set(global::A.a.C(dDfull*0.5));
                                                 }
                                                 catch
                                                 {
@@ -1035,7 +1035,7 @@ namespace A
                                                 //9072024 - em parametro com grupo faltava o validation
                                                 try
                                                 {
-                                                    p1.Set(a.C(dDfull*0.5));
+                                                    p1.Set(global::A.a.C(dDfull*0.5));
                                                 }
                                                 catch
                                                 {
@@ -1050,12 +1050,12 @@ namespace A
                                     Parameter p1 = elTmp.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM);
                                     if (p1 != null)
                                     {
-                                        p1.Set(a.C(dDfull));
+                                        p1.Set(global::A.a.C(dDfull));
                                     }
                                     p1 = elTmp.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM);
                                     if (p1 != null)
                                     {
-                                        p1.Set(a.C(dDcabo));
+                                        p1.Set(global::A.a.C(dDcabo));
                                     }
 
                                     if (lElemFilsV.ContainsKey(eliRef))
@@ -1078,7 +1078,7 @@ namespace A
                                                     // Fixtures on a tray get the tray height in
                                                     // p_FD_AltByTb and the tray width in p_ABr, unlike
                                                     // conduits, where half the diameter is used.
-                                                    p1.Set(a.C(dDfull));
+                                                    p1.Set(global::A.a.C(dDfull));
                                                 }
                                                 catch
                                                 {
@@ -1092,7 +1092,7 @@ namespace A
                                             {
                                                 try
                                                 {
-                                                    p1.Set(a.C(dDcabo));
+                                                    p1.Set(global::A.a.C(dDcabo));
                                                 }
                                                 catch
                                                 {
@@ -1122,7 +1122,7 @@ namespace A
                     cli_t.Start(EX.Resource1.sTransDEL);
 
                     FailureHandlingOptions failureOpt = cli_t.GetFailureHandlingOptions();
-                    failureOpt.SetFailuresPreprocessor(new a.deleteEFailPrepro());
+                    failureOpt.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                     cli_t.SetFailureHandlingOptions(failureOpt);
 
                     //note apanhar erro como aceita aqui os fios externos ou cabos ele a entrada de quadros...
@@ -1159,7 +1159,7 @@ namespace A
                             Parameter p1 = fpTmp.LookupParameter(lFufPa[i][j]);
                             if (p1 != null && !p1.IsReadOnly && p1.StorageType == StorageType.Integer)
                             {
-                                p1.Set(a.j(lFufPa[i][j + 1]));
+                                p1.Set(global::A.a.j(lFufPa[i][j + 1]));
                             }
                         }
                     }

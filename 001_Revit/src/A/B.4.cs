@@ -11,7 +11,7 @@ using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace A
 {
-    internal class B
+    internal partial class B
     {
         /// <summary>
         /// Quarter, half and three-quarter right angles in radians, used to turn headings when
@@ -40,7 +40,7 @@ namespace A
             }
             else
             {
-                startOrigin = a.C(startElement, true, false);
+                startOrigin = global::A.a.C(startElement, true, false);
             }
             if (endConnector != null && endConnector.IsValidObject)
             {
@@ -48,14 +48,14 @@ namespace A
             }
             else
             {
-                endOrigin = a.C(endElement, true, false);
+                endOrigin = global::A.a.C(endElement, true, false);
             }
 
             // When the start sits more than the converted 100-unit tolerance below the end, every
             // start/end pair is swapped together, so the rest of the method sees the higher
             // element as the start. Element, picked point, connector and origin must all be
             // swapped, or they would describe different ends.
-            if (startOrigin.Z < endOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > a.C(100d))
+            if (startOrigin.Z < endOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > global::A.a.C(100d))
             {
                 Element swapElement = startElement;
                 startElement = endElement;
@@ -80,7 +80,7 @@ namespace A
             bool startConnectorSearched = false;
             // After the swap this holds only when the start is still the lower end, which the swap
             // above is meant to rule out.
-            if (startOrigin.Z < endOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > a.C(100d))
+            if (startOrigin.Z < endOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > global::A.a.C(100d))
             {
                 // Only equipment-like elements, not conduits or trays, get a connector chosen
                 // here, and only when no valid connector was passed in.
@@ -99,7 +99,7 @@ namespace A
             }
             // If the end is clearly lower, its nearest upward-facing connector becomes the end
             // point, so the run leaves the equipment vertically.
-            if (!startConnectorSearched && endOrigin.Z < startOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > a.C(100d))
+            if (!startConnectorSearched && endOrigin.Z < startOrigin.Z && Math.Abs(startOrigin.Z - endOrigin.Z) > global::A.a.C(100d))
             {
                 if ((endConnector == null || !endConnector.IsValidObject) && IsOtherThanRun(endElement))
                 {
@@ -115,14 +115,14 @@ namespace A
             Element baseElement = startElement;
             // Within a 50-unit tolerance the ends count as level, and the start is then treated as
             // the higher one.
-            bool startIsHigher = startOrigin.Z >= endOrigin.Z || a.A(startOrigin.Z, endOrigin.Z, a.C(50d));
+            bool startIsHigher = startOrigin.Z >= endOrigin.Z || global::A.a.A(startOrigin.Z, endOrigin.Z, global::A.a.C(50d));
             if (!startIsHigher)
             {
                 baseElement = endElement;
             }
             // Direction candidates are taken from the higher element; without them no route is
             // attempted and null is returned.
-            List<List<double>> directions = a.c(baseElement, true);
+            List<List<double>> directions = global::A.a.c(baseElement, true);
             if (directions == null)
             {
                 return elements;
@@ -132,18 +132,18 @@ namespace A
             double height = Math.Max(startOrigin.Z, endOrigin.Z);
             startOrigin = new XYZ(startOrigin.X, startOrigin.Y, height);
             endOrigin = new XYZ(endOrigin.X, endOrigin.Y, height);
-            double heading = a.bdn(startOrigin, endOrigin);
+            double heading = global::A.a.bdn(startOrigin, endOrigin);
             double angle = 0;
 
             // The heading is always measured from the higher element toward the other one, to
             // match the directions of the higher element.
-            double targetHeading = startIsHigher ? heading : a.bdn(endOrigin, startOrigin);
+            double targetHeading = startIsHigher ? heading : global::A.a.bdn(endOrigin, startOrigin);
             double bestDifference = -1;
             foreach (List<double> direction in directions)
             {
                 // Picks the candidate closest to the target heading; its second value replaces the
                 // working elevation.
-                double difference = a.A(direction[0], targetHeading);
+                double difference = global::A.a.A(direction[0], targetHeading);
                 // -1 stands for "nothing chosen yet"; a real difference would never be negative.
                 if (bestDifference == -1 || difference < bestDifference)
                 {
@@ -160,7 +160,7 @@ namespace A
                 double side = 1;
                 // side is -1 when the start lies nearer the point one unit to the left of the
                 // end's heading, so the turn is made toward the start.
-                if (a.A(startOrigin, a.A(endOrigin, angle - Angle90, 1d)) < a.A(startOrigin, a.A(endOrigin, angle + Angle90, 1d)))
+                if (global::A.a.A(startOrigin, global::A.a.A(endOrigin, angle - Angle90, 1d)) < global::A.a.A(startOrigin, global::A.a.A(endOrigin, angle + Angle90, 1d)))
                 {
                     side = -1;
                 }
@@ -183,7 +183,7 @@ namespace A
             endOrigin = new XYZ(endOrigin.X, endOrigin.Y, height);
             if (routeMode == 4)
             {
-                XYZ middle = a.B(startOrigin, endOrigin);
+                XYZ middle = global::A.a.B(startOrigin, endOrigin);
                 double crossAngle = 0;
                 // The crossing line through the midpoint runs along X by default and along Y (90°)
                 // when the ends are farther apart in Y than in X.
@@ -197,17 +197,17 @@ namespace A
                 // the midpoint does; otherwise the ends are joined directly.
                 if (startOrigin.DistanceTo(startBend) < startOrigin.DistanceTo(middle) && endOrigin.DistanceTo(endBend) < endOrigin.DistanceTo(middle))
                 {
-                    elements = a.A(typeName, sizeName, startElement, null, null, a.A(startBend), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
+                    elements = global::A.a.A(typeName, sizeName, startElement, null, null, global::A.a.A(startBend), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
                     if (elements != null)
                     {
                         Element startPiece = FirstConnected(elements);
-                        List<Element> endRun = a.A(typeName, sizeName, endElement, null, null, a.A(endBend), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
+                        List<Element> endRun = global::A.a.A(typeName, sizeName, endElement, null, null, global::A.a.A(endBend), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
                         AppendJoined(elements, startPiece, endRun, typeName, sizeName, offset, level, label, parameterValues);
                     }
                 }
                 else
                 {
-                    elements = a.A(typeName, sizeName, startElement, endElement, startPoint, endPoint, offset, useDirections, level, null, null, label, parameterValues, null, null, true, startConnector, endConnector);
+                    elements = global::A.a.A(typeName, sizeName, startElement, endElement, startPoint, endPoint, offset, useDirections, level, null, null, label, parameterValues, null, null, true, startConnector, endConnector);
                 }
             }
 
@@ -215,19 +215,19 @@ namespace A
             {
                 // The corner is where the start heading meets the perpendicular line through the
                 // end, using 10-unit helper points to define each line.
-                XYZ corner = a.A(startOrigin, a.A(startOrigin, angle, 10d), endOrigin, a.A(endOrigin, angle + Angle90, 10d), false);
+                XYZ corner = global::A.a.A(startOrigin, global::A.a.A(startOrigin, angle, 10d), endOrigin, global::A.a.A(endOrigin, angle + Angle90, 10d), false);
                 corner = new XYZ(corner.X, corner.Y, height);
                 double shortest = Math.Min(startOrigin.DistanceTo(corner), endOrigin.DistanceTo(corner));
                 // Corner routes need at least 100 converted units on both legs; shorter legs fall
                 // through to the direct join.
-                if (shortest > a.C(100d) && routeMode <= 2)
+                if (shortest > global::A.a.C(100d) && routeMode <= 2)
                 {
                     if (routeMode == 1)
                     {
                         // For a 45° offset, whichever of the 135° and 45° corners lies nearer the
                         // start is used. The corner elevation is kept.
-                        XYZ wideCorner = a.A(startOrigin, a.A(startOrigin, angle, 10d), endOrigin, a.A(endOrigin, angle + Angle135, 10d), false);
-                        XYZ narrowCorner = a.A(startOrigin, a.A(startOrigin, angle, 10d), endOrigin, a.A(endOrigin, angle + Angle45, 10d), false);
+                        XYZ wideCorner = global::A.a.A(startOrigin, global::A.a.A(startOrigin, angle, 10d), endOrigin, global::A.a.A(endOrigin, angle + Angle135, 10d), false);
+                        XYZ narrowCorner = global::A.a.A(startOrigin, global::A.a.A(startOrigin, angle, 10d), endOrigin, global::A.a.A(endOrigin, angle + Angle45, 10d), false);
                         if (startOrigin.DistanceTo(wideCorner) < startOrigin.DistanceTo(narrowCorner))
                         {
                             corner = new XYZ(wideCorner.X, wideCorner.Y, corner.Z);
@@ -237,13 +237,13 @@ namespace A
                             corner = new XYZ(narrowCorner.X, narrowCorner.Y, corner.Z);
                         }
                     }
-                    elements = a.A(typeName, sizeName, startElement, null, null, a.A(corner), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
+                    elements = global::A.a.A(typeName, sizeName, startElement, null, null, global::A.a.A(corner), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
                     // The end run is connected to the first created piece that has connectors, not
                     // to the last piece of the start run.
                     Element startPiece = FirstConnected(elements);
                     if (startPiece != null)
                     {
-                        List<Element> endRun = a.A(typeName, sizeName, endElement, startPiece, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
+                        List<Element> endRun = global::A.a.A(typeName, sizeName, endElement, startPiece, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
                         if (endRun != null)
                         {
                             // The end run is built outward from the end element, so it is reversed
@@ -253,17 +253,17 @@ namespace A
                         }
                     }
                 }
-                else if (shortest > a.C(200d) && routeMode == 3)
+                else if (shortest > global::A.a.C(200d) && routeMode == 3)
                 {
                     // Example: legs of 800 and 400 give shortest 400, so the turn lies 800 - 200 =
                     // 600 from the start along the heading.
-                    XYZ startTurn = a.A(startOrigin, angle, startOrigin.DistanceTo(corner) - shortest * 0.5);
-                    elements = a.A(typeName, sizeName, startElement, null, null, a.A(startTurn), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
+                    XYZ startTurn = global::A.a.A(startOrigin, angle, startOrigin.DistanceTo(corner) - shortest * 0.5);
+                    elements = global::A.a.A(typeName, sizeName, startElement, null, null, global::A.a.A(startTurn), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, startConnector, null);
                     if (elements != null)
                     {
                         Element startPiece = FirstConnected(elements);
-                        XYZ endTurn = a.A(endOrigin, a.bdn(endOrigin, corner), endOrigin.DistanceTo(corner) - shortest * 0.5);
-                        List<Element> endRun = a.A(typeName, sizeName, endElement, null, null, a.A(endTurn), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
+                        XYZ endTurn = global::A.a.A(endOrigin, global::A.a.bdn(endOrigin, corner), endOrigin.DistanceTo(corner) - shortest * 0.5);
+                        List<Element> endRun = global::A.a.A(typeName, sizeName, endElement, null, null, global::A.a.A(endTurn), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, endConnector, null);
                         AppendJoined(elements, startPiece, endRun, typeName, sizeName, offset, level, label, parameterValues);
                     }
                 }
@@ -278,7 +278,7 @@ namespace A
                 }
                 else
                 {
-                    elements = a.A(typeName, sizeName, startElement, endElement, startPoint, endPoint, offset, useDirections, level, null, null, label, parameterValues, null, null, true, startConnector, endConnector);
+                    elements = global::A.a.A(typeName, sizeName, startElement, endElement, startPoint, endPoint, offset, useDirections, level, null, null, label, parameterValues, null, null, true, startConnector, endConnector);
                 }
             }
             return elements;
@@ -298,7 +298,7 @@ namespace A
 
         private static Connector NearestUpwardConnector(Element element, XYZ target)
         {
-            List<Connector> connectors = a.d(element, true);
+            List<Connector> connectors = global::A.a.d(element, true);
             Connector nearest = null;
             if (connectors != null)
             {
@@ -310,7 +310,7 @@ namespace A
                     {
                         continue;
                     }
-                    if (nearest == null || a.A(connector.Origin, target) < a.A(nearest.Origin, target))
+                    if (nearest == null || global::A.a.A(connector.Origin, target) < global::A.a.A(nearest.Origin, target))
                     {
                         nearest = connector;
                     }
@@ -331,7 +331,7 @@ namespace A
             }
             if (connectors != null && connectors.Count > 1)
             {
-                if (a.A(target, connectors[0].Origin) < a.A(target, connectors[1].Origin))
+                if (global::A.a.A(target, connectors[0].Origin) < global::A.a.A(target, connectors[1].Origin))
                 {
                     return connectors[0];
                 }
@@ -352,7 +352,7 @@ namespace A
             }
             foreach (Element element in elements)
             {
-                List<Connector> connectors = a.d(element, true);
+                List<Connector> connectors = global::A.a.d(element, true);
                 if (connectors != null && connectors.Count > 0)
                 {
                     return element;
@@ -367,8 +367,8 @@ namespace A
         /// </summary>
         private static XYZ DiagonalCrossing(XYZ origin, XYZ middle, double crossAngle)
         {
-            XYZ first = a.A(origin, a.A(origin, Angle45, 10d), middle, a.A(middle, crossAngle, 10d), false, true);
-            XYZ second = a.A(origin, a.A(origin, Angle135, 10d), middle, a.A(middle, crossAngle, 10d), false, true);
+            XYZ first = global::A.a.A(origin, global::A.a.A(origin, Angle45, 10d), middle, global::A.a.A(middle, crossAngle, 10d), false, true);
+            XYZ second = global::A.a.A(origin, global::A.a.A(origin, Angle135, 10d), middle, global::A.a.A(middle, crossAngle, 10d), false, true);
             if (middle.DistanceTo(first) < middle.DistanceTo(second))
             {
                 return first;
@@ -387,7 +387,7 @@ namespace A
             if (startPiece != null && endPiece != null)
             {
                 // The bridge joins the two pieces directly, with no explicit connectors or points.
-                List<Element> bridge = a.A(typeName, sizeName, startPiece, endPiece, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, null, null);
+                List<Element> bridge = global::A.a.A(typeName, sizeName, startPiece, endPiece, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, null, null);
                 if (bridge != null)
                 {
                     elements.AddRange(bridge);
@@ -403,7 +403,7 @@ namespace A
         private static List<Element> RouteArc(Element startElement, Element endElement, double offset, string label, string typeName, string sizeName, Autodesk.Revit.DB.Level level, List<string> parameterValues, Connector startConnector, Connector endConnector)
         {
             List<Element> elements = null;
-            ConduitType conduitType = a.l(typeName);
+            ConduitType conduitType = global::A.a.l(typeName);
             // Arc routing is refused for conduit types that use fittings, since each segment would
             // need a fitting.
             if (conduitType != null && conduitType.IsWithFitting)
@@ -412,16 +412,16 @@ namespace A
                 return null;
             }
 
-            List<string> settings = a.g(auj.afN());
+            List<string> settings = global::A.a.g(auj.afN());
             int segmentCount = 10;
             int pickMode = 0;
             if (settings != null && settings.Count > 0)
             {
-                segmentCount = a.j(settings[0]);
+                segmentCount = global::A.a.j(settings[0]);
             }
             if (settings != null && settings.Count > 1)
             {
-                pickMode = a.j(settings[1]);
+                pickMode = global::A.a.j(settings[1]);
             }
             // Stored values outside 3..200 segments, or outside pick modes 0..1, fall back to the
             // defaults of 10 and 0.
@@ -435,7 +435,7 @@ namespace A
             }
             string segmentText = segmentCount.ToString();
             string pickText = pickMode.ToString();
-            settings = a.A(auj.afn(), new List<string>()
+            settings = global::A.a.A(auj.afn(), new List<string>()
             {
                 auj.afO(),
                 auj.afo()
@@ -454,20 +454,20 @@ namespace A
             });
             // Dialog input is checked again: a count of 1 or less keeps the stored count, and the
             // range check below resets anything outside 3..200.
-            if (settings != null && settings.Count > 1 && a.j(settings[0]) > 1)
+            if (settings != null && settings.Count > 1 && global::A.a.j(settings[0]) > 1)
             {
-                segmentCount = a.j(settings[0]);
+                segmentCount = global::A.a.j(settings[0]);
             }
             if (settings != null && settings.Count > 1)
             {
-                pickMode = a.j(settings[1]);
+                pickMode = global::A.a.j(settings[1]);
             }
             if (segmentCount < 3 || segmentCount > 200)
             {
                 segmentCount = 10;
             }
             // The accepted values are saved as the next defaults.
-            a.b(auj.afN(), new List<string>()
+            global::A.a.b(auj.afN(), new List<string>()
             {
                 segmentCount.ToString(),
                 pickMode.ToString()
@@ -484,7 +484,7 @@ namespace A
             }
             else
             {
-                startReference = a.C(startElement, true, false);
+                startReference = global::A.a.C(startElement, true, false);
             }
             XYZ endReference = null;
             if (endEnd != null)
@@ -493,7 +493,7 @@ namespace A
             }
             else
             {
-                endReference = a.C(endElement, true, false);
+                endReference = global::A.a.C(endElement, true, false);
             }
             // A conduit end uses its connector nearer the opposite end as the start of the arc.
             if (IsConduit(startElement))
@@ -501,7 +501,7 @@ namespace A
                 startConduit = startElement;
                 if (startEnd == null)
                 {
-                    startEnd = NearerConnector(a.d(startElement, true), endReference);
+                    startEnd = NearerConnector(global::A.a.d(startElement, true), endReference);
                 }
             }
             if (IsConduit(endElement))
@@ -509,7 +509,7 @@ namespace A
                 endConduit = endElement;
                 if (endEnd == null)
                 {
-                    endEnd = NearerConnector(a.d(endElement, true), startReference);
+                    endEnd = NearerConnector(global::A.a.d(endElement, true), startReference);
                 }
             }
 
@@ -521,21 +521,21 @@ namespace A
             // where the two connector directions cross, pushed past the chord midpoint.
             if (pickMode == 1)
             {
-                arcPoint = a.A(null, auj.afP(), null, auj.afP(), null);
+                arcPoint = global::A.a.A(null, auj.afP(), null, auj.afP(), null);
             }
             else if (startEnd != null && endEnd != null)
             {
-                XYZ crossing = a.A(startPoint, a.A(startPoint, a.bdn(XYZ.Zero, startEnd.CoordinateSystem.BasisZ), 1d), endPoint, a.A(endPoint, a.bdn(XYZ.Zero, endEnd.CoordinateSystem.BasisZ), 1d), false, false);
+                XYZ crossing = global::A.a.A(startPoint, global::A.a.A(startPoint, global::A.a.bdn(XYZ.Zero, startEnd.CoordinateSystem.BasisZ), 1d), endPoint, global::A.a.A(endPoint, global::A.a.bdn(XYZ.Zero, endEnd.CoordinateSystem.BasisZ), 1d), false, false);
                 if (crossing != null)
                 {
-                    double difference = Math.Abs(a.A(crossing, startPoint) - a.A(crossing, endPoint));
-                    crossing = a.A(crossing, a.bdn(crossing, a.B(startPoint, endPoint)), (a.A(crossing, a.B(startPoint, endPoint)) * 2) + difference);
-                    arcPoint = a.A(crossing, a.bdn(crossing, a.B(startPoint, endPoint)), Math.Min(a.A(crossing, startPoint), a.A(crossing, endPoint)) + difference * 0.7);
+                    double difference = Math.Abs(global::A.a.A(crossing, startPoint) - global::A.a.A(crossing, endPoint));
+                    crossing = global::A.a.A(crossing, global::A.a.bdn(crossing, global::A.a.B(startPoint, endPoint)), (global::A.a.A(crossing, global::A.a.B(startPoint, endPoint)) * 2) + difference);
+                    arcPoint = global::A.a.A(crossing, global::A.a.bdn(crossing, global::A.a.B(startPoint, endPoint)), Math.Min(global::A.a.A(crossing, startPoint), global::A.a.A(crossing, endPoint)) + difference * 0.7);
                 }
             }
             if (arcPoint != null)
             {
-                arcCenter = a.A(startPoint, arcPoint, endPoint);
+                arcCenter = global::A.a.A(startPoint, arcPoint, endPoint);
             }
 
             // Both connectors must stay valid and be close to horizontal (|BasisZ.Z| < 0.1), and a
@@ -549,11 +549,11 @@ namespace A
             // The stub is at least 50 units long, or three times the size value if that is longer,
             // before unit conversion. Example: size 25 gives 75.
             double stubLength = 50;
-            if (stubLength < a.J(sizeName) * 3)
+            if (stubLength < global::A.a.J(sizeName) * 3)
             {
-                stubLength = a.J(sizeName) * 3;
+                stubLength = global::A.a.J(sizeName) * 3;
             }
-            stubLength = a.C(stubLength);
+            stubLength = global::A.a.C(stubLength);
             for (int side = 0; side < 2; side++)
             {
                 // Ends that are already conduits need no stub.
@@ -566,8 +566,8 @@ namespace A
                 {
                     connector = endEnd;
                 }
-                XYZ stubEnd = a.A(connector.Origin, a.bdn(XYZ.Zero, connector.CoordinateSystem.BasisZ), stubLength);
-                List<Element> stub = a.A(typeName, sizeName, connector.Owner, null, null, a.A(stubEnd), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, connector, null);
+                XYZ stubEnd = global::A.a.A(connector.Origin, global::A.a.bdn(XYZ.Zero, connector.CoordinateSystem.BasisZ), stubLength);
+                List<Element> stub = global::A.a.A(typeName, sizeName, connector.Owner, null, null, global::A.a.A(stubEnd), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, connector, null);
                 if (stub == null || stub.Count != 1)
                 {
                     continue;
@@ -619,8 +619,8 @@ namespace A
             // original end connectors.
             startEnd = null;
             endEnd = null;
-            List<Connector> startConnectors = a.d(startConduit, true);
-            List<Connector> endConnectors = a.d(endConduit, true);
+            List<Connector> startConnectors = global::A.a.d(startConduit, true);
+            List<Connector> endConnectors = global::A.a.d(endConduit, true);
             if (startConnectors != null && startConnectors.Count == 1)
             {
                 startEnd = startConnectors[0];
@@ -644,16 +644,16 @@ namespace A
             }
 
             // The center is recomputed because the stub ends moved the arc's endpoints.
-            arcCenter = a.A(startEnd.Origin, arcPoint, endEnd.Origin);
+            arcCenter = global::A.a.A(startEnd.Origin, arcPoint, endEnd.Origin);
             // The sweep is the sum of the angles from each end to the arc point, so the arc passes
             // through arcPoint.
-            double sweep = a.A(startEnd.Origin, arcCenter, arcPoint, auj.vg()) + a.A(endEnd.Origin, arcCenter, arcPoint, auj.vg());
-            double radius = a.A(arcCenter, startEnd.Origin);
-            double startAngle = a.bdn(arcCenter, startEnd.Origin);
+            double sweep = global::A.a.A(startEnd.Origin, arcCenter, arcPoint, auj.vg()) + global::A.a.A(endEnd.Origin, arcCenter, arcPoint, auj.vg());
+            double radius = global::A.a.A(arcCenter, startEnd.Origin);
+            double startAngle = global::A.a.bdn(arcCenter, startEnd.Origin);
             Connector current = startEnd;
             double turn = 1;
             // Tries a first step in each direction and turns the way that moves toward arcPoint.
-            if (a.A(a.A(arcCenter, startAngle - sweep / segmentCount, radius), arcPoint) < a.A(a.A(arcCenter, startAngle + sweep / segmentCount, radius), arcPoint))
+            if (global::A.a.A(global::A.a.A(arcCenter, startAngle - sweep / segmentCount, radius), arcPoint) < global::A.a.A(global::A.a.A(arcCenter, startAngle + sweep / segmentCount, radius), arcPoint))
             {
                 turn = -1;
             }
@@ -663,17 +663,17 @@ namespace A
                 {
                     break;
                 }
-                XYZ segmentEnd = a.A(arcCenter, startAngle + sweep / segmentCount * segment * turn, radius);
+                XYZ segmentEnd = global::A.a.A(arcCenter, startAngle + sweep / segmentCount * segment * turn, radius);
                 List<Element> created = null;
                 // The last segment connects straight to the end connector, so rounding never
                 // leaves a gap at the end.
                 if (segment == segmentCount)
                 {
-                    created = a.A(typeName, sizeName, current.Owner, endEnd.Owner, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, current, endEnd);
+                    created = global::A.a.A(typeName, sizeName, current.Owner, endEnd.Owner, null, null, offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, current, endEnd);
                 }
                 else
                 {
-                    created = a.A(typeName, sizeName, current.Owner, null, null, a.A(segmentEnd), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, current, null);
+                    created = global::A.a.A(typeName, sizeName, current.Owner, null, null, global::A.a.A(segmentEnd), offset, false, level, null, null, label + auj.Mi(), parameterValues, null, null, true, current, null);
                 }
                 Connector farthest = null;
                 if (created != null)
@@ -685,7 +685,7 @@ namespace A
                             elements = new List<Element>();
                         }
                         elements.Add(element);
-                        List<Connector> connectors = a.d(element, true);
+                        List<Connector> connectors = global::A.a.d(element, true);
                         if (connectors == null)
                         {
                             continue;
@@ -694,7 +694,7 @@ namespace A
                         {
                             // The next segment continues from the connector farthest from the
                             // current one, taken to be the open end of the new piece.
-                            if (farthest == null || a.A(connector.Origin, current.Origin) > a.A(farthest.Origin, current.Origin))
+                            if (farthest == null || global::A.a.A(connector.Origin, current.Origin) > global::A.a.A(farthest.Origin, current.Origin))
                             {
                                 farthest = connector;
                             }

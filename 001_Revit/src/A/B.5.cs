@@ -775,7 +775,7 @@ internal partial class B
 		{
 			activeTransaction = new Transaction(document);
 			FailureHandlingOptions failureHandlingOptions = activeTransaction.GetFailureHandlingOptions();
-			failureHandlingOptions.SetFailuresPreprocessor(new global::a.asj());
+			failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.asj());
 			activeTransaction.SetFailureHandlingOptions(failureHandlingOptions);
 			activeTransaction.Start(asa.auj.afW());
 		}

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace A
 {
-    internal class B
+    internal partial class B
     {
         public static Dictionary<string, List<string>> bfn(int n)
         {

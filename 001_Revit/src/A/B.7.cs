@@ -16,7 +16,7 @@ namespace A
     /// Merges circuits of one low-voltage type into a single circuit, then renumbers circuits of
     /// each selected kind by walking their conduit and cable-tray routes outward from the panel.
     /// </summary>
-    class B
+    partial class B
     {
         /// <summary>
         /// Each key is a circuit or equipment element; each value is its route as an id list whose
@@ -39,7 +39,7 @@ namespace A
                 Element e = document.GetElement(ld.ElementAt(i).Key);
                 if (e == null || e.IsValidObject == false) { continue; }
                 if (e.Category != null && e.Category.Id.Value == (int)BuiltInCategory.OST_ElectricalEquipment) { lb[0] = true; continue; }
-                ElectricalSystem eSys = a.K(e.Id);
+                ElectricalSystem eSys = global::A.a.K(e.Id);
                 if (eSys == null || eSys.IsValidObject == false) { continue; }
                 if (eSys.SystemType == ElectricalSystemType.PowerCircuit) { lb[1] = true; continue; }
                 if (eSys.SystemType == ElectricalSystemType.Data) { lb[2] = true; continue; }
@@ -57,7 +57,7 @@ namespace A
             // The scheme must match the name exactly; a scheme that merely contains the text still
             // adds an entry here.
             if (v_Elem_CNS == null || v_Elem_CNS.Name == null || v_Elem_CNS.Name.Equals(auj.OS()) == false) { lt.Add(auj.Os()); }
-            if (lt.Count > 0) { a.A(lt, false, false, null, false, false); }
+            if (lt.Count > 0) { global::A.a.A(lt, false, false, null, false, false); }
 
             string circuitNaming = auj.OS();
             Element v_Elem_CNS_0 = new FilteredElementCollector(document).OfClass(typeof(CircuitNamingScheme)).FirstOrDefault(e => e.Name.Contains(circuitNaming));
@@ -94,7 +94,7 @@ namespace A
             // the panel.
             if (_passou == false) { return; }
 
-            List<string> ltc = a.A(lb);
+            List<string> ltc = global::A.a.A(lb);
             // Index 15 is the rename flag and is removed, so indexes 0 to 14 stay as read below: 0
             // to 6 prefixes per kind, 7 pad width, 8 start number, 9 restart flag, 10 to 14 merge
             // flags.
@@ -117,7 +117,7 @@ namespace A
                     Element e = document.GetElement(ld.ElementAt(j).Key);
                     if (e == null || e.IsValidObject == false) { continue; }
                     if (e.Category != null && e.Category.Id.Value == (int)BuiltInCategory.OST_ElectricalEquipment) { continue; }
-                    ElectricalSystem eSys = a.K(e.Id);
+                    ElectricalSystem eSys = global::A.a.K(e.Id);
                     if (eSys == null || eSys.IsValidObject == false) { continue; }
                     if (eSys.Elements == null || eSys.Elements.Size == 0) { continue; }
                     if (_Lista_Ids_Sys.Contains(eSys.Id)) { continue; }
@@ -148,14 +148,14 @@ namespace A
                 // At least two circuits of the kind are needed for a merge.
                 if (_NamesSistemas.Count < 0x2) { continue; }
 
-                _NamesSistemas = a.A(_NamesSistemas);
+                _NamesSistemas = global::A.a.A(_NamesSistemas);
                 // After sorting, the first name is kept as the target circuit and every other
                 // circuit of the kind is emptied and deleted.
                 ElectricalSystem _SysElegido = _Dic_Name_Sys[_NamesSistemas[0]];
                 Transaction _Transaction = new Transaction(document);
                 _Transaction.Start(auj.aHl());
                 FailureHandlingOptions failOpt_0 = _Transaction.GetFailureHandlingOptions();
-                failOpt_0.SetFailuresPreprocessor(new a.asj());
+                failOpt_0.SetFailuresPreprocessor(new global::A.a.asj());
                 _Transaction.SetFailureHandlingOptions(failOpt_0);
                 try
                 {
@@ -176,7 +176,7 @@ namespace A
 
                 _Transaction.Start(auj.aHM());
                 FailureHandlingOptions failOpt = _Transaction.GetFailureHandlingOptions();
-                failOpt.SetFailuresPreprocessor(new a.asj());
+                failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                 _Transaction.SetFailureHandlingOptions(failOpt);
                 // Members already in the kept circuit are dropped from the list, so only members
                 // of the deleted circuits are added to it.
@@ -201,11 +201,11 @@ namespace A
                     // AddToCircuit.
                     foreach (var _Item in _ElSet)
                     {
-                        List<Connector> _LstConNoSys = a.bdn((Element)_Item, false, true);
+                        List<Connector> _LstConNoSys = global::A.a.bdn((Element)_Item, false, true);
                         if (_LstConNoSys == null) { continue; }
                         foreach (var _ConNoSys in _LstConNoSys)
                         {
-                            Connector _ConProxNoSys = a.A(_ConNoSys, false, true);
+                            Connector _ConProxNoSys = global::A.a.A(_ConNoSys, false, true);
                             if (_ConProxNoSys == null) { continue; }
                             if (_ConNoSys.IsConnectedTo(_ConProxNoSys))
                             {
@@ -221,7 +221,7 @@ namespace A
                 _Transaction.Commit();
                 _Transaction.Start(auj.iP());
                 FailureHandlingOptions failOpt_1 = _Transaction.GetFailureHandlingOptions();
-                failOpt_1.SetFailuresPreprocessor(new a.asj());
+                failOpt_1.SetFailuresPreprocessor(new global::A.a.asj());
                 _Transaction.SetFailureHandlingOptions(failOpt_1);
                 try { if (_ElSet.Size > 0) { _SysElegido.AddToCircuit(_ElSet); } }
                 catch (Exception _Excecao) { TaskDialog.Show(auj.iz(), _Excecao.Message); }
@@ -229,7 +229,7 @@ namespace A
 
                 _Transaction.Start(auj.aHm());
                 FailureHandlingOptions failOpt_2 = _Transaction.GetFailureHandlingOptions();
-                failOpt_2.SetFailuresPreprocessor(new a.asj());
+                failOpt_2.SetFailuresPreprocessor(new global::A.a.asj());
                 _Transaction.SetFailureHandlingOptions(failOpt_2);
                 try
                 {
@@ -246,8 +246,8 @@ namespace A
 
             // The counter starts at the configured value and runs on across kinds unless index 9
             // asks for a restart per kind.
-            int _NumU = a.j(ltc[8]);
-            int _NumMax = a.j(ltc[7]);
+            int _NumU = global::A.a.j(ltc[8]);
+            int _NumMax = global::A.a.j(ltc[7]);
             for (int k = 0; k < 7; k++)
             {
                 if (lb[k] == false) { continue; }
@@ -263,7 +263,7 @@ namespace A
                     if (e.Category != null && e.Category.Id.Value == (int)BuiltInCategory.OST_ElectricalEquipment) { NumCategoria = 0; }
                     else
                     {
-                        ElectricalSystem eSys = a.K(e.Id);
+                        ElectricalSystem eSys = global::A.a.K(e.Id);
                         if (eSys == null || eSys.IsValidObject == false) { continue; }
                         if (eSys.SystemType == ElectricalSystemType.PowerCircuit) { NumCategoria = 1; }
                         else if (eSys.SystemType == ElectricalSystemType.Data) { NumCategoria = 2; }
@@ -284,7 +284,7 @@ namespace A
                         {
                             try
                             {
-                                ElectricalSystem eSys = a.J(document.GetElement(ld.ElementAt(i).Key), false);
+                                ElectricalSystem eSys = global::A.a.J(document.GetElement(ld.ElementAt(i).Key), false);
                                 if (eSys != null && eSys.IsValidObject)
                                 {
                                     string _IniConduite = eSys.Name;
@@ -306,11 +306,11 @@ namespace A
 
                 if (_Renomear && lsI_1.Count > 0)
                 {
-                    lsI_1 = a.A(lsI_1);
-                    List<string> _ListaSufixosAEliminar = a.A($"{auj.aHn()}", auj.F(), lsI_1, true, true, true);
+                    lsI_1 = global::A.a.A(lsI_1);
+                    List<string> _ListaSufixosAEliminar = global::A.a.A($"{auj.aHn()}", auj.F(), lsI_1, true, true, true);
                     if (_ListaSufixosAEliminar == null || _ListaSufixosAEliminar.Count == 0) { continue; }
                     List<int> _NumAEliminar = new List<int>();
-                    foreach (var item in _ListaSufixosAEliminar) { _NumAEliminar.Add(a.j(item)); }
+                    foreach (var item in _ListaSufixosAEliminar) { _NumAEliminar.Add(global::A.a.j(item)); }
                     // Runs backwards so that groups whose sorted position is not in the returned
                     // list can be dropped from both collections; only positions listed are kept.
                     for (int i = lsI_1.Count - 0x1; i >= 0; i--)
@@ -328,7 +328,7 @@ namespace A
 
                 for (int i = 0; i < ldCircuito_2.Count; i++)
                 {
-                    Element eUltimo = a.bdn(ldCircuito_2.ElementAt(i).Key, true);
+                    Element eUltimo = global::A.a.bdn(ldCircuito_2.ElementAt(i).Key, true);
                     if (eUltimo == null) { continue; }
                     List<ElementId> lista = ldCircuito_2.ElementAt(i).Value;
                     // The last route entry is replaced by the element the helper returns, then an
@@ -356,7 +356,7 @@ namespace A
                             Element _Element1 = document.GetElement(_Lista_0[_El]);
                             if (_Element1 == null) { continue; }
                             if (_Element1.GetType() != typeof(Conduit) && _Element1.GetType() != typeof(CableTray)) { continue; }
-                            string _ConectaStr = a.A(_Element0.Id, _Lista_0[_El], false, auj.rJ());
+                            string _ConectaStr = global::A.a.A(_Element0.Id, _Lista_0[_El], false, auj.rJ());
                             ElementId _Id = ElementId.InvalidElementId;
                             if (_DictIds_2.ContainsKey(_ConectaStr)) { _Id = _DictIds_2[_ConectaStr]; }
                             else
@@ -408,7 +408,7 @@ namespace A
 
                 List<ElementId> _Ult_2 = new List<ElementId>();
 
-                trcTreeWay _W3 = a.bdn(_W);
+                trcTreeWay _W3 = global::A.a.bdn(_W);
                 // Depth-first walk of the tree. Circuit keys are collected in the order their
                 // branches are cleared, and a parent is revisited once none of its children has
                 // branches left.
@@ -417,7 +417,7 @@ namespace A
                     ElementId _Id = _W3.des;
                     if (_Id == null) { break; }
                     ElementId _IdO = _W3.ori;
-                    _W3 = a.A(_W, _Id);
+                    _W3 = global::A.a.A(_W, _Id);
                     bool _parar = true;
                     while (_parar)
                     {
@@ -441,7 +441,7 @@ namespace A
                                 _W3.trechos.Remove(_W3.trechos.ElementAt(i).Key);
                             }
                             _W3.trechos = null;
-                            trcTreeWay _W2_2 = a.A(_W, _IdO);
+                            trcTreeWay _W2_2 = global::A.a.A(_W, _IdO);
                             if (_W2_2.trechos != null)
                             {
                                 bool _Parar = false;
@@ -452,18 +452,18 @@ namespace A
                             _W3 = _W2_2;
                         }
                     }
-                    _W3 = a.bdn(_W3);
+                    _W3 = global::A.a.bdn(_W3);
                 }
                 if (_Ult_2.Count == 0) { TaskDialog.Show(auj.iz(), auj.aHO()); continue; }
                 // Reversed so that numbering follows the walk from the panel outward.
                 _Ult_2.Reverse();
 
-                if (ltc[9] == auj.ab()) { _NumU = a.j(ltc[8]); }
+                if (ltc[9] == auj.ab()) { _NumU = global::A.a.j(ltc[8]); }
 
                 List<ElementId> _JaPassados_2 = new List<ElementId>();
                 foreach (var item in _Ult_2)
                 {
-                    ElectricalSystem eSys = a.K(item);
+                    ElectricalSystem eSys = global::A.a.K(item);
                     // Several route entries can resolve to the same circuit; each circuit is
                     // numbered only once.
                     if (eSys == null || eSys.IsValidObject == false || _JaPassados_2.Contains(eSys.Id)) { continue; }
@@ -473,7 +473,7 @@ namespace A
                     Transaction trs_0 = new Transaction(document);
                     trs_0.Start(auj.iP());
                     FailureHandlingOptions failOpt = trs_0.GetFailureHandlingOptions();
-                    failOpt.SetFailuresPreprocessor(new a.asj());
+                    failOpt.SetFailuresPreprocessor(new global::A.a.asj());
                     trs_0.SetFailureHandlingOptions(failOpt);
                     try
                     {

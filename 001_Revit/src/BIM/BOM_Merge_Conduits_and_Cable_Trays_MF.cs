@@ -69,11 +69,11 @@ namespace A
             // CHOOSE
             if (isFloorPlan)
             {
-                choice = a.A(pickTitle, pickMessage, Values.Text_Empty, Values.Text_PickElems_AllInView, Values.Text_PickElems_BySelection, Values.Text_PickElems_Filters, Values.Text_PickElems_ElecCircuit);
+                choice = global::A.a.A(pickTitle, pickMessage, Values.Text_Empty, Values.Text_PickElems_AllInView, Values.Text_PickElems_BySelection, Values.Text_PickElems_Filters, Values.Text_PickElems_ElecCircuit);
             }
             else
             {
-                choice = a.A(pickTitle, pickMessage, Values.Text_Empty, Values.Text_PickElems_BySelection, Values.Text_PickElems_Filters, Values.Text_PickElems_ElecCircuit, null);
+                choice = global::A.a.A(pickTitle, pickMessage, Values.Text_Empty, Values.Text_PickElems_BySelection, Values.Text_PickElems_Filters, Values.Text_PickElems_ElecCircuit, null);
             }
 
             // Without the all-in-view option the remaining choices are shifted by one.
@@ -105,7 +105,7 @@ namespace A
             ElectricalSystem circuit = null;
             if (choice == 1)
             {
-                elementIds = a.B(view, categories);
+                elementIds = global::A.a.B(view, categories);
             }
             else if (choice == 2 && elementIds.Count == 0)
             {
@@ -113,7 +113,7 @@ namespace A
                 IList<Reference> pickedRefs = null;
                 try
                 {
-                    pickedRefs = Sel.PickObjects(ObjectType.Element, selFilter, Values.Text_PickElemsPrompt_ConduitsCableTrays + a.b(Values.Text_ElemIDsParam) + Values.Text_SelectAndPressEnter);
+                    pickedRefs = Sel.PickObjects(ObjectType.Element, selFilter, Values.Text_PickElemsPrompt_ConduitsCableTrays + global::A.a.b(Values.Text_ElemIDsParam) + Values.Text_SelectAndPressEnter);
                 }
                 catch { }
 
@@ -131,11 +131,11 @@ namespace A
             }
             else if (choice == 3)
             {
-                elementIds = a.bdn(categories);
+                elementIds = global::A.a.bdn(categories);
             }
             else if (choice == 4)
             {
-                Dictionary<string, Autodesk.Revit.DB.Element> powerSystems = a.bdn();
+                Dictionary<string, Autodesk.Revit.DB.Element> powerSystems = global::A.a.bdn();
                 if (powerSystems == null || powerSystems.Count == 0)
                 {
                     Autodesk.Revit.UI.TaskDialog.Show(Values.Text_Error, Values.Text_NoPowerSys);
@@ -147,15 +147,15 @@ namespace A
                 {
                     names.Add(powerSystems.ElementAt(i).Key);
                 }
-                names = a.A(names);
+                names = global::A.a.A(names);
 
-                int picked = a.A(Values.Text_ChoosePwrSys, names);
+                int picked = global::A.a.A(Values.Text_ChoosePwrSys, names);
                 if (picked < 0 || picked >= names.Count)
                 {
                     return;
                 }
 
-                int filterOption = a.A(Values.Text_FilterOptions, Values.Text_Empty, Values.Text_Empty, Values.Text_FilterOptions_Values, Values.Text_FilterOptions_Values_Prompts, null, null);
+                int filterOption = global::A.a.A(Values.Text_FilterOptions, Values.Text_Empty, Values.Text_Empty, Values.Text_FilterOptions_Values, Values.Text_FilterOptions_Values_Prompts, null, null);
                 // Option 1 takes the whole power system. Option 2 asks for a single circuit.
                 if (filterOption < 1 || filterOption > 2)
                 {
@@ -163,13 +163,13 @@ namespace A
                 }
 
                 powerSystemId = powerSystems[names[picked]].Id;
-                scheduleSuffix = a.A(powerSystems[names[picked]], true, false, Values.Text_Empty);
+                scheduleSuffix = global::A.a.A(powerSystems[names[picked]], true, false, Values.Text_Empty);
                 // The filter result is only a candidate set. For this choice, elements without
                 // matching schedule details are skipped in the loop.
-                elementIds = a.bdn(categories);
+                elementIds = global::A.a.bdn(categories);
                 if (filterOption == 2)
                 {
-                    List<ElectricalSystem> circuits = a.j(powerSystemId);
+                    List<ElectricalSystem> circuits = global::A.a.j(powerSystemId);
                     if (circuits == null || circuits.Count == 0)
                     {
                         Autodesk.Revit.UI.TaskDialog.Show(Values.Text_Error, Values.Text_NoElecCircsForPwrSyNae);
@@ -192,8 +192,8 @@ namespace A
                         circuitsByName.Add(circuitName, circuits[i]);
                     }
 
-                    names = a.A(names);
-                    picked = a.A(Values.Text_ChooseElecCirc, names);
+                    names = global::A.a.A(names);
+                    picked = global::A.a.A(Values.Text_ChooseElecCirc, names);
                     if (picked < 0 || picked >= names.Count)
                     {
                         return;
@@ -310,7 +310,7 @@ namespace A
                         continue;
                     }
 
-                    List<string> parameter2Values = a.bdn(parameter2.AsString().Trim(), Values.Text_Separator, true);
+                    List<string> parameter2Values = global::A.a.bdn(parameter2.AsString().Trim(), Values.Text_Separator, true);
                     if (parameter2Values == null || parameter2Values.Count == 0)
                     {
                         continue;
@@ -337,7 +337,7 @@ namespace A
                         {
                             // A box entry needs at least four tokens. Token 3 must resolve to the
                             // chosen power system, and token 2 holds the box size.
-                            List<string> tokens = a.bdn(parameter2Values[j], Values.Space, true);
+                            List<string> tokens = global::A.a.bdn(parameter2Values[j], Values.Space, true);
                             if (tokens.Count < 4)
                             {
                                 parameter2Values.RemoveAt(j);
@@ -345,7 +345,7 @@ namespace A
                             }
                             else
                             {
-                                Autodesk.Revit.DB.Element boxOwner = a.k(tokens[3]);
+                                Autodesk.Revit.DB.Element boxOwner = global::A.a.k(tokens[3]);
                                 if (boxOwner == null || boxOwner.IsValidObject == false || !boxOwner.Id.Equals(powerSystemId))
                                 {
                                     parameter2Values.RemoveAt(j);
@@ -359,11 +359,11 @@ namespace A
                         }
                         else if (parameter2Values[j].Contains(Values.Space))
                         {
-                            int systemId = a.j(parameter2Values[j]);
+                            int systemId = global::A.a.j(parameter2Values[j]);
 
                             if (!systemsById.ContainsKey(systemId))
                             {
-                                ElectricalSystem system = a.bdn((long)systemId, true);
+                                ElectricalSystem system = global::A.a.bdn((long)systemId, true);
                                 if (system != null && system.IsValidObject == true)
                                 {
                                     systemsById.Add(systemId, system);
@@ -384,8 +384,8 @@ namespace A
                             }
                             else
                             {
-                                List<string> systemInfo = a.c(systemsById[systemId]);
-                                List<string> systemData = a.A(systemsById[systemId], true);
+                                List<string> systemInfo = global::A.a.c(systemsById[systemId]);
+                                List<string> systemData = global::A.a.A(systemsById[systemId], true);
 
                                 // Each system's overall marker is worked out once per run and
                                 // reused for its later entries.
@@ -394,7 +394,7 @@ namespace A
                                     string overallText = Values.Text_Null;
                                     if (systemInfo != null && systemInfo.Count > 2)
                                     {
-                                        int termIndex = a.j(systemInfo[2]);
+                                        int termIndex = global::A.a.j(systemInfo[2]);
                                         if (termIndex >= 0 && termIndex < sizeTerms.Count && sizeTerms[termIndex].Contains(Values.Text_OVERALL))
                                         {
                                             overallText = Values.Text_OVERALL;
@@ -411,7 +411,7 @@ namespace A
 
                                 if (systemData != null && systemData.Count > 3)
                                 {
-                                    size = a.J(systemData[3]);
+                                    size = global::A.a.J(systemData[3]);
                                     nominalSize = size;
                                     tradeSize = size;
                                 }
@@ -420,9 +420,9 @@ namespace A
                                 // and trade sizes. Zero or negative values keep the base size.
                                 if (systemInfo != null && systemInfo.Count > 15 && systemInfo[13] == Values.Text_ColumnIsChecked)
                                 {
-                                    double value = a.J(systemInfo[14]);
+                                    double value = global::A.a.J(systemInfo[14]);
                                     nominalSize = value > 0 ? value : nominalSize;
-                                    value = a.J(systemInfo[15]);
+                                    value = global::A.a.J(systemInfo[15]);
                                     tradeSize = value > 0 ? value : tradeSize;
                                 }
                                 if (systemData != null && systemData.Count > 8)
@@ -454,12 +454,12 @@ namespace A
                                 {
                                     int count = 1;
 
-                                    if (a.A(codes[0]))
+                                    if (global::A.a.A(codes[0]))
                                     {
                                         // The count is never below 1. All leading characters that
                                         // pass the check are stripped before the letter is read.
-                                        count = Math.Max(1, a.j(codes));
-                                        while (codes.Length > 0 && a.A(codes[0]))
+                                        count = Math.Max(1, global::A.a.j(codes));
+                                        while (codes.Length > 0 && global::A.a.A(codes[0]))
                                         {
                                             codes = codes.Substring(1);
                                         }
@@ -486,7 +486,7 @@ namespace A
                                     string key = Values.Text_Empty;
                                     if (codes[0] == 'F')
                                     {
-                                        key = a.A(size, 1, false, Values.Text_NOVERALL);
+                                        key = global::A.a.A(size, 1, false, Values.Text_NOVERALL);
                                         if (letters == Values.Text_Empty)
                                         {
                                             letters = Values.Text_F_Extracted;
@@ -502,15 +502,15 @@ namespace A
                                     }
                                     else if (codes[0] == 'N')
                                     {
-                                        key = a.A(nominalSize, 1, false, Values.Text_NOVERALL) + Values.Text_NOVERALLDash + overallSuffix;
+                                        key = global::A.a.A(nominalSize, 1, false, Values.Text_NOVERALL) + Values.Text_NOVERALLDash + overallSuffix;
                                     }
                                     else if (codes[0] == 'T')
                                     {
-                                        key = a.A(tradeSize, 1, false, Values.Text_NOVERALL) + Values.Text_TOVERALLDash + overallSuffix;
+                                        key = global::A.a.A(tradeSize, 1, false, Values.Text_NOVERALL) + Values.Text_TOVERALLDash + overallSuffix;
                                     }
                                     else if (codes[0] == 'R')
                                     {
-                                        key = a.A(size, 1, false, Values.Text_NOVERALL) + Values.Text_ROVERALLDash + overallSuffix;
+                                        key = global::A.a.A(size, 1, false, Values.Text_NOVERALL) + Values.Text_ROVERALLDash + overallSuffix;
                                     }
 
                                     if (key != Values.Text_Empty)
@@ -547,7 +547,7 @@ namespace A
                     {
                         foreach (string boxSize in boxSizes)
                         {
-                            string key = a.A(a.J(boxSize), 1, false, Values.Text_NOVERALL);
+                            string key = global::A.a.A(global::A.a.J(boxSize), 1, false, Values.Text_NOVERALL);
                             key += Values.Text_TOVERALLDash + boxSuffix;
 
                             if (occurrenceMap.ContainsKey(key))
@@ -568,17 +568,17 @@ namespace A
                 // processed later in this same run.
                 if (element1.GetType() == typeof(Autodesk.Revit.DB.Electrical.Conduit) || element1.GetType() == typeof(Autodesk.Revit.DB.Electrical.CableTray))
                 {
-                    List<Autodesk.Revit.DB.Connector> connectors = a.bdn(element1, false, true);
+                    List<Autodesk.Revit.DB.Connector> connectors = global::A.a.bdn(element1, false, true);
                     if (connectors != null)
                     {
                         foreach (Autodesk.Revit.DB.Connector connector1 in connectors)
                         {
-                            Autodesk.Revit.DB.Connector connector2 = a.A(connector1, false, false, -1);
+                            Autodesk.Revit.DB.Connector connector2 = global::A.a.A(connector1, false, false, -1);
                             if (connector2 != null && connector2.Owner != null)
                             {
                                 List<Autodesk.Revit.DB.Connector> linkedConnectors = new List<Autodesk.Revit.DB.Connector>() { connector2 };
                                 List<Autodesk.Revit.DB.ElementId> linkedIds = new List<ElementId>();
-                                List<Autodesk.Revit.DB.Element> _ConnectedToConnectors = a.A(connector2.Owner, true, true);
+                                List<Autodesk.Revit.DB.Element> _ConnectedToConnectors = global::A.a.A(connector2.Owner, true, true);
                                 if (_ConnectedToConnectors == null)
                                 {
                                     _ConnectedToConnectors = new List<Autodesk.Revit.DB.Element>();
@@ -586,12 +586,12 @@ namespace A
                                 _ConnectedToConnectors.Add(connector2.Owner);
                                 foreach (Autodesk.Revit.DB.Element element2 in _ConnectedToConnectors)
                                 {
-                                    List<Autodesk.Revit.DB.Connector> _Connectors = a.bdn(element2, false, true);
+                                    List<Autodesk.Revit.DB.Connector> _Connectors = global::A.a.bdn(element2, false, true);
                                     if (_Connectors != null)
                                     {
                                         foreach (Autodesk.Revit.DB.Connector connector3 in _Connectors)
                                         {
-                                            Autodesk.Revit.DB.Connector connector4 = a.A(connector3, false, false, -1);
+                                            Autodesk.Revit.DB.Connector connector4 = global::A.a.A(connector3, false, false, -1);
                                             if (connector4 != null && connector4.Owner != null)
                                             {
                                                 if (connector4.Owner.GetType() == typeof(Autodesk.Revit.DB.Electrical.Conduit) || connector4.Owner.GetType() == typeof(Autodesk.Revit.DB.Electrical.CableTray))
@@ -641,7 +641,7 @@ namespace A
 
                 bool isFitting = (element1.Category != null && (element1.Category.Id.Value == (long)Autodesk.Revit.DB.BuiltInCategory.OST_ConduitFitting || element1.Category.Id.Value == (long)Autodesk.Revit.DB.BuiltInCategory.OST_CableTrayFitting));
 
-                double boxLengthEtc = a.c(element1, true, isFitting);
+                double boxLengthEtc = global::A.a.c(element1, true, isFitting);
                 double doubledUpConduitFactor = 1;
 
                 if (isFitting == true)
@@ -664,7 +664,7 @@ namespace A
                         parameterCreated = true;
 
                         resBuf _Value = new resBuf() { v_type = 2, v2_d = 0 };
-                        a.A(element1.Id, SchedulingParameter.TXT_DRADEREX_ConnectedConduitsOrCableTraysID, _Value, true, true, new List<BuiltInCategory> { Autodesk.Revit.DB.BuiltInCategory.OST_ConduitFitting, Autodesk.Revit.DB.BuiltInCategory.OST_CableTrayFitting }, Values.Text_Empty, new ForgeTypeId(string.Empty), null);
+                        global::A.a.A(element1.Id, SchedulingParameter.TXT_DRADEREX_ConnectedConduitsOrCableTraysID, _Value, true, true, new List<BuiltInCategory> { Autodesk.Revit.DB.BuiltInCategory.OST_ConduitFitting, Autodesk.Revit.DB.BuiltInCategory.OST_CableTrayFitting }, Values.Text_Empty, new ForgeTypeId(string.Empty), null);
                     }
 
                     if (isDoubledUp == true || (_ParameterConnectedConduitOrCableTrayID != null && _ParameterConnectedConduitOrCableTrayID.HasValue && _ParameterConnectedConduitOrCableTrayID.StorageType == StorageType.Double
@@ -701,14 +701,14 @@ namespace A
                             // stored.
                             if (isDeveloperParameter == true)
                             {
-                                additionalRightLeftBoxLength = a.b(additionalRightLeftBoxLength) / 1000d;
+                                additionalRightLeftBoxLength = global::A.a.b(additionalRightLeftBoxLength) / 1000d;
                             }
                         }
 
                         // Add the additional box length stored on the element
                         boxLengthEtc += additionalRightLeftBoxLength;
 
-                        List<Autodesk.Revit.DB.Connector> _Connectors = a.bdn(element1, false, true);
+                        List<Autodesk.Revit.DB.Connector> _Connectors = global::A.a.bdn(element1, false, true);
 
                         // Connectors recorded while walking from conduits are merged in, so a
                         // fitting reached through a conduit also sees that conduit's side.
@@ -734,7 +734,7 @@ namespace A
                         {
                             foreach (Autodesk.Revit.DB.Connector connector1 in _Connectors)
                             {
-                                Autodesk.Revit.DB.Connector connector2 = a.A(connector1, false, false, -1);
+                                Autodesk.Revit.DB.Connector connector2 = global::A.a.A(connector1, false, false, -1);
                                 if (connector2 != null && connector2.IsValidObject && connector2.Owner != null && connector2.Owner.IsValidObject)
                                 {
                                     Autodesk.Revit.DB.Element element2 = connector2.Owner;
@@ -750,7 +750,7 @@ namespace A
                                             // and the entries are sorted, so two neighbours with
                                             // the same set of entries share one key whatever their
                                             // order.
-                                            List<string> _TextStringValueBase = a.bdn(_ParameterConnectedConduitOrCableTrayID.AsString().Trim(), null);
+                                            List<string> _TextStringValueBase = global::A.a.bdn(_ParameterConnectedConduitOrCableTrayID.AsString().Trim(), null);
 
                                             if (_TextStringValueBase != null && _TextStringValueBase.Count != 0)
                                             {
@@ -763,17 +763,17 @@ namespace A
                                                         continue;
                                                     }
 
-                                                    int powerSystemID = a.j(_TextStringValueBase[j]);
+                                                    int powerSystemID = global::A.a.j(_TextStringValueBase[j]);
 
                                                     // Replace the system id by the power system name
                                                     if (powerSystemID >= 0)
                                                     {
                                                         string powerSysName = Values.Text_Unknown;
-                                                        ElectricalSystem elecSys = a.bdn((long)powerSystemID, true);
+                                                        ElectricalSystem elecSys = global::A.a.bdn((long)powerSystemID, true);
 
                                                         if (elecSys != null && elecSys.IsValidObject == true)
                                                         {
-                                                            powerSysName = a.A(elecSys.Id, null, false, Values.Text_Empty);
+                                                            powerSysName = global::A.a.A(elecSys.Id, null, false, Values.Text_Empty);
                                                         }
 
                                                         _TextStringValueBase[j] = powerSysName + _TextStringValueBase[j].Substring(indexOfSpace);
@@ -782,7 +782,7 @@ namespace A
 
                                                 _TextStringValueBase.Sort();
 
-                                                string _TextStringValue = a.bdn(_TextStringValueBase, Values.Text_PwrSysList);
+                                                string _TextStringValue = global::A.a.bdn(_TextStringValueBase, Values.Text_PwrSysList);
 
                                                 if (!_ConnectedConduitAndCabletrayElementIDs.ContainsKey(_TextStringValue))
                                                 {
@@ -877,9 +877,9 @@ namespace A
                             // Otherwise its name must contain the MFC title part and end with one
                             // of the overall suffixes, its first character must pass the check,
                             // and it must store an integer.
-                            if (fixedNames.Contains(parameter2Name) || (parameter2Name.Contains(Values.MFCTitlePart) && (parameter2Name.EndsWith(Values.DashOverall) || parameter2Name.EndsWith(Values.DashOverall2)) && (a.A(parameter2Name[0]) && parameter2.StorageType == StorageType.Integer)))
+                            if (fixedNames.Contains(parameter2Name) || (parameter2Name.Contains(Values.MFCTitlePart) && (parameter2Name.EndsWith(Values.DashOverall) || parameter2Name.EndsWith(Values.DashOverall2)) && (global::A.a.A(parameter2Name[0]) && parameter2.StorageType == StorageType.Integer)))
                             {
-                                double od = a.J(parameter2Name);
+                                double od = global::A.a.J(parameter2Name);
 
                                 if (fixedNames.Contains(parameter2Name))
                                 {
@@ -913,7 +913,7 @@ namespace A
                                     // Ask once whether demolished elements are counted
                                     if (demolishedChoice < 0 && element2.HasPhases() && element2.DemolishedPhaseId != ElementId.InvalidElementId)
                                     {
-                                        demolishedChoice = a.A(Values.Text_Circulating_Weld_Shrink_Shut_Parameter, null, Values.Text_Demolished_Instruction, Values.Text_Demolished, Values.Text_Existing_Treated, null, null);
+                                        demolishedChoice = global::A.a.A(Values.Text_Circulating_Weld_Shrink_Shut_Parameter, null, Values.Text_Demolished_Instruction, Values.Text_Demolished, Values.Text_Existing_Treated, null, null);
                                         if (demolishedChoice == 2)
                                         {
                                             demolishedChoice = 1;
@@ -983,7 +983,7 @@ namespace A
                 }
             }
 
-            string fileName = a.A(Values.MFCSchedTitle + (choice == 4 ? Values.Space_Dash_Sched + scheduleSuffix + Values.Text_Angle2 : Values.Text_Empty) + Values.MFCSchedTitleEnd);
+            string fileName = global::A.a.A(Values.MFCSchedTitle + (choice == 4 ? Values.Space_Dash_Sched + scheduleSuffix + Values.Text_Angle2 : Values.Text_Empty) + Values.MFCSchedTitleEnd);
             if (n == true)
             {
                 FileSaveDialog saveDialog = new FileSaveDialog(Values.MFCTextFiles);
@@ -1001,19 +1001,19 @@ namespace A
             double pressure = 0;
             // The first input is read as a percentage. When it is zero or negative, no allowance
             // is added.
-            List<string> pressureInputs = a.A(Values.MFC_Content_Filename, new List<string>() { Values.MFCHighPressure, Values.MFCLowPressure }, new List<string>() { Values.Space, Values.Space }, new List<int>() { 5, 5 });
+            List<string> pressureInputs = global::A.a.A(Values.MFC_Content_Filename, new List<string>() { Values.MFCHighPressure, Values.MFCLowPressure }, new List<string>() { Values.Space, Values.Space }, new List<int>() { 5, 5 });
             if (pressureInputs != null && pressureInputs.Count > 0)
             {
-                pressure = a.J(pressureInputs[0]);
+                pressure = global::A.a.J(pressureInputs[0]);
             }
 
             Dictionary<string, string> descriptions = new Dictionary<string, string>();
             // Stored descriptions form a flat list of key, value pairs. A list with fewer than two
             // entries falls back to the starting list.
-            List<string> stored = a.g(Values.MFC_Sort_ItemsFormat);
+            List<string> stored = global::A.a.g(Values.MFC_Sort_ItemsFormat);
             if (stored == null || stored.Count < 2)
             {
-                stored = a.g(Values.MFC_Sort_ItemsStart);
+                stored = global::A.a.g(Values.MFC_Sort_ItemsStart);
             }
             if (stored != null)
             {
@@ -1051,12 +1051,12 @@ namespace A
                     stored.Add(descriptions.ElementAt(i).Key);
                     stored.Add(descriptions.ElementAt(i).Value);
                 }
-                a.b(Values.MFC_Sort_ItemsFormat, stored);
+                global::A.a.b(Values.MFC_Sort_ItemsFormat, stored);
             }
 
             if (pressureInputs != null && pressureInputs.Count > 1 && pressureInputs[1] == Values.Text_ColumnIsChecked)
             {
-                int editMode = a.A(Values.MFCStartingLetters, null, null, Values.MFCSortYesNo, Values.MFCSortYesNo_Prompts, Values.Text_Fitting_ConduitsorCableTrays, null);
+                int editMode = global::A.a.A(Values.MFCStartingLetters, null, null, Values.MFCSortYesNo, Values.MFCSortYesNo_Prompts, Values.Text_Fitting_ConduitsorCableTrays, null);
                 if (editMode >= 1 && editMode <= 3)
                 {
                     // Keys are padded to at least five characters, or to the widest key as the
@@ -1064,7 +1064,7 @@ namespace A
                     int keyWidth = 5;
                     for (int i = 0; i < descriptions.Count; i++)
                     {
-                        keyWidth = Math.Max(keyWidth, a.e(descriptions.ElementAt(i).Key));
+                        keyWidth = Math.Max(keyWidth, global::A.a.e(descriptions.ElementAt(i).Key));
                     }
 
                     List<string> rows = new List<string>();
@@ -1079,7 +1079,7 @@ namespace A
 
                         // A second padding pass uses the same measure as the width, in case it
                         // differs from Length.
-                        while (a.e(paddedKey) < keyWidth)
+                        while (global::A.a.e(paddedKey) < keyWidth)
                         {
                             paddedKey += Values.Space;
                         }
@@ -1100,7 +1100,7 @@ namespace A
                         if (editMode == 3)
                         {
                             List<string> angles = new List<string>() { Values.TEXT_5Degree, Values.TEXT_8Degree, Values.TEXT_11Degree, Values.TEXT_15Degree, Values.TEXT_22Degree, Values.TEXT_30Degree, Values.TEXT_45Degree, Values.TEXT_90Degree, Values.TEXT_180Degree, Values.TEXT_chains_feet };
-                            angleIndex = a.A(Values.TEXT_FittingsChoose, angles, angleIndex, 0, false, Values.TEXT_FittingsCote, Values.TEXT_FittingsCaption);
+                            angleIndex = global::A.a.A(Values.TEXT_FittingsChoose, angles, angleIndex, 0, false, Values.TEXT_FittingsCote, Values.TEXT_FittingsCaption);
                             if (angleIndex < 0)
                             {
                                 break;
@@ -1125,7 +1125,7 @@ namespace A
                             // The first description ending in the chosen angle is split around its
                             // size text. Prefix is the text before the size and suffix the text
                             // after it, without the leading dash and spaces.
-                            string sizeText = a.A(a.J(angleKey), 2, true);
+                            string sizeText = global::A.a.A(global::A.a.J(angleKey), 2, true);
                             if (prefix.Contains(sizeText))
                             {
                                 prefix = prefix.Substring(0, prefix.IndexOf(sizeText));
@@ -1143,7 +1143,7 @@ namespace A
                                 }
                             }
 
-                            angles = a.A(Values.Text_Angle1 + angle + Values.Text_Angle2, new List<string>() { Values.Text_New_Description_Prefix, Values.Text_New_Description_Suffix }, new List<string>() { prefix, suffix }, new List<int>() { 70, 70 });
+                            angles = global::A.a.A(Values.Text_Angle1 + angle + Values.Text_Angle2, new List<string>() { Values.Text_New_Description_Prefix, Values.Text_New_Description_Suffix }, new List<string>() { prefix, suffix }, new List<int>() { 70, 70 });
                             // Nothing is changed when both entries are empty.
                             if (angles != null && angles.Count > 1 && (angles[0].Length > 0 || angles[1].Length > 0))
                             {
@@ -1156,7 +1156,7 @@ namespace A
                                     {
                                         string value = descriptions.ElementAt(i).Value;
 
-                                        sizeText = a.A(a.J(angleKey), 2, true);
+                                        sizeText = global::A.a.A(global::A.a.J(angleKey), 2, true);
                                         if (value.Contains(sizeText))
                                         {
                                             value = value.Substring(value.IndexOf(sizeText) + sizeText.Length);
@@ -1183,7 +1183,7 @@ namespace A
                                             angleKey += Values.Space;
                                         }
 
-                                        while (a.e(angleKey) < keyWidth)
+                                        while (global::A.a.e(angleKey) < keyWidth)
                                         {
                                             angleKey += Values.Space;
                                         }
@@ -1197,7 +1197,7 @@ namespace A
                         }
                         else
                         {
-                            rowIndex = a.A(Values.Text_ItemsToRename, rows, rowIndex, rowWidth + 6, true);
+                            rowIndex = global::A.a.A(Values.Text_ItemsToRename, rows, rowIndex, rowWidth + 6, true);
                             if (rowIndex >= 0 && rowIndex < descriptions.Count)
                             {
                                 if (editMode == 2)
@@ -1209,7 +1209,7 @@ namespace A
                                     List<string> defaults = new List<string>();
                                     defaults.Add(descriptions.ElementAt(rowIndex).Value);
                                     defaults.Add(Values.Text_Empty);
-                                    List<string> replaceTexts = a.A(prompt, labels, defaults, new List<int>() { 40, 40 });
+                                    List<string> replaceTexts = global::A.a.A(prompt, labels, defaults, new List<int>() { 40, 40 });
                                     // Both the search text and the replacement must be non-empty;
                                     // an empty replacement is refused.
                                     if (replaceTexts != null && replaceTexts.Count > 1 && replaceTexts[0].Length > 0 && replaceTexts[1].Length > 0)
@@ -1247,7 +1247,7 @@ namespace A
                                                         text += Values.Space;
                                                     }
 
-                                                    while (a.e(text) < keyWidth)
+                                                    while (global::A.a.e(text) < keyWidth)
                                                     {
                                                         text += Values.Space;
                                                     }
@@ -1265,7 +1265,7 @@ namespace A
                                     string prompt = Values.Text_Edit_Stock_Tube_Values;
                                     string itemKey = descriptions.ElementAt(rowIndex).Key;
                                     string itemValue = descriptions.ElementAt(rowIndex).Value;
-                                    string newValue = a.A(prompt, null, itemKey, itemValue, 100);
+                                    string newValue = global::A.a.A(prompt, null, itemKey, itemValue, 100);
                                     if (newValue != null && newValue.Trim().Length > 0)
                                     {
                                         descriptions[descriptions.ElementAt(rowIndex).Key] = newValue;
@@ -1275,7 +1275,7 @@ namespace A
                                             newValue += Values.Space;
                                         }
 
-                                        while (a.e(newValue) < keyWidth)
+                                        while (global::A.a.e(newValue) < keyWidth)
                                         {
                                             newValue += Values.Space;
                                         }
@@ -1297,7 +1297,7 @@ namespace A
                         rows.Add(descriptions.ElementAt(i).Key);
                         rows.Add(descriptions.ElementAt(i).Value);
                     }
-                    a.b(Values.MFC_Sort_ItemsFormat, rows);
+                    global::A.a.b(Values.MFC_Sort_ItemsFormat, rows);
                 }
             }
 
@@ -1310,14 +1310,14 @@ namespace A
             double pressureFactor = 1;
             if (pressure > 0)
             {
-                pressureNote = Values.Text_W_Extracted_for + a.A(pressure, 2, true) + Values.Text_PressureParenth;
+                pressureNote = Values.Text_W_Extracted_for + global::A.a.A(pressure, 2, true) + Values.Text_PressureParenth;
                 // The factor is 1 plus percent/100. For example, 15 gives 1.15.
                 pressureFactor += pressure / 100.0;
             }
 
             string separator = Values.Text_PwrSysList;
 
-            a.D();
+            global::A.a.D();
             List<string> lines = new List<string>
             {
                 Values.MFCSchedTitle,
@@ -1359,12 +1359,12 @@ namespace A
             }
             for (int i = 0; i < totals.Count; i++)
             {
-                lines.Add(totals.ElementAt(i).Key + separator + Values.MFCSchedEquals + a.A(totals.ElementAt(i).Value, 2, false));
+                lines.Add(totals.ElementAt(i).Key + separator + Values.MFCSchedEquals + global::A.a.A(totals.ElementAt(i).Value, 2, false));
             }
             if (n)
             {
-                a.A(fileName, Values.MFCSchedTitleEnd, lines, -1, true, false);
-                a.b(fileName, Values.MFCName_Item_Header_Footer_etc);
+                global::A.a.A(fileName, Values.MFCSchedTitleEnd, lines, -1, true, false);
+                global::A.a.b(fileName, Values.MFCName_Item_Header_Footer_etc);
             }
             else
             {
@@ -1372,7 +1372,7 @@ namespace A
                 _TheSched1.prefix = Values.MFCSchedTitle + (choice == 4 ? Values.Space_Dash_Sched + scheduleSuffix + Values.Text_Angle2 : Values.Text_Empty);
 
                 // A null answer means cancel. A blank answer is reported and stops the command.
-                _TheSched1.prefix = a.A(Values.MFCSchedMatch, null, Values.MFCSchedName, _TheSched1.prefix, 20);
+                _TheSched1.prefix = global::A.a.A(Values.MFCSchedMatch, null, Values.MFCSchedName, _TheSched1.prefix, 20);
                 if (_TheSched1.prefix == null)
                 {
                     return;
@@ -1383,7 +1383,7 @@ namespace A
                     return;
                 }
 
-                _TheSched1.prefix = a.A(_TheSched1.prefix) + Values.Text_MFCMARK;
+                _TheSched1.prefix = global::A.a.A(_TheSched1.prefix) + Values.Text_MFCMARK;
 
                 // A schedule matching the name is deleted before a new one is made. When the
                 // delete fails, the command stops.
@@ -1408,7 +1408,7 @@ namespace A
                     }
                 }
 
-                a.A(new List<string> { Values.Segment_Schedule }, false, false, null, false, false);
+                global::A.a.A(new List<string> { Values.Segment_Schedule }, false, false, null, false, false);
 
                 viewSchedule = new FilteredElementCollector(Doc).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().FirstOrDefault(FilterFunction);
                 // When no schedule is found after the creation step, only the success message is
@@ -1446,7 +1446,7 @@ namespace A
 
                         for (int i = 1; i < lines.Count; i++)
                         {
-                            List<string> _ItemandQuantity = a.bdn(lines[i], Values.Text_PwrSysList);
+                            List<string> _ItemandQuantity = global::A.a.bdn(lines[i], Values.Text_PwrSysList);
                             if (_ItemandQuantity == null)
                             {
                                 continue;
