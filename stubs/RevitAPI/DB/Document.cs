@@ -33,6 +33,7 @@ namespace Autodesk.Revit.DB
         public bool IsFamilyDocument => false;
         public bool IsModifiable => OpenTransaction != null || Loading;
         public bool IsReadOnly => false;
+        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
         public View ActiveView => GetElement(m_activeViewId) as View;
         internal void SetActiveView(ElementId id) => m_activeViewId = id;
 

@@ -1,0 +1,8 @@
+// Stand-in for Revit's API: a cable tray type.
+namespace Autodesk.Revit.DB.Electrical
+{
+    public class CableTrayType : MEPCurveType
+    {
+        protected internal CableTrayType() { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's API: a conduit type.
+namespace Autodesk.Revit.DB.Electrical
+{
+    public class ConduitType : MEPCurveType
+    {
+        protected internal ConduitType() { }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Revit's API: the value kinds of a parameter definition.
+namespace Autodesk.Revit.DB
+{
+    public enum ParameterType { Invalid, Text, Integer, Number, Length, YesNo, ElectricalApparentPower, ElectricalPotential, ElectricalPower, LoadClassification, NumberOfPoles }
+}
