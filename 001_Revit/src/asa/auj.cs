@@ -438,9 +438,9 @@ namespace asa
         public static string Dy() { return bhz[361] ?? bia(361, 6208, 6); }
         public static string DZ() { return bhz[362] ?? bia(362, 6214, 6); }
         /// <summary>
-        /// This is the last entry: it reads bytes 6220 to 6224, so bhy must be at least 6225 bytes
-        /// long. Adding an entry means giving it index 364 and offset 6225, and growing bhz to
-        /// match.
+        /// This was the last entry in the first commit: it reads bytes 6220 to 6224. Adding an entry
+        /// means giving it index 364 and offset 6225, and growing bhz to match; the entries below
+        /// were added that way.
         /// </summary>
         public static string Dz() { return bhz[363] ?? bia(363, 6220, 5); }
         // Accessors that the callers use beyond Dz. Their text is not in the source, so each reads one
