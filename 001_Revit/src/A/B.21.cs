@@ -490,7 +490,7 @@ namespace A
 												// The fitting is placed at the split point and
 												// oriented by the angle from the split point toward
 												// the run end.
-												global::Autodesk.Revit.DB.Element fitting = global::A.a.A(familyName, typeName, insertPoint, global::A.a.bdn(endPoint, endPoint2), level, activeView, null, false, false, false, null, true);
+												global::Autodesk.Revit.DB.Element fitting = Revit.SDK.Samples.DALVAVAN.CS.PIC.fcn_ins_sym(familyName, typeName, insertPoint, global::A.a.bdn(endPoint, endPoint2), level, activeView, null, false, false, false, null);
 												int connected = 0;
 												if (fitting != null && fitting.IsValidObject)
 												{

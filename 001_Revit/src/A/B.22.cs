@@ -346,9 +346,9 @@ namespace A
                                     XYZ xyz5 = xyz1 + XYZ.Zero;
                                     // The fitting is oriented using the plan angle from the cut
                                     // point toward the run end.
-                                    XYZ ocXyz = global::A.a.bdn(xyz1, xyz2);
+                                    double ocXyz = global::A.a.bdn(xyz1, xyz2);
 
-                                    Element inst1 = global::A.a.A(ConFamilyName, ConTypeName, xyz5, ocXyz, level2, V, null, false, false, false, null, true);
+                                    Element inst1 = Revit.SDK.Samples.DALVAVAN.CS.PIC.fcn_ins_sym(ConFamilyName, ConTypeName, xyz5, ocXyz, level2, V, null, false, false, false, null);
 
                                     int f4 = 0;
                                     if (inst1 != null && inst1.IsValidObject)

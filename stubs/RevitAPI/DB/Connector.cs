@@ -1,4 +1,5 @@
 // Stand-in for Revit's API: a connection point of an element; ConnectTo and DisconnectFrom join and part two of them.
+using System;
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
@@ -27,6 +28,23 @@ namespace Autodesk.Revit.DB
         }
 
         public bool IsConnectedTo(Connector other) => Refs.Contains(other);
+
+        public bool IsValidObject => Owner != null && Owner.IsValidObject;
+
+        /// <summary>The connector's frame: BasisZ points out of its element, from the element's middle (its point,
+        /// or the middle of its curve) through the connector.</summary>
+        public Transform CoordinateSystem
+        {
+            get
+            {
+                XYZ middle = Owner?.Location is LocationPoint lp ? lp.Point : Owner?.Location is LocationCurve lc ? lc.Curve.Evaluate(0.5, true) : m_origin;
+                XYZ z = (m_origin - middle).IsZeroLength() ? XYZ.BasisZ : (m_origin - middle).Normalize();
+                XYZ x = Math.Abs(z.Z) > 0.999 ? XYZ.BasisX : XYZ.BasisZ.CrossProduct(z).Normalize();
+                Transform t = Transform.Identity;
+                t.Origin = m_origin; t.BasisX = x; t.BasisY = z.CrossProduct(x); t.BasisZ = z;
+                return t;
+            }
+        }
 
         public void ConnectTo(Connector other)
         {

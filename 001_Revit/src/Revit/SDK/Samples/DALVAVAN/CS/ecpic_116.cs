@@ -4,7 +4,6 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
 
-    using Lol;
 
     /// <summary>
     /// Implements the Revit add-in interface IExternalCommand

@@ -1,4 +1,3 @@
-using ECPicCadThLieuSV;
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {
     using Autodesk.Revit.Attributes;
@@ -49,8 +48,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             PIC_V.V.App = commandData.Application.Application;
             // Revit UIApplication, nen gan UIApped
             PIC_V.V.UiApp = commandData.Application;
-            // A.a.I uses the same shared fields, so it must stay after all three assignments.
-            A.a.I();
+            // A.B.I uses the same shared fields, so it must stay after all three assignments.
+            A.B.I();
             return Result.Succeeded;
         }
     }

@@ -1,0 +1,36 @@
+// Stand-in for Revit's API: copies, moves and rotates elements of the in-memory model.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public static class ElementTransformUtils
+    {
+        /// <summary>A copy of the element (name, category, type, level, view, parameters, location and free
+        /// connectors) moved by translation; it gets the next free id.</summary>
+        public static ICollection<ElementId> CopyElement(Document document, ElementId elementId, XYZ translation)
+        {
+            Element source = document.GetElement(elementId) ?? throw new ArgumentException("The element is not in the document.");
+            var copy = (Element)Activator.CreateInstance(source.GetType(), true);
+            copy.Category = source.Category;
+            copy.LevelId = source.LevelId;
+            copy.OwnerViewId = source.OwnerViewId;
+            copy.SetTypeId(source.GetTypeId());
+            document.AddElement(copy);
+            copy.Name = source.Name;
+            foreach (Parameter p in source.ParameterList)
+                copy.AddParameter(p.Definition.Name, p.StorageType, p.RawValue, (p.Definition as InternalDefinition)?.BuiltInParameter ?? BuiltInParameter.INVALID).IsReadOnly = p.IsReadOnly;
+            if (source.Location is LocationPoint lp) copy.Location = new LocationPoint(lp.Point + translation, lp.Rotation);
+            else if (source.Location is LocationCurve lc) copy.Location = new LocationCurve(lc.Curve.CreateTransformed(Transform.CreateTranslation(translation)));
+            foreach (Connector c in source.ConnectorList) copy.ConnectorList.Add(new Connector(copy, c.Id, c.Origin + translation, c.Domain));
+            return new List<ElementId> { copy.Id };
+        }
+
+        public static void MoveElement(Document document, ElementId elementId, XYZ translation) =>
+            document.GetElement(elementId)?.Location?.Move(translation);
+
+        public static void RotateElement(Document document, ElementId elementId, Line axis, double angle) =>
+            document.GetElement(elementId)?.Location?.Rotate(axis, angle);
+    }
+}
