@@ -27,6 +27,8 @@ namespace Autodesk.Revit.DB
             set { XYZ old = m_origin; Owner?.Document?.Modifying(() => m_origin = old); m_origin = value; }
         }
 
+        public MEPConnectorInfo GetMEPConnectorInfo() => new MEPFamilyConnectorInfo(this);
+
         public bool IsConnectedTo(Connector other) => Refs.Contains(other);
 
         public bool IsValidObject => Owner != null && Owner.IsValidObject;

@@ -1,14 +1,47 @@
-// Stand-in for Revit's API: a parameter's definition (its name); InternalDefinition names the built-in one behind it.
+// Stand-in for Revit's API: a parameter's definition (its name, value kind and group); InternalDefinition names
+// the built-in parameter behind it, ExternalDefinition is a shared parameter's.
+using System;
+
 namespace Autodesk.Revit.DB
 {
     public abstract class Definition
     {
         public string Name { get; internal set; }
+        public ParameterType ParameterType { get; internal set; }
+        public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
+
+        /// <summary>How a value of this kind is stored.</summary>
+        internal StorageType Storage
+        {
+            get
+            {
+                switch (ParameterType)
+                {
+                    case ParameterType.Text: return StorageType.String;
+                    case ParameterType.Integer: case ParameterType.YesNo: case ParameterType.NumberOfPoles: return StorageType.Integer;
+                    case ParameterType.LoadClassification: case ParameterType.Invalid: return StorageType.ElementId;
+                    default: return StorageType.Double;
+                }
+            }
+        }
     }
 
     public class InternalDefinition : Definition
     {
         internal InternalDefinition(string name, BuiltInParameter bip) { Name = name; BuiltInParameter = bip; }
         public BuiltInParameter BuiltInParameter { get; }
+    }
+
+    public class ExternalDefinition : Definition
+    {
+        internal ExternalDefinition(ExternalDefinitionCreationOptions o)
+        {
+            Name = o.Name; ParameterType = o.Type; GUID = o.GUID == Guid.Empty ? Guid.NewGuid() : o.GUID;
+            Visible = o.Visible; Description = o.Description; UserModifiable = o.UserModifiable;
+        }
+        public Guid GUID { get; }
+        public bool Visible { get; }
+        public string Description { get; }
+        public bool UserModifiable { get; }
     }
 }

@@ -34,6 +34,11 @@ namespace Autodesk.Revit.DB
         public bool IsModifiable => OpenTransaction != null || Loading;
         public bool IsReadOnly => false;
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
+        public Settings Settings => new Settings(this);
+        public BindingMap ParameterBindings => m_bindings ?? (m_bindings = new BindingMap(this));
+        private BindingMap m_bindings;
+        internal Autodesk.Revit.DB.Electrical.ElectricalSetting ElectricalSetting => m_electrical ?? (m_electrical = new Autodesk.Revit.DB.Electrical.ElectricalSetting(this));
+        private Autodesk.Revit.DB.Electrical.ElectricalSetting m_electrical;
         public View ActiveView => GetElement(m_activeViewId) as View;
         internal void SetActiveView(ElementId id) => m_activeViewId = id;
 
@@ -78,7 +83,15 @@ namespace Autodesk.Revit.DB
             Modifying(() => m_elements.Remove(e.Id.Value));
             e.Document = this;
             m_elements[e.Id.Value] = e;
+            if (!Loading) ParameterBindings.ApplyAll(e);
             return e;
+        }
+
+        /// <summary>Adds an element that the document makes for itself (settings), outside the undo log.</summary>
+        internal T AddInternal<T>(T e) where T : Element
+        {
+            bool was = Loading; Loading = true;
+            try { return AddElement(e); } finally { Loading = was; }
         }
 
         public ICollection<ElementId> Delete(ElementId elementId) => Delete(new List<ElementId> { elementId });

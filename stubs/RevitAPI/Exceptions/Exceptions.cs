@@ -26,6 +26,11 @@ namespace Autodesk.Revit.Exceptions
         public ModificationOutsideTransactionException(string message) : base(message) { }
     }
 
+    public class FileNotFoundException : ApplicationException
+    {
+        public FileNotFoundException(string message) : base(message) { }
+    }
+
     /// <summary>The user cancelled (a pick with no answer left in the model file).</summary>
     public class OperationCanceledException : ApplicationException
     {

@@ -1,0 +1,23 @@
+// Stand-in for Revit's API: the document's categories (every built-in one, and those its elements carry).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class Categories : IEnumerable
+    {
+        private readonly Document m_doc;
+        internal Categories(Document doc) { m_doc = doc; }
+
+        private IEnumerable<Category> All =>
+            Enum.GetValues(typeof(BuiltInCategory)).Cast<BuiltInCategory>().Where(b => b != BuiltInCategory.INVALID).Select(b => m_doc.GetCategory(new ElementId(b)))
+                .Concat(m_doc.AllElements.Select(e => e.Category).Where(c => c != null)).Distinct();
+
+        public Category this[BuiltInCategory category] => m_doc.GetCategory(new ElementId(category));
+        public Category this[string name] => All.FirstOrDefault(c => c.Name == name);
+        public int Size => All.Count();
+        public IEnumerator GetEnumerator() => All.GetEnumerator();
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Revit's API: options of copying elements between documents.
+namespace Autodesk.Revit.DB
+{
+    public class CopyPasteOptions
+    {
+        internal IDuplicateTypeNamesHandler Handler;
+        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) => Handler = handler;
+    }
+
+    public interface IDuplicateTypeNamesHandler
+    {
+        DuplicateTypeAction OnDuplicateTypeNamesFound(DuplicateTypeNamesHandlerArgs args);
+    }
+
+    public class DuplicateTypeNamesHandlerArgs { }
+
+    public enum DuplicateTypeAction { Abort, UseDestinationTypes }
+}

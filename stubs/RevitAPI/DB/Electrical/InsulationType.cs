@@ -1,0 +1,8 @@
+// Stand-in for Revit's API: a wire insulation.
+namespace Autodesk.Revit.DB.Electrical
+{
+    public class InsulationType : ElementType
+    {
+        protected internal InsulationType() { }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for Revit's API: a line pattern: a name and its dash, space and dot segments.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class LinePattern
+    {
+        private List<LinePatternSegment> m_segments = new List<LinePatternSegment>();
+        public LinePattern() { }
+        public LinePattern(string name) { Name = name; }
+        public string Name { get; set; }
+        public IList<LinePatternSegment> GetSegments() => new List<LinePatternSegment>(m_segments);
+        public void SetSegments(IList<LinePatternSegment> segments) => m_segments = new List<LinePatternSegment>(segments);
+    }
+
+    public class LinePatternSegment
+    {
+        public LinePatternSegment() { }
+        public LinePatternSegment(LinePatternSegmentType type, double length) { Type = type; Length = length; }
+        public LinePatternSegmentType Type { get; set; }
+        public double Length { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for Revit's API: options of reading an element's geometry.
+namespace Autodesk.Revit.DB
+{
+    public class Options
+    {
+        public bool ComputeReferences { get; set; }
+        public bool IncludeNonVisibleObjects { get; set; }
+        public ViewDetailLevel DetailLevel { get; set; }
+        public View View { get; set; }
+    }
+
+    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
+}

@@ -1,0 +1,28 @@
+// Stand-in for Revit's API: Revit's file-open dialog, shown as a WinForms OpenFileDialog.
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Revit.UI
+{
+    public class FileOpenDialog : System.IDisposable
+    {
+        private readonly string m_filter;
+        private string m_selected = "";
+        public FileOpenDialog(string filter) { m_filter = filter; }
+        public string Title { get; set; } = "";
+
+        public ItemSelectionDialogResult Show()
+        {
+            using (var d = new System.Windows.Forms.OpenFileDialog { Filter = m_filter, Title = Title })
+            {
+                if (d.ShowDialog() != System.Windows.Forms.DialogResult.OK) return ItemSelectionDialogResult.Canceled;
+                m_selected = d.FileName;
+                return ItemSelectionDialogResult.Confirmed;
+            }
+        }
+
+        public ModelPath GetSelectedModelPath() => ModelPathUtils.ConvertUserVisiblePathToModelPath(m_selected);
+        public void Dispose() { }
+    }
+
+    public enum ItemSelectionDialogResult { Confirmed, Canceled, Failed }
+}
