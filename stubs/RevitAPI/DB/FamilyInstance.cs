@@ -1,4 +1,7 @@
 // Stand-in for Revit's API: a placed family instance, with its symbol, host and connectors.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -7,6 +10,9 @@ namespace Autodesk.Revit.DB
 
         public FamilySymbol Symbol => Document?.GetElement(GetTypeId()) as FamilySymbol;
         public Element Host { get; internal set; }
+        public Element SuperComponent { get; internal set; }
+        public ICollection<ElementId> GetSubComponentIds() =>
+            Document == null ? new List<ElementId>() : Document.AllElements.Where(e => e is FamilyInstance f && f.SuperComponent == this).Select(e => e.Id).ToList();
         public MEPModel MEPModel => new MEPModel(this);
         public XYZ HandOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisX);
         public XYZ FacingOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisY);

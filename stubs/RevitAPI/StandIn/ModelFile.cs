@@ -6,7 +6,7 @@
 // connectors: space-separated "x,y,z[/domain][>element.connector]", domain c (conduit/tray, the default), e, h or p.
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
 //   "name:s=value" keeps it text. Names of BuiltInParameter members are those parameters. Keys starting with '@'
-//   set the element itself: @host=id, @view=id (a view-specific element), @family=name (a symbol's family),
+//   set the element itself: @host=id, @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
 //   @viewtype=FloorPlan, @rotation=radians, @scale=n, @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
 // "pickpoint = x,y,z"; '#' starts a comment.
@@ -93,6 +93,7 @@ namespace Autodesk.Revit.StandIn
             switch (key)
             {
                 case "@host": ((FamilyInstance)e).Host = doc.GetElement(new ElementId(long.Parse(value))); return;
+                case "@super": ((FamilyInstance)e).SuperComponent = doc.GetElement(new ElementId(long.Parse(value))); return;
                 case "@view": e.OwnerViewId = new ElementId(long.Parse(value)); return;
                 case "@family": ((ElementType)e).FamilyName = value; return;
                 case "@viewtype": ((View)e).ViewType = (ViewType)Enum.Parse(typeof(ViewType), value); return;
