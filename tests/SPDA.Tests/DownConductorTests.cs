@@ -1,38 +1,16 @@
-using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using SPDA_Risco_PIC;
 using Xunit;
+using static SPDA.Tests.Form1Harness;
 
 namespace SPDA.Tests
 {
-    // Begins behind OnFormLoad's launch-token check: the form is built as Main builds it but not
-    // shown, and the test does what OnFormLoad does after the check.
     public class DownConductorTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
-        static T Control<T>(Form1 form, string name) => (T)typeof(Form1).GetField(name, Any).GetValue(form);
-
-        static void Raise(Control control, string onEvent) =>
-            typeof(Control).GetMethod(onEvent, Any).Invoke(control, new object[] { EventArgs.Empty });
-
-        static void Type(Form1 form, string box, string text)
-        {
-            TextBox tb = Control<TextBox>(form, box);
-            tb.Text = text;
-            Raise(tb, "OnLeave");
-        }
-
         [Fact]
         public void SpdaButtonOpensThePageAndCountsDownConductorsFromTheBuilding()
         {
-            Form1 form = new Form1();
-            Form1.pasta_pe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(Form1.pasta_pe);
-            Control<ComboBox>(form, "projectCombo").Items.Add("manual");
-            typeof(Form1).GetMethod("ResetProject", Any).Invoke(form, null);
+            Form1 form = Build();
 
             // Building 5 x 5 x 4 (within the student edition's limit), LPS class from item 3.
             Type(form, "LengthBox", "5");
