@@ -1215,7 +1215,7 @@ namespace SPDA_Risco_PIC
 
         private void FormatXgText(object A_0, EventArgs A_1)
         {
-            zoneSetting32.Text = num_to_str(str_to_num(zoneSetting32.Text), 4, true);
+            zoneSetting27.Text = num_to_str(str_to_num(zoneSetting27.Text), 4, true);
         }
 
         private void FormatXcText(object A_0, EventArgs A_1)
