@@ -42,13 +42,13 @@ namespace Revit
                         // nothing and the control keeps its old items. The test also keeps the
                         // Items lookup below in range.
                         if (nCelda == 1
-                            && m_datos.m_tip01 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones.SelectedIndex >= 0)
+                            && ave.m_tip01 == asa.auj.Cl()
+                            && GetVForm_cbx1.SelectedIndex >= 0)
                         {
                             // The selected text has to be read before Items.Clear further down.
                             // Clearing drops the items and resets SelectedIndex to -1, so after it
                             // the old choice can no longer be found.
-                            string valorSeleccionado = lstIndicesOpciones.Items[lstIndicesOpciones.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx1.Items[GetVForm_cbx1.SelectedIndex].ToString();
 
                             // An explicit nIndiceNuevo of 0 or more takes precedence, and the old
                             // choice is then ignored. Matching uses exact, case-sensitive string
@@ -72,14 +72,14 @@ namespace Revit
                             // After the clear, the control holds exactly lstOpciones in the same
                             // order. Positions in lstOpciones and in the control therefore line
                             // up, and nIndiceNuevo means the same item in both.
-                            lstIndicesOpciones.Items.Clear();
+                            GetVForm_cbx1.Items.Clear();
 
                             // Items are added in list order, and the index chosen above depends on
                             // that. A null entry in lstOpciones makes Items.Add throw, which
                             // leaves the control only partly filled.
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx1.Items.Add(lstOpciones[nIndex]);
                             }
 
                             // This is set only after the control is filled, because the index must
@@ -89,15 +89,15 @@ namespace Revit
                             // ArgumentOutOfRangeException, and by then the old items are already
                             // gone. Clear left the selection at -1, so this assignment always
                             // changes it and raises SelectedIndexChanged on the control.
-                            lstIndicesOpciones.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx1.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 2
-                            && m_datos.m_tip02 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones2.SelectedIndex >= 0)
+                            && ave.m_tip02 == asa.auj.Cl()
+                            && GetVForm_cbx2.SelectedIndex >= 0)
                         {
                             // Cell 2, TEXTO: same steps as cell 1, on lstIndicesOpciones2. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones2.Items[lstIndicesOpciones2.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx2.Items[GetVForm_cbx2.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -109,22 +109,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones2.Items.Clear();
+                            GetVForm_cbx2.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones2.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx2.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones2.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx2.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 3
-                            && m_datos.m_tip03 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones3.SelectedIndex >= 0)
+                            && ave.m_tip03 == asa.auj.Cl()
+                            && GetVForm_cbx3.SelectedIndex >= 0)
                         {
                             // Cell 3, TEXTO: same steps as cell 1, on lstIndicesOpciones3. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones3.Items[lstIndicesOpciones3.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx3.Items[GetVForm_cbx3.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -136,22 +136,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones3.Items.Clear();
+                            GetVForm_cbx3.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones3.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx3.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones3.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx3.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 4
-                            && m_datos.m_tip04 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones4.SelectedIndex >= 0)
+                            && ave.m_tip04 == asa.auj.Cl()
+                            && GetVForm_cbx4.SelectedIndex >= 0)
                         {
                             // Cell 4, TEXTO: same steps as cell 1, on lstIndicesOpciones4. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones4.Items[lstIndicesOpciones4.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx4.Items[GetVForm_cbx4.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -163,22 +163,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones4.Items.Clear();
+                            GetVForm_cbx4.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones4.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx4.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones4.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx4.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 5
-                            && m_datos.m_tip05 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones5.SelectedIndex >= 0)
+                            && ave.m_tip05 == asa.auj.Cl()
+                            && GetVForm_cbx5.SelectedIndex >= 0)
                         {
                             // Cell 5, TEXTO: same steps as cell 1, on lstIndicesOpciones5. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones5.Items[lstIndicesOpciones5.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx5.Items[GetVForm_cbx5.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -190,22 +190,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones5.Items.Clear();
+                            GetVForm_cbx5.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones5.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx5.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones5.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx5.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 6
-                            && m_datos.m_tip06 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones6.SelectedIndex >= 0)
+                            && ave.m_tip06 == asa.auj.Cl()
+                            && GetVForm_cbx6.SelectedIndex >= 0)
                         {
                             // Cell 6, TEXTO: same steps as cell 1, on lstIndicesOpciones6. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones6.Items[lstIndicesOpciones6.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx6.Items[GetVForm_cbx6.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -217,22 +217,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones6.Items.Clear();
+                            GetVForm_cbx6.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones6.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx6.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones6.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx6.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 7
-                            && m_datos.m_tip07 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones7.SelectedIndex >= 0)
+                            && ave.m_tip07 == asa.auj.Cl()
+                            && GetVForm_cbx7.SelectedIndex >= 0)
                         {
                             // Cell 7, TEXTO: same steps as cell 1, on lstIndicesOpciones7. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones7.Items[lstIndicesOpciones7.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx7.Items[GetVForm_cbx7.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -244,22 +244,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones7.Items.Clear();
+                            GetVForm_cbx7.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones7.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx7.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones7.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx7.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 8
-                            && m_datos.m_tip08 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones8.SelectedIndex >= 0)
+                            && ave.m_tip08 == asa.auj.Cl()
+                            && GetVForm_cbx8.SelectedIndex >= 0)
                         {
                             // Cell 8, TEXTO: same steps as cell 1, on lstIndicesOpciones8. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones8.Items[lstIndicesOpciones8.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx8.Items[GetVForm_cbx8.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -271,22 +271,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones8.Items.Clear();
+                            GetVForm_cbx8.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones8.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx8.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones8.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx8.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 9
-                            && m_datos.m_tip09 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones9.SelectedIndex >= 0)
+                            && ave.m_tip09 == asa.auj.Cl()
+                            && GetVForm_cbx9.SelectedIndex >= 0)
                         {
                             // Cell 9, TEXTO: same steps as cell 1, on lstIndicesOpciones9. If that
                             // list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones9.Items[lstIndicesOpciones9.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx9.Items[GetVForm_cbx9.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -298,22 +298,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones9.Items.Clear();
+                            GetVForm_cbx9.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones9.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx9.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones9.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx9.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 10
-                            && m_datos.m_tip10 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones10.SelectedIndex >= 0)
+                            && ave.m_tip10 == asa.auj.Cl()
+                            && GetVForm_cbx10.SelectedIndex >= 0)
                         {
                             // Cell 10, TEXTO: same steps as cell 1, on lstIndicesOpciones10. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones10.Items[lstIndicesOpciones10.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx10.Items[GetVForm_cbx10.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -325,22 +325,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones10.Items.Clear();
+                            GetVForm_cbx10.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones10.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx10.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones10.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx10.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 11
-                            && m_datos.m_tip11 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones11.SelectedIndex >= 0)
+                            && ave.m_tip11 == asa.auj.Cl()
+                            && GetVForm_cbx11.SelectedIndex >= 0)
                         {
                             // Cell 11, TEXTO: same steps as cell 1, on lstIndicesOpciones11. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones11.Items[lstIndicesOpciones11.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx11.Items[GetVForm_cbx11.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -352,22 +352,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones11.Items.Clear();
+                            GetVForm_cbx11.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones11.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx11.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones11.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx11.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 12
-                            && m_datos.m_tip12 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones12.SelectedIndex >= 0)
+                            && ave.m_tip12 == asa.auj.Cl()
+                            && GetVForm_cbx12.SelectedIndex >= 0)
                         {
                             // Cell 12, TEXTO: same steps as cell 1, on lstIndicesOpciones12. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones12.Items[lstIndicesOpciones12.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx12.Items[GetVForm_cbx12.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -379,22 +379,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones12.Items.Clear();
+                            GetVForm_cbx12.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones12.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx12.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones12.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx12.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 13
-                            && m_datos.m_tip13 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones13.SelectedIndex >= 0)
+                            && ave.m_tip13 == asa.auj.Cl()
+                            && GetVForm_cbx13.SelectedIndex >= 0)
                         {
                             // Cell 13, TEXTO: same steps as cell 1, on lstIndicesOpciones13. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones13.Items[lstIndicesOpciones13.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx13.Items[GetVForm_cbx13.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -406,22 +406,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones13.Items.Clear();
+                            GetVForm_cbx13.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones13.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx13.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones13.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx13.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 14
-                            && m_datos.m_tip14 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones14.SelectedIndex >= 0)
+                            && ave.m_tip14 == asa.auj.Cl()
+                            && GetVForm_cbx14.SelectedIndex >= 0)
                         {
                             // Cell 14, TEXTO: same steps as cell 1, on lstIndicesOpciones14. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones14.Items[lstIndicesOpciones14.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx14.Items[GetVForm_cbx14.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -433,22 +433,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones14.Items.Clear();
+                            GetVForm_cbx14.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones14.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx14.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones14.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx14.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 15
-                            && m_datos.m_tip15 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones15.SelectedIndex >= 0)
+                            && ave.m_tip15 == asa.auj.Cl()
+                            && GetVForm_cbx15.SelectedIndex >= 0)
                         {
                             // Cell 15, TEXTO: same steps as cell 1, on lstIndicesOpciones15. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones15.Items[lstIndicesOpciones15.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx15.Items[GetVForm_cbx15.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -460,22 +460,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones15.Items.Clear();
+                            GetVForm_cbx15.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones15.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx15.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones15.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx15.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 16
-                            && m_datos.m_tip16 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones16.SelectedIndex >= 0)
+                            && ave.m_tip16 == asa.auj.Cl()
+                            && GetVForm_cbx16.SelectedIndex >= 0)
                         {
                             // Cell 16, TEXTO: same steps as cell 1, on lstIndicesOpciones16. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones16.Items[lstIndicesOpciones16.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx16.Items[GetVForm_cbx16.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -487,22 +487,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones16.Items.Clear();
+                            GetVForm_cbx16.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones16.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx16.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones16.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx16.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 17
-                            && m_datos.m_tip17 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones17.SelectedIndex >= 0)
+                            && ave.m_tip17 == asa.auj.Cl()
+                            && GetVForm_cbx17.SelectedIndex >= 0)
                         {
                             // Cell 17, TEXTO: same steps as cell 1, on lstIndicesOpciones17. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones17.Items[lstIndicesOpciones17.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx17.Items[GetVForm_cbx17.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -514,22 +514,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones17.Items.Clear();
+                            GetVForm_cbx17.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones17.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx17.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones17.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx17.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 18
-                            && m_datos.m_tip18 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones18.SelectedIndex >= 0)
+                            && ave.m_tip18 == asa.auj.Cl()
+                            && GetVForm_cbx18.SelectedIndex >= 0)
                         {
                             // Cell 18, TEXTO: same steps as cell 1, on lstIndicesOpciones18. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones18.Items[lstIndicesOpciones18.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx18.Items[GetVForm_cbx18.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -541,22 +541,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones18.Items.Clear();
+                            GetVForm_cbx18.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones18.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx18.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones18.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx18.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 19
-                            && m_datos.m_tip19 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones19.SelectedIndex >= 0)
+                            && ave.m_tip19 == asa.auj.Cl()
+                            && GetVForm_cbx19.SelectedIndex >= 0)
                         {
                             // Cell 19, TEXTO: same steps as cell 1, on lstIndicesOpciones19. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones19.Items[lstIndicesOpciones19.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx19.Items[GetVForm_cbx19.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -568,22 +568,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones19.Items.Clear();
+                            GetVForm_cbx19.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones19.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx19.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones19.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx19.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 20
-                            && m_datos.m_tip20 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones20.SelectedIndex >= 0)
+                            && ave.m_tip20 == asa.auj.Cl()
+                            && GetVForm_cbx20.SelectedIndex >= 0)
                         {
                             // Cell 20, TEXTO: same steps as cell 1, on lstIndicesOpciones20. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones20.Items[lstIndicesOpciones20.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx20.Items[GetVForm_cbx20.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -595,22 +595,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones20.Items.Clear();
+                            GetVForm_cbx20.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones20.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx20.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones20.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx20.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 21
-                            && m_datos.m_tip21 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones21.SelectedIndex >= 0)
+                            && ave.m_tip21 == asa.auj.Cl()
+                            && GetVForm_cbx21.SelectedIndex >= 0)
                         {
                             // Cell 21, TEXTO: same steps as cell 1, on lstIndicesOpciones21. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones21.Items[lstIndicesOpciones21.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx21.Items[GetVForm_cbx21.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -622,22 +622,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones21.Items.Clear();
+                            GetVForm_cbx21.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones21.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx21.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones21.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx21.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 22
-                            && m_datos.m_tip22 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones22.SelectedIndex >= 0)
+                            && ave.m_tip22 == asa.auj.Cl()
+                            && GetVForm_cbx22.SelectedIndex >= 0)
                         {
                             // Cell 22, TEXTO: same steps as cell 1, on lstIndicesOpciones22. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones22.Items[lstIndicesOpciones22.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx22.Items[GetVForm_cbx22.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -649,22 +649,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones22.Items.Clear();
+                            GetVForm_cbx22.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones22.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx22.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones22.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx22.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 23
-                            && m_datos.m_tip23 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones23.SelectedIndex >= 0)
+                            && ave.m_tip23 == asa.auj.Cl()
+                            && GetVForm_cbx23.SelectedIndex >= 0)
                         {
                             // Cell 23, TEXTO: same steps as cell 1, on lstIndicesOpciones23. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones23.Items[lstIndicesOpciones23.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx23.Items[GetVForm_cbx23.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -676,22 +676,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones23.Items.Clear();
+                            GetVForm_cbx23.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones23.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx23.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones23.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx23.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 24
-                            && m_datos.m_tip24 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones24.SelectedIndex >= 0)
+                            && ave.m_tip24 == asa.auj.Cl()
+                            && GetVForm_cbx24.SelectedIndex >= 0)
                         {
                             // Cell 24, TEXTO: same steps as cell 1, on lstIndicesOpciones24. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones24.Items[lstIndicesOpciones24.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx24.Items[GetVForm_cbx24.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -703,22 +703,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones24.Items.Clear();
+                            GetVForm_cbx24.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones24.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx24.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones24.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx24.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 25
-                            && m_datos.m_tip25 == clsG.ETip.TEXTO
-                            && lstIndicesOpciones25.SelectedIndex >= 0)
+                            && ave.m_tip25 == asa.auj.Cl()
+                            && GetVForm_cbx25.SelectedIndex >= 0)
                         {
                             // Cell 25, TEXTO: same steps as cell 1, on lstIndicesOpciones25. If
                             // that list had no selection, this call leaves it unchanged.
-                            string valorSeleccionado = lstIndicesOpciones25.Items[lstIndicesOpciones25.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_cbx25.Items[GetVForm_cbx25.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -730,25 +730,25 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesOpciones25.Items.Clear();
+                            GetVForm_cbx25.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesOpciones25.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_cbx25.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesOpciones25.SelectedIndex = nIndiceNuevo;
+                            GetVForm_cbx25.SelectedIndex = nIndiceNuevo;
 
                         }//PARA LA CELDA DE INDICES DE COBERTURA
                         else if (nCelda == 1
-                            && m_datos.m_tip01 == clsG.ETip.CL
-                            && lstIndicesCobertura.SelectedIndex >= 0)
+                            && ave.m_tip01 == asa.auj.CL()
+                            && GetVForm_lst1.SelectedIndex >= 0)
                         {
                             // Coverage-index cell 1 follows the same steps as the text branch, on
                             // lstIndicesCobertura. These CL branches are tried only after none of
                             // the TEXTO branches matched. Here too, a list with no selection skips
                             // the branch and leaves the control as it was.
-                            string valorSeleccionado = lstIndicesCobertura.Items[lstIndicesCobertura.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst1.Items[GetVForm_lst1.SelectedIndex].ToString();
 
                             // As in the text branches, a given index wins. Otherwise the old
                             // coverage entry stays selected when its exact text is still offered,
@@ -765,24 +765,24 @@ namespace Revit
 
                             // Clear comes after valorSeleccionado has been read, because it drops
                             // both the items and the selection.
-                            lstIndicesCobertura.Items.Clear();
+                            GetVForm_lst1.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst1.Items.Add(lstOpciones[nIndex]);
                             }
 
                             // nIndiceNuevo must be below lstOpciones.Count here too, or this
                             // assignment throws after the list was already replaced.
-                            lstIndicesCobertura.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst1.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 2
-                            && m_datos.m_tip02 == clsG.ETip.CL
-                            && lstIndicesCobertura2.SelectedIndex >= 0)
+                            && ave.m_tip02 == asa.auj.CL()
+                            && GetVForm_lst2.SelectedIndex >= 0)
                         {
                             // Cell 2, CL: same steps as cell 1, on lstIndicesCobertura2. This runs
                             // only while m_tip02 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura2.Items[lstIndicesCobertura2.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst2.Items[GetVForm_lst2.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -794,22 +794,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura2.Items.Clear();
+                            GetVForm_lst2.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura2.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst2.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura2.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst2.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 3
-                            && m_datos.m_tip03 == clsG.ETip.CL
-                            && lstIndicesCobertura3.SelectedIndex >= 0)
+                            && ave.m_tip03 == asa.auj.CL()
+                            && GetVForm_lst3.SelectedIndex >= 0)
                         {
                             // Cell 3, CL: same steps as cell 1, on lstIndicesCobertura3. This runs
                             // only while m_tip03 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura3.Items[lstIndicesCobertura3.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst3.Items[GetVForm_lst3.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -821,22 +821,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura3.Items.Clear();
+                            GetVForm_lst3.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura3.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst3.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura3.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst3.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 4
-                            && m_datos.m_tip04 == clsG.ETip.CL
-                            && lstIndicesCobertura4.SelectedIndex >= 0)
+                            && ave.m_tip04 == asa.auj.CL()
+                            && GetVForm_lst4.SelectedIndex >= 0)
                         {
                             // Cell 4, CL: same steps as cell 1, on lstIndicesCobertura4. This runs
                             // only while m_tip04 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura4.Items[lstIndicesCobertura4.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst4.Items[GetVForm_lst4.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -848,22 +848,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura4.Items.Clear();
+                            GetVForm_lst4.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura4.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst4.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura4.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst4.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 5
-                            && m_datos.m_tip05 == clsG.ETip.CL
-                            && lstIndicesCobertura5.SelectedIndex >= 0)
+                            && ave.m_tip05 == asa.auj.CL()
+                            && GetVForm_lst5.SelectedIndex >= 0)
                         {
                             // Cell 5, CL: same steps as cell 1, on lstIndicesCobertura5. This runs
                             // only while m_tip05 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura5.Items[lstIndicesCobertura5.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst5.Items[GetVForm_lst5.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -875,22 +875,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura5.Items.Clear();
+                            GetVForm_lst5.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura5.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst5.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura5.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst5.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 6
-                            && m_datos.m_tip06 == clsG.ETip.CL
-                            && lstIndicesCobertura6.SelectedIndex >= 0)
+                            && ave.m_tip06 == asa.auj.CL()
+                            && GetVForm_lst6.SelectedIndex >= 0)
                         {
                             // Cell 6, CL: same steps as cell 1, on lstIndicesCobertura6. This runs
                             // only while m_tip06 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura6.Items[lstIndicesCobertura6.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst6.Items[GetVForm_lst6.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -902,22 +902,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura6.Items.Clear();
+                            GetVForm_lst6.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura6.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst6.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura6.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst6.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 7
-                            && m_datos.m_tip07 == clsG.ETip.CL
-                            && lstIndicesCobertura7.SelectedIndex >= 0)
+                            && ave.m_tip07 == asa.auj.CL()
+                            && GetVForm_lst7.SelectedIndex >= 0)
                         {
                             // Cell 7, CL: same steps as cell 1, on lstIndicesCobertura7. This runs
                             // only while m_tip07 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura7.Items[lstIndicesCobertura7.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst7.Items[GetVForm_lst7.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -929,22 +929,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura7.Items.Clear();
+                            GetVForm_lst7.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura7.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst7.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura7.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst7.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 8
-                            && m_datos.m_tip08 == clsG.ETip.CL
-                            && lstIndicesCobertura8.SelectedIndex >= 0)
+                            && ave.m_tip08 == asa.auj.CL()
+                            && GetVForm_lst8.SelectedIndex >= 0)
                         {
                             // Cell 8, CL: same steps as cell 1, on lstIndicesCobertura8. This runs
                             // only while m_tip08 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura8.Items[lstIndicesCobertura8.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst8.Items[GetVForm_lst8.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -956,22 +956,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura8.Items.Clear();
+                            GetVForm_lst8.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura8.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst8.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura8.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst8.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 9
-                            && m_datos.m_tip09 == clsG.ETip.CL
-                            && lstIndicesCobertura9.SelectedIndex >= 0)
+                            && ave.m_tip09 == asa.auj.CL()
+                            && GetVForm_lst9.SelectedIndex >= 0)
                         {
                             // Cell 9, CL: same steps as cell 1, on lstIndicesCobertura9. This runs
                             // only while m_tip09 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura9.Items[lstIndicesCobertura9.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst9.Items[GetVForm_lst9.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -983,22 +983,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura9.Items.Clear();
+                            GetVForm_lst9.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura9.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst9.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura9.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst9.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 10
-                            && m_datos.m_tip10 == clsG.ETip.CL
-                            && lstIndicesCobertura10.SelectedIndex >= 0)
+                            && ave.m_tip10 == asa.auj.CL()
+                            && GetVForm_lst10.SelectedIndex >= 0)
                         {
                             // Cell 10, CL: same steps as cell 1, on lstIndicesCobertura10. This
                             // runs only while m_tip10 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura10.Items[lstIndicesCobertura10.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst10.Items[GetVForm_lst10.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1010,22 +1010,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura10.Items.Clear();
+                            GetVForm_lst10.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura10.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst10.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura10.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst10.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 11
-                            && m_datos.m_tip11 == clsG.ETip.CL
-                            && lstIndicesCobertura11.SelectedIndex >= 0)
+                            && ave.m_tip11 == asa.auj.CL()
+                            && GetVForm_lst11.SelectedIndex >= 0)
                         {
                             // Cell 11, CL: same steps as cell 1, on lstIndicesCobertura11. This
                             // runs only while m_tip11 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura11.Items[lstIndicesCobertura11.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst11.Items[GetVForm_lst11.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1037,22 +1037,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura11.Items.Clear();
+                            GetVForm_lst11.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura11.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst11.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura11.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst11.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 12
-                            && m_datos.m_tip12 == clsG.ETip.CL
-                            && lstIndicesCobertura12.SelectedIndex >= 0)
+                            && ave.m_tip12 == asa.auj.CL()
+                            && GetVForm_lst12.SelectedIndex >= 0)
                         {
                             // Cell 12, CL: same steps as cell 1, on lstIndicesCobertura12. This
                             // runs only while m_tip12 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura12.Items[lstIndicesCobertura12.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst12.Items[GetVForm_lst12.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1064,22 +1064,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura12.Items.Clear();
+                            GetVForm_lst12.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura12.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst12.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura12.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst12.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 13
-                            && m_datos.m_tip13 == clsG.ETip.CL
-                            && lstIndicesCobertura13.SelectedIndex >= 0)
+                            && ave.m_tip13 == asa.auj.CL()
+                            && GetVForm_lst13.SelectedIndex >= 0)
                         {
                             // Cell 13, CL: same steps as cell 1, on lstIndicesCobertura13. This
                             // runs only while m_tip13 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura13.Items[lstIndicesCobertura13.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst13.Items[GetVForm_lst13.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1091,22 +1091,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura13.Items.Clear();
+                            GetVForm_lst13.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura13.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst13.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura13.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst13.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 14
-                            && m_datos.m_tip14 == clsG.ETip.CL
-                            && lstIndicesCobertura14.SelectedIndex >= 0)
+                            && ave.m_tip14 == asa.auj.CL()
+                            && GetVForm_lst14.SelectedIndex >= 0)
                         {
                             // Cell 14, CL: same steps as cell 1, on lstIndicesCobertura14. This
                             // runs only while m_tip14 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura14.Items[lstIndicesCobertura14.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst14.Items[GetVForm_lst14.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1118,22 +1118,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura14.Items.Clear();
+                            GetVForm_lst14.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura14.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst14.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura14.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst14.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 15
-                            && m_datos.m_tip15 == clsG.ETip.CL
-                            && lstIndicesCobertura15.SelectedIndex >= 0)
+                            && ave.m_tip15 == asa.auj.CL()
+                            && GetVForm_lst15.SelectedIndex >= 0)
                         {
                             // Cell 15, CL: same steps as cell 1, on lstIndicesCobertura15. This
                             // runs only while m_tip15 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura15.Items[lstIndicesCobertura15.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst15.Items[GetVForm_lst15.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1145,22 +1145,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura15.Items.Clear();
+                            GetVForm_lst15.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura15.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst15.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura15.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst15.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 16
-                            && m_datos.m_tip16 == clsG.ETip.CL
-                            && lstIndicesCobertura16.SelectedIndex >= 0)
+                            && ave.m_tip16 == asa.auj.CL()
+                            && GetVForm_lst16.SelectedIndex >= 0)
                         {
                             // Cell 16, CL: same steps as cell 1, on lstIndicesCobertura16. This
                             // runs only while m_tip16 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura16.Items[lstIndicesCobertura16.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst16.Items[GetVForm_lst16.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1172,22 +1172,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura16.Items.Clear();
+                            GetVForm_lst16.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura16.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst16.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura16.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst16.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 17
-                            && m_datos.m_tip17 == clsG.ETip.CL
-                            && lstIndicesCobertura17.SelectedIndex >= 0)
+                            && ave.m_tip17 == asa.auj.CL()
+                            && GetVForm_lst17.SelectedIndex >= 0)
                         {
                             // Cell 17, CL: same steps as cell 1, on lstIndicesCobertura17. This
                             // runs only while m_tip17 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura17.Items[lstIndicesCobertura17.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst17.Items[GetVForm_lst17.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1199,22 +1199,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura17.Items.Clear();
+                            GetVForm_lst17.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura17.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst17.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura17.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst17.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 18
-                            && m_datos.m_tip18 == clsG.ETip.CL
-                            && lstIndicesCobertura18.SelectedIndex >= 0)
+                            && ave.m_tip18 == asa.auj.CL()
+                            && GetVForm_lst18.SelectedIndex >= 0)
                         {
                             // Cell 18, CL: same steps as cell 1, on lstIndicesCobertura18. This
                             // runs only while m_tip18 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura18.Items[lstIndicesCobertura18.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst18.Items[GetVForm_lst18.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1226,22 +1226,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura18.Items.Clear();
+                            GetVForm_lst18.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura18.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst18.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura18.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst18.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 19
-                            && m_datos.m_tip19 == clsG.ETip.CL
-                            && lstIndicesCobertura19.SelectedIndex >= 0)
+                            && ave.m_tip19 == asa.auj.CL()
+                            && GetVForm_lst19.SelectedIndex >= 0)
                         {
                             // Cell 19, CL: same steps as cell 1, on lstIndicesCobertura19. This
                             // runs only while m_tip19 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura19.Items[lstIndicesCobertura19.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst19.Items[GetVForm_lst19.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1253,22 +1253,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura19.Items.Clear();
+                            GetVForm_lst19.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura19.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst19.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura19.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst19.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 20
-                            && m_datos.m_tip20 == clsG.ETip.CL
-                            && lstIndicesCobertura20.SelectedIndex >= 0)
+                            && ave.m_tip20 == asa.auj.CL()
+                            && GetVForm_lst20.SelectedIndex >= 0)
                         {
                             // Cell 20, CL: same steps as cell 1, on lstIndicesCobertura20. This
                             // runs only while m_tip20 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura20.Items[lstIndicesCobertura20.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst20.Items[GetVForm_lst20.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1280,22 +1280,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura20.Items.Clear();
+                            GetVForm_lst20.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura20.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst20.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura20.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst20.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 21
-                            && m_datos.m_tip21 == clsG.ETip.CL
-                            && lstIndicesCobertura21.SelectedIndex >= 0)
+                            && ave.m_tip21 == asa.auj.CL()
+                            && GetVForm_lst21.SelectedIndex >= 0)
                         {
                             // Cell 21, CL: same steps as cell 1, on lstIndicesCobertura21. This
                             // runs only while m_tip21 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura21.Items[lstIndicesCobertura21.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst21.Items[GetVForm_lst21.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1307,22 +1307,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura21.Items.Clear();
+                            GetVForm_lst21.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura21.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst21.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura21.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst21.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 22
-                            && m_datos.m_tip22 == clsG.ETip.CL
-                            && lstIndicesCobertura22.SelectedIndex >= 0)
+                            && ave.m_tip22 == asa.auj.CL()
+                            && GetVForm_lst22.SelectedIndex >= 0)
                         {
                             // Cell 22, CL: same steps as cell 1, on lstIndicesCobertura22. This
                             // runs only while m_tip22 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura22.Items[lstIndicesCobertura22.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst22.Items[GetVForm_lst22.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1334,22 +1334,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura22.Items.Clear();
+                            GetVForm_lst22.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura22.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst22.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura22.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst22.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 23
-                            && m_datos.m_tip23 == clsG.ETip.CL
-                            && lstIndicesCobertura23.SelectedIndex >= 0)
+                            && ave.m_tip23 == asa.auj.CL()
+                            && GetVForm_lst23.SelectedIndex >= 0)
                         {
                             // Cell 23, CL: same steps as cell 1, on lstIndicesCobertura23. This
                             // runs only while m_tip23 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura23.Items[lstIndicesCobertura23.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst23.Items[GetVForm_lst23.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1361,22 +1361,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura23.Items.Clear();
+                            GetVForm_lst23.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura23.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst23.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura23.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst23.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 24
-                            && m_datos.m_tip24 == clsG.ETip.CL
-                            && lstIndicesCobertura24.SelectedIndex >= 0)
+                            && ave.m_tip24 == asa.auj.CL()
+                            && GetVForm_lst24.SelectedIndex >= 0)
                         {
                             // Cell 24, CL: same steps as cell 1, on lstIndicesCobertura24. This
                             // runs only while m_tip24 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura24.Items[lstIndicesCobertura24.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst24.Items[GetVForm_lst24.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1388,22 +1388,22 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura24.Items.Clear();
+                            GetVForm_lst24.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura24.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst24.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura24.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst24.SelectedIndex = nIndiceNuevo;
                         }
                         else if (nCelda == 25
-                            && m_datos.m_tip25 == clsG.ETip.CL
-                            && lstIndicesCobertura25.SelectedIndex >= 0)
+                            && ave.m_tip25 == asa.auj.CL()
+                            && GetVForm_lst25.SelectedIndex >= 0)
                         {
                             // Cell 25, CL: same steps as cell 1, on lstIndicesCobertura25. This
                             // runs only while m_tip25 is CL and that list has a selection.
-                            string valorSeleccionado = lstIndicesCobertura25.Items[lstIndicesCobertura25.SelectedIndex].ToString();
+                            string valorSeleccionado = GetVForm_lst25.Items[GetVForm_lst25.SelectedIndex].ToString();
 
                             if (nIndiceNuevo < 0 && lstOpciones.Contains(valorSeleccionado))
                             {
@@ -1415,14 +1415,14 @@ namespace Revit
                                 nIndiceNuevo = 0;
                             }
 
-                            lstIndicesCobertura25.Items.Clear();
+                            GetVForm_lst25.Items.Clear();
 
                             for (int nIndex = 0; nIndex < lstOpciones.Count; nIndex++)
                             {
-                                lstIndicesCobertura25.Items.Add(lstOpciones[nIndex]);
+                                GetVForm_lst25.Items.Add(lstOpciones[nIndex]);
                             }
 
-                            lstIndicesCobertura25.SelectedIndex = nIndiceNuevo;
+                            GetVForm_lst25.SelectedIndex = nIndiceNuevo;
                         }
                     }
                 }

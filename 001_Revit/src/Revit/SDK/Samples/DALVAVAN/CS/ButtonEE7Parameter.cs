@@ -1,8 +1,7 @@
 #region Namespaces
 using System;
 using System.Collections.Generic;
-using PIC_V;
-using DALVAVAN.A;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
@@ -53,7 +52,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         rb1.v3_s = V.str_g;
                         // Any exception here, including a null e1_g, lands in the catch below;
                         // leaving the using block uncommitted rolls the transaction back.
-                        SetBasisCommands.GetSetValueElementName(V.e1_g.Id, "Herstellungskommentar", rb1, true, trans1);
+                        PIC.fcn_parameter_add(V.e1_g.Id, "Herstellungskommentar", rb1, true);
                         trans1.Commit();
                     }
 
@@ -68,7 +67,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             else if (V.idx_myEE7ActionParameter == 2)
             {
-                ZusatzCommands.test();
+                // The insert that E_.Execute does with l_DatInsTubM; E_ is out of the build (README),
+                // so it is found by name and runs once it is built.
+                System.Type.GetType("Revit.SDK.Samples.DALVAVAN.CS.E_")?.GetMethod("Execute", System.Type.EmptyTypes)?.Invoke(null, null);
                 return;
             }
             else if (V.idx_myEE7ActionParameter == 3)

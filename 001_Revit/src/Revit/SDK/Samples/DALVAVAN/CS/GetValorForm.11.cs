@@ -12,13 +12,13 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
     /// </summary>
     public partial class GetValorForm : System.Windows.Forms.Form
     {
-        private void Bc(object O0, EventArgs O1)
+        private void Button2_Click_6(object O0, EventArgs O1)
         {
             // While processando is set the click only shows a message; nothing is copied or
             // hidden.
             if (ave.processando == true)
             {
-                Autodesk.Revit.UI.TaskDialog.Show(siteRev_DalvaVan.RevitCommandId.Letr(), siteRev_DalvaVan.RevitCommandId.letr());
+                Autodesk.Revit.UI.TaskDialog.Show(asa.auj.Bw(), siteRev_DalvaVan.RevitCommandId.letr());
                 return;
             }
 
@@ -26,12 +26,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // While kept open, the click acts only when m_act07 equals the LetS value and is
                 // otherwise ignored.
-                if (ave.m_act07.Equals(siteRev_DalvaVan.RevitCommandId.LetS()) == true)
+                if (ave.m_act07.Equals(asa.auj.MN()) == true)
                 {
                     // The form is hidden before ModoPainelSELinhCLI is called with button number
                     // 7.
                     Hide();
-                    A.a.ModoPainelSELinhCLI(7, ave);
+                    global::A.a.ModoPainelSELinhCLI(7, ave);
                 }
             }
             else
@@ -44,21 +44,21 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void BD(object O0, EventArgs O1)
+        private void Button2_Click_7(object O0, EventArgs O1)
         {
             // While processando is set the click only shows a message.
             if (ave.processando == true)
             {
-                Autodesk.Revit.UI.TaskDialog.Show(siteRev_DalvaVan.RevitCommandId.Letr(), siteRev_DalvaVan.RevitCommandId.letr());
+                Autodesk.Revit.UI.TaskDialog.Show(asa.auj.Bw(), siteRev_DalvaVan.RevitCommandId.letr());
                 return;
             }
 
             if (ave.modeless == true)
             {
-                if (ave.m_act08.Equals(siteRev_DalvaVan.RevitCommandId.LetS()) == true)
+                if (ave.m_act08.Equals(asa.auj.MN()) == true)
                 {
                     Hide();
-                    A.a.ModoPainelSELinhCLI(8, ave);
+                    global::A.a.ModoPainelSELinhCLI(8, ave);
                 }
             }
             else
@@ -69,26 +69,26 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bd(object O0, EventArgs O1)
+        private void Button2_Click_8(object O0, EventArgs O1)
         {
             // While processando is set the click only shows a message.
             if (ave.processando == true)
             {
-                Autodesk.Revit.UI.TaskDialog.Show(siteRev_DalvaVan.RevitCommandId.Letr(), siteRev_DalvaVan.RevitCommandId.letr());
+                Autodesk.Revit.UI.TaskDialog.Show(asa.auj.Bw(), siteRev_DalvaVan.RevitCommandId.letr());
                 return;
             }
 
             if (ave.modeless == true)
             {
                 // Only the lDSt value of m_act09 triggers the kept-open action.
-                if (ave.m_act09.Equals(siteRev_DalvaVan.RevitCommandId.lDSt()) == true)
+                if (ave.m_act09.Equals(asa.auj.Mm()) == true)
                 {
                     Hide();
-                    A.a.ModoPainelSELinhCLI(9, ave);
+                    global::A.a.ModoPainelSELinhCLI(9, ave);
                     // The action index is set before Raise, so the value is in place when the
                     // queued request is handled.
                     PIC_V.V.idx_myEE7ActionParameter = 1;
-                    avg.Raise();
+                    ext_EE7.Raise();
                 }
             }
             else
@@ -98,7 +98,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 Hide();
             }
         }
-        private void BE(object O0, EventArgs O1)
+        private void Button2_Click_9(object O0, EventArgs O1)
         {
             // Buttons 10 to 16 and 18 to 25 do nothing while the form is kept open; they only
             // record their number in dialog use.
@@ -110,7 +110,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Be(object O0, EventArgs O1)
+        private void Button2_Click_10(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -120,7 +120,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void BF(object O0, EventArgs O1)
+        private void Button2_Click_11(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -130,7 +130,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bf(object O0, EventArgs O1)
+        private void Button2_Click_12(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -139,7 +139,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 Hide();
             }
         }
-        private void BG(object O0, EventArgs O1)
+        private void Button2_Click_13(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -149,7 +149,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bg(object O0, EventArgs O1)
+        private void Button2_Click_14(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -159,7 +159,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void BH(object O0, EventArgs O1)
+        private void Button2_Click_15(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -169,16 +169,16 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bh(object O0, EventArgs O1)
+        private void Button2_Click_16(object O0, EventArgs O1)
         {
             if (ave.modeless == true)
             {
                 // While kept open, this button does not hide or check processando. With m_act17
                 // equal to the LetQ value it queues action index 3 and the form stays visible.
-                if (ave.m_act17.Equals(siteRev_DalvaVan.RevitCommandId.LetQ()) == true)
+                if (ave.m_act17.Equals(asa.auj.CQ()) == true)
                 {
                     PIC_V.V.idx_myEE7ActionParameter = 3;
-                    avg.Raise();
+                    ext_EE7.Raise();
                 }
             }
             else
@@ -188,7 +188,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 Hide();
             }
         }
-        private void BI(object O0, EventArgs O1)
+        private void Button2_Click_17(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -198,7 +198,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bi(object O0, EventArgs O1)
+        private void Button2_Click_18(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -208,7 +208,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void BJ(object O0, EventArgs O1)
+        private void Button2_Click_19(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -218,7 +218,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bj(object O0, EventArgs O1)
+        private void Button2_Click_20(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -227,7 +227,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 Hide();
             }
         }
-        private void BK(object O0, EventArgs O1)
+        private void Button2_Click_21(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -237,7 +237,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bk(object O0, EventArgs O1)
+        private void Button2_Click_22(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -247,7 +247,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void BL(object O0, EventArgs O1)
+        private void Button2_Click_23(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -257,7 +257,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
         }
 
-        private void Bl(object O0, EventArgs O1)
+        private void Button2_Click_24(object O0, EventArgs O1)
         {
             if (ave.modeless == false)
             {
@@ -275,9 +275,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // avh is disposed only on explicit disposal and only if it exists, and
                 // base.Dispose runs in both cases.
-                if (avh != null)
+                if (components != null)
                 {
-                    avh.Dispose();
+                    components.Dispose();
                 }
             }
             base.Dispose(disposing);
@@ -430,7 +430,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 label.Enabled =    true;
             label.Visible =    true;
             // Height is multiplied, not set, so it is scaled from the label's current height.
-            label.Height = label.Height * A.a.ReadLines(tit, siteRev_DalvaVan.RevitCommandId.Percent()).Count;
+            label.Height = label.Height * PIC.str_to_list(tit, siteRev_DalvaVan.RevitCommandId.Percent()).Count;
             label.Text =       tit + asterisks;
             label.Width =      len_to_width(w + autosizeStats);
             label.Location =   new System.Drawing.Point(x_pos, label.Location.Y + y_pos);
@@ -696,57 +696,57 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (h < 0)
             {
                 if (h == -1)
-                    l_h = axo.Height;
+                    l_h = GetVForm_lst1.Height;
                 else if (h == -2)
-                    l_h = axp.Height;
+                    l_h = GetVForm_lst2.Height;
                 else if (h == -3)
-                    l_h = axq.Height;
+                    l_h = GetVForm_lst3.Height;
                 else if (h == -4)
-                    l_h = axr.Height;
+                    l_h = GetVForm_lst4.Height;
                 else if (h == -5)
-                    l_h = axs.Height;
+                    l_h = GetVForm_lst5.Height;
 
                 else if (h == -6)
-                    l_h = axt.Height;
+                    l_h = GetVForm_lst6.Height;
                 else if (h == -7)
-                    l_h = axu.Height;
+                    l_h = GetVForm_lst7.Height;
                 else if (h == -8)
-                    l_h = axv.Height;
+                    l_h = GetVForm_lst8.Height;
                 else if (h == -9)
-                    l_h = axw.Height;
+                    l_h = GetVForm_lst9.Height;
                 else if (h == -10)
-                    l_h = axx.Height;
+                    l_h = GetVForm_lst10.Height;
                 else if (h == -11)
-                    l_h = axy.Height;
+                    l_h = GetVForm_lst11.Height;
                 else if (h == -12)
-                    l_h = axz.Height;
+                    l_h = GetVForm_lst12.Height;
                 else if (h == -13)
-                    l_h = ayf.Height;
+                    l_h = GetVForm_lst13.Height;
                 else if (h == -14)
-                    l_h = ayl.Height;
+                    l_h = GetVForm_lst14.Height;
                 else if (h == -15)
-                    l_h = ayr.Height;
+                    l_h = GetVForm_lst15.Height;
 
                 else if (h == -16)
-                    l_h = ayx.Height;
+                    l_h = GetVForm_lst16.Height;
                 else if (h == -17)
-                    l_h = azd.Height;
+                    l_h = GetVForm_lst17.Height;
                 else if (h == -18)
-                    l_h = azj.Height;
+                    l_h = GetVForm_lst18.Height;
                 else if (h == -19)
-                    l_h = azp.Height;
+                    l_h = GetVForm_lst19.Height;
                 else if (h == -20)
-                    l_h = baz.Height;
+                    l_h = GetVForm_lst20.Height;
                 else if (h == -21)
-                    l_h = azv.Height;
+                    l_h = GetVForm_lst21.Height;
                 else if (h == -22)
-                    l_h = bab.Height;
+                    l_h = GetVForm_lst22.Height;
                 else if (h == -23)
-                    l_h = bah.Height;
+                    l_h = GetVForm_lst23.Height;
                 else if (h == -24)
-                    l_h = ban.Height;
+                    l_h = GetVForm_lst24.Height;
                 else if (h == -25)
-                    l_h = bat.Height;
+                    l_h = GetVForm_lst25.Height;
                 // A borrowed height never makes the button shorter than its designer height.
                 l_h = Math.Max(l_h, button.Height);
             }

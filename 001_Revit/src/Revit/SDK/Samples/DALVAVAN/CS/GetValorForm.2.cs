@@ -141,168 +141,168 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // type.
                 if (ave.m_val01.Length > 0)
                 {
-                    tbxVal01.Text = ave.m_val01;
+                    GetVForm_tbx1.Text = ave.m_val01;
                 }
             }
             if (ave.m_tip02 == asa.auj.CK())
             {
                 if (ave.m_val02.Length > 0)
                 {
-                    tbxVal02.Text = ave.m_val02;
+                    GetVForm_tbx2.Text = ave.m_val02;
                 }
             }
             if (ave.m_tip03 == asa.auj.CK())
             {
                 if (ave.m_val03.Length > 0)
                 {
-                    tbxVal03.Text = ave.m_val03;
+                    GetVForm_tbx3.Text = ave.m_val03;
                 }
             }
             if (ave.m_tip04 == asa.auj.CK())
             {
                 if (ave.m_val04.Length > 0)
                 {
-                    tbxVal04.Text = ave.m_val04;
+                    GetVForm_tbx4.Text = ave.m_val04;
                 }
             }
             if (ave.m_tip05 == asa.auj.CK())
             {
                 if (ave.m_val05.Length > 0)
                 {
-                    tbxVal05.Text = ave.m_val05;
+                    GetVForm_tbx5.Text = ave.m_val05;
                 }
             }
             if (ave.m_tip06 == asa.auj.CK())
             {
                 if (ave.m_val06.Length > 0)
                 {
-                    tbxVal06.Text = ave.m_val06;
+                    GetVForm_tbx6.Text = ave.m_val06;
                 }
             }
             if (ave.m_tip07 == asa.auj.CK())
             {
                 if (ave.m_val07.Length > 0)
                 {
-                    tbxVal07.Text = ave.m_val07;
+                    GetVForm_tbx7.Text = ave.m_val07;
                 }
             }
             if (ave.m_tip08 == asa.auj.CK())
             {
                 if (ave.m_val08.Length > 0)
                 {
-                    tbxVal08.Text = ave.m_val08;
+                    GetVForm_tbx8.Text = ave.m_val08;
                 }
             }
             if (ave.m_tip09 == asa.auj.CK())
             {
                 if (ave.m_val09.Length > 0)
                 {
-                    tbxVal09.Text = ave.m_val09;
+                    GetVForm_tbx9.Text = ave.m_val09;
                 }
             }
             if (ave.m_tip10 == asa.auj.CK())
             {
                 if (ave.m_val10.Length > 0)
                 {
-                    tbxVal10.Text = ave.m_val10;
+                    GetVForm_tbx10.Text = ave.m_val10;
                 }
             }
             if (ave.m_tip11 == asa.auj.CK())
             {
                 if (ave.m_val11.Length > 0)
                 {
-                    tbxVal11.Text = ave.m_val11;
+                    GetVForm_tbx11.Text = ave.m_val11;
                 }
             }
             if (ave.m_tip12 == asa.auj.CK())
             {
                 if (ave.m_val12.Length > 0)
                 {
-                    tbxVal12.Text = ave.m_val12;
+                    GetVForm_tbx12.Text = ave.m_val12;
                 }
             }
             if (ave.m_tip13 == asa.auj.CK())
             {
                 if (ave.m_val13.Length > 0)
                 {
-                    tbxVal13.Text = ave.m_val13;
+                    GetVForm_tbx13.Text = ave.m_val13;
                 }
             }
             if (ave.m_tip14 == asa.auj.CK())
             {
                 if (ave.m_val14.Length > 0)
                 {
-                    tbxVal14.Text = ave.m_val14;
+                    GetVForm_tbx14.Text = ave.m_val14;
                 }
             }
             if (ave.m_tip15 == asa.auj.CK())
             {
                 if (ave.m_val15.Length > 0)
                 {
-                    tbxVal15.Text = ave.m_val15;
+                    GetVForm_tbx15.Text = ave.m_val15;
                 }
             }
             if (ave.m_tip16 == asa.auj.CK())
             {
                 if (ave.m_val16.Length > 0)
                 {
-                    tbxVal16.Text = ave.m_val16;
+                    GetVForm_tbx16.Text = ave.m_val16;
                 }
             }
             if (ave.m_tip17 == asa.auj.CK())
             {
                 if (ave.m_val17.Length > 0)
                 {
-                    tbxVal17.Text = ave.m_val17;
+                    GetVForm_tbx17.Text = ave.m_val17;
                 }
             }
             if (ave.m_tip18 == asa.auj.CK())
             {
                 if (ave.m_val18.Length > 0)
                 {
-                    tbxVal18.Text = ave.m_val18;
+                    GetVForm_tbx18.Text = ave.m_val18;
                 }
             }
             if (ave.m_tip19 == asa.auj.CK())
             {
                 if (ave.m_val19.Length > 0)
                 {
-                    tbxVal19.Text = ave.m_val19;
+                    GetVForm_tbx19.Text = ave.m_val19;
                 }
             }
             if (ave.m_tip20 == asa.auj.CK())
             {
                 if (ave.m_val20.Length > 0)
                 {
-                    tbxVal20.Text = ave.m_val20;
+                    GetVForm_tbx20.Text = ave.m_val20;
                 }
             }
             if (ave.m_tip21 == asa.auj.CK())
             {
                 if (ave.m_val21.Length > 0)
                 {
-                    tbxVal21.Text = ave.m_val21;
+                    GetVForm_tbx21.Text = ave.m_val21;
                 }
             }
             if (ave.m_tip22 == asa.auj.CK())
             {
                 if (ave.m_val22.Length > 0)
                 {
-                    tbxVal22.Text = ave.m_val22;
+                    GetVForm_tbx22.Text = ave.m_val22;
                 }
             }
             if (ave.m_tip23 == asa.auj.CK())
             {
                 if (ave.m_val23.Length > 0)
                 {
-                    tbxVal23.Text = ave.m_val23;
+                    GetVForm_tbx23.Text = ave.m_val23;
                 }
             }
             if (ave.m_tip24 == asa.auj.CK())
             {
                 if (ave.m_val24.Length > 0)
                 {
-                    tbxVal24.Text = ave.m_val24;
+                    GetVForm_tbx24.Text = ave.m_val24;
                 }
             }
 
@@ -310,7 +310,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 if (ave.m_val25.Length > 0)
                 {
-                    tbxVal25.Text = ave.m_val25;
+                    GetVForm_tbx25.Text = ave.m_val25;
                 }
             }
 
@@ -333,7 +333,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal01.Checked = bb;
+                    GetVForm_chk1.Checked = bb;
                 }
             }
             if (ave.m_tip02 == asa.auj.Ck())
@@ -345,7 +345,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal02.Checked = bb;
+                    GetVForm_chk2.Checked = bb;
                 }
             }
             if (ave.m_tip03 == asa.auj.Ck())
@@ -357,7 +357,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal03.Checked = bb;
+                    GetVForm_chk3.Checked = bb;
                 }
             }
             if (ave.m_tip04 == asa.auj.Ck())
@@ -369,7 +369,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal04.Checked = bb;
+                    GetVForm_chk4.Checked = bb;
                 }
             }
             if (ave.m_tip05 == asa.auj.Ck())
@@ -381,7 +381,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal05.Checked = bb;
+                    GetVForm_chk5.Checked = bb;
                 }
             }
             if (ave.m_tip06 == asa.auj.Ck())
@@ -393,7 +393,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal06.Checked = bb;
+                    GetVForm_chk6.Checked = bb;
                 }
             }
             if (ave.m_tip07 == asa.auj.Ck())
@@ -405,7 +405,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal07.Checked = bb;
+                    GetVForm_chk7.Checked = bb;
                 }
             }
             if (ave.m_tip08 == asa.auj.Ck())
@@ -417,7 +417,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal08.Checked = bb;
+                    GetVForm_chk8.Checked = bb;
                 }
             }
             if (ave.m_tip09 == asa.auj.Ck())
@@ -429,7 +429,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal09.Checked = bb;
+                    GetVForm_chk9.Checked = bb;
                 }
             }
             if (ave.m_tip10 == asa.auj.Ck())
@@ -441,7 +441,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal10.Checked = bb;
+                    GetVForm_chk10.Checked = bb;
                 }
             }
             if (ave.m_tip11 == asa.auj.Ck())
@@ -453,7 +453,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal11.Checked = bb;
+                    GetVForm_chk11.Checked = bb;
                 }
             }
             if (ave.m_tip12 == asa.auj.Ck())
@@ -465,7 +465,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal12.Checked = bb;
+                    GetVForm_chk12.Checked = bb;
                 }
             }
             if (ave.m_tip13 == asa.auj.Ck())
@@ -477,7 +477,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal13.Checked = bb;
+                    GetVForm_chk13.Checked = bb;
                 }
             }
             if (ave.m_tip14 == asa.auj.Ck())
@@ -489,7 +489,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal14.Checked = bb;
+                    GetVForm_chk14.Checked = bb;
                 }
             }
             if (ave.m_tip15 == asa.auj.Ck())
@@ -501,7 +501,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal15.Checked = bb;
+                    GetVForm_chk15.Checked = bb;
                 }
             }
             if (ave.m_tip16 == asa.auj.Ck())
@@ -513,7 +513,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal16.Checked = bb;
+                    GetVForm_chk16.Checked = bb;
                 }
             }
             if (ave.m_tip17 == asa.auj.Ck())
@@ -525,7 +525,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal17.Checked = bb;
+                    GetVForm_chk17.Checked = bb;
                 }
             }
             if (ave.m_tip18 == asa.auj.Ck())
@@ -537,7 +537,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal18.Checked = bb;
+                    GetVForm_chk18.Checked = bb;
                 }
             }
             if (ave.m_tip19 == asa.auj.Ck())
@@ -549,7 +549,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal19.Checked = bb;
+                    GetVForm_chk19.Checked = bb;
                 }
             }
             if (ave.m_tip20 == asa.auj.Ck())
@@ -561,7 +561,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal20.Checked = bb;
+                    GetVForm_chk20.Checked = bb;
                 }
             }
             if (ave.m_tip21 == asa.auj.Ck())
@@ -573,7 +573,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal21.Checked = bb;
+                    GetVForm_chk21.Checked = bb;
                 }
             }
             if (ave.m_tip22 == asa.auj.Ck())
@@ -585,7 +585,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal22.Checked = bb;
+                    GetVForm_chk22.Checked = bb;
                 }
             }
             if (ave.m_tip23 == asa.auj.Ck())
@@ -597,7 +597,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal23.Checked = bb;
+                    GetVForm_chk23.Checked = bb;
                 }
             }
             if (ave.m_tip24 == asa.auj.Ck())
@@ -609,7 +609,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal24.Checked = bb;
+                    GetVForm_chk24.Checked = bb;
                 }
             }
 
@@ -622,7 +622,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         bb = true;
                     }
-                    cbxVal25.Checked = bb;
+                    GetVForm_chk25.Checked = bb;
                 }
             }
 
@@ -643,7 +643,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         // FillListBox receives the field number, which must match clbVal01 and
                         // m_lst01, together with the raw value.
-                        FillListBox(clbVal01, ave.m_lst01, 1, ave.m_val01);
+                        ajustar_datos_en_combo_listas(GetVForm_lst1, ave.m_lst01, 1, ave.m_val01);
 
                         // Only single-select lists get an index from m_val01. For multi-select
                         // lists no SelectedIndex is set here, and the value is only handed to
@@ -667,7 +667,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             }
                             // The index is set after FillListBox so that it refers to the items
                             // just added.
-                            clbVal01.SelectedIndex = iidd;
+                            GetVForm_lst1.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -678,7 +678,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst02.Count > 0)
                     {
-                        FillListBox(clbVal02, ave.m_lst02, 2, ave.m_val02);
+                        ajustar_datos_en_combo_listas(GetVForm_lst2, ave.m_lst02, 2, ave.m_val02);
 
                         if (ave.m_multSel02 == false)
                         {
@@ -691,7 +691,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal02.SelectedIndex = iidd;
+                            GetVForm_lst2.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -702,7 +702,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst03.Count > 0)
                     {
-                        FillListBox(clbVal03, ave.m_lst03, 3, ave.m_val03);
+                        ajustar_datos_en_combo_listas(GetVForm_lst3, ave.m_lst03, 3, ave.m_val03);
                         if (ave.m_multSel03 == false)
                         {
                             Int32 iidd = 0;
@@ -714,7 +714,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal03.SelectedIndex = iidd;
+                            GetVForm_lst3.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -725,7 +725,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst04.Count > 0)
                     {
-                        FillListBox(clbVal04, ave.m_lst04, 4, ave.m_val04);
+                        ajustar_datos_en_combo_listas(GetVForm_lst4, ave.m_lst04, 4, ave.m_val04);
                         if (ave.m_multSel04 == false)
                         {
                             Int32 iidd = 0;
@@ -737,7 +737,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal04.SelectedIndex = iidd;
+                            GetVForm_lst4.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -748,7 +748,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst05.Count > 0)
                     {
-                        FillListBox(clbVal05, ave.m_lst05, 5, ave.m_val05);
+                        ajustar_datos_en_combo_listas(GetVForm_lst5, ave.m_lst05, 5, ave.m_val05);
                         if (ave.m_multSel05 == false)
                         {
                             Int32 iidd = 0;
@@ -760,7 +760,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal05.SelectedIndex = iidd;
+                            GetVForm_lst5.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -771,7 +771,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst06.Count > 0)
                     {
-                        FillListBox(clbVal06, ave.m_lst06, 6, ave.m_val06);
+                        ajustar_datos_en_combo_listas(GetVForm_lst6, ave.m_lst06, 6, ave.m_val06);
                         if (ave.m_multSel06 == false)
                         {
                             Int32 iidd = 0;
@@ -783,7 +783,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal06.SelectedIndex = iidd;
+                            GetVForm_lst6.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -794,7 +794,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst07.Count > 0)
                     {
-                        FillListBox(clbVal07, ave.m_lst07, 7, ave.m_val07);
+                        ajustar_datos_en_combo_listas(GetVForm_lst7, ave.m_lst07, 7, ave.m_val07);
                         if (ave.m_multSel07 == false)
                         {
                             Int32 iidd = 0;
@@ -806,7 +806,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal07.SelectedIndex = iidd;
+                            GetVForm_lst7.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -817,7 +817,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst08.Count > 0)
                     {
-                        FillListBox(clbVal08, ave.m_lst08, 8, ave.m_val08);
+                        ajustar_datos_en_combo_listas(GetVForm_lst8, ave.m_lst08, 8, ave.m_val08);
                         if (ave.m_multSel08 == false)
                         {
                             Int32 iidd = 0;
@@ -829,7 +829,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal08.SelectedIndex = iidd;
+                            GetVForm_lst8.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -840,7 +840,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst09.Count > 0)
                     {
-                        FillListBox(clbVal09, ave.m_lst09, 9, ave.m_val09);
+                        ajustar_datos_en_combo_listas(GetVForm_lst9, ave.m_lst09, 9, ave.m_val09);
                         if (ave.m_multSel09 == false)
                         {
                             Int32 iidd = 0;
@@ -852,7 +852,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal09.SelectedIndex = iidd;
+                            GetVForm_lst9.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -863,7 +863,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst10.Count > 0)
                     {
-                        FillListBox(clbVal10, ave.m_lst10, 10, ave.m_val10);
+                        ajustar_datos_en_combo_listas(GetVForm_lst10, ave.m_lst10, 10, ave.m_val10);
                         if (ave.m_multSel10 == false)
                         {
                             Int32 iidd = 0;
@@ -875,7 +875,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal10.SelectedIndex = iidd;
+                            GetVForm_lst10.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -886,7 +886,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst11.Count > 0)
                     {
-                        FillListBox(clbVal11, ave.m_lst11, 11, ave.m_val11);
+                        ajustar_datos_en_combo_listas(GetVForm_lst11, ave.m_lst11, 11, ave.m_val11);
                         if (ave.m_multSel11 == false)
                         {
                             Int32 iidd = 0;
@@ -898,7 +898,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal11.SelectedIndex = iidd;
+                            GetVForm_lst11.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -909,7 +909,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst12.Count > 0)
                     {
-                        FillListBox(clbVal12, ave.m_lst12, 12, ave.m_val12);
+                        ajustar_datos_en_combo_listas(GetVForm_lst12, ave.m_lst12, 12, ave.m_val12);
                         if (ave.m_multSel12 == false)
                         {
                             Int32 iidd = 0;
@@ -921,7 +921,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal12.SelectedIndex = iidd;
+                            GetVForm_lst12.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -932,7 +932,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst13.Count > 0)
                     {
-                        FillListBox(clbVal13, ave.m_lst13, 13, ave.m_val13);
+                        ajustar_datos_en_combo_listas(GetVForm_lst13, ave.m_lst13, 13, ave.m_val13);
                         if (ave.m_multSel13 == false)
                         {
                             Int32 iidd = 0;
@@ -944,7 +944,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal13.SelectedIndex = iidd;
+                            GetVForm_lst13.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -955,7 +955,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst14.Count > 0)
                     {
-                        FillListBox(clbVal14, ave.m_lst14, 14, ave.m_val14);
+                        ajustar_datos_en_combo_listas(GetVForm_lst14, ave.m_lst14, 14, ave.m_val14);
                         if (ave.m_multSel14 == false)
                         {
                             Int32 iidd = 0;
@@ -967,7 +967,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal14.SelectedIndex = iidd;
+                            GetVForm_lst14.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -978,7 +978,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst15.Count > 0)
                     {
-                        FillListBox(clbVal15, ave.m_lst15, 15, ave.m_val15);
+                        ajustar_datos_en_combo_listas(GetVForm_lst15, ave.m_lst15, 15, ave.m_val15);
                         if (ave.m_multSel15 == false)
                         {
                             Int32 iidd = 0;
@@ -990,7 +990,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal15.SelectedIndex = iidd;
+                            GetVForm_lst15.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1001,7 +1001,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst16.Count > 0)
                     {
-                        FillListBox(clbVal16, ave.m_lst16, 16, ave.m_val16);
+                        ajustar_datos_en_combo_listas(GetVForm_lst16, ave.m_lst16, 16, ave.m_val16);
                         if (ave.m_multSel16 == false)
                         {
                             Int32 iidd = 0;
@@ -1013,7 +1013,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal16.SelectedIndex = iidd;
+                            GetVForm_lst16.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1024,7 +1024,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst17.Count > 0)
                     {
-                        FillListBox(clbVal17, ave.m_lst17, 17, ave.m_val17);
+                        ajustar_datos_en_combo_listas(GetVForm_lst17, ave.m_lst17, 17, ave.m_val17);
                         if (ave.m_multSel17 == false)
                         {
                             Int32 iidd = 0;
@@ -1036,7 +1036,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal17.SelectedIndex = iidd;
+                            GetVForm_lst17.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1047,7 +1047,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst18.Count > 0)
                     {
-                        FillListBox(clbVal18, ave.m_lst18, 18, ave.m_val18);
+                        ajustar_datos_en_combo_listas(GetVForm_lst18, ave.m_lst18, 18, ave.m_val18);
                         if (ave.m_multSel18 == false)
                         {
                             Int32 iidd = 0;
@@ -1059,7 +1059,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal18.SelectedIndex = iidd;
+                            GetVForm_lst18.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1070,7 +1070,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst19.Count > 0)
                     {
-                        FillListBox(clbVal19, ave.m_lst19, 19, ave.m_val19);
+                        ajustar_datos_en_combo_listas(GetVForm_lst19, ave.m_lst19, 19, ave.m_val19);
                         if (ave.m_multSel19 == false)
                         {
                             Int32 iidd = 0;
@@ -1082,7 +1082,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal19.SelectedIndex = iidd;
+                            GetVForm_lst19.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1093,7 +1093,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst20.Count > 0)
                     {
-                        FillListBox(clbVal20, ave.m_lst20, 20, ave.m_val20);
+                        ajustar_datos_en_combo_listas(GetVForm_lst20, ave.m_lst20, 20, ave.m_val20);
                         if (ave.m_multSel20 == false)
                         {
                             Int32 iidd = 0;
@@ -1105,7 +1105,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal20.SelectedIndex = iidd;
+                            GetVForm_lst20.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1116,7 +1116,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst21.Count > 0)
                     {
-                        FillListBox(clbVal21, ave.m_lst21, 21, ave.m_val21);
+                        ajustar_datos_en_combo_listas(GetVForm_lst21, ave.m_lst21, 21, ave.m_val21);
                         if (ave.m_multSel21 == false)
                         {
                             Int32 iidd = 0;
@@ -1128,7 +1128,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal21.SelectedIndex = iidd;
+                            GetVForm_lst21.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1139,7 +1139,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst22.Count > 0)
                     {
-                        FillListBox(clbVal22, ave.m_lst22, 22, ave.m_val22);
+                        ajustar_datos_en_combo_listas(GetVForm_lst22, ave.m_lst22, 22, ave.m_val22);
                         if (ave.m_multSel22 == false)
                         {
                             Int32 iidd = 0;
@@ -1151,7 +1151,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal22.SelectedIndex = iidd;
+                            GetVForm_lst22.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1162,7 +1162,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst23.Count > 0)
                     {
-                        FillListBox(clbVal23, ave.m_lst23, 23, ave.m_val23);
+                        ajustar_datos_en_combo_listas(GetVForm_lst23, ave.m_lst23, 23, ave.m_val23);
                         if (ave.m_multSel23 == false)
                         {
                             Int32 iidd = 0;
@@ -1174,7 +1174,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal23.SelectedIndex = iidd;
+                            GetVForm_lst23.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1185,7 +1185,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst24.Count > 0)
                     {
-                        FillListBox(clbVal24, ave.m_lst24, 24, ave.m_val24);
+                        ajustar_datos_en_combo_listas(GetVForm_lst24, ave.m_lst24, 24, ave.m_val24);
                         if (ave.m_multSel24 == false)
                         {
                             Int32 iidd = 0;
@@ -1197,7 +1197,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal24.SelectedIndex = iidd;
+                            GetVForm_lst24.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1208,7 +1208,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst25.Count > 0)
                     {
-                        FillListBox(clbVal25, ave.m_lst25, 25, ave.m_val25);
+                        ajustar_datos_en_combo_listas(GetVForm_lst25, ave.m_lst25, 25, ave.m_val25);
                         if (ave.m_multSel25 == false)
                         {
                             Int32 iidd = 0;
@@ -1220,7 +1220,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 iidd = 0;
                             }
-                            clbVal25.SelectedIndex = iidd;
+                            GetVForm_lst25.SelectedIndex = iidd;
                         }
                     }
                 }
@@ -1248,7 +1248,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             // DropDown lets the user type text that is not in the list. Drop-down
                             // fields without the prefix keep whatever style they already had.
-                            cbxCmb01.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx1.DropDownStyle = ComboBoxStyle.DropDown;
                             // The stripped value is written back into ave.m_val01. The drop-down
                             // pass below then parses "3" rather than "-3" and selects index 3
                             // instead of falling back to 0. m_LastValEdt was filled before this
@@ -1268,7 +1268,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val02[0] == '-')
                         {
-                            cbxCmb02.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx2.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val02 = ave.m_val02.Substring(1);
                         }
                     }
@@ -1282,7 +1282,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val03[0] == '-')
                         {
-                            cbxCmb03.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx3.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val03 = ave.m_val03.Substring(1);
                         }
                     }
@@ -1296,7 +1296,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val04[0] == '-')
                         {
-                            cbxCmb04.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx4.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val04 = ave.m_val04.Substring(1);
                         }
                     }
@@ -1310,7 +1310,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val05[0] == '-')
                         {
-                            cbxCmb05.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx5.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val05 = ave.m_val05.Substring(1);
                         }
                     }
@@ -1324,7 +1324,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val06[0] == '-')
                         {
-                            cbxCmb06.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx6.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val06 = ave.m_val06.Substring(1);
                         }
                     }
@@ -1338,7 +1338,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val07[0] == '-')
                         {
-                            cbxCmb07.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx7.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val07 = ave.m_val07.Substring(1);
                         }
                     }
@@ -1352,7 +1352,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val08[0] == '-')
                         {
-                            cbxCmb08.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx8.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val08 = ave.m_val08.Substring(1);
                         }
                     }
@@ -1366,7 +1366,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val09[0] == '-')
                         {
-                            cbxCmb09.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx9.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val09 = ave.m_val09.Substring(1);
                         }
                     }
@@ -1380,7 +1380,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val10[0] == '-')
                         {
-                            cbxCmb10.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx10.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val10 = ave.m_val10.Substring(1);
                         }
                     }
@@ -1394,7 +1394,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val11[0] == '-')
                         {
-                            cbxCmb11.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx11.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val11 = ave.m_val11.Substring(1);
                         }
                     }
@@ -1408,7 +1408,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val12[0] == '-')
                         {
-                            cbxCmb12.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx12.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val12 = ave.m_val12.Substring(1);
                         }
                     }
@@ -1422,7 +1422,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val13[0] == '-')
                         {
-                            cbxCmb13.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx13.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val13 = ave.m_val13.Substring(1);
                         }
                     }
@@ -1436,7 +1436,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val14[0] == '-')
                         {
-                            cbxCmb14.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx14.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val14 = ave.m_val14.Substring(1);
                         }
                     }
@@ -1450,7 +1450,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val15[0] == '-')
                         {
-                            cbxCmb15.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx15.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val15 = ave.m_val15.Substring(1);
                         }
                     }
@@ -1464,7 +1464,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val16[0] == '-')
                         {
-                            cbxCmb16.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx16.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val16 = ave.m_val16.Substring(1);
                         }
                     }
@@ -1478,7 +1478,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val17[0] == '-')
                         {
-                            cbxCmb17.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx17.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val17 = ave.m_val17.Substring(1);
                         }
                     }
@@ -1492,7 +1492,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val18[0] == '-')
                         {
-                            cbxCmb18.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx18.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val18 = ave.m_val18.Substring(1);
                         }
                     }
@@ -1506,7 +1506,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val19[0] == '-')
                         {
-                            cbxCmb19.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx19.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val19 = ave.m_val19.Substring(1);
                         }
                     }
@@ -1520,7 +1520,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val20[0] == '-')
                         {
-                            cbxCmb20.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx20.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val20 = ave.m_val20.Substring(1);
                         }
                     }
@@ -1534,7 +1534,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val21[0] == '-')
                         {
-                            cbxCmb21.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx21.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val21 = ave.m_val21.Substring(1);
                         }
                     }
@@ -1548,7 +1548,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val22[0] == '-')
                         {
-                            cbxCmb22.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx22.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val22 = ave.m_val22.Substring(1);
                         }
                     }
@@ -1562,7 +1562,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val23[0] == '-')
                         {
-                            cbxCmb23.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx23.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val23 = ave.m_val23.Substring(1);
                         }
                     }
@@ -1576,7 +1576,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val24[0] == '-')
                         {
-                            cbxCmb24.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx24.DropDownStyle = ComboBoxStyle.DropDown;
                             ave.m_val24 = ave.m_val24.Substring(1);
                         }
                     }
@@ -1590,7 +1590,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ave.m_val25[0] == '-')
                         {
-                            cbxCmb25.DropDownStyle = ComboBoxStyle.DropDown;
+                            GetVForm_cbx25.DropDownStyle = ComboBoxStyle.DropDown;
                             // Field 25's value loses its prefix here, after m_LastValEdt[25]
                             // already recorded it with the '-'.
                             ave.m_val25 = ave.m_val25.Substring(1);
@@ -1615,7 +1615,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // The number 1 passed here, cbxCmb01 and m_lst01 must all belong to the
                         // same field, or items land in another drop-down. The same pairing holds
                         // for fields 2 to 25.
-                        FillComboBox(cbxCmb01, ave.m_lst01, 1);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx1, ave.m_lst01, 1);
                         Int32 iidd = 0;
                         // An empty value selects the first item. Length is read without a null
                         // test, so m_val01 must be non-null when the list has entries.
@@ -1638,7 +1638,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // This must follow FillComboBox because the index refers to the items just
                         // added. With the DropDown style set above, selecting an item also puts
                         // its text into the editable box.
-                        cbxCmb01.SelectedIndex = iidd;
+                        GetVForm_cbx1.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1648,7 +1648,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst02.Count > 0)
                     {
-                        FillComboBox(cbxCmb02, ave.m_lst02, 2);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx2, ave.m_lst02, 2);
                         Int32 iidd = 0;
                         if (ave.m_val02.Length > 0)
                         {
@@ -1658,7 +1658,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb02.SelectedIndex = iidd;
+                        GetVForm_cbx2.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1668,7 +1668,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst03.Count > 0)
                     {
-                        FillComboBox(cbxCmb03, ave.m_lst03, 3);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx3, ave.m_lst03, 3);
                         Int32 iidd = 0;
                         if (ave.m_val03.Length > 0)
                         {
@@ -1678,7 +1678,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb03.SelectedIndex = iidd;
+                        GetVForm_cbx3.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1688,7 +1688,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst04.Count > 0)
                     {
-                        FillComboBox(cbxCmb04, ave.m_lst04, 4);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx4, ave.m_lst04, 4);
                         Int32 iidd = 0;
                         if (ave.m_val04.Length > 0)
                         {
@@ -1698,7 +1698,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb04.SelectedIndex = iidd;
+                        GetVForm_cbx4.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1708,7 +1708,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst05.Count > 0)
                     {
-                        FillComboBox(cbxCmb05, ave.m_lst05, 5);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx5, ave.m_lst05, 5);
                         Int32 iidd = 0;
                         if (ave.m_val05.Length > 0)
                         {
@@ -1718,7 +1718,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb05.SelectedIndex = iidd;
+                        GetVForm_cbx5.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1728,7 +1728,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst06.Count > 0)
                     {
-                        FillComboBox(cbxCmb06, ave.m_lst06, 6);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx6, ave.m_lst06, 6);
                         Int32 iidd = 0;
                         if (ave.m_val06.Length > 0)
                         {
@@ -1738,7 +1738,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb06.SelectedIndex = iidd;
+                        GetVForm_cbx6.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1748,7 +1748,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst07.Count > 0)
                     {
-                        FillComboBox(cbxCmb07, ave.m_lst07, 7);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx7, ave.m_lst07, 7);
                         Int32 iidd = 0;
                         if (ave.m_val07.Length > 0)
                         {
@@ -1758,7 +1758,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb07.SelectedIndex = iidd;
+                        GetVForm_cbx7.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1768,7 +1768,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst08.Count > 0)
                     {
-                        FillComboBox(cbxCmb08, ave.m_lst08, 8);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx8, ave.m_lst08, 8);
                         Int32 iidd = 0;
                         if (ave.m_val08.Length > 0)
                         {
@@ -1778,7 +1778,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb08.SelectedIndex = iidd;
+                        GetVForm_cbx8.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1788,7 +1788,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst09.Count > 0)
                     {
-                        FillComboBox(cbxCmb09, ave.m_lst09, 9);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx9, ave.m_lst09, 9);
                         Int32 iidd = 0;
                         if (ave.m_val09.Length > 0)
                         {
@@ -1798,7 +1798,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb09.SelectedIndex = iidd;
+                        GetVForm_cbx9.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1808,7 +1808,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst10.Count > 0)
                     {
-                        FillComboBox(cbxCmb10, ave.m_lst10, 10);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx10, ave.m_lst10, 10);
                         Int32 iidd = 0;
                         if (ave.m_val10.Length > 0)
                         {
@@ -1818,7 +1818,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb10.SelectedIndex = iidd;
+                        GetVForm_cbx10.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1828,7 +1828,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst11.Count > 0)
                     {
-                        FillComboBox(cbxCmb11, ave.m_lst11, 11);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx11, ave.m_lst11, 11);
                         Int32 iidd = 0;
                         if (ave.m_val11.Length > 0)
                         {
@@ -1838,7 +1838,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb11.SelectedIndex = iidd;
+                        GetVForm_cbx11.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1848,7 +1848,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst12.Count > 0)
                     {
-                        FillComboBox(cbxCmb12, ave.m_lst12, 12);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx12, ave.m_lst12, 12);
                         Int32 iidd = 0;
                         if (ave.m_val12.Length > 0)
                         {
@@ -1858,7 +1858,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb12.SelectedIndex = iidd;
+                        GetVForm_cbx12.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1868,7 +1868,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst13.Count > 0)
                     {
-                        FillComboBox(cbxCmb13, ave.m_lst13, 13);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx13, ave.m_lst13, 13);
                         Int32 iidd = 0;
                         if (ave.m_val13.Length > 0)
                         {
@@ -1878,7 +1878,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb13.SelectedIndex = iidd;
+                        GetVForm_cbx13.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1888,7 +1888,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst14.Count > 0)
                     {
-                        FillComboBox(cbxCmb14, ave.m_lst14, 14);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx14, ave.m_lst14, 14);
                         Int32 iidd = 0;
                         if (ave.m_val14.Length > 0)
                         {
@@ -1898,7 +1898,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb14.SelectedIndex = iidd;
+                        GetVForm_cbx14.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1908,7 +1908,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst15.Count > 0)
                     {
-                        FillComboBox(cbxCmb15, ave.m_lst15, 15);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx15, ave.m_lst15, 15);
                         Int32 iidd = 0;
                         if (ave.m_val15.Length > 0)
                         {
@@ -1918,7 +1918,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb15.SelectedIndex = iidd;
+                        GetVForm_cbx15.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1928,7 +1928,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst16.Count > 0)
                     {
-                        FillComboBox(cbxCmb16, ave.m_lst16, 16);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx16, ave.m_lst16, 16);
                         Int32 iidd = 0;
                         if (ave.m_val16.Length > 0)
                         {
@@ -1938,7 +1938,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb16.SelectedIndex = iidd;
+                        GetVForm_cbx16.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1948,7 +1948,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst17.Count > 0)
                     {
-                        FillComboBox(cbxCmb17, ave.m_lst17, 17);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx17, ave.m_lst17, 17);
                         Int32 iidd = 0;
                         if (ave.m_val17.Length > 0)
                         {
@@ -1958,7 +1958,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb17.SelectedIndex = iidd;
+                        GetVForm_cbx17.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1968,7 +1968,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst18.Count > 0)
                     {
-                        FillComboBox(cbxCmb18, ave.m_lst18, 18);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx18, ave.m_lst18, 18);
                         Int32 iidd = 0;
                         if (ave.m_val18.Length > 0)
                         {
@@ -1978,7 +1978,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb18.SelectedIndex = iidd;
+                        GetVForm_cbx18.SelectedIndex = iidd;
                     }
                 }
             }
@@ -1988,7 +1988,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst19.Count > 0)
                     {
-                        FillComboBox(cbxCmb19, ave.m_lst19, 19);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx19, ave.m_lst19, 19);
                         Int32 iidd = 0;
                         if (ave.m_val19.Length > 0)
                         {
@@ -1998,7 +1998,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb19.SelectedIndex = iidd;
+                        GetVForm_cbx19.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2008,7 +2008,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst20.Count > 0)
                     {
-                        FillComboBox(cbxCmb20, ave.m_lst20, 20);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx20, ave.m_lst20, 20);
                         Int32 iidd = 0;
                         if (ave.m_val20.Length > 0)
                         {
@@ -2018,7 +2018,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb20.SelectedIndex = iidd;
+                        GetVForm_cbx20.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2028,7 +2028,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst21.Count > 0)
                     {
-                        FillComboBox(cbxCmb21, ave.m_lst21, 21);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx21, ave.m_lst21, 21);
                         Int32 iidd = 0;
                         if (ave.m_val21.Length > 0)
                         {
@@ -2038,7 +2038,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb21.SelectedIndex = iidd;
+                        GetVForm_cbx21.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2048,7 +2048,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst22.Count > 0)
                     {
-                        FillComboBox(cbxCmb22, ave.m_lst22, 22);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx22, ave.m_lst22, 22);
                         Int32 iidd = 0;
                         if (ave.m_val22.Length > 0)
                         {
@@ -2058,7 +2058,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb22.SelectedIndex = iidd;
+                        GetVForm_cbx22.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2068,7 +2068,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst23.Count > 0)
                     {
-                        FillComboBox(cbxCmb23, ave.m_lst23, 23);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx23, ave.m_lst23, 23);
                         Int32 iidd = 0;
                         if (ave.m_val23.Length > 0)
                         {
@@ -2078,7 +2078,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb23.SelectedIndex = iidd;
+                        GetVForm_cbx23.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2088,7 +2088,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     if (ave.m_lst24.Count > 0)
                     {
-                        FillComboBox(cbxCmb24, ave.m_lst24, 24);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx24, ave.m_lst24, 24);
                         Int32 iidd = 0;
                         if (ave.m_val24.Length > 0)
                         {
@@ -2098,7 +2098,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb24.SelectedIndex = iidd;
+                        GetVForm_cbx24.SelectedIndex = iidd;
                     }
                 }
             }
@@ -2110,7 +2110,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         // Field 25 is the last drop-down. Its index check, like the others, relies
                         // on m_val25 having already lost any '-' prefix in the pass above.
-                        FillComboBox(cbxCmb25, ave.m_lst25, 25);
+                        ajustar_datos_en_combo_listas(GetVForm_cbx25, ave.m_lst25, 25);
                         Int32 iidd = 0;
                         if (ave.m_val25.Length > 0)
                         {
@@ -2120,7 +2120,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             iidd = 0;
                         }
-                        cbxCmb25.SelectedIndex = iidd;
+                        GetVForm_cbx25.SelectedIndex = iidd;
                     }
                 }
             }

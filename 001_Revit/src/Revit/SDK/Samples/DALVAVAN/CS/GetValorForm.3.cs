@@ -121,7 +121,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // Saved selections are item positions stored as strings. A null result counts as
                 // no saved selection, so every item is deselected.
-                System.Collections.Generic.List<string> lista_instancias = global::A.a.bdn(dir_arch, asa.auj.E());
+                System.Collections.Generic.List<string> lista_instancias = PIC.str_to_list(dir_arch, asa.auj.E());
                 if (lista_instancias == null) { lista_instancias = new List<string>(); }
 
                 for (int conteo = 0; conteo < valores_elemento.Count; conteo++)

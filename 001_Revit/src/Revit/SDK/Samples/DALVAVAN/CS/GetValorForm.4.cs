@@ -29,7 +29,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // Checked is true for both the Checked and the Indeterminate state. A three-state
                 // box left in its middle state therefore stores the same value as a ticked one.
-                if (Check01.Checked)
+                if (GetVForm_chk1.Checked)
                 {
                     ave.m_val01 = auj.ab();
                 }
@@ -40,7 +40,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip02 == auj.Ck())
             {
-                if (Check02.Checked)
+                if (GetVForm_chk2.Checked)
                 {
                     ave.m_val02 = auj.ab();
                 }
@@ -51,7 +51,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip03 == auj.Ck())
             {
-                if (Check03.Checked)
+                if (GetVForm_chk3.Checked)
                 {
                     ave.m_val03 = auj.ab();
                 }
@@ -62,7 +62,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip04 == auj.Ck())
             {
-                if (Check04.Checked)
+                if (GetVForm_chk4.Checked)
                 {
                     ave.m_val04 = auj.ab();
                 }
@@ -73,7 +73,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip05 == auj.Ck())
             {
-                if (Check05.Checked)
+                if (GetVForm_chk5.Checked)
                 {
                     ave.m_val05 = auj.ab();
                 }
@@ -84,7 +84,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip06 == auj.Ck())
             {
-                if (Check06.Checked)
+                if (GetVForm_chk6.Checked)
                 {
                     ave.m_val06 = auj.ab();
                 }
@@ -95,7 +95,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip07 == auj.Ck())
             {
-                if (Check07.Checked)
+                if (GetVForm_chk7.Checked)
                 {
                     ave.m_val07 = auj.ab();
                 }
@@ -106,7 +106,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip08 == auj.Ck())
             {
-                if (Check08.Checked)
+                if (GetVForm_chk8.Checked)
                 {
                     ave.m_val08 = auj.ab();
                 }
@@ -117,7 +117,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip09 == auj.Ck())
             {
-                if (Check09.Checked)
+                if (GetVForm_chk9.Checked)
                 {
                     ave.m_val09 = auj.ab();
                 }
@@ -128,7 +128,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip10 == auj.Ck())
             {
-                if (Check10.Checked)
+                if (GetVForm_chk10.Checked)
                 {
                     ave.m_val10 = auj.ab();
                 }
@@ -139,7 +139,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip11 == auj.Ck())
             {
-                if (Check11.Checked)
+                if (GetVForm_chk11.Checked)
                 {
                     ave.m_val11 = auj.ab();
                 }
@@ -150,7 +150,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip12 == auj.Ck())
             {
-                if (Check12.Checked)
+                if (GetVForm_chk12.Checked)
                 {
                     ave.m_val12 = auj.ab();
                 }
@@ -161,7 +161,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip13 == auj.Ck())
             {
-                if (Check13.Checked)
+                if (GetVForm_chk13.Checked)
                 {
                     ave.m_val13 = auj.ab();
                 }
@@ -172,7 +172,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip14 == auj.Ck())
             {
-                if (Check14.Checked)
+                if (GetVForm_chk14.Checked)
                 {
                     ave.m_val14 = auj.ab();
                 }
@@ -183,7 +183,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip15 == auj.Ck())
             {
-                if (Check15.Checked)
+                if (GetVForm_chk15.Checked)
                 {
                     ave.m_val15 = auj.ab();
                 }
@@ -194,7 +194,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip16 == auj.Ck())
             {
-                if (Check16.Checked)
+                if (GetVForm_chk16.Checked)
                 {
                     ave.m_val16 = auj.ab();
                 }
@@ -205,7 +205,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip17 == auj.Ck())
             {
-                if (Check17.Checked)
+                if (GetVForm_chk17.Checked)
                 {
                     ave.m_val17 = auj.ab();
                 }
@@ -216,7 +216,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip18 == auj.Ck())
             {
-                if (Check18.Checked)
+                if (GetVForm_chk18.Checked)
                 {
                     ave.m_val18 = auj.ab();
                 }
@@ -227,7 +227,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip19 == auj.Ck())
             {
-                if (Check19.Checked)
+                if (GetVForm_chk19.Checked)
                 {
                     ave.m_val19 = auj.ab();
                 }
@@ -238,7 +238,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip20 == auj.Ck())
             {
-                if (Check20.Checked)
+                if (GetVForm_chk20.Checked)
                 {
                     ave.m_val20 = auj.ab();
                 }
@@ -249,7 +249,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip21 == auj.Ck())
             {
-                if (Check21.Checked)
+                if (GetVForm_chk21.Checked)
                 {
                     ave.m_val21 = auj.ab();
                 }
@@ -260,7 +260,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip22 == auj.Ck())
             {
-                if (Check22.Checked)
+                if (GetVForm_chk22.Checked)
                 {
                     ave.m_val22 = auj.ab();
                 }
@@ -271,7 +271,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip23 == auj.Ck())
             {
-                if (Check23.Checked)
+                if (GetVForm_chk23.Checked)
                 {
                     ave.m_val23 = auj.ab();
                 }
@@ -282,7 +282,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip24 == auj.Ck())
             {
-                if (Check24.Checked)
+                if (GetVForm_chk24.Checked)
                 {
                     ave.m_val24 = auj.ab();
                 }
@@ -293,7 +293,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (ave.m_tip25 == auj.Ck())
             {
-                if (Check25.Checked)
+                if (GetVForm_chk25.Checked)
                 {
                     ave.m_val25 = auj.ab();
                 }
@@ -305,316 +305,316 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // Editable combo pass. With ComboBoxStyle.DropDown the user can type a value that is
             // not in the list, so the visible Text is stored rather than an index. A typed entry
             // and a picked entry are saved in the same way, as text.
-            if (ave.m_tip01 == auj.Cl() && Combo01.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip01 == auj.Cl() && GetVForm_cbx1.DropDownStyle == ComboBoxStyle.DropDown)
             {
                 // Text is read even when it is empty, so clearing the box stores an empty string
                 // instead of keeping the earlier answer.
-                ave.m_val01 = Combo01.Text;
+                ave.m_val01 = GetVForm_cbx1.Text;
             }
-            if (ave.m_tip02 == auj.Cl() && Combo02.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip02 == auj.Cl() && GetVForm_cbx2.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val02 = Combo02.Text;
+                ave.m_val02 = GetVForm_cbx2.Text;
             }
-            if (ave.m_tip03 == auj.Cl() && Combo03.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip03 == auj.Cl() && GetVForm_cbx3.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val03 = Combo03.Text;
+                ave.m_val03 = GetVForm_cbx3.Text;
             }
-            if (ave.m_tip04 == auj.Cl() && Combo04.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip04 == auj.Cl() && GetVForm_cbx4.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val04 = Combo04.Text;
+                ave.m_val04 = GetVForm_cbx4.Text;
             }
-            if (ave.m_tip05 == auj.Cl() && Combo05.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip05 == auj.Cl() && GetVForm_cbx5.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val05 = Combo05.Text;
+                ave.m_val05 = GetVForm_cbx5.Text;
             }
-            if (ave.m_tip06 == auj.Cl() && Combo06.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip06 == auj.Cl() && GetVForm_cbx6.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val06 = Combo06.Text;
+                ave.m_val06 = GetVForm_cbx6.Text;
             }
-            if (ave.m_tip07 == auj.Cl() && Combo07.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip07 == auj.Cl() && GetVForm_cbx7.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val07 = Combo07.Text;
+                ave.m_val07 = GetVForm_cbx7.Text;
             }
-            if (ave.m_tip08 == auj.Cl() && Combo08.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip08 == auj.Cl() && GetVForm_cbx8.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val08 = Combo08.Text;
+                ave.m_val08 = GetVForm_cbx8.Text;
             }
-            if (ave.m_tip09 == auj.Cl() && Combo09.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip09 == auj.Cl() && GetVForm_cbx9.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val09 = Combo09.Text;
+                ave.m_val09 = GetVForm_cbx9.Text;
             }
-            if (ave.m_tip10 == auj.Cl() && Combo10.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip10 == auj.Cl() && GetVForm_cbx10.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val10 = Combo10.Text;
+                ave.m_val10 = GetVForm_cbx10.Text;
             }
-            if (ave.m_tip11 == auj.Cl() && Combo11.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip11 == auj.Cl() && GetVForm_cbx11.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val11 = Combo11.Text;
+                ave.m_val11 = GetVForm_cbx11.Text;
             }
-            if (ave.m_tip12 == auj.Cl() && Combo12.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip12 == auj.Cl() && GetVForm_cbx12.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val12 = Combo12.Text;
+                ave.m_val12 = GetVForm_cbx12.Text;
             }
-            if (ave.m_tip13 == auj.Cl() && Combo13.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip13 == auj.Cl() && GetVForm_cbx13.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val13 = Combo13.Text;
+                ave.m_val13 = GetVForm_cbx13.Text;
             }
-            if (ave.m_tip14 == auj.Cl() && Combo14.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip14 == auj.Cl() && GetVForm_cbx14.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val14 = Combo14.Text;
+                ave.m_val14 = GetVForm_cbx14.Text;
             }
-            if (ave.m_tip15 == auj.Cl() && Combo15.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip15 == auj.Cl() && GetVForm_cbx15.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val15 = Combo15.Text;
+                ave.m_val15 = GetVForm_cbx15.Text;
             }
-            if (ave.m_tip16 == auj.Cl() && Combo16.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip16 == auj.Cl() && GetVForm_cbx16.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val16 = Combo16.Text;
+                ave.m_val16 = GetVForm_cbx16.Text;
             }
-            if (ave.m_tip17 == auj.Cl() && Combo17.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip17 == auj.Cl() && GetVForm_cbx17.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val17 = Combo17.Text;
+                ave.m_val17 = GetVForm_cbx17.Text;
             }
-            if (ave.m_tip18 == auj.Cl() && Combo18.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip18 == auj.Cl() && GetVForm_cbx18.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val18 = Combo18.Text;
+                ave.m_val18 = GetVForm_cbx18.Text;
             }
-            if (ave.m_tip19 == auj.Cl() && Combo19.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip19 == auj.Cl() && GetVForm_cbx19.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val19 = Combo19.Text;
+                ave.m_val19 = GetVForm_cbx19.Text;
             }
-            if (ave.m_tip20 == auj.Cl() && Combo20.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip20 == auj.Cl() && GetVForm_cbx20.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val20 = Combo20.Text;
+                ave.m_val20 = GetVForm_cbx20.Text;
             }
-            if (ave.m_tip21 == auj.Cl() && Combo21.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip21 == auj.Cl() && GetVForm_cbx21.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val21 = Combo21.Text;
+                ave.m_val21 = GetVForm_cbx21.Text;
             }
-            if (ave.m_tip22 == auj.Cl() && Combo22.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip22 == auj.Cl() && GetVForm_cbx22.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val22 = Combo22.Text;
+                ave.m_val22 = GetVForm_cbx22.Text;
             }
-            if (ave.m_tip23 == auj.Cl() && Combo23.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip23 == auj.Cl() && GetVForm_cbx23.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val23 = Combo23.Text;
+                ave.m_val23 = GetVForm_cbx23.Text;
             }
-            if (ave.m_tip24 == auj.Cl() && Combo24.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip24 == auj.Cl() && GetVForm_cbx24.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val24 = Combo24.Text;
+                ave.m_val24 = GetVForm_cbx24.Text;
             }
-            if (ave.m_tip25 == auj.Cl() && Combo25.DropDownStyle == ComboBoxStyle.DropDown)
+            if (ave.m_tip25 == auj.Cl() && GetVForm_cbx25.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                ave.m_val25 = Combo25.Text;
+                ave.m_val25 = GetVForm_cbx25.Text;
             }
             // Fixed combo pass. The test is the exact complement of the editable pass above, so
             // each combo field is handled by exactly one of the two passes. Every style other than
             // DropDown stores the position instead of the text, not only DropDownList. The reader
             // of m_valNN therefore has to map the number back using the same item order the combo
             // was filled with; reordering the items changes what a saved number means.
-            if (ave.m_tip01 == auj.Cl() && Combo01.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip01 == auj.Cl() && GetVForm_cbx1.DropDownStyle != ComboBoxStyle.DropDown)
             {
                 // SelectedIndex is -1 when nothing is chosen, so an untouched combo stores "-1".
                 // Choosing the third entry stores "2".
-                ave.m_val01 = Combo01.SelectedIndex.ToString();
+                ave.m_val01 = GetVForm_cbx1.SelectedIndex.ToString();
             }
-            if (ave.m_tip02 == auj.Cl() && Combo02.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip02 == auj.Cl() && GetVForm_cbx2.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val02 = Combo02.SelectedIndex.ToString();
+                ave.m_val02 = GetVForm_cbx2.SelectedIndex.ToString();
             }
-            if (ave.m_tip03 == auj.Cl() && Combo03.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip03 == auj.Cl() && GetVForm_cbx3.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val03 = Combo03.SelectedIndex.ToString();
+                ave.m_val03 = GetVForm_cbx3.SelectedIndex.ToString();
             }
-            if (ave.m_tip04 == auj.Cl() && Combo04.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip04 == auj.Cl() && GetVForm_cbx4.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val04 = Combo04.SelectedIndex.ToString();
+                ave.m_val04 = GetVForm_cbx4.SelectedIndex.ToString();
             }
-            if (ave.m_tip05 == auj.Cl() && Combo05.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip05 == auj.Cl() && GetVForm_cbx5.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val05 = Combo05.SelectedIndex.ToString();
+                ave.m_val05 = GetVForm_cbx5.SelectedIndex.ToString();
             }
-            if (ave.m_tip06 == auj.Cl() && Combo06.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip06 == auj.Cl() && GetVForm_cbx6.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val06 = Combo06.SelectedIndex.ToString();
+                ave.m_val06 = GetVForm_cbx6.SelectedIndex.ToString();
             }
-            if (ave.m_tip07 == auj.Cl() && Combo07.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip07 == auj.Cl() && GetVForm_cbx7.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val07 = Combo07.SelectedIndex.ToString();
+                ave.m_val07 = GetVForm_cbx7.SelectedIndex.ToString();
             }
-            if (ave.m_tip08 == auj.Cl() && Combo08.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip08 == auj.Cl() && GetVForm_cbx8.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val08 = Combo08.SelectedIndex.ToString();
+                ave.m_val08 = GetVForm_cbx8.SelectedIndex.ToString();
             }
-            if (ave.m_tip09 == auj.Cl() && Combo09.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip09 == auj.Cl() && GetVForm_cbx9.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val09 = Combo09.SelectedIndex.ToString();
+                ave.m_val09 = GetVForm_cbx9.SelectedIndex.ToString();
             }
-            if (ave.m_tip10 == auj.Cl() && Combo10.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip10 == auj.Cl() && GetVForm_cbx10.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val10 = Combo10.SelectedIndex.ToString();
+                ave.m_val10 = GetVForm_cbx10.SelectedIndex.ToString();
             }
-            if (ave.m_tip11 == auj.Cl() && Combo11.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip11 == auj.Cl() && GetVForm_cbx11.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val11 = Combo11.SelectedIndex.ToString();
+                ave.m_val11 = GetVForm_cbx11.SelectedIndex.ToString();
             }
-            if (ave.m_tip12 == auj.Cl() && Combo12.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip12 == auj.Cl() && GetVForm_cbx12.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val12 = Combo12.SelectedIndex.ToString();
+                ave.m_val12 = GetVForm_cbx12.SelectedIndex.ToString();
             }
-            if (ave.m_tip13 == auj.Cl() && Combo13.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip13 == auj.Cl() && GetVForm_cbx13.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val13 = Combo13.SelectedIndex.ToString();
+                ave.m_val13 = GetVForm_cbx13.SelectedIndex.ToString();
             }
-            if (ave.m_tip14 == auj.Cl() && Combo14.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip14 == auj.Cl() && GetVForm_cbx14.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val14 = Combo14.SelectedIndex.ToString();
+                ave.m_val14 = GetVForm_cbx14.SelectedIndex.ToString();
             }
-            if (ave.m_tip15 == auj.Cl() && Combo15.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip15 == auj.Cl() && GetVForm_cbx15.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val15 = Combo15.SelectedIndex.ToString();
+                ave.m_val15 = GetVForm_cbx15.SelectedIndex.ToString();
             }
-            if (ave.m_tip16 == auj.Cl() && Combo16.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip16 == auj.Cl() && GetVForm_cbx16.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val16 = Combo16.SelectedIndex.ToString();
+                ave.m_val16 = GetVForm_cbx16.SelectedIndex.ToString();
             }
-            if (ave.m_tip17 == auj.Cl() && Combo17.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip17 == auj.Cl() && GetVForm_cbx17.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val17 = Combo17.SelectedIndex.ToString();
+                ave.m_val17 = GetVForm_cbx17.SelectedIndex.ToString();
             }
-            if (ave.m_tip18 == auj.Cl() && Combo18.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip18 == auj.Cl() && GetVForm_cbx18.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val18 = Combo18.SelectedIndex.ToString();
+                ave.m_val18 = GetVForm_cbx18.SelectedIndex.ToString();
             }
-            if (ave.m_tip19 == auj.Cl() && Combo19.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip19 == auj.Cl() && GetVForm_cbx19.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val19 = Combo19.SelectedIndex.ToString();
+                ave.m_val19 = GetVForm_cbx19.SelectedIndex.ToString();
             }
-            if (ave.m_tip20 == auj.Cl() && Combo20.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip20 == auj.Cl() && GetVForm_cbx20.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val20 = Combo20.SelectedIndex.ToString();
+                ave.m_val20 = GetVForm_cbx20.SelectedIndex.ToString();
             }
-            if (ave.m_tip21 == auj.Cl() && Combo21.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip21 == auj.Cl() && GetVForm_cbx21.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val21 = Combo21.SelectedIndex.ToString();
+                ave.m_val21 = GetVForm_cbx21.SelectedIndex.ToString();
             }
-            if (ave.m_tip22 == auj.Cl() && Combo22.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip22 == auj.Cl() && GetVForm_cbx22.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val22 = Combo22.SelectedIndex.ToString();
+                ave.m_val22 = GetVForm_cbx22.SelectedIndex.ToString();
             }
-            if (ave.m_tip23 == auj.Cl() && Combo23.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip23 == auj.Cl() && GetVForm_cbx23.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val23 = Combo23.SelectedIndex.ToString();
+                ave.m_val23 = GetVForm_cbx23.SelectedIndex.ToString();
             }
-            if (ave.m_tip24 == auj.Cl() && Combo24.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip24 == auj.Cl() && GetVForm_cbx24.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val24 = Combo24.SelectedIndex.ToString();
+                ave.m_val24 = GetVForm_cbx24.SelectedIndex.ToString();
             }
-            if (ave.m_tip25 == auj.Cl() && Combo25.DropDownStyle != ComboBoxStyle.DropDown)
+            if (ave.m_tip25 == auj.Cl() && GetVForm_cbx25.DropDownStyle != ComboBoxStyle.DropDown)
             {
-                ave.m_val25 = Combo25.SelectedIndex.ToString();
+                ave.m_val25 = GetVForm_cbx25.SelectedIndex.ToString();
             }
             // Text box pass. The raw Text is stored with no trimming or checking, so leading or
             // trailing spaces and empty input reach m_valNN unchanged.
             if (ave.m_tip01 == auj.CK())
             {
-                ave.m_val01 = textBox01.Text;
+                ave.m_val01 = GetVForm_tbx1.Text;
             }
             if (ave.m_tip02 == auj.CK())
             {
-                ave.m_val02 = textBox02.Text;
+                ave.m_val02 = GetVForm_tbx2.Text;
             }
             if (ave.m_tip03 == auj.CK())
             {
-                ave.m_val03 = textBox03.Text;
+                ave.m_val03 = GetVForm_tbx3.Text;
             }
             if (ave.m_tip04 == auj.CK())
             {
-                ave.m_val04 = textBox04.Text;
+                ave.m_val04 = GetVForm_tbx4.Text;
             }
             if (ave.m_tip05 == auj.CK())
             {
-                ave.m_val05 = textBox05.Text;
+                ave.m_val05 = GetVForm_tbx5.Text;
             }
             if (ave.m_tip06 == auj.CK())
             {
-                ave.m_val06 = textBox06.Text;
+                ave.m_val06 = GetVForm_tbx6.Text;
             }
             if (ave.m_tip07 == auj.CK())
             {
-                ave.m_val07 = textBox07.Text;
+                ave.m_val07 = GetVForm_tbx7.Text;
             }
             if (ave.m_tip08 == auj.CK())
             {
-                ave.m_val08 = textBox08.Text;
+                ave.m_val08 = GetVForm_tbx8.Text;
             }
             if (ave.m_tip09 == auj.CK())
             {
-                ave.m_val09 = textBox09.Text;
+                ave.m_val09 = GetVForm_tbx9.Text;
             }
             if (ave.m_tip10 == auj.CK())
             {
-                ave.m_val10 = textBox10.Text;
+                ave.m_val10 = GetVForm_tbx10.Text;
             }
             if (ave.m_tip11 == auj.CK())
             {
-                ave.m_val11 = textBox11.Text;
+                ave.m_val11 = GetVForm_tbx11.Text;
             }
             if (ave.m_tip12 == auj.CK())
             {
-                ave.m_val12 = textBox12.Text;
+                ave.m_val12 = GetVForm_tbx12.Text;
             }
             if (ave.m_tip13 == auj.CK())
             {
-                ave.m_val13 = textBox13.Text;
+                ave.m_val13 = GetVForm_tbx13.Text;
             }
             if (ave.m_tip14 == auj.CK())
             {
-                ave.m_val14 = textBox14.Text;
+                ave.m_val14 = GetVForm_tbx14.Text;
             }
             if (ave.m_tip15 == auj.CK())
             {
-                ave.m_val15 = textBox15.Text;
+                ave.m_val15 = GetVForm_tbx15.Text;
             }
             if (ave.m_tip16 == auj.CK())
             {
-                ave.m_val16 = textBox16.Text;
+                ave.m_val16 = GetVForm_tbx16.Text;
             }
             if (ave.m_tip17 == auj.CK())
             {
-                ave.m_val17 = textBox17.Text;
+                ave.m_val17 = GetVForm_tbx17.Text;
             }
             if (ave.m_tip18 == auj.CK())
             {
-                ave.m_val18 = textBox18.Text;
+                ave.m_val18 = GetVForm_tbx18.Text;
             }
             if (ave.m_tip19 == auj.CK())
             {
-                ave.m_val19 = textBox19.Text;
+                ave.m_val19 = GetVForm_tbx19.Text;
             }
             if (ave.m_tip20 == auj.CK())
             {
-                ave.m_val20 = textBox20.Text;
+                ave.m_val20 = GetVForm_tbx20.Text;
             }
             if (ave.m_tip21 == auj.CK())
             {
-                ave.m_val21 = textBox21.Text;
+                ave.m_val21 = GetVForm_tbx21.Text;
             }
             if (ave.m_tip22 == auj.CK())
             {
-                ave.m_val22 = textBox22.Text;
+                ave.m_val22 = GetVForm_tbx22.Text;
             }
             if (ave.m_tip23 == auj.CK())
             {
-                ave.m_val23 = textBox23.Text;
+                ave.m_val23 = GetVForm_tbx23.Text;
             }
             if (ave.m_tip24 == auj.CK())
             {
-                ave.m_val24 = textBox24.Text;
+                ave.m_val24 = GetVForm_tbx24.Text;
             }
             if (ave.m_tip25 == auj.CK())
             {
-                ave.m_val25 = textBox25.Text;
+                ave.m_val25 = GetVForm_tbx25.Text;
             }
             // Single-selection list pass. The branch is chosen by ave.m_multSelNN, not by the list
             // box's own SelectionMode. The flag and the control's mode therefore have to be set
@@ -624,103 +624,103 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // As with fixed combos, this stores the zero-based position, or "-1" when no row
                 // is selected. Picking the fourth row stores "3".
-                ave.m_val01 = listBox01.SelectedIndex.ToString();
+                ave.m_val01 = GetVForm_lst1.SelectedIndex.ToString();
             }
             if (ave.m_tip02 == auj.CL() && ave.m_multSel02 == false)
             {
-                ave.m_val02 = listBox02.SelectedIndex.ToString();
+                ave.m_val02 = GetVForm_lst2.SelectedIndex.ToString();
             }
             if (ave.m_tip03 == auj.CL() && ave.m_multSel03 == false)
             {
-                ave.m_val03 = listBox03.SelectedIndex.ToString();
+                ave.m_val03 = GetVForm_lst3.SelectedIndex.ToString();
             }
             if (ave.m_tip04 == auj.CL() && ave.m_multSel04 == false)
             {
-                ave.m_val04 = listBox04.SelectedIndex.ToString();
+                ave.m_val04 = GetVForm_lst4.SelectedIndex.ToString();
             }
             if (ave.m_tip05 == auj.CL() && ave.m_multSel05 == false)
             {
-                ave.m_val05 = listBox05.SelectedIndex.ToString();
+                ave.m_val05 = GetVForm_lst5.SelectedIndex.ToString();
             }
             if (ave.m_tip06 == auj.CL() && ave.m_multSel06 == false)
             {
-                ave.m_val06 = listBox06.SelectedIndex.ToString();
+                ave.m_val06 = GetVForm_lst6.SelectedIndex.ToString();
             }
             if (ave.m_tip07 == auj.CL() && ave.m_multSel07 == false)
             {
-                ave.m_val07 = listBox07.SelectedIndex.ToString();
+                ave.m_val07 = GetVForm_lst7.SelectedIndex.ToString();
             }
             if (ave.m_tip08 == auj.CL() && ave.m_multSel08 == false)
             {
-                ave.m_val08 = listBox08.SelectedIndex.ToString();
+                ave.m_val08 = GetVForm_lst8.SelectedIndex.ToString();
             }
             if (ave.m_tip09 == auj.CL() && ave.m_multSel09 == false)
             {
-                ave.m_val09 = listBox09.SelectedIndex.ToString();
+                ave.m_val09 = GetVForm_lst9.SelectedIndex.ToString();
             }
             if (ave.m_tip10 == auj.CL() && ave.m_multSel10 == false)
             {
-                ave.m_val10 = listBox10.SelectedIndex.ToString();
+                ave.m_val10 = GetVForm_lst10.SelectedIndex.ToString();
             }
             if (ave.m_tip11 == auj.CL() && ave.m_multSel11 == false)
             {
-                ave.m_val11 = listBox11.SelectedIndex.ToString();
+                ave.m_val11 = GetVForm_lst11.SelectedIndex.ToString();
             }
             if (ave.m_tip12 == auj.CL() && ave.m_multSel12 == false)
             {
-                ave.m_val12 = listBox12.SelectedIndex.ToString();
+                ave.m_val12 = GetVForm_lst12.SelectedIndex.ToString();
             }
             if (ave.m_tip13 == auj.CL() && ave.m_multSel13 == false)
             {
-                ave.m_val13 = listBox13.SelectedIndex.ToString();
+                ave.m_val13 = GetVForm_lst13.SelectedIndex.ToString();
             }
             if (ave.m_tip14 == auj.CL() && ave.m_multSel14 == false)
             {
-                ave.m_val14 = listBox14.SelectedIndex.ToString();
+                ave.m_val14 = GetVForm_lst14.SelectedIndex.ToString();
             }
             if (ave.m_tip15 == auj.CL() && ave.m_multSel15 == false)
             {
-                ave.m_val15 = listBox15.SelectedIndex.ToString();
+                ave.m_val15 = GetVForm_lst15.SelectedIndex.ToString();
             }
             if (ave.m_tip16 == auj.CL() && ave.m_multSel16 == false)
             {
-                ave.m_val16 = listBox16.SelectedIndex.ToString();
+                ave.m_val16 = GetVForm_lst16.SelectedIndex.ToString();
             }
             if (ave.m_tip17 == auj.CL() && ave.m_multSel17 == false)
             {
-                ave.m_val17 = listBox17.SelectedIndex.ToString();
+                ave.m_val17 = GetVForm_lst17.SelectedIndex.ToString();
             }
             if (ave.m_tip18 == auj.CL() && ave.m_multSel18 == false)
             {
-                ave.m_val18 = listBox18.SelectedIndex.ToString();
+                ave.m_val18 = GetVForm_lst18.SelectedIndex.ToString();
             }
             if (ave.m_tip19 == auj.CL() && ave.m_multSel19 == false)
             {
-                ave.m_val19 = listBox19.SelectedIndex.ToString();
+                ave.m_val19 = GetVForm_lst19.SelectedIndex.ToString();
             }
             if (ave.m_tip20 == auj.CL() && ave.m_multSel20 == false)
             {
-                ave.m_val20 = listBox20.SelectedIndex.ToString();
+                ave.m_val20 = GetVForm_lst20.SelectedIndex.ToString();
             }
             if (ave.m_tip21 == auj.CL() && ave.m_multSel21 == false)
             {
-                ave.m_val21 = listBox21.SelectedIndex.ToString();
+                ave.m_val21 = GetVForm_lst21.SelectedIndex.ToString();
             }
             if (ave.m_tip22 == auj.CL() && ave.m_multSel22 == false)
             {
-                ave.m_val22 = listBox22.SelectedIndex.ToString();
+                ave.m_val22 = GetVForm_lst22.SelectedIndex.ToString();
             }
             if (ave.m_tip23 == auj.CL() && ave.m_multSel23 == false)
             {
-                ave.m_val23 = listBox23.SelectedIndex.ToString();
+                ave.m_val23 = GetVForm_lst23.SelectedIndex.ToString();
             }
             if (ave.m_tip24 == auj.CL() && ave.m_multSel24 == false)
             {
-                ave.m_val24 = listBox24.SelectedIndex.ToString();
+                ave.m_val24 = GetVForm_lst24.SelectedIndex.ToString();
             }
             if (ave.m_tip25 == auj.CL() && ave.m_multSel25 == false)
             {
-                ave.m_val25 = listBox25.SelectedIndex.ToString();
+                ave.m_val25 = GetVForm_lst25.SelectedIndex.ToString();
             }
             // Multiple-selection list pass. The stored value starts with auj.F(), adds each
             // selected zero-based index followed by auj.E(), and is then trimmed. Whatever reads
@@ -731,9 +731,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // Walking positions 0 to Count-1 and testing each one for membership puts the
                 // indices in ascending order, whatever order the user clicked them in. Clicking
                 // row 5, then row 0, then row 2 still writes 0, then 2, then 5.
-                for (int i = 0; i < listBox01.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst1.Items.Count; i++)
                 {
-                    if (listBox01.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst1.SelectedIndices.Contains(i) == true)
                     {
                         // Every index is followed by auj.E(), including the last one. The Trim
                         // below removes only white space at both ends of the whole string; it
@@ -748,9 +748,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip02 == auj.CL() && ave.m_multSel02 == true)
             {
                 string val02 = auj.F();
-                for (int i = 0; i < listBox02.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst2.Items.Count; i++)
                 {
-                    if (listBox02.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst2.SelectedIndices.Contains(i) == true)
                     {
                         val02 += i.ToString() + auj.E();
                     }
@@ -760,9 +760,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip03 == auj.CL() && ave.m_multSel03 == true)
             {
                 string val03 = auj.F();
-                for (int i = 0; i < listBox03.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst3.Items.Count; i++)
                 {
-                    if (listBox03.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst3.SelectedIndices.Contains(i) == true)
                     {
                         val03 += i.ToString() + auj.E();
                     }
@@ -772,9 +772,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip04 == auj.CL() && ave.m_multSel04 == true)
             {
                 string val04 = auj.F();
-                for (int i = 0; i < listBox04.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst4.Items.Count; i++)
                 {
-                    if (listBox04.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst4.SelectedIndices.Contains(i) == true)
                     {
                         val04 += i.ToString() + auj.E();
                     }
@@ -784,9 +784,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip05 == auj.CL() && ave.m_multSel05 == true)
             {
                 string val05 = auj.F();
-                for (int i = 0; i < listBox05.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst5.Items.Count; i++)
                 {
-                    if (listBox05.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst5.SelectedIndices.Contains(i) == true)
                     {
                         val05 += i.ToString() + auj.E();
                     }
@@ -796,9 +796,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip06 == auj.CL() && ave.m_multSel06 == true)
             {
                 string val06 = auj.F();
-                for (int i = 0; i < listBox06.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst6.Items.Count; i++)
                 {
-                    if (listBox06.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst6.SelectedIndices.Contains(i) == true)
                     {
                         val06 += i.ToString() + auj.E();
                     }
@@ -808,9 +808,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip07 == auj.CL() && ave.m_multSel07 == true)
             {
                 string val07 = auj.F();
-                for (int i = 0; i < listBox07.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst7.Items.Count; i++)
                 {
-                    if (listBox07.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst7.SelectedIndices.Contains(i) == true)
                     {
                         val07 += i.ToString() + auj.E();
                     }
@@ -820,9 +820,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip08 == auj.CL() && ave.m_multSel08 == true)
             {
                 string val08 = auj.F();
-                for (int i = 0; i < listBox08.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst8.Items.Count; i++)
                 {
-                    if (listBox08.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst8.SelectedIndices.Contains(i) == true)
                     {
                         val08 += i.ToString() + auj.E();
                     }
@@ -832,9 +832,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip09 == auj.CL() && ave.m_multSel09 == true)
             {
                 string val09 = auj.F();
-                for (int i = 0; i < listBox09.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst9.Items.Count; i++)
                 {
-                    if (listBox09.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst9.SelectedIndices.Contains(i) == true)
                     {
                         val09 += i.ToString() + auj.E();
                     }
@@ -844,9 +844,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip10 == auj.CL() && ave.m_multSel10 == true)
             {
                 string val10 = auj.F();
-                for (int i = 0; i < listBox10.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst10.Items.Count; i++)
                 {
-                    if (listBox10.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst10.SelectedIndices.Contains(i) == true)
                     {
                         val10 += i.ToString() + auj.E();
                     }
@@ -856,9 +856,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip11 == auj.CL() && ave.m_multSel11 == true)
             {
                 string val11 = auj.F();
-                for (int i = 0; i < listBox11.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst11.Items.Count; i++)
                 {
-                    if (listBox11.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst11.SelectedIndices.Contains(i) == true)
                     {
                         val11 += i.ToString() + auj.E();
                     }
@@ -868,9 +868,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip12 == auj.CL() && ave.m_multSel12 == true)
             {
                 string val12 = auj.F();
-                for (int i = 0; i < listBox12.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst12.Items.Count; i++)
                 {
-                    if (listBox12.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst12.SelectedIndices.Contains(i) == true)
                     {
                         val12 += i.ToString() + auj.E();
                     }
@@ -880,9 +880,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip13 == auj.CL() && ave.m_multSel13 == true)
             {
                 string val13 = auj.F();
-                for (int i = 0; i < listBox13.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst13.Items.Count; i++)
                 {
-                    if (listBox13.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst13.SelectedIndices.Contains(i) == true)
                     {
                         val13 += i.ToString() + auj.E();
                     }
@@ -892,9 +892,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip14 == auj.CL() && ave.m_multSel14 == true)
             {
                 string val14 = auj.F();
-                for (int i = 0; i < listBox14.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst14.Items.Count; i++)
                 {
-                    if (listBox14.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst14.SelectedIndices.Contains(i) == true)
                     {
                         val14 += i.ToString() + auj.E();
                     }
@@ -904,9 +904,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip15 == auj.CL() && ave.m_multSel15 == true)
             {
                 string val15 = auj.F();
-                for (int i = 0; i < listBox15.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst15.Items.Count; i++)
                 {
-                    if (listBox15.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst15.SelectedIndices.Contains(i) == true)
                     {
                         val15 += i.ToString() + auj.E();
                     }
@@ -916,9 +916,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip16 == auj.CL() && ave.m_multSel16 == true)
             {
                 string val16 = auj.F();
-                for (int i = 0; i < listBox16.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst16.Items.Count; i++)
                 {
-                    if (listBox16.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst16.SelectedIndices.Contains(i) == true)
                     {
                         val16 += i.ToString() + auj.E();
                     }
@@ -928,9 +928,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip17 == auj.CL() && ave.m_multSel17 == true)
             {
                 string val17 = auj.F();
-                for (int i = 0; i < listBox17.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst17.Items.Count; i++)
                 {
-                    if (listBox17.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst17.SelectedIndices.Contains(i) == true)
                     {
                         val17 += i.ToString() + auj.E();
                     }
@@ -940,9 +940,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip18 == auj.CL() && ave.m_multSel18 == true)
             {
                 string val18 = auj.F();
-                for (int i = 0; i < listBox18.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst18.Items.Count; i++)
                 {
-                    if (listBox18.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst18.SelectedIndices.Contains(i) == true)
                     {
                         val18 += i.ToString() + auj.E();
                     }
@@ -952,9 +952,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip19 == auj.CL() && ave.m_multSel19 == true)
             {
                 string val19 = auj.F();
-                for (int i = 0; i < listBox19.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst19.Items.Count; i++)
                 {
-                    if (listBox19.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst19.SelectedIndices.Contains(i) == true)
                     {
                         val19 += i.ToString() + auj.E();
                     }
@@ -964,9 +964,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip20 == auj.CL() && ave.m_multSel20 == true)
             {
                 string val20 = auj.F();
-                for (int i = 0; i < listBox20.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst20.Items.Count; i++)
                 {
-                    if (listBox20.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst20.SelectedIndices.Contains(i) == true)
                     {
                         val20 += i.ToString() + auj.E();
                     }
@@ -976,9 +976,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip21 == auj.CL() && ave.m_multSel21 == true)
             {
                 string val21 = auj.F();
-                for (int i = 0; i < listBox21.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst21.Items.Count; i++)
                 {
-                    if (listBox21.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst21.SelectedIndices.Contains(i) == true)
                     {
                         val21 += i.ToString() + auj.E();
                     }
@@ -988,9 +988,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip22 == auj.CL() && ave.m_multSel22 == true)
             {
                 string val22 = auj.F();
-                for (int i = 0; i < listBox22.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst22.Items.Count; i++)
                 {
-                    if (listBox22.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst22.SelectedIndices.Contains(i) == true)
                     {
                         val22 += i.ToString() + auj.E();
                     }
@@ -1000,9 +1000,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip23 == auj.CL() && ave.m_multSel23 == true)
             {
                 string val23 = auj.F();
-                for (int i = 0; i < listBox23.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst23.Items.Count; i++)
                 {
-                    if (listBox23.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst23.SelectedIndices.Contains(i) == true)
                     {
                         val23 += i.ToString() + auj.E();
                     }
@@ -1012,9 +1012,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip24 == auj.CL() && ave.m_multSel24 == true)
             {
                 string val24 = auj.F();
-                for (int i = 0; i < listBox24.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst24.Items.Count; i++)
                 {
-                    if (listBox24.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst24.SelectedIndices.Contains(i) == true)
                     {
                         val24 += i.ToString() + auj.E();
                     }
@@ -1027,9 +1027,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (ave.m_tip25 == auj.CL() && ave.m_multSel25 == true)
             {
                 string val25 = auj.F();
-                for (int i = 0; i < listBox25.Items.Count; i++)
+                for (int i = 0; i < GetVForm_lst25.Items.Count; i++)
                 {
-                    if (listBox25.SelectedIndices.Contains(i) == true)
+                    if (GetVForm_lst25.SelectedIndices.Contains(i) == true)
                     {
                         val25 += i.ToString() + auj.E();
                     }

@@ -18,519 +18,519 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // would already be false and the saved value would always be false. Example: rowText01
             // is enabled, so SetRowEnabled(-1, false) stores true in m_dis01 and then disables
             // rowLabel01 and rowText01.
-            if (row == -1 && rowState.m_tip01 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -1 && ave.m_tip01 == asa.auj.CK() && !enabled)
             {
                 // Only the input control's state is saved, not the label's. On restore the label
                 // gets the same value as the control. A second disabling call with the same
                 // negative row before any enabling call reads the already disabled control and
                 // overwrites the saved true with false. The later restore then leaves the row
                 // disabled.
-                rowState.m_dis01 = rowText01.Enabled;
+                ave.m_dis01 = GetVForm_tbx1.Enabled;
             }
-            if (row == -2 && rowState.m_tip02 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -2 && ave.m_tip02 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis02 = rowText02.Enabled;
+                ave.m_dis02 = GetVForm_tbx2.Enabled;
             }
-            if (row == -3 && rowState.m_tip03 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -3 && ave.m_tip03 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis03 = rowText03.Enabled;
+                ave.m_dis03 = GetVForm_tbx3.Enabled;
             }
-            if (row == -4 && rowState.m_tip04 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -4 && ave.m_tip04 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis04 = rowText04.Enabled;
+                ave.m_dis04 = GetVForm_tbx4.Enabled;
             }
-            if (row == -5 && rowState.m_tip05 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -5 && ave.m_tip05 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis05 = rowText05.Enabled;
+                ave.m_dis05 = GetVForm_tbx5.Enabled;
             }
-            if (row == -6 && rowState.m_tip06 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -6 && ave.m_tip06 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis06 = rowText06.Enabled;
+                ave.m_dis06 = GetVForm_tbx6.Enabled;
             }
-            if (row == -7 && rowState.m_tip07 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -7 && ave.m_tip07 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis07 = rowText07.Enabled;
+                ave.m_dis07 = GetVForm_tbx7.Enabled;
             }
-            if (row == -8 && rowState.m_tip08 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -8 && ave.m_tip08 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis08 = rowText08.Enabled;
+                ave.m_dis08 = GetVForm_tbx8.Enabled;
             }
-            if (row == -9 && rowState.m_tip09 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -9 && ave.m_tip09 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis09 = rowText09.Enabled;
+                ave.m_dis09 = GetVForm_tbx9.Enabled;
             }
-            if (row == -10 && rowState.m_tip10 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -10 && ave.m_tip10 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis10 = rowText10.Enabled;
+                ave.m_dis10 = GetVForm_tbx10.Enabled;
             }
-            if (row == -11 && rowState.m_tip11 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -11 && ave.m_tip11 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis11 = rowText11.Enabled;
+                ave.m_dis11 = GetVForm_tbx11.Enabled;
             }
-            if (row == -12 && rowState.m_tip12 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -12 && ave.m_tip12 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis12 = rowText12.Enabled;
+                ave.m_dis12 = GetVForm_tbx12.Enabled;
             }
-            if (row == -13 && rowState.m_tip13 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -13 && ave.m_tip13 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis13 = rowText13.Enabled;
+                ave.m_dis13 = GetVForm_tbx13.Enabled;
             }
-            if (row == -14 && rowState.m_tip14 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -14 && ave.m_tip14 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis14 = rowText14.Enabled;
+                ave.m_dis14 = GetVForm_tbx14.Enabled;
             }
-            if (row == -15 && rowState.m_tip15 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -15 && ave.m_tip15 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis15 = rowText15.Enabled;
+                ave.m_dis15 = GetVForm_tbx15.Enabled;
             }
-            if (row == -16 && rowState.m_tip16 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -16 && ave.m_tip16 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis16 = rowText16.Enabled;
+                ave.m_dis16 = GetVForm_tbx16.Enabled;
             }
-            if (row == -17 && rowState.m_tip17 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -17 && ave.m_tip17 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis17 = rowText17.Enabled;
+                ave.m_dis17 = GetVForm_tbx17.Enabled;
             }
-            if (row == -18 && rowState.m_tip18 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -18 && ave.m_tip18 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis18 = rowText18.Enabled;
+                ave.m_dis18 = GetVForm_tbx18.Enabled;
             }
-            if (row == -19 && rowState.m_tip19 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -19 && ave.m_tip19 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis19 = rowText19.Enabled;
+                ave.m_dis19 = GetVForm_tbx19.Enabled;
             }
-            if (row == -20 && rowState.m_tip20 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -20 && ave.m_tip20 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis20 = rowText20.Enabled;
+                ave.m_dis20 = GetVForm_tbx20.Enabled;
             }
-            if (row == -21 && rowState.m_tip21 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -21 && ave.m_tip21 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis21 = rowText21.Enabled;
+                ave.m_dis21 = GetVForm_tbx21.Enabled;
             }
-            if (row == -22 && rowState.m_tip22 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -22 && ave.m_tip22 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis22 = rowText22.Enabled;
+                ave.m_dis22 = GetVForm_tbx22.Enabled;
             }
-            if (row == -23 && rowState.m_tip23 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -23 && ave.m_tip23 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis23 = rowText23.Enabled;
+                ave.m_dis23 = GetVForm_tbx23.Enabled;
             }
-            if (row == -24 && rowState.m_tip24 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -24 && ave.m_tip24 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis24 = rowText24.Enabled;
+                ave.m_dis24 = GetVForm_tbx24.Enabled;
             }
-            if (row == -25 && rowState.m_tip25 == ParamKinds.Current.TextKind() && !enabled)
+            if (row == -25 && ave.m_tip25 == asa.auj.CK() && !enabled)
             {
-                rowState.m_dis25 = rowText25.Enabled;
+                ave.m_dis25 = GetVForm_tbx25.Enabled;
             }
             // Same save for list rows. Each row has one m_disNN shared by all kinds, so the kind
             // the row has at the moment of this call decides which control's state is stored
             // there.
-            if (row == -1 && rowState.m_tip01 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -1 && ave.m_tip01 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis01 = rowList01.Enabled;
+                ave.m_dis01 = GetVForm_lst1.Enabled;
             }
-            if (row == -2 && rowState.m_tip02 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -2 && ave.m_tip02 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis02 = rowList02.Enabled;
+                ave.m_dis02 = GetVForm_lst2.Enabled;
             }
-            if (row == -3 && rowState.m_tip03 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -3 && ave.m_tip03 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis03 = rowList03.Enabled;
+                ave.m_dis03 = GetVForm_lst3.Enabled;
             }
-            if (row == -4 && rowState.m_tip04 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -4 && ave.m_tip04 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis04 = rowList04.Enabled;
+                ave.m_dis04 = GetVForm_lst4.Enabled;
             }
-            if (row == -5 && rowState.m_tip05 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -5 && ave.m_tip05 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis05 = rowList05.Enabled;
+                ave.m_dis05 = GetVForm_lst5.Enabled;
             }
-            if (row == -6 && rowState.m_tip06 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -6 && ave.m_tip06 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis06 = rowList06.Enabled;
+                ave.m_dis06 = GetVForm_lst6.Enabled;
             }
-            if (row == -7 && rowState.m_tip07 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -7 && ave.m_tip07 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis07 = rowList07.Enabled;
+                ave.m_dis07 = GetVForm_lst7.Enabled;
             }
-            if (row == -8 && rowState.m_tip08 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -8 && ave.m_tip08 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis08 = rowList08.Enabled;
+                ave.m_dis08 = GetVForm_lst8.Enabled;
             }
-            if (row == -9 && rowState.m_tip09 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -9 && ave.m_tip09 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis09 = rowList09.Enabled;
+                ave.m_dis09 = GetVForm_lst9.Enabled;
             }
-            if (row == -10 && rowState.m_tip10 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -10 && ave.m_tip10 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis10 = rowList10.Enabled;
+                ave.m_dis10 = GetVForm_lst10.Enabled;
             }
-            if (row == -11 && rowState.m_tip11 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -11 && ave.m_tip11 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis11 = rowList11.Enabled;
+                ave.m_dis11 = GetVForm_lst11.Enabled;
             }
-            if (row == -12 && rowState.m_tip12 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -12 && ave.m_tip12 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis12 = rowList12.Enabled;
+                ave.m_dis12 = GetVForm_lst12.Enabled;
             }
-            if (row == -13 && rowState.m_tip13 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -13 && ave.m_tip13 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis13 = rowList13.Enabled;
+                ave.m_dis13 = GetVForm_lst13.Enabled;
             }
-            if (row == -14 && rowState.m_tip14 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -14 && ave.m_tip14 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis14 = rowList14.Enabled;
+                ave.m_dis14 = GetVForm_lst14.Enabled;
             }
-            if (row == -15 && rowState.m_tip15 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -15 && ave.m_tip15 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis15 = rowList15.Enabled;
+                ave.m_dis15 = GetVForm_lst15.Enabled;
             }
-            if (row == -16 && rowState.m_tip16 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -16 && ave.m_tip16 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis16 = rowList16.Enabled;
+                ave.m_dis16 = GetVForm_lst16.Enabled;
             }
-            if (row == -17 && rowState.m_tip17 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -17 && ave.m_tip17 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis17 = rowList17.Enabled;
+                ave.m_dis17 = GetVForm_lst17.Enabled;
             }
-            if (row == -18 && rowState.m_tip18 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -18 && ave.m_tip18 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis18 = rowList18.Enabled;
+                ave.m_dis18 = GetVForm_lst18.Enabled;
             }
-            if (row == -19 && rowState.m_tip19 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -19 && ave.m_tip19 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis19 = rowList19.Enabled;
+                ave.m_dis19 = GetVForm_lst19.Enabled;
             }
-            if (row == -20 && rowState.m_tip20 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -20 && ave.m_tip20 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis20 = rowList20.Enabled;
+                ave.m_dis20 = GetVForm_lst20.Enabled;
             }
-            if (row == -21 && rowState.m_tip21 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -21 && ave.m_tip21 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis21 = rowList21.Enabled;
+                ave.m_dis21 = GetVForm_lst21.Enabled;
             }
-            if (row == -22 && rowState.m_tip22 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -22 && ave.m_tip22 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis22 = rowList22.Enabled;
+                ave.m_dis22 = GetVForm_lst22.Enabled;
             }
-            if (row == -23 && rowState.m_tip23 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -23 && ave.m_tip23 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis23 = rowList23.Enabled;
+                ave.m_dis23 = GetVForm_lst23.Enabled;
             }
-            if (row == -24 && rowState.m_tip24 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -24 && ave.m_tip24 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis24 = rowList24.Enabled;
+                ave.m_dis24 = GetVForm_lst24.Enabled;
             }
-            if (row == -25 && rowState.m_tip25 == ParamKinds.Current.ListKind() && !enabled)
+            if (row == -25 && ave.m_tip25 == asa.auj.CL() && !enabled)
             {
-                rowState.m_dis25 = rowList25.Enabled;
+                ave.m_dis25 = GetVForm_lst25.Enabled;
             }
             // Check rows save the check control's state. Their label is never switched below, so
             // this control alone carries the row's state.
-            if (row == -1 && rowState.m_tip01 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -1 && ave.m_tip01 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis01 = rowCheck01.Enabled;
+                ave.m_dis01 = GetVForm_chk1.Enabled;
             }
-            if (row == -2 && rowState.m_tip02 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -2 && ave.m_tip02 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis02 = rowCheck02.Enabled;
+                ave.m_dis02 = GetVForm_chk2.Enabled;
             }
-            if (row == -3 && rowState.m_tip03 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -3 && ave.m_tip03 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis03 = rowCheck03.Enabled;
+                ave.m_dis03 = GetVForm_chk3.Enabled;
             }
-            if (row == -4 && rowState.m_tip04 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -4 && ave.m_tip04 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis04 = rowCheck04.Enabled;
+                ave.m_dis04 = GetVForm_chk4.Enabled;
             }
-            if (row == -5 && rowState.m_tip05 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -5 && ave.m_tip05 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis05 = rowCheck05.Enabled;
+                ave.m_dis05 = GetVForm_chk5.Enabled;
             }
-            if (row == -6 && rowState.m_tip06 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -6 && ave.m_tip06 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis06 = rowCheck06.Enabled;
+                ave.m_dis06 = GetVForm_chk6.Enabled;
             }
-            if (row == -7 && rowState.m_tip07 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -7 && ave.m_tip07 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis07 = rowCheck07.Enabled;
+                ave.m_dis07 = GetVForm_chk7.Enabled;
             }
-            if (row == -8 && rowState.m_tip08 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -8 && ave.m_tip08 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis08 = rowCheck08.Enabled;
+                ave.m_dis08 = GetVForm_chk8.Enabled;
             }
-            if (row == -9 && rowState.m_tip09 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -9 && ave.m_tip09 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis09 = rowCheck09.Enabled;
+                ave.m_dis09 = GetVForm_chk9.Enabled;
             }
-            if (row == -10 && rowState.m_tip10 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -10 && ave.m_tip10 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis10 = rowCheck10.Enabled;
+                ave.m_dis10 = GetVForm_chk10.Enabled;
             }
-            if (row == -11 && rowState.m_tip11 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -11 && ave.m_tip11 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis11 = rowCheck11.Enabled;
+                ave.m_dis11 = GetVForm_chk11.Enabled;
             }
-            if (row == -12 && rowState.m_tip12 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -12 && ave.m_tip12 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis12 = rowCheck12.Enabled;
+                ave.m_dis12 = GetVForm_chk12.Enabled;
             }
-            if (row == -13 && rowState.m_tip13 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -13 && ave.m_tip13 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis13 = rowCheck13.Enabled;
+                ave.m_dis13 = GetVForm_chk13.Enabled;
             }
-            if (row == -14 && rowState.m_tip14 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -14 && ave.m_tip14 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis14 = rowCheck14.Enabled;
+                ave.m_dis14 = GetVForm_chk14.Enabled;
             }
-            if (row == -15 && rowState.m_tip15 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -15 && ave.m_tip15 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis15 = rowCheck15.Enabled;
+                ave.m_dis15 = GetVForm_chk15.Enabled;
             }
-            if (row == -16 && rowState.m_tip16 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -16 && ave.m_tip16 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis16 = rowCheck16.Enabled;
+                ave.m_dis16 = GetVForm_chk16.Enabled;
             }
-            if (row == -17 && rowState.m_tip17 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -17 && ave.m_tip17 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis17 = rowCheck17.Enabled;
+                ave.m_dis17 = GetVForm_chk17.Enabled;
             }
-            if (row == -18 && rowState.m_tip18 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -18 && ave.m_tip18 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis18 = rowCheck18.Enabled;
+                ave.m_dis18 = GetVForm_chk18.Enabled;
             }
-            if (row == -19 && rowState.m_tip19 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -19 && ave.m_tip19 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis19 = rowCheck19.Enabled;
+                ave.m_dis19 = GetVForm_chk19.Enabled;
             }
-            if (row == -20 && rowState.m_tip20 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -20 && ave.m_tip20 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis20 = rowCheck20.Enabled;
+                ave.m_dis20 = GetVForm_chk20.Enabled;
             }
-            if (row == -21 && rowState.m_tip21 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -21 && ave.m_tip21 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis21 = rowCheck21.Enabled;
+                ave.m_dis21 = GetVForm_chk21.Enabled;
             }
-            if (row == -22 && rowState.m_tip22 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -22 && ave.m_tip22 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis22 = rowCheck22.Enabled;
+                ave.m_dis22 = GetVForm_chk22.Enabled;
             }
-            if (row == -23 && rowState.m_tip23 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -23 && ave.m_tip23 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis23 = rowCheck23.Enabled;
+                ave.m_dis23 = GetVForm_chk23.Enabled;
             }
-            if (row == -24 && rowState.m_tip24 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -24 && ave.m_tip24 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis24 = rowCheck24.Enabled;
+                ave.m_dis24 = GetVForm_chk24.Enabled;
             }
-            if (row == -25 && rowState.m_tip25 == ParamKinds.Current.CheckKind() && !enabled)
+            if (row == -25 && ave.m_tip25 == asa.auj.Ck() && !enabled)
             {
-                rowState.m_dis25 = rowCheck25.Enabled;
+                ave.m_dis25 = GetVForm_chk25.Enabled;
             }
             // Action rows are handled like check rows: only the action control is saved here and
             // switched later, and the label is not involved.
-            if (row == -1 && rowState.m_tip01 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -1 && ave.m_tip01 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis01 = rowAction01.Enabled;
+                ave.m_dis01 = GetVForm_btn1.Enabled;
             }
-            if (row == -2 && rowState.m_tip02 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -2 && ave.m_tip02 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis02 = rowAction02.Enabled;
+                ave.m_dis02 = GetVForm_btn2.Enabled;
             }
-            if (row == -3 && rowState.m_tip03 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -3 && ave.m_tip03 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis03 = rowAction03.Enabled;
+                ave.m_dis03 = GetVForm_btn3.Enabled;
             }
-            if (row == -4 && rowState.m_tip04 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -4 && ave.m_tip04 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis04 = rowAction04.Enabled;
+                ave.m_dis04 = GetVForm_btn4.Enabled;
             }
-            if (row == -5 && rowState.m_tip05 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -5 && ave.m_tip05 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis05 = rowAction05.Enabled;
+                ave.m_dis05 = GetVForm_btn5.Enabled;
             }
-            if (row == -6 && rowState.m_tip06 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -6 && ave.m_tip06 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis06 = rowAction06.Enabled;
+                ave.m_dis06 = GetVForm_btn6.Enabled;
             }
-            if (row == -7 && rowState.m_tip07 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -7 && ave.m_tip07 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis07 = rowAction07.Enabled;
+                ave.m_dis07 = GetVForm_btn7.Enabled;
             }
-            if (row == -8 && rowState.m_tip08 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -8 && ave.m_tip08 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis08 = rowAction08.Enabled;
+                ave.m_dis08 = GetVForm_btn8.Enabled;
             }
-            if (row == -9 && rowState.m_tip09 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -9 && ave.m_tip09 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis09 = rowAction09.Enabled;
+                ave.m_dis09 = GetVForm_btn9.Enabled;
             }
-            if (row == -10 && rowState.m_tip10 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -10 && ave.m_tip10 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis10 = rowAction10.Enabled;
+                ave.m_dis10 = GetVForm_btn10.Enabled;
             }
-            if (row == -11 && rowState.m_tip11 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -11 && ave.m_tip11 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis11 = rowAction11.Enabled;
+                ave.m_dis11 = GetVForm_btn11.Enabled;
             }
-            if (row == -12 && rowState.m_tip12 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -12 && ave.m_tip12 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis12 = rowAction12.Enabled;
+                ave.m_dis12 = GetVForm_btn12.Enabled;
             }
-            if (row == -13 && rowState.m_tip13 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -13 && ave.m_tip13 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis13 = rowAction13.Enabled;
+                ave.m_dis13 = GetVForm_btn13.Enabled;
             }
-            if (row == -14 && rowState.m_tip14 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -14 && ave.m_tip14 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis14 = rowAction14.Enabled;
+                ave.m_dis14 = GetVForm_btn14.Enabled;
             }
-            if (row == -15 && rowState.m_tip15 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -15 && ave.m_tip15 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis15 = rowAction15.Enabled;
+                ave.m_dis15 = GetVForm_btn15.Enabled;
             }
-            if (row == -16 && rowState.m_tip16 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -16 && ave.m_tip16 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis16 = rowAction16.Enabled;
+                ave.m_dis16 = GetVForm_btn16.Enabled;
             }
-            if (row == -17 && rowState.m_tip17 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -17 && ave.m_tip17 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis17 = rowAction17.Enabled;
+                ave.m_dis17 = GetVForm_btn17.Enabled;
             }
-            if (row == -18 && rowState.m_tip18 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -18 && ave.m_tip18 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis18 = rowAction18.Enabled;
+                ave.m_dis18 = GetVForm_btn18.Enabled;
             }
-            if (row == -19 && rowState.m_tip19 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -19 && ave.m_tip19 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis19 = rowAction19.Enabled;
+                ave.m_dis19 = GetVForm_btn19.Enabled;
             }
-            if (row == -20 && rowState.m_tip20 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -20 && ave.m_tip20 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis20 = rowAction20.Enabled;
+                ave.m_dis20 = GetVForm_btn20.Enabled;
             }
-            if (row == -21 && rowState.m_tip21 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -21 && ave.m_tip21 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis21 = rowAction21.Enabled;
+                ave.m_dis21 = GetVForm_btn21.Enabled;
             }
-            if (row == -22 && rowState.m_tip22 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -22 && ave.m_tip22 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis22 = rowAction22.Enabled;
+                ave.m_dis22 = GetVForm_btn22.Enabled;
             }
-            if (row == -23 && rowState.m_tip23 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -23 && ave.m_tip23 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis23 = rowAction23.Enabled;
+                ave.m_dis23 = GetVForm_btn23.Enabled;
             }
-            if (row == -24 && rowState.m_tip24 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -24 && ave.m_tip24 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis24 = rowAction24.Enabled;
+                ave.m_dis24 = GetVForm_btn24.Enabled;
             }
-            if (row == -25 && rowState.m_tip25 == ParamKinds.Current.ActionKind() && !enabled)
+            if (row == -25 && ave.m_tip25 == asa.auj.Cq() && !enabled)
             {
-                rowState.m_dis25 = rowAction25.Enabled;
+                ave.m_dis25 = GetVForm_btn25.Enabled;
             }
             // Pick rows save like text and list rows. Their label is switched together with the
             // pick control below.
-            if (row == -1 && rowState.m_tip01 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -1 && ave.m_tip01 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis01 = rowPick01.Enabled;
+                ave.m_dis01 = GetVForm_cbx1.Enabled;
             }
-            if (row == -2 && rowState.m_tip02 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -2 && ave.m_tip02 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis02 = rowPick02.Enabled;
+                ave.m_dis02 = GetVForm_cbx2.Enabled;
             }
-            if (row == -3 && rowState.m_tip03 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -3 && ave.m_tip03 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis03 = rowPick03.Enabled;
+                ave.m_dis03 = GetVForm_cbx3.Enabled;
             }
-            if (row == -4 && rowState.m_tip04 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -4 && ave.m_tip04 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis04 = rowPick04.Enabled;
+                ave.m_dis04 = GetVForm_cbx4.Enabled;
             }
-            if (row == -5 && rowState.m_tip05 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -5 && ave.m_tip05 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis05 = rowPick05.Enabled;
+                ave.m_dis05 = GetVForm_cbx5.Enabled;
             }
-            if (row == -6 && rowState.m_tip06 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -6 && ave.m_tip06 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis06 = rowPick06.Enabled;
+                ave.m_dis06 = GetVForm_cbx6.Enabled;
             }
-            if (row == -7 && rowState.m_tip07 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -7 && ave.m_tip07 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis07 = rowPick07.Enabled;
+                ave.m_dis07 = GetVForm_cbx7.Enabled;
             }
-            if (row == -8 && rowState.m_tip08 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -8 && ave.m_tip08 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis08 = rowPick08.Enabled;
+                ave.m_dis08 = GetVForm_cbx8.Enabled;
             }
-            if (row == -9 && rowState.m_tip09 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -9 && ave.m_tip09 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis09 = rowPick09.Enabled;
+                ave.m_dis09 = GetVForm_cbx9.Enabled;
             }
-            if (row == -10 && rowState.m_tip10 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -10 && ave.m_tip10 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis10 = rowPick10.Enabled;
+                ave.m_dis10 = GetVForm_cbx10.Enabled;
             }
-            if (row == -11 && rowState.m_tip11 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -11 && ave.m_tip11 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis11 = rowPick11.Enabled;
+                ave.m_dis11 = GetVForm_cbx11.Enabled;
             }
-            if (row == -12 && rowState.m_tip12 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -12 && ave.m_tip12 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis12 = rowPick12.Enabled;
+                ave.m_dis12 = GetVForm_cbx12.Enabled;
             }
-            if (row == -13 && rowState.m_tip13 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -13 && ave.m_tip13 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis13 = rowPick13.Enabled;
+                ave.m_dis13 = GetVForm_cbx13.Enabled;
             }
-            if (row == -14 && rowState.m_tip14 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -14 && ave.m_tip14 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis14 = rowPick14.Enabled;
+                ave.m_dis14 = GetVForm_cbx14.Enabled;
             }
-            if (row == -15 && rowState.m_tip15 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -15 && ave.m_tip15 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis15 = rowPick15.Enabled;
+                ave.m_dis15 = GetVForm_cbx15.Enabled;
             }
-            if (row == -16 && rowState.m_tip16 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -16 && ave.m_tip16 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis16 = rowPick16.Enabled;
+                ave.m_dis16 = GetVForm_cbx16.Enabled;
             }
-            if (row == -17 && rowState.m_tip17 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -17 && ave.m_tip17 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis17 = rowPick17.Enabled;
+                ave.m_dis17 = GetVForm_cbx17.Enabled;
             }
-            if (row == -18 && rowState.m_tip18 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -18 && ave.m_tip18 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis18 = rowPick18.Enabled;
+                ave.m_dis18 = GetVForm_cbx18.Enabled;
             }
-            if (row == -19 && rowState.m_tip19 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -19 && ave.m_tip19 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis19 = rowPick19.Enabled;
+                ave.m_dis19 = GetVForm_cbx19.Enabled;
             }
-            if (row == -20 && rowState.m_tip20 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -20 && ave.m_tip20 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis20 = rowPick20.Enabled;
+                ave.m_dis20 = GetVForm_cbx20.Enabled;
             }
-            if (row == -21 && rowState.m_tip21 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -21 && ave.m_tip21 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis21 = rowPick21.Enabled;
+                ave.m_dis21 = GetVForm_cbx21.Enabled;
             }
-            if (row == -22 && rowState.m_tip22 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -22 && ave.m_tip22 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis22 = rowPick22.Enabled;
+                ave.m_dis22 = GetVForm_cbx22.Enabled;
             }
-            if (row == -23 && rowState.m_tip23 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -23 && ave.m_tip23 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis23 = rowPick23.Enabled;
+                ave.m_dis23 = GetVForm_cbx23.Enabled;
             }
-            if (row == -24 && rowState.m_tip24 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -24 && ave.m_tip24 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis24 = rowPick24.Enabled;
+                ave.m_dis24 = GetVForm_cbx24.Enabled;
             }
-            if (row == -25 && rowState.m_tip25 == ParamKinds.Current.PickKind() && !enabled)
+            if (row == -25 && ave.m_tip25 == asa.auj.Cl() && !enabled)
             {
-                rowState.m_dis25 = rowPick25.Enabled;
+                ave.m_dis25 = GetVForm_cbx25.Enabled;
             }
             // Restore phase. For a negative row with enabled true, the requested value is replaced
             // by the one saved at the last negative disabling call. A control that was already
@@ -544,103 +544,103 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // The row's kind is not checked here. If m_tipNN changed since the save, the saved
                 // value is applied to the controls of the new kind. If this row had no negative
                 // disabling call before, whatever m_dis01 holds at this point is used.
-                enabled = rowState.m_dis01;
+                enabled = ave.m_dis01;
             }
             if (row == -2 & enabled)
             {
-                enabled = rowState.m_dis02;
+                enabled = ave.m_dis02;
             }
             if (row == -3 & enabled)
             {
-                enabled = rowState.m_dis03;
+                enabled = ave.m_dis03;
             }
             if (row == -4 & enabled)
             {
-                enabled = rowState.m_dis04;
+                enabled = ave.m_dis04;
             }
             if (row == -5 & enabled)
             {
-                enabled = rowState.m_dis05;
+                enabled = ave.m_dis05;
             }
             if (row == -6 & enabled)
             {
-                enabled = rowState.m_dis06;
+                enabled = ave.m_dis06;
             }
             if (row == -7 & enabled)
             {
-                enabled = rowState.m_dis07;
+                enabled = ave.m_dis07;
             }
             if (row == -8 & enabled)
             {
-                enabled = rowState.m_dis08;
+                enabled = ave.m_dis08;
             }
             if (row == -9 & enabled)
             {
-                enabled = rowState.m_dis09;
+                enabled = ave.m_dis09;
             }
             if (row == -10 & enabled)
             {
-                enabled = rowState.m_dis10;
+                enabled = ave.m_dis10;
             }
             if (row == -11 & enabled)
             {
-                enabled = rowState.m_dis11;
+                enabled = ave.m_dis11;
             }
             if (row == -12 & enabled)
             {
-                enabled = rowState.m_dis12;
+                enabled = ave.m_dis12;
             }
             if (row == -13 & enabled)
             {
-                enabled = rowState.m_dis13;
+                enabled = ave.m_dis13;
             }
             if (row == -14 & enabled)
             {
-                enabled = rowState.m_dis14;
+                enabled = ave.m_dis14;
             }
             if (row == -15 & enabled)
             {
-                enabled = rowState.m_dis15;
+                enabled = ave.m_dis15;
             }
             if (row == -16 & enabled)
             {
-                enabled = rowState.m_dis16;
+                enabled = ave.m_dis16;
             }
             if (row == -17 & enabled)
             {
-                enabled = rowState.m_dis17;
+                enabled = ave.m_dis17;
             }
             if (row == -18 & enabled)
             {
-                enabled = rowState.m_dis18;
+                enabled = ave.m_dis18;
             }
             if (row == -19 & enabled)
             {
-                enabled = rowState.m_dis19;
+                enabled = ave.m_dis19;
             }
             if (row == -20 & enabled)
             {
-                enabled = rowState.m_dis20;
+                enabled = ave.m_dis20;
             }
             if (row == -21 & enabled)
             {
-                enabled = rowState.m_dis21;
+                enabled = ave.m_dis21;
             }
             if (row == -22 & enabled)
             {
-                enabled = rowState.m_dis22;
+                enabled = ave.m_dis22;
             }
             if (row == -23 & enabled)
             {
-                enabled = rowState.m_dis23;
+                enabled = ave.m_dis23;
             }
             if (row == -24 & enabled)
             {
-                enabled = rowState.m_dis24;
+                enabled = ave.m_dis24;
             }
             if (row == -25 & enabled)
             {
-                enabled = rowState.m_dis25;
+                enabled = ave.m_dis25;
             }
             // From here on both modes share the same code, with enabled already resolved above: -7
             // and 7 both address row 7. Example: SetRowEnabled(-12, true) with m_dis12 false
@@ -650,587 +650,587 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             row = System.Math.Abs(row);
             // Text rows: the label and the text control always get the same value, so a disabled
             // text row also shows a disabled label.
-            if (row == 1 && rowState.m_tip01 == ParamKinds.Current.TextKind())
+            if (row == 1 && ave.m_tip01 == asa.auj.CK())
             {
-                rowLabel01.Enabled = enabled;
-                rowText01.Enabled = enabled;
+                GetVForm_lbl1.Enabled = enabled;
+                GetVForm_tbx1.Enabled = enabled;
             }
-            if (row == 2 && rowState.m_tip02 == ParamKinds.Current.TextKind())
+            if (row == 2 && ave.m_tip02 == asa.auj.CK())
             {
-                rowLabel02.Enabled = enabled;
-                rowText02.Enabled = enabled;
+                GetVForm_lbl2.Enabled = enabled;
+                GetVForm_tbx2.Enabled = enabled;
             }
-            if (row == 3 && rowState.m_tip03 == ParamKinds.Current.TextKind())
+            if (row == 3 && ave.m_tip03 == asa.auj.CK())
             {
-                rowLabel03.Enabled = enabled;
-                rowText03.Enabled = enabled;
+                GetVForm_lbl3.Enabled = enabled;
+                GetVForm_tbx3.Enabled = enabled;
             }
-            if (row == 4 && rowState.m_tip04 == ParamKinds.Current.TextKind())
+            if (row == 4 && ave.m_tip04 == asa.auj.CK())
             {
-                rowLabel04.Enabled = enabled;
-                rowText04.Enabled = enabled;
+                GetVForm_lbl4.Enabled = enabled;
+                GetVForm_tbx4.Enabled = enabled;
             }
-            if (row == 5 && rowState.m_tip05 == ParamKinds.Current.TextKind())
+            if (row == 5 && ave.m_tip05 == asa.auj.CK())
             {
-                rowLabel05.Enabled = enabled;
-                rowText05.Enabled = enabled;
+                GetVForm_lbl5.Enabled = enabled;
+                GetVForm_tbx5.Enabled = enabled;
             }
-            if (row == 6 && rowState.m_tip06 == ParamKinds.Current.TextKind())
+            if (row == 6 && ave.m_tip06 == asa.auj.CK())
             {
-                rowLabel06.Enabled = enabled;
-                rowText06.Enabled = enabled;
+                GetVForm_lbl6.Enabled = enabled;
+                GetVForm_tbx6.Enabled = enabled;
             }
-            if (row == 7 && rowState.m_tip07 == ParamKinds.Current.TextKind())
+            if (row == 7 && ave.m_tip07 == asa.auj.CK())
             {
-                rowLabel07.Enabled = enabled;
-                rowText07.Enabled = enabled;
+                GetVForm_lbl7.Enabled = enabled;
+                GetVForm_tbx7.Enabled = enabled;
             }
-            if (row == 8 && rowState.m_tip08 == ParamKinds.Current.TextKind())
+            if (row == 8 && ave.m_tip08 == asa.auj.CK())
             {
-                rowLabel08.Enabled = enabled;
-                rowText08.Enabled = enabled;
+                GetVForm_lbl8.Enabled = enabled;
+                GetVForm_tbx8.Enabled = enabled;
             }
-            if (row == 9 && rowState.m_tip09 == ParamKinds.Current.TextKind())
+            if (row == 9 && ave.m_tip09 == asa.auj.CK())
             {
-                rowLabel09.Enabled = enabled;
-                rowText09.Enabled = enabled;
+                GetVForm_lbl9.Enabled = enabled;
+                GetVForm_tbx9.Enabled = enabled;
             }
-            if (row == 10 && rowState.m_tip10 == ParamKinds.Current.TextKind())
+            if (row == 10 && ave.m_tip10 == asa.auj.CK())
             {
-                rowLabel10.Enabled = enabled;
-                rowText10.Enabled = enabled;
+                GetVForm_lbl10.Enabled = enabled;
+                GetVForm_tbx10.Enabled = enabled;
             }
-            if (row == 11 && rowState.m_tip11 == ParamKinds.Current.TextKind())
+            if (row == 11 && ave.m_tip11 == asa.auj.CK())
             {
-                rowLabel11.Enabled = enabled;
-                rowText11.Enabled = enabled;
+                GetVForm_lbl11.Enabled = enabled;
+                GetVForm_tbx11.Enabled = enabled;
             }
-            if (row == 12 && rowState.m_tip12 == ParamKinds.Current.TextKind())
+            if (row == 12 && ave.m_tip12 == asa.auj.CK())
             {
-                rowLabel12.Enabled = enabled;
-                rowText12.Enabled = enabled;
+                GetVForm_lbl12.Enabled = enabled;
+                GetVForm_tbx12.Enabled = enabled;
             }
-            if (row == 13 && rowState.m_tip13 == ParamKinds.Current.TextKind())
+            if (row == 13 && ave.m_tip13 == asa.auj.CK())
             {
-                rowLabel13.Enabled = enabled;
-                rowText13.Enabled = enabled;
+                GetVForm_lbl13.Enabled = enabled;
+                GetVForm_tbx13.Enabled = enabled;
             }
-            if (row == 14 && rowState.m_tip14 == ParamKinds.Current.TextKind())
+            if (row == 14 && ave.m_tip14 == asa.auj.CK())
             {
-                rowLabel14.Enabled = enabled;
-                rowText14.Enabled = enabled;
+                GetVForm_lbl14.Enabled = enabled;
+                GetVForm_tbx14.Enabled = enabled;
             }
-            if (row == 15 && rowState.m_tip15 == ParamKinds.Current.TextKind())
+            if (row == 15 && ave.m_tip15 == asa.auj.CK())
             {
-                rowLabel15.Enabled = enabled;
-                rowText15.Enabled = enabled;
+                GetVForm_lbl15.Enabled = enabled;
+                GetVForm_tbx15.Enabled = enabled;
             }
-            if (row == 16 && rowState.m_tip16 == ParamKinds.Current.TextKind())
+            if (row == 16 && ave.m_tip16 == asa.auj.CK())
             {
-                rowLabel16.Enabled = enabled;
-                rowText16.Enabled = enabled;
+                GetVForm_lbl16.Enabled = enabled;
+                GetVForm_tbx16.Enabled = enabled;
             }
-            if (row == 17 && rowState.m_tip17 == ParamKinds.Current.TextKind())
+            if (row == 17 && ave.m_tip17 == asa.auj.CK())
             {
-                rowLabel17.Enabled = enabled;
-                rowText17.Enabled = enabled;
+                GetVForm_lbl17.Enabled = enabled;
+                GetVForm_tbx17.Enabled = enabled;
             }
-            if (row == 18 && rowState.m_tip18 == ParamKinds.Current.TextKind())
+            if (row == 18 && ave.m_tip18 == asa.auj.CK())
             {
-                rowLabel18.Enabled = enabled;
-                rowText18.Enabled = enabled;
+                GetVForm_lbl18.Enabled = enabled;
+                GetVForm_tbx18.Enabled = enabled;
             }
-            if (row == 19 && rowState.m_tip19 == ParamKinds.Current.TextKind())
+            if (row == 19 && ave.m_tip19 == asa.auj.CK())
             {
-                rowLabel19.Enabled = enabled;
-                rowText19.Enabled = enabled;
+                GetVForm_lbl19.Enabled = enabled;
+                GetVForm_tbx19.Enabled = enabled;
             }
-            if (row == 20 && rowState.m_tip20 == ParamKinds.Current.TextKind())
+            if (row == 20 && ave.m_tip20 == asa.auj.CK())
             {
-                rowLabel20.Enabled = enabled;
-                rowText20.Enabled = enabled;
+                GetVForm_lbl20.Enabled = enabled;
+                GetVForm_tbx20.Enabled = enabled;
             }
-            if (row == 21 && rowState.m_tip21 == ParamKinds.Current.TextKind())
+            if (row == 21 && ave.m_tip21 == asa.auj.CK())
             {
-                rowLabel21.Enabled = enabled;
-                rowText21.Enabled = enabled;
+                GetVForm_lbl21.Enabled = enabled;
+                GetVForm_tbx21.Enabled = enabled;
             }
-            if (row == 22 && rowState.m_tip22 == ParamKinds.Current.TextKind())
+            if (row == 22 && ave.m_tip22 == asa.auj.CK())
             {
-                rowLabel22.Enabled = enabled;
-                rowText22.Enabled = enabled;
+                GetVForm_lbl22.Enabled = enabled;
+                GetVForm_tbx22.Enabled = enabled;
             }
-            if (row == 23 && rowState.m_tip23 == ParamKinds.Current.TextKind())
+            if (row == 23 && ave.m_tip23 == asa.auj.CK())
             {
-                rowLabel23.Enabled = enabled;
-                rowText23.Enabled = enabled;
+                GetVForm_lbl23.Enabled = enabled;
+                GetVForm_tbx23.Enabled = enabled;
             }
-            if (row == 24 && rowState.m_tip24 == ParamKinds.Current.TextKind())
+            if (row == 24 && ave.m_tip24 == asa.auj.CK())
             {
-                rowLabel24.Enabled = enabled;
-                rowText24.Enabled = enabled;
+                GetVForm_lbl24.Enabled = enabled;
+                GetVForm_tbx24.Enabled = enabled;
             }
-            if (row == 25 && rowState.m_tip25 == ParamKinds.Current.TextKind())
+            if (row == 25 && ave.m_tip25 == asa.auj.CK())
             {
-                rowLabel25.Enabled = enabled;
-                rowText25.Enabled = enabled;
+                GetVForm_lbl25.Enabled = enabled;
+                GetVForm_tbx25.Enabled = enabled;
             }
             // List rows: the label and the list control are switched together, as for text rows.
-            if (row == 1 && rowState.m_tip01 == ParamKinds.Current.ListKind())
+            if (row == 1 && ave.m_tip01 == asa.auj.CL())
             {
-                rowLabel01.Enabled = enabled;
-                rowList01.Enabled = enabled;
+                GetVForm_lbl1.Enabled = enabled;
+                GetVForm_lst1.Enabled = enabled;
             }
-            if (row == 2 && rowState.m_tip02 == ParamKinds.Current.ListKind())
+            if (row == 2 && ave.m_tip02 == asa.auj.CL())
             {
-                rowLabel02.Enabled = enabled;
-                rowList02.Enabled = enabled;
+                GetVForm_lbl2.Enabled = enabled;
+                GetVForm_lst2.Enabled = enabled;
             }
-            if (row == 3 && rowState.m_tip03 == ParamKinds.Current.ListKind())
+            if (row == 3 && ave.m_tip03 == asa.auj.CL())
             {
-                rowLabel03.Enabled = enabled;
-                rowList03.Enabled = enabled;
+                GetVForm_lbl3.Enabled = enabled;
+                GetVForm_lst3.Enabled = enabled;
             }
-            if (row == 4 && rowState.m_tip04 == ParamKinds.Current.ListKind())
+            if (row == 4 && ave.m_tip04 == asa.auj.CL())
             {
-                rowLabel04.Enabled = enabled;
-                rowList04.Enabled = enabled;
+                GetVForm_lbl4.Enabled = enabled;
+                GetVForm_lst4.Enabled = enabled;
             }
-            if (row == 5 && rowState.m_tip05 == ParamKinds.Current.ListKind())
+            if (row == 5 && ave.m_tip05 == asa.auj.CL())
             {
-                rowLabel05.Enabled = enabled;
-                rowList05.Enabled = enabled;
+                GetVForm_lbl5.Enabled = enabled;
+                GetVForm_lst5.Enabled = enabled;
             }
-            if (row == 6 && rowState.m_tip06 == ParamKinds.Current.ListKind())
+            if (row == 6 && ave.m_tip06 == asa.auj.CL())
             {
-                rowLabel06.Enabled = enabled;
-                rowList06.Enabled = enabled;
+                GetVForm_lbl6.Enabled = enabled;
+                GetVForm_lst6.Enabled = enabled;
             }
-            if (row == 7 && rowState.m_tip07 == ParamKinds.Current.ListKind())
+            if (row == 7 && ave.m_tip07 == asa.auj.CL())
             {
-                rowLabel07.Enabled = enabled;
-                rowList07.Enabled = enabled;
+                GetVForm_lbl7.Enabled = enabled;
+                GetVForm_lst7.Enabled = enabled;
             }
-            if (row == 8 && rowState.m_tip08 == ParamKinds.Current.ListKind())
+            if (row == 8 && ave.m_tip08 == asa.auj.CL())
             {
-                rowLabel08.Enabled = enabled;
-                rowList08.Enabled = enabled;
+                GetVForm_lbl8.Enabled = enabled;
+                GetVForm_lst8.Enabled = enabled;
             }
-            if (row == 9 && rowState.m_tip09 == ParamKinds.Current.ListKind())
+            if (row == 9 && ave.m_tip09 == asa.auj.CL())
             {
-                rowLabel09.Enabled = enabled;
-                rowList09.Enabled = enabled;
+                GetVForm_lbl9.Enabled = enabled;
+                GetVForm_lst9.Enabled = enabled;
             }
-            if (row == 10 && rowState.m_tip10 == ParamKinds.Current.ListKind())
+            if (row == 10 && ave.m_tip10 == asa.auj.CL())
             {
-                rowLabel10.Enabled = enabled;
-                rowList10.Enabled = enabled;
+                GetVForm_lbl10.Enabled = enabled;
+                GetVForm_lst10.Enabled = enabled;
             }
-            if (row == 11 && rowState.m_tip11 == ParamKinds.Current.ListKind())
+            if (row == 11 && ave.m_tip11 == asa.auj.CL())
             {
-                rowLabel11.Enabled = enabled;
-                rowList11.Enabled = enabled;
+                GetVForm_lbl11.Enabled = enabled;
+                GetVForm_lst11.Enabled = enabled;
             }
-            if (row == 12 && rowState.m_tip12 == ParamKinds.Current.ListKind())
+            if (row == 12 && ave.m_tip12 == asa.auj.CL())
             {
-                rowLabel12.Enabled = enabled;
-                rowList12.Enabled = enabled;
+                GetVForm_lbl12.Enabled = enabled;
+                GetVForm_lst12.Enabled = enabled;
             }
-            if (row == 13 && rowState.m_tip13 == ParamKinds.Current.ListKind())
+            if (row == 13 && ave.m_tip13 == asa.auj.CL())
             {
-                rowLabel13.Enabled = enabled;
-                rowList13.Enabled = enabled;
+                GetVForm_lbl13.Enabled = enabled;
+                GetVForm_lst13.Enabled = enabled;
             }
-            if (row == 14 && rowState.m_tip14 == ParamKinds.Current.ListKind())
+            if (row == 14 && ave.m_tip14 == asa.auj.CL())
             {
-                rowLabel14.Enabled = enabled;
-                rowList14.Enabled = enabled;
+                GetVForm_lbl14.Enabled = enabled;
+                GetVForm_lst14.Enabled = enabled;
             }
-            if (row == 15 && rowState.m_tip15 == ParamKinds.Current.ListKind())
+            if (row == 15 && ave.m_tip15 == asa.auj.CL())
             {
-                rowLabel15.Enabled = enabled;
-                rowList15.Enabled = enabled;
+                GetVForm_lbl15.Enabled = enabled;
+                GetVForm_lst15.Enabled = enabled;
             }
-            if (row == 16 && rowState.m_tip16 == ParamKinds.Current.ListKind())
+            if (row == 16 && ave.m_tip16 == asa.auj.CL())
             {
-                rowLabel16.Enabled = enabled;
-                rowList16.Enabled = enabled;
+                GetVForm_lbl16.Enabled = enabled;
+                GetVForm_lst16.Enabled = enabled;
             }
-            if (row == 17 && rowState.m_tip17 == ParamKinds.Current.ListKind())
+            if (row == 17 && ave.m_tip17 == asa.auj.CL())
             {
-                rowLabel17.Enabled = enabled;
-                rowList17.Enabled = enabled;
+                GetVForm_lbl17.Enabled = enabled;
+                GetVForm_lst17.Enabled = enabled;
             }
-            if (row == 18 && rowState.m_tip18 == ParamKinds.Current.ListKind())
+            if (row == 18 && ave.m_tip18 == asa.auj.CL())
             {
-                rowLabel18.Enabled = enabled;
-                rowList18.Enabled = enabled;
+                GetVForm_lbl18.Enabled = enabled;
+                GetVForm_lst18.Enabled = enabled;
             }
-            if (row == 19 && rowState.m_tip19 == ParamKinds.Current.ListKind())
+            if (row == 19 && ave.m_tip19 == asa.auj.CL())
             {
-                rowLabel19.Enabled = enabled;
-                rowList19.Enabled = enabled;
+                GetVForm_lbl19.Enabled = enabled;
+                GetVForm_lst19.Enabled = enabled;
             }
-            if (row == 20 && rowState.m_tip20 == ParamKinds.Current.ListKind())
+            if (row == 20 && ave.m_tip20 == asa.auj.CL())
             {
-                rowLabel20.Enabled = enabled;
-                rowList20.Enabled = enabled;
+                GetVForm_lbl20.Enabled = enabled;
+                GetVForm_lst20.Enabled = enabled;
             }
-            if (row == 21 && rowState.m_tip21 == ParamKinds.Current.ListKind())
+            if (row == 21 && ave.m_tip21 == asa.auj.CL())
             {
-                rowLabel21.Enabled = enabled;
-                rowList21.Enabled = enabled;
+                GetVForm_lbl21.Enabled = enabled;
+                GetVForm_lst21.Enabled = enabled;
             }
-            if (row == 22 && rowState.m_tip22 == ParamKinds.Current.ListKind())
+            if (row == 22 && ave.m_tip22 == asa.auj.CL())
             {
-                rowLabel22.Enabled = enabled;
-                rowList22.Enabled = enabled;
+                GetVForm_lbl22.Enabled = enabled;
+                GetVForm_lst22.Enabled = enabled;
             }
-            if (row == 23 && rowState.m_tip23 == ParamKinds.Current.ListKind())
+            if (row == 23 && ave.m_tip23 == asa.auj.CL())
             {
-                rowLabel23.Enabled = enabled;
-                rowList23.Enabled = enabled;
+                GetVForm_lbl23.Enabled = enabled;
+                GetVForm_lst23.Enabled = enabled;
             }
-            if (row == 24 && rowState.m_tip24 == ParamKinds.Current.ListKind())
+            if (row == 24 && ave.m_tip24 == asa.auj.CL())
             {
-                rowLabel24.Enabled = enabled;
-                rowList24.Enabled = enabled;
+                GetVForm_lbl24.Enabled = enabled;
+                GetVForm_lst24.Enabled = enabled;
             }
-            if (row == 25 && rowState.m_tip25 == ParamKinds.Current.ListKind())
+            if (row == 25 && ave.m_tip25 == asa.auj.CL())
             {
-                rowLabel25.Enabled = enabled;
-                rowList25.Enabled = enabled;
+                GetVForm_lbl25.Enabled = enabled;
+                GetVForm_lst25.Enabled = enabled;
             }
             // Pick rows: the label and the pick control are switched together, as for text and
             // list rows.
-            if (row == 1 && rowState.m_tip01 == ParamKinds.Current.PickKind())
+            if (row == 1 && ave.m_tip01 == asa.auj.Cl())
             {
-                rowLabel01.Enabled = enabled;
-                rowPick01.Enabled = enabled;
+                GetVForm_lbl1.Enabled = enabled;
+                GetVForm_cbx1.Enabled = enabled;
             }
-            if (row == 2 && rowState.m_tip02 == ParamKinds.Current.PickKind())
+            if (row == 2 && ave.m_tip02 == asa.auj.Cl())
             {
-                rowLabel02.Enabled = enabled;
-                rowPick02.Enabled = enabled;
+                GetVForm_lbl2.Enabled = enabled;
+                GetVForm_cbx2.Enabled = enabled;
             }
-            if (row == 3 && rowState.m_tip03 == ParamKinds.Current.PickKind())
+            if (row == 3 && ave.m_tip03 == asa.auj.Cl())
             {
-                rowLabel03.Enabled = enabled;
-                rowPick03.Enabled = enabled;
+                GetVForm_lbl3.Enabled = enabled;
+                GetVForm_cbx3.Enabled = enabled;
             }
-            if (row == 4 && rowState.m_tip04 == ParamKinds.Current.PickKind())
+            if (row == 4 && ave.m_tip04 == asa.auj.Cl())
             {
-                rowLabel04.Enabled = enabled;
-                rowPick04.Enabled = enabled;
+                GetVForm_lbl4.Enabled = enabled;
+                GetVForm_cbx4.Enabled = enabled;
             }
-            if (row == 5 && rowState.m_tip05 == ParamKinds.Current.PickKind())
+            if (row == 5 && ave.m_tip05 == asa.auj.Cl())
             {
-                rowLabel05.Enabled = enabled;
-                rowPick05.Enabled = enabled;
+                GetVForm_lbl5.Enabled = enabled;
+                GetVForm_cbx5.Enabled = enabled;
             }
-            if (row == 6 && rowState.m_tip06 == ParamKinds.Current.PickKind())
+            if (row == 6 && ave.m_tip06 == asa.auj.Cl())
             {
-                rowLabel06.Enabled = enabled;
-                rowPick06.Enabled = enabled;
+                GetVForm_lbl6.Enabled = enabled;
+                GetVForm_cbx6.Enabled = enabled;
             }
-            if (row == 7 && rowState.m_tip07 == ParamKinds.Current.PickKind())
+            if (row == 7 && ave.m_tip07 == asa.auj.Cl())
             {
-                rowLabel07.Enabled = enabled;
-                rowPick07.Enabled = enabled;
+                GetVForm_lbl7.Enabled = enabled;
+                GetVForm_cbx7.Enabled = enabled;
             }
-            if (row == 8 && rowState.m_tip08 == ParamKinds.Current.PickKind())
+            if (row == 8 && ave.m_tip08 == asa.auj.Cl())
             {
-                rowLabel08.Enabled = enabled;
-                rowPick08.Enabled = enabled;
+                GetVForm_lbl8.Enabled = enabled;
+                GetVForm_cbx8.Enabled = enabled;
             }
-            if (row == 9 && rowState.m_tip09 == ParamKinds.Current.PickKind())
+            if (row == 9 && ave.m_tip09 == asa.auj.Cl())
             {
-                rowLabel09.Enabled = enabled;
-                rowPick09.Enabled = enabled;
+                GetVForm_lbl9.Enabled = enabled;
+                GetVForm_cbx9.Enabled = enabled;
             }
-            if (row == 10 && rowState.m_tip10 == ParamKinds.Current.PickKind())
+            if (row == 10 && ave.m_tip10 == asa.auj.Cl())
             {
-                rowLabel10.Enabled = enabled;
-                rowPick10.Enabled = enabled;
+                GetVForm_lbl10.Enabled = enabled;
+                GetVForm_cbx10.Enabled = enabled;
             }
-            if (row == 11 && rowState.m_tip11 == ParamKinds.Current.PickKind())
+            if (row == 11 && ave.m_tip11 == asa.auj.Cl())
             {
-                rowLabel11.Enabled = enabled;
-                rowPick11.Enabled = enabled;
+                GetVForm_lbl11.Enabled = enabled;
+                GetVForm_cbx11.Enabled = enabled;
             }
-            if (row == 12 && rowState.m_tip12 == ParamKinds.Current.PickKind())
+            if (row == 12 && ave.m_tip12 == asa.auj.Cl())
             {
-                rowLabel12.Enabled = enabled;
-                rowPick12.Enabled = enabled;
+                GetVForm_lbl12.Enabled = enabled;
+                GetVForm_cbx12.Enabled = enabled;
             }
-            if (row == 13 && rowState.m_tip13 == ParamKinds.Current.PickKind())
+            if (row == 13 && ave.m_tip13 == asa.auj.Cl())
             {
-                rowLabel13.Enabled = enabled;
-                rowPick13.Enabled = enabled;
+                GetVForm_lbl13.Enabled = enabled;
+                GetVForm_cbx13.Enabled = enabled;
             }
-            if (row == 14 && rowState.m_tip14 == ParamKinds.Current.PickKind())
+            if (row == 14 && ave.m_tip14 == asa.auj.Cl())
             {
-                rowLabel14.Enabled = enabled;
-                rowPick14.Enabled = enabled;
+                GetVForm_lbl14.Enabled = enabled;
+                GetVForm_cbx14.Enabled = enabled;
             }
-            if (row == 15 && rowState.m_tip15 == ParamKinds.Current.PickKind())
+            if (row == 15 && ave.m_tip15 == asa.auj.Cl())
             {
-                rowLabel15.Enabled = enabled;
-                rowPick15.Enabled = enabled;
+                GetVForm_lbl15.Enabled = enabled;
+                GetVForm_cbx15.Enabled = enabled;
             }
-            if (row == 16 && rowState.m_tip16 == ParamKinds.Current.PickKind())
+            if (row == 16 && ave.m_tip16 == asa.auj.Cl())
             {
-                rowLabel16.Enabled = enabled;
-                rowPick16.Enabled = enabled;
+                GetVForm_lbl16.Enabled = enabled;
+                GetVForm_cbx16.Enabled = enabled;
             }
-            if (row == 17 && rowState.m_tip17 == ParamKinds.Current.PickKind())
+            if (row == 17 && ave.m_tip17 == asa.auj.Cl())
             {
-                rowLabel17.Enabled = enabled;
-                rowPick17.Enabled = enabled;
+                GetVForm_lbl17.Enabled = enabled;
+                GetVForm_cbx17.Enabled = enabled;
             }
-            if (row == 18 && rowState.m_tip18 == ParamKinds.Current.PickKind())
+            if (row == 18 && ave.m_tip18 == asa.auj.Cl())
             {
-                rowLabel18.Enabled = enabled;
-                rowPick18.Enabled = enabled;
+                GetVForm_lbl18.Enabled = enabled;
+                GetVForm_cbx18.Enabled = enabled;
             }
-            if (row == 19 && rowState.m_tip19 == ParamKinds.Current.PickKind())
+            if (row == 19 && ave.m_tip19 == asa.auj.Cl())
             {
-                rowLabel19.Enabled = enabled;
-                rowPick19.Enabled = enabled;
+                GetVForm_lbl19.Enabled = enabled;
+                GetVForm_cbx19.Enabled = enabled;
             }
-            if (row == 20 && rowState.m_tip20 == ParamKinds.Current.PickKind())
+            if (row == 20 && ave.m_tip20 == asa.auj.Cl())
             {
-                rowLabel20.Enabled = enabled;
-                rowPick20.Enabled = enabled;
+                GetVForm_lbl20.Enabled = enabled;
+                GetVForm_cbx20.Enabled = enabled;
             }
-            if (row == 21 && rowState.m_tip21 == ParamKinds.Current.PickKind())
+            if (row == 21 && ave.m_tip21 == asa.auj.Cl())
             {
-                rowLabel21.Enabled = enabled;
-                rowPick21.Enabled = enabled;
+                GetVForm_lbl21.Enabled = enabled;
+                GetVForm_cbx21.Enabled = enabled;
             }
-            if (row == 22 && rowState.m_tip22 == ParamKinds.Current.PickKind())
+            if (row == 22 && ave.m_tip22 == asa.auj.Cl())
             {
-                rowLabel22.Enabled = enabled;
-                rowPick22.Enabled = enabled;
+                GetVForm_lbl22.Enabled = enabled;
+                GetVForm_cbx22.Enabled = enabled;
             }
-            if (row == 23 && rowState.m_tip23 == ParamKinds.Current.PickKind())
+            if (row == 23 && ave.m_tip23 == asa.auj.Cl())
             {
-                rowLabel23.Enabled = enabled;
-                rowPick23.Enabled = enabled;
+                GetVForm_lbl23.Enabled = enabled;
+                GetVForm_cbx23.Enabled = enabled;
             }
-            if (row == 24 && rowState.m_tip24 == ParamKinds.Current.PickKind())
+            if (row == 24 && ave.m_tip24 == asa.auj.Cl())
             {
-                rowLabel24.Enabled = enabled;
-                rowPick24.Enabled = enabled;
+                GetVForm_lbl24.Enabled = enabled;
+                GetVForm_cbx24.Enabled = enabled;
             }
-            if (row == 25 && rowState.m_tip25 == ParamKinds.Current.PickKind())
+            if (row == 25 && ave.m_tip25 == asa.auj.Cl())
             {
-                rowLabel25.Enabled = enabled;
-                rowPick25.Enabled = enabled;
+                GetVForm_lbl25.Enabled = enabled;
+                GetVForm_cbx25.Enabled = enabled;
             }
             // Check rows: only the check control is switched. For this kind rowLabelNN keeps
             // whatever state it had before the call.
-            if (row == 1 && rowState.m_tip01 == ParamKinds.Current.CheckKind())
+            if (row == 1 && ave.m_tip01 == asa.auj.Ck())
             {
-                rowCheck01.Enabled = enabled;
+                GetVForm_chk1.Enabled = enabled;
             }
-            if (row == 2 && rowState.m_tip02 == ParamKinds.Current.CheckKind())
+            if (row == 2 && ave.m_tip02 == asa.auj.Ck())
             {
-                rowCheck02.Enabled = enabled;
+                GetVForm_chk2.Enabled = enabled;
             }
-            if (row == 3 && rowState.m_tip03 == ParamKinds.Current.CheckKind())
+            if (row == 3 && ave.m_tip03 == asa.auj.Ck())
             {
-                rowCheck03.Enabled = enabled;
+                GetVForm_chk3.Enabled = enabled;
             }
-            if (row == 4 && rowState.m_tip04 == ParamKinds.Current.CheckKind())
+            if (row == 4 && ave.m_tip04 == asa.auj.Ck())
             {
-                rowCheck04.Enabled = enabled;
+                GetVForm_chk4.Enabled = enabled;
             }
-            if (row == 5 && rowState.m_tip05 == ParamKinds.Current.CheckKind())
+            if (row == 5 && ave.m_tip05 == asa.auj.Ck())
             {
-                rowCheck05.Enabled = enabled;
+                GetVForm_chk5.Enabled = enabled;
             }
-            if (row == 6 && rowState.m_tip06 == ParamKinds.Current.CheckKind())
+            if (row == 6 && ave.m_tip06 == asa.auj.Ck())
             {
-                rowCheck06.Enabled = enabled;
+                GetVForm_chk6.Enabled = enabled;
             }
-            if (row == 7 && rowState.m_tip07 == ParamKinds.Current.CheckKind())
+            if (row == 7 && ave.m_tip07 == asa.auj.Ck())
             {
-                rowCheck07.Enabled = enabled;
+                GetVForm_chk7.Enabled = enabled;
             }
-            if (row == 8 && rowState.m_tip08 == ParamKinds.Current.CheckKind())
+            if (row == 8 && ave.m_tip08 == asa.auj.Ck())
             {
-                rowCheck08.Enabled = enabled;
+                GetVForm_chk8.Enabled = enabled;
             }
-            if (row == 9 && rowState.m_tip09 == ParamKinds.Current.CheckKind())
+            if (row == 9 && ave.m_tip09 == asa.auj.Ck())
             {
-                rowCheck09.Enabled = enabled;
+                GetVForm_chk9.Enabled = enabled;
             }
-            if (row == 10 && rowState.m_tip10 == ParamKinds.Current.CheckKind())
+            if (row == 10 && ave.m_tip10 == asa.auj.Ck())
             {
-                rowCheck10.Enabled = enabled;
+                GetVForm_chk10.Enabled = enabled;
             }
-            if (row == 11 && rowState.m_tip11 == ParamKinds.Current.CheckKind())
+            if (row == 11 && ave.m_tip11 == asa.auj.Ck())
             {
-                rowCheck11.Enabled = enabled;
+                GetVForm_chk11.Enabled = enabled;
             }
-            if (row == 12 && rowState.m_tip12 == ParamKinds.Current.CheckKind())
+            if (row == 12 && ave.m_tip12 == asa.auj.Ck())
             {
-                rowCheck12.Enabled = enabled;
+                GetVForm_chk12.Enabled = enabled;
             }
-            if (row == 13 && rowState.m_tip13 == ParamKinds.Current.CheckKind())
+            if (row == 13 && ave.m_tip13 == asa.auj.Ck())
             {
-                rowCheck13.Enabled = enabled;
+                GetVForm_chk13.Enabled = enabled;
             }
-            if (row == 14 && rowState.m_tip14 == ParamKinds.Current.CheckKind())
+            if (row == 14 && ave.m_tip14 == asa.auj.Ck())
             {
-                rowCheck14.Enabled = enabled;
+                GetVForm_chk14.Enabled = enabled;
             }
-            if (row == 15 && rowState.m_tip15 == ParamKinds.Current.CheckKind())
+            if (row == 15 && ave.m_tip15 == asa.auj.Ck())
             {
-                rowCheck15.Enabled = enabled;
+                GetVForm_chk15.Enabled = enabled;
             }
-            if (row == 16 && rowState.m_tip16 == ParamKinds.Current.CheckKind())
+            if (row == 16 && ave.m_tip16 == asa.auj.Ck())
             {
-                rowCheck16.Enabled = enabled;
+                GetVForm_chk16.Enabled = enabled;
             }
-            if (row == 17 && rowState.m_tip17 == ParamKinds.Current.CheckKind())
+            if (row == 17 && ave.m_tip17 == asa.auj.Ck())
             {
-                rowCheck17.Enabled = enabled;
+                GetVForm_chk17.Enabled = enabled;
             }
-            if (row == 18 && rowState.m_tip18 == ParamKinds.Current.CheckKind())
+            if (row == 18 && ave.m_tip18 == asa.auj.Ck())
             {
-                rowCheck18.Enabled = enabled;
+                GetVForm_chk18.Enabled = enabled;
             }
-            if (row == 19 && rowState.m_tip19 == ParamKinds.Current.CheckKind())
+            if (row == 19 && ave.m_tip19 == asa.auj.Ck())
             {
-                rowCheck19.Enabled = enabled;
+                GetVForm_chk19.Enabled = enabled;
             }
-            if (row == 20 && rowState.m_tip20 == ParamKinds.Current.CheckKind())
+            if (row == 20 && ave.m_tip20 == asa.auj.Ck())
             {
-                rowCheck20.Enabled = enabled;
+                GetVForm_chk20.Enabled = enabled;
             }
-            if (row == 21 && rowState.m_tip21 == ParamKinds.Current.CheckKind())
+            if (row == 21 && ave.m_tip21 == asa.auj.Ck())
             {
-                rowCheck21.Enabled = enabled;
+                GetVForm_chk21.Enabled = enabled;
             }
-            if (row == 22 && rowState.m_tip22 == ParamKinds.Current.CheckKind())
+            if (row == 22 && ave.m_tip22 == asa.auj.Ck())
             {
-                rowCheck22.Enabled = enabled;
+                GetVForm_chk22.Enabled = enabled;
             }
-            if (row == 23 && rowState.m_tip23 == ParamKinds.Current.CheckKind())
+            if (row == 23 && ave.m_tip23 == asa.auj.Ck())
             {
-                rowCheck23.Enabled = enabled;
+                GetVForm_chk23.Enabled = enabled;
             }
-            if (row == 24 && rowState.m_tip24 == ParamKinds.Current.CheckKind())
+            if (row == 24 && ave.m_tip24 == asa.auj.Ck())
             {
-                rowCheck24.Enabled = enabled;
+                GetVForm_chk24.Enabled = enabled;
             }
-            if (row == 25 && rowState.m_tip25 == ParamKinds.Current.CheckKind())
+            if (row == 25 && ave.m_tip25 == asa.auj.Ck())
             {
-                rowCheck25.Enabled = enabled;
+                GetVForm_chk25.Enabled = enabled;
             }
             // Action rows: only the action control is switched, and the label is left alone as for
             // check rows.
-            if (row == 1 && rowState.m_tip01 == ParamKinds.Current.ActionKind())
+            if (row == 1 && ave.m_tip01 == asa.auj.Cq())
             {
-                rowAction01.Enabled = enabled;
+                GetVForm_btn1.Enabled = enabled;
             }
-            if (row == 2 && rowState.m_tip02 == ParamKinds.Current.ActionKind())
+            if (row == 2 && ave.m_tip02 == asa.auj.Cq())
             {
-                rowAction02.Enabled = enabled;
+                GetVForm_btn2.Enabled = enabled;
             }
-            if (row == 3 && rowState.m_tip03 == ParamKinds.Current.ActionKind())
+            if (row == 3 && ave.m_tip03 == asa.auj.Cq())
             {
-                rowAction03.Enabled = enabled;
+                GetVForm_btn3.Enabled = enabled;
             }
-            if (row == 4 && rowState.m_tip04 == ParamKinds.Current.ActionKind())
+            if (row == 4 && ave.m_tip04 == asa.auj.Cq())
             {
-                rowAction04.Enabled = enabled;
+                GetVForm_btn4.Enabled = enabled;
             }
-            if (row == 5 && rowState.m_tip05 == ParamKinds.Current.ActionKind())
+            if (row == 5 && ave.m_tip05 == asa.auj.Cq())
             {
-                rowAction05.Enabled = enabled;
+                GetVForm_btn5.Enabled = enabled;
             }
-            if (row == 6 && rowState.m_tip06 == ParamKinds.Current.ActionKind())
+            if (row == 6 && ave.m_tip06 == asa.auj.Cq())
             {
-                rowAction06.Enabled = enabled;
+                GetVForm_btn6.Enabled = enabled;
             }
-            if (row == 7 && rowState.m_tip07 == ParamKinds.Current.ActionKind())
+            if (row == 7 && ave.m_tip07 == asa.auj.Cq())
             {
-                rowAction07.Enabled = enabled;
+                GetVForm_btn7.Enabled = enabled;
             }
-            if (row == 8 && rowState.m_tip08 == ParamKinds.Current.ActionKind())
+            if (row == 8 && ave.m_tip08 == asa.auj.Cq())
             {
-                rowAction08.Enabled = enabled;
+                GetVForm_btn8.Enabled = enabled;
             }
-            if (row == 9 && rowState.m_tip09 == ParamKinds.Current.ActionKind())
+            if (row == 9 && ave.m_tip09 == asa.auj.Cq())
             {
-                rowAction09.Enabled = enabled;
+                GetVForm_btn9.Enabled = enabled;
             }
-            if (row == 10 && rowState.m_tip10 == ParamKinds.Current.ActionKind())
+            if (row == 10 && ave.m_tip10 == asa.auj.Cq())
             {
-                rowAction10.Enabled = enabled;
+                GetVForm_btn10.Enabled = enabled;
             }
-            if (row == 11 && rowState.m_tip11 == ParamKinds.Current.ActionKind())
+            if (row == 11 && ave.m_tip11 == asa.auj.Cq())
             {
-                rowAction11.Enabled = enabled;
+                GetVForm_btn11.Enabled = enabled;
             }
-            if (row == 12 && rowState.m_tip12 == ParamKinds.Current.ActionKind())
+            if (row == 12 && ave.m_tip12 == asa.auj.Cq())
             {
-                rowAction12.Enabled = enabled;
+                GetVForm_btn12.Enabled = enabled;
             }
-            if (row == 13 && rowState.m_tip13 == ParamKinds.Current.ActionKind())
+            if (row == 13 && ave.m_tip13 == asa.auj.Cq())
             {
-                rowAction13.Enabled = enabled;
+                GetVForm_btn13.Enabled = enabled;
             }
-            if (row == 14 && rowState.m_tip14 == ParamKinds.Current.ActionKind())
+            if (row == 14 && ave.m_tip14 == asa.auj.Cq())
             {
-                rowAction14.Enabled = enabled;
+                GetVForm_btn14.Enabled = enabled;
             }
-            if (row == 15 && rowState.m_tip15 == ParamKinds.Current.ActionKind())
+            if (row == 15 && ave.m_tip15 == asa.auj.Cq())
             {
-                rowAction15.Enabled = enabled;
+                GetVForm_btn15.Enabled = enabled;
             }
-            if (row == 16 && rowState.m_tip16 == ParamKinds.Current.ActionKind())
+            if (row == 16 && ave.m_tip16 == asa.auj.Cq())
             {
-                rowAction16.Enabled = enabled;
+                GetVForm_btn16.Enabled = enabled;
             }
-            if (row == 17 && rowState.m_tip17 == ParamKinds.Current.ActionKind())
+            if (row == 17 && ave.m_tip17 == asa.auj.Cq())
             {
-                rowAction17.Enabled = enabled;
+                GetVForm_btn17.Enabled = enabled;
             }
-            if (row == 18 && rowState.m_tip18 == ParamKinds.Current.ActionKind())
+            if (row == 18 && ave.m_tip18 == asa.auj.Cq())
             {
-                rowAction18.Enabled = enabled;
+                GetVForm_btn18.Enabled = enabled;
             }
-            if (row == 19 && rowState.m_tip19 == ParamKinds.Current.ActionKind())
+            if (row == 19 && ave.m_tip19 == asa.auj.Cq())
             {
-                rowAction19.Enabled = enabled;
+                GetVForm_btn19.Enabled = enabled;
             }
-            if (row == 20 && rowState.m_tip20 == ParamKinds.Current.ActionKind())
+            if (row == 20 && ave.m_tip20 == asa.auj.Cq())
             {
-                rowAction20.Enabled = enabled;
+                GetVForm_btn20.Enabled = enabled;
             }
-            if (row == 21 && rowState.m_tip21 == ParamKinds.Current.ActionKind())
+            if (row == 21 && ave.m_tip21 == asa.auj.Cq())
             {
-                rowAction21.Enabled = enabled;
+                GetVForm_btn21.Enabled = enabled;
             }
-            if (row == 22 && rowState.m_tip22 == ParamKinds.Current.ActionKind())
+            if (row == 22 && ave.m_tip22 == asa.auj.Cq())
             {
-                rowAction22.Enabled = enabled;
+                GetVForm_btn22.Enabled = enabled;
             }
-            if (row == 23 && rowState.m_tip23 == ParamKinds.Current.ActionKind())
+            if (row == 23 && ave.m_tip23 == asa.auj.Cq())
             {
-                rowAction23.Enabled = enabled;
+                GetVForm_btn23.Enabled = enabled;
             }
-            if (row == 24 && rowState.m_tip24 == ParamKinds.Current.ActionKind())
+            if (row == 24 && ave.m_tip24 == asa.auj.Cq())
             {
-                rowAction24.Enabled = enabled;
+                GetVForm_btn24.Enabled = enabled;
             }
-            if (row == 25 && rowState.m_tip25 == ParamKinds.Current.ActionKind())
+            if (row == 25 && ave.m_tip25 == asa.auj.Cq())
             {
-                rowAction25.Enabled = enabled;
+                GetVForm_btn25.Enabled = enabled;
             }
         }
     }

@@ -13,7 +13,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         {
             // Splits the command string into its tokens. A null or empty list means there is
             // nothing to do.
-            System.Collections.Generic.List<string> subStrings = ValorProcessador.stringToStringList(currentKey, global::DALVAVAN.Enuns.Comandos.getTokenVirgulaSeparador());
+            System.Collections.Generic.List<string> subStrings = PIC.str_to_list(currentKey, global::DALVAVAN.Enuns.Comandos.getTokenVirgulaSeparador());
             if (subStrings == null || subStrings.Count == 0)
             {
                 return;
@@ -47,7 +47,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     if (item == global::DALVAVAN.Enuns.Comandos.getTokenPosicaoControle() && this.ave.m_iniciou)//posicaoControle
                     {
                         this.ave.press_button = botao;
-                        this.SalvarDados();
+                        this.StoreValues();
 
                         // Setting DialogResult on a form shown modally closes it and returns OK to
                         // the caller. It must follow SalvarDados so the values are stored before
@@ -60,7 +60,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // Unlike the token above, this saves the values without closing the dialog
                         // and without leaving the loop, so later tokens in the same list are still
                         // applied.
-                        this.SalvarDados();
+                        this.StoreValues();
                     }
                     else
                     {
@@ -71,7 +71,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // A conditional item needs at least two parts, a true half and a false
                             // half. With fewer, the return abandons this item and every item after
                             // it in the list, not just this one.
-                            List<String> strCondition = ValorProcessador.stringToStringList(item, global::DALVAVAN.Enuns.Comandos.getSplitIdentificater());
+                            List<String> strCondition = PIC.str_to_list(item, global::DALVAVAN.Enuns.Comandos.getSplitIdentificater());
 
                             //  CONDICAO ->>>>       SE_VALOR_TRUE;               SE_VALOR_FALSE.
 
@@ -81,8 +81,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // Each half must split into a keyword and a value. The keyword is
                             // compared against the if or else key, and the value is what gets
                             // applied.
-                            List<String> trueValue = ValorProcessador.stringToStringList(strCondition[0], global::DALVAVAN.Enuns.Comandos.getSubTokenIfCondition());
-                            List<String> falseValue = ValorProcessador.stringToStringList(strCondition[1], global::DALVAVAN.Enuns.Comandos.getSubTokenIfCondition());
+                            List<String> trueValue = PIC.str_to_list(strCondition[0], global::DALVAVAN.Enuns.Comandos.getSubTokenIfCondition());
+                            List<String> falseValue = PIC.str_to_list(strCondition[1], global::DALVAVAN.Enuns.Comandos.getSubTokenIfCondition());
 
                             // As above, a malformed half ends processing of the whole list rather
                             // than skipping to the next item.
@@ -112,91 +112,91 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     // from botao to control is fixed per branch and does not
                                     // follow the alphabetical order of the control names, for
                                     // example 20 reads bbd while 21 reads azz.
-                                    key = this.avo.Checked;
+                                    key = this.GetVForm_chk1.Checked;
                                 }
                                 /* ************************************\
                                  *                 2                  *
                                  **************************************/
                                 else if (botao == 2)
                                 {
-                                    key = this.avs.Checked;
+                                    key = this.GetVForm_chk2.Checked;
                                 }
                                 /* ************************************\
                                  *                 3                  *
                                  **************************************/
                                 else if (botao == 3)
                                 {
-                                    key = this.avx.Checked;
+                                    key = this.GetVForm_chk3.Checked;
                                 }
                                 /* ************************************\
                                  *                 4                  *
                                  **************************************/
                                 else if (botao == 4)
                                 {
-                                    key = this.awa.Checked;
+                                    key = this.GetVForm_chk4.Checked;
                                 }
                                 /* ************************************\
                                  *                 5                  *
                                  **************************************/
                                 else if (botao == 5)
                                 {
-                                    key = this.awe.Checked;
+                                    key = this.GetVForm_chk5.Checked;
                                 }
                                 /* ************************************\
                                  *                 6                  *
                                  **************************************/
                                 else if (botao == 6)
                                 {
-                                    key = this.awi.Checked;
+                                    key = this.GetVForm_chk6.Checked;
                                 }
                                 /* ************************************\
                                  *                 7                  *
                                  **************************************/
                                 else if (botao == 7)
                                 {
-                                    key = this.awm.Checked;
+                                    key = this.GetVForm_chk7.Checked;
                                 }
                                 /* ************************************\
                                  *                 8                  *
                                  **************************************/
                                 else if (botao == 8)
                                 {
-                                    key = this.awq.Checked;
+                                    key = this.GetVForm_chk8.Checked;
                                 }
                                 /* ************************************\
                                  *                 9                  *
                                  **************************************/
                                 else if (botao == 9)
                                 {
-                                    key = this.awu.Checked;
+                                    key = this.GetVForm_chk9.Checked;
                                 }
                                 /* ************************************\
                                  *                 10                  *
                                  **************************************/
                                 else if (botao == 10)
                                 {
-                                    key = this.awy.Checked;
+                                    key = this.GetVForm_chk10.Checked;
                                 }
                                 /* ************************************\
                                  *                 11                  *
                                  **************************************/
                                 else if (botao == 11)
                                 {
-                                    key = this.axc.Checked;
+                                    key = this.GetVForm_chk11.Checked;
                                 }
                                 /* ************************************\
                                  *                 12                  *
                                  **************************************/
                                 else if (botao == 12)
                                 {
-                                    key = this.ayd.Checked;
+                                    key = this.GetVForm_chk12.Checked;
                                 }
                                 /* ************************************\
                                  *                 13                  *
                                  **************************************/
                                 else if (botao == 13)
                                 {
-                                    key = this.ayj.Checked;
+                                    key = this.GetVForm_chk13.Checked;
                                 }
 
                                 /* ************************************\
@@ -204,69 +204,69 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                  **************************************/
                                 else if (botao == 14)
                                 {
-                                    key = this.ayp.Checked;
+                                    key = this.GetVForm_chk14.Checked;
                                 }
                                 /* ************************************\
                                  *                 15                  *
                                  **************************************/
                                 else if (botao == 15)
                                 {
-                                    key = this.ayv.Checked;
+                                    key = this.GetVForm_chk15.Checked;
                                 }
                                 /* ************************************\
                                  *                 16                  *
                                  **************************************/
                                 else if (botao == 16)
                                 {
-                                    key = this.azb.Checked;
+                                    key = this.GetVForm_chk16.Checked;
                                 }
                                 /* ************************************\
                                  *                 17                  *
                                  **************************************/
                                 else if (botao == 17)
                                 {
-                                    key = this.azh.Checked;
+                                    key = this.GetVForm_chk17.Checked;
                                 }
                                 /* ************************************\
                                  *                 18                  *
                                  **************************************/
                                 else if (botao == 18)
                                 {
-                                    key = this.azn.Checked;
+                                    key = this.GetVForm_chk18.Checked;
                                 }
                                 /* ************************************\
                                  *                 19                  *
                                  **************************************/
                                 else if (botao == 19)
                                 {
-                                    key = this.azt.Checked;
+                                    key = this.GetVForm_chk19.Checked;
                                 }
                                 /* ************************************\
                                  *                 20                  *
                                  **************************************/
                                 else if (botao == 20)
                                 {
-                                    key = this.bbd.Checked;
+                                    key = this.GetVForm_chk20.Checked;
                                 }
                                 else if (botao == 21)
                                 {
-                                    key = this.azz.Checked;
+                                    key = this.GetVForm_chk21.Checked;
                                 }
                                 else if (botao == 22)
                                 {
-                                    key = this.baf.Checked;
+                                    key = this.GetVForm_chk22.Checked;
                                 }
                                 else if (botao == 23)
                                 {
-                                    key = this.bal.Checked;
+                                    key = this.GetVForm_chk23.Checked;
                                 }
                                 else if (botao == 24)
                                 {
-                                    key = this.bar.Checked;
+                                    key = this.GetVForm_chk24.Checked;
                                 }
                                 else if (botao == 25)
                                 {
-                                    key = this.bax.Checked;
+                                    key = this.GetVForm_chk25.Checked;
                                 }
 
                             }
@@ -457,7 +457,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // The chosen value must split into a leading flag part plus at
                                 // least one number. A value with only one part is ignored without
                                 // any effect.
-                                List<String> subRetun = ValorProcessador.stringToStringList(retunrValue, global::DALVAVAN.Enuns.Comandos.getSubTokenEnableValue());
+                                List<String> subRetun = PIC.str_to_list(retunrValue, global::DALVAVAN.Enuns.Comandos.getSubTokenEnableValue());
 
                                 if(subRetun.Count >= 2)
                                 {
@@ -476,7 +476,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         // Convert.ToInt32 accepts surrounding whitespace but
                                         // throws FormatException on empty or non-numeric text, and
                                         // nothing here catches it.
-                                        this.A(System.Convert.ToInt32(number), atrib); 
+                                        this.SetRowEnabled(System.Convert.ToInt32(number), atrib); 
                                     }
                                 }
                             }                    
@@ -493,7 +493,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// </summary>
         private void createControlsRecursive(int botao, string currentKey, int statusControle)//recursivo
         {
-            this.createControlsRecursive(botao, currentKey, statusControle, null, false);
+            this.CheckBeneficio(botao, currentKey, statusControle, null, false);
         }
     }
 }

@@ -13,10 +13,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// copies. listBox01 is read only by that clear line, so it must be non-null whenever the
         /// text can contain one.
         /// </summary>
-        private void CheckBeneficio(int i, string str, int idEditPainel, ListBox listBox01, bool adicionar)
+        private void CheckBeneficio(int i, string str, int idEditPainel, ListBox GetVForm_lst1, bool adicionar)
         {
             // A null or empty split ends the call with no change to the form.
-            List<string> lst_line         = Util.GetStringList(str, ID_PECA_TEXTO_CHAVE_TODOS);
+            List<string> lst_line         = PIC.str_to_list(str, ID_PECA_TEXTO_CHAVE_TODOS);
             if (lst_line == null || lst_line.Count == 0)
                 return;
             // The ID_PECA_TEXTO_A marker is recognised only as the first line, and it is then
@@ -46,7 +46,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // string items or an InvalidCastException is thrown.
                     List<string> lstSelected = new List<string>();
                     List<string> lstAdicionar = null;
-                    foreach (string itemSel in listBox01.SelectedItems)
+                    foreach (string itemSel in GetVForm_lst1.SelectedItems)
                     {
                         lstSelected.Add(itemSel);
                     }
@@ -106,7 +106,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // lpreSel01 is replaced, not appended to, so only the last clear line
                     // processed is kept. Entry 0 is ID_V_PIC27 followed by the joined selected
                     // items; entry 1 is the joined group list.
-                    PIC_V.V.lpreSel01 = new List<string> { ID_V_PIC27 + Util.ConcatenateStringList(lstSelected, null), Util.ConcatenateStringList(lstAdicionar, null) };
+                    PIC_V.V.lpreSel01 = new List<string> { ID_V_PIC27 + PIC.list_to_str(lstSelected, null), PIC.list_to_str(lstAdicionar, null) };
                 }
                 else if (item1.Equals(ID_PECA_TEXTO_MOSTRA))
                 {
@@ -118,7 +118,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     // Util.GetInt over the whole line gives the panel number the rule is for.
                     // Lines for any other panel are ignored.
-                    if (idEditPainel == Util.GetInt(item1))
+                    if (idEditPainel == global::A.a.j(item1))
                     {
                         // The value starts 14 characters past where ID_PECA_TEXTO_VIRG begins:
                         // with the separator at index 4, the slice starts at index 18. If the
@@ -128,7 +128,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         string strQtde = item1.Substring(item1.IndexOf(ID_PECA_TEXTO_VIRG) + 14);
                         // iQtde must be read before strQtde is reassigned below, because
                         // afterwards only the value part is left.
-                        int iQtde = Util.GetInt(strQtde);
+                        int iQtde = global::A.a.j(strQtde);
                         // Without ID_PECA_TEXTO_X the line does nothing, even when the box number
                         // is valid.
                         if (strQtde.IndexOf(ID_PECA_TEXTO_X) >= 0)
@@ -141,55 +141,55 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             if (iQtde >= 1 && iQtde <= 25)
                             {
                                 if (iQtde == 1)
-                                    textBox_qtde_01.Text = strQtde;
+                                    GetVForm_tbx1.Text = strQtde;
                                 else if (iQtde == 2)
-                                    textBox_qtde_02.Text = strQtde;
+                                    GetVForm_tbx2.Text = strQtde;
                                 else if (iQtde == 3)
-                                    textBox_qtde_03.Text = strQtde;
+                                    GetVForm_tbx3.Text = strQtde;
                                 else if (iQtde == 4)
-                                    textBox_qtde_04.Text = strQtde;
+                                    GetVForm_tbx4.Text = strQtde;
                                 else if (iQtde == 5)
-                                    textBox_qtde_05.Text = strQtde;
+                                    GetVForm_tbx5.Text = strQtde;
                                 else if (iQtde == 6)
-                                    textBox_qtde_06.Text = strQtde;
+                                    GetVForm_tbx6.Text = strQtde;
                                 else if (iQtde == 7)
-                                    textBox_qtde_07.Text = strQtde;
+                                    GetVForm_tbx7.Text = strQtde;
                                 else if (iQtde == 8)
-                                    textBox_qtde_08.Text = strQtde;
+                                    GetVForm_tbx8.Text = strQtde;
                                 else if (iQtde == 9)
-                                    textBox_qtde_09.Text = strQtde;
+                                    GetVForm_tbx9.Text = strQtde;
                                 else if (iQtde == 10)
-                                    textBox_qtde_10.Text = strQtde;
+                                    GetVForm_tbx10.Text = strQtde;
                                 else if (iQtde == 11)
-                                    textBox_qtde_11.Text = strQtde;
+                                    GetVForm_tbx11.Text = strQtde;
                                 else if (iQtde == 12)
-                                    textBox_qtde_12.Text = strQtde;
+                                    GetVForm_tbx12.Text = strQtde;
                                 else if (iQtde == 13)
-                                    textBox_qtde_13.Text = strQtde;
+                                    GetVForm_tbx13.Text = strQtde;
                                 else if (iQtde == 14)
-                                    textBox_qtde_14.Text = strQtde;
+                                    GetVForm_tbx14.Text = strQtde;
                                 else if (iQtde == 15)
-                                    textBox_qtde_15.Text = strQtde;
+                                    GetVForm_tbx15.Text = strQtde;
                                 else if (iQtde == 16)
-                                    textBox_qtde_16.Text = strQtde;
+                                    GetVForm_tbx16.Text = strQtde;
                                 else if (iQtde == 17)
-                                    textBox_qtde_17.Text = strQtde;
+                                    GetVForm_tbx17.Text = strQtde;
                                 else if (iQtde == 18)
-                                    textBox_qtde_18.Text = strQtde;
+                                    GetVForm_tbx18.Text = strQtde;
                                 else if (iQtde == 19)
-                                    textBox_qtde_19.Text = strQtde;
+                                    GetVForm_tbx19.Text = strQtde;
                                 else if (iQtde == 20)
-                                    textBox_qtde_20.Text = strQtde;
+                                    GetVForm_tbx20.Text = strQtde;
                                 else if (iQtde == 21)
-                                    textBox_qtde_21.Text = strQtde;
+                                    GetVForm_tbx21.Text = strQtde;
                                 else if (iQtde == 22)
-                                    textBox_qtde_22.Text = strQtde;
+                                    GetVForm_tbx22.Text = strQtde;
                                 else if (iQtde == 23)
-                                    textBox_qtde_23.Text = strQtde;
+                                    GetVForm_tbx23.Text = strQtde;
                                 else if (iQtde == 24)
-                                    textBox_qtde_24.Text = strQtde;
+                                    GetVForm_tbx24.Text = strQtde;
                                 else if (iQtde == 25)
-                                    textBox_qtde_25.Text = strQtde;
+                                    GetVForm_tbx25.Text = strQtde;
                             }
                         }
                     }
@@ -198,14 +198,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     // This uses the same targeting rule as the quantity line: only lines whose
                     // panel number equals idEditPainel are applied.
-                    if (idEditPainel == Util.GetInt(item1))
+                    if (idEditPainel == global::A.a.j(item1))
                     {
                         // The same offset applies as for the quantity line: 14 characters past the
                         // ID_PECA_TEXTO_VIRG position, or 13 when the separator is absent.
                         // Substring throws when the line is too short.
                         string strVar = item1.Substring(item1.IndexOf(ID_PECA_TEXTO_VIRG) + 14);
                         // The checkbox number is read before strVar is cut down to the flag text.
-                        int iVar = Util.GetInt(strVar);
+                        int iVar = global::A.a.j(strVar);
                         if (strVar.IndexOf(ID_PECA_TEXTO_X) >= 0)
                         {
                             strVar = strVar.Substring(strVar.IndexOf(ID_PECA_TEXTO_X) + 1);
@@ -218,55 +218,55 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // checkbox runs inside this loop.
                                 bool bCheck = strVar.Trim().Equals(ID_V_PIC27);
                                 if (iVar == 1)
-                                    checkVar01.Checked = bCheck;
+                                    GetVForm_chk1.Checked = bCheck;
                                 else if (iVar == 2)
-                                    checkVar02.Checked = bCheck;
+                                    GetVForm_chk2.Checked = bCheck;
                                 else if (iVar == 3)
-                                    checkVar03.Checked = bCheck;
+                                    GetVForm_chk3.Checked = bCheck;
                                 else if (iVar == 4)
-                                    checkVar04.Checked = bCheck;
+                                    GetVForm_chk4.Checked = bCheck;
                                 else if (iVar == 5)
-                                    checkVar05.Checked = bCheck;
+                                    GetVForm_chk5.Checked = bCheck;
                                 else if (iVar == 6)
-                                    checkVar06.Checked = bCheck;
+                                    GetVForm_chk6.Checked = bCheck;
                                 else if (iVar == 7)
-                                    checkVar07.Checked = bCheck;
+                                    GetVForm_chk7.Checked = bCheck;
                                 else if (iVar == 8)
-                                    checkVar08.Checked = bCheck;
+                                    GetVForm_chk8.Checked = bCheck;
                                 else if (iVar == 9)
-                                    checkVar09.Checked = bCheck;
+                                    GetVForm_chk9.Checked = bCheck;
                                 else if (iVar == 10)
-                                    checkVar10.Checked = bCheck;
+                                    GetVForm_chk10.Checked = bCheck;
                                 else if (iVar == 11)
-                                    checkVar11.Checked = bCheck;
+                                    GetVForm_chk11.Checked = bCheck;
                                 else if (iVar == 12)
-                                    checkVar12.Checked = bCheck;
+                                    GetVForm_chk12.Checked = bCheck;
                                 else if (iVar == 13)
-                                    checkVar13.Checked = bCheck;
+                                    GetVForm_chk13.Checked = bCheck;
                                 else if (iVar == 14)
-                                    checkVar14.Checked = bCheck;
+                                    GetVForm_chk14.Checked = bCheck;
                                 else if (iVar == 15)
-                                    checkVar15.Checked = bCheck;
+                                    GetVForm_chk15.Checked = bCheck;
                                 else if (iVar == 16)
-                                    checkVar16.Checked = bCheck;
+                                    GetVForm_chk16.Checked = bCheck;
                                 else if (iVar == 17)
-                                    checkVar17.Checked = bCheck;
+                                    GetVForm_chk17.Checked = bCheck;
                                 else if (iVar == 18)
-                                    checkVar18.Checked = bCheck;
+                                    GetVForm_chk18.Checked = bCheck;
                                 else if (iVar == 19)
-                                    checkVar19.Checked = bCheck;
+                                    GetVForm_chk19.Checked = bCheck;
                                 else if (iVar == 20)
-                                    checkVar20.Checked = bCheck;
+                                    GetVForm_chk20.Checked = bCheck;
                                 else if (iVar == 21)
-                                    checkVar21.Checked = bCheck;
+                                    GetVForm_chk21.Checked = bCheck;
                                 else if (iVar == 22)
-                                    checkVar22.Checked = bCheck;
+                                    GetVForm_chk22.Checked = bCheck;
                                 else if (iVar == 23)
-                                    checkVar23.Checked = bCheck;
+                                    GetVForm_chk23.Checked = bCheck;
                                 else if (iVar == 24)
-                                    checkVar24.Checked = bCheck;
+                                    GetVForm_chk24.Checked = bCheck;
                                 else if (iVar == 25)
-                                    checkVar25.Checked = bCheck;
+                                    GetVForm_chk25.Checked = bCheck;
                             }
                         }
                     }
@@ -277,8 +277,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // ID_PECA_TEXTO_DB_PONTOS, and lst_2 holds the ID_PECA_TEXTO_VIRG fields of
                     // the first half. Both are indexed at [0] with no count check, so each split
                     // must return at least one entry.
-                    List<string> lst_02 = Util.GetStringList(item1, ID_PECA_TEXTO_DB_PONTOS);
-                    List<string> lst_2 = Util.GetStringList(lst_02[0], ID_PECA_TEXTO_VIRG);
+                    List<string> lst_02 = PIC.str_to_list(item1, ID_PECA_TEXTO_DB_PONTOS);
+                    List<string> lst_2 = PIC.str_to_list(lst_02[0], ID_PECA_TEXTO_VIRG);
                     List<string> lst_20 = null;
                     // If the first field is longer than 5 characters and starts with
                     // ID_PECA_TEXTO_ENVIO, the line skips every check in this block and goes
@@ -290,7 +290,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // reference applies to.
                         if (lst_2.Count > 1 && lst_2[1].Length > 5 && lst_2[1].Substring(0, 1) == ID_PECA_TEXTO_ABRIR)
                         {
-                            List<string> arrayParPainel = Util.GetStringList(lst_2[0], ID_PECA_TEXTO_X);
+                            List<string> arrayParPainel = PIC.str_to_list(lst_2[0], ID_PECA_TEXTO_X);
                             foreach (string item2 in arrayParPainel)
                             {
                                 // Entries equal to ID_PECA_TEXTO_VIRG1, or not starting with a
@@ -322,7 +322,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // test for that.
                         if (lst_02.Count > 1)
                         {
-                            lst_20 = Util.GetStringList(lst_02[1], ID_PECA_TEXTO_VIRG);
+                            lst_20 = PIC.str_to_list(lst_02[1], ID_PECA_TEXTO_VIRG);
                         }
                         // Each half must have at least two ID_PECA_TEXTO_VIRG fields unless the
                         // first field is an ABRIR reference. Lines that fail are dropped silently.
@@ -348,164 +348,164 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // constants.
                         string strPont = lst_2[0].Substring(1);
                         if (strPont == ID_PECA_TEXTO_PT01)
-                            CheckBeneficio(01, ave.m_act01, listBox1.SelectedIndex);
+                            createControlsRecursive(01, ave.m_act01, GetVForm_lst1.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT02)
-                            CheckBeneficio(02, ave.m_act02, listBox2.SelectedIndex);
+                            createControlsRecursive(02, ave.m_act02, GetVForm_lst2.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT03)
-                            CheckBeneficio(03, ave.m_act03, listBox3.SelectedIndex);
+                            createControlsRecursive(03, ave.m_act03, GetVForm_lst3.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT04)
-                            CheckBeneficio(04, ave.m_act04, listBox4.SelectedIndex);
+                            createControlsRecursive(04, ave.m_act04, GetVForm_lst4.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT05)
-                            CheckBeneficio(05, ave.m_act05, listBox5.SelectedIndex);
+                            createControlsRecursive(05, ave.m_act05, GetVForm_lst5.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT06)
-                            CheckBeneficio(06, ave.m_act06, listBox6.SelectedIndex);
+                            createControlsRecursive(06, ave.m_act06, GetVForm_lst6.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT07)
-                            CheckBeneficio(07, ave.m_act07, listBox7.SelectedIndex);
+                            createControlsRecursive(07, ave.m_act07, GetVForm_lst7.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT08)
-                            CheckBeneficio(08, ave.m_act08, listBox8.SelectedIndex);
+                            createControlsRecursive(08, ave.m_act08, GetVForm_lst8.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT09)
-                            CheckBeneficio(09, ave.m_act09, listBox9.SelectedIndex);
+                            createControlsRecursive(09, ave.m_act09, GetVForm_lst9.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT10)
-                            CheckBeneficio(10, ave.m_act10, listBox10.SelectedIndex);
+                            createControlsRecursive(10, ave.m_act10, GetVForm_lst10.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT11)
-                            CheckBeneficio(11, ave.m_act11, listBox11.SelectedIndex);
+                            createControlsRecursive(11, ave.m_act11, GetVForm_lst11.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT12)
-                            CheckBeneficio(12, ave.m_act12, listBox12.SelectedIndex);
+                            createControlsRecursive(12, ave.m_act12, GetVForm_lst12.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT13)
-                            CheckBeneficio(13, ave.m_act13, listBox13.SelectedIndex);
+                            createControlsRecursive(13, ave.m_act13, GetVForm_lst13.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT14)
-                            CheckBeneficio(14, ave.m_act14, listBox14.SelectedIndex);
+                            createControlsRecursive(14, ave.m_act14, GetVForm_lst14.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT15)
-                            CheckBeneficio(15, ave.m_act15, listBox15.SelectedIndex);
+                            createControlsRecursive(15, ave.m_act15, GetVForm_lst15.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT16)
-                            CheckBeneficio(16, ave.m_act16, listBox16.SelectedIndex);
+                            createControlsRecursive(16, ave.m_act16, GetVForm_lst16.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT17)
-                            CheckBeneficio(17, ave.m_act17, listBox17.SelectedIndex);
+                            createControlsRecursive(17, ave.m_act17, GetVForm_lst17.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT18)
-                            CheckBeneficio(18, ave.m_act18, listBox18.SelectedIndex);
+                            createControlsRecursive(18, ave.m_act18, GetVForm_lst18.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT19)
-                            CheckBeneficio(19, ave.m_act19, listBox19.SelectedIndex);
+                            createControlsRecursive(19, ave.m_act19, GetVForm_lst19.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT20)
-                            CheckBeneficio(20, ave.m_act20, listBox20.SelectedIndex);
+                            createControlsRecursive(20, ave.m_act20, GetVForm_lst20.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT21)
-                            CheckBeneficio(21, ave.m_act21, listBox21.SelectedIndex);
+                            createControlsRecursive(21, ave.m_act21, GetVForm_lst21.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT22)
-                            CheckBeneficio(22, ave.m_act22, listBox22.SelectedIndex);
+                            createControlsRecursive(22, ave.m_act22, GetVForm_lst22.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT23)
-                            CheckBeneficio(23, ave.m_act23, listBox23.SelectedIndex);
+                            createControlsRecursive(23, ave.m_act23, GetVForm_lst23.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT24)
-                            CheckBeneficio(24, ave.m_act24, listBox24.SelectedIndex);
+                            createControlsRecursive(24, ave.m_act24, GetVForm_lst24.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PT25)
-                            CheckBeneficio(25, ave.m_act25, listBox25.SelectedIndex);
+                            createControlsRecursive(25, ave.m_act25, GetVForm_lst25.SelectedIndex);
 
                         else if (strPont == ID_PECA_TEXTO_PE01)
-                            CheckBeneficio(01, ave.m_act01, listBox26.SelectedIndex);
+                            createControlsRecursive(01, ave.m_act01, GetVForm_cbx1.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE02)
-                            CheckBeneficio(02, ave.m_act02, listBox27.SelectedIndex);
+                            createControlsRecursive(02, ave.m_act02, GetVForm_cbx2.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE03)
-                            CheckBeneficio(03, ave.m_act03, listBox28.SelectedIndex);
+                            createControlsRecursive(03, ave.m_act03, GetVForm_cbx3.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE04)
-                            CheckBeneficio(04, ave.m_act04, listBox29.SelectedIndex);
+                            createControlsRecursive(04, ave.m_act04, GetVForm_cbx4.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE05)
-                            CheckBeneficio(05, ave.m_act05, listBox30.SelectedIndex);
+                            createControlsRecursive(05, ave.m_act05, GetVForm_cbx5.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE06)
-                            CheckBeneficio(06, ave.m_act06, listBox31.SelectedIndex);
+                            createControlsRecursive(06, ave.m_act06, GetVForm_cbx6.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE07)
-                            CheckBeneficio(07, ave.m_act07, listBox32.SelectedIndex);
+                            createControlsRecursive(07, ave.m_act07, GetVForm_cbx7.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE08)
-                            CheckBeneficio(08, ave.m_act08, listBox33.SelectedIndex);
+                            createControlsRecursive(08, ave.m_act08, GetVForm_cbx8.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE09)
-                            CheckBeneficio(09, ave.m_act09, listBox34.SelectedIndex);
+                            createControlsRecursive(09, ave.m_act09, GetVForm_cbx9.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE10)
-                            CheckBeneficio(10, ave.m_act10, listBox35.SelectedIndex);
+                            createControlsRecursive(10, ave.m_act10, GetVForm_cbx10.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE11)
-                            CheckBeneficio(11, ave.m_act11, listBox36.SelectedIndex);
+                            createControlsRecursive(11, ave.m_act11, GetVForm_cbx11.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE12)
-                            CheckBeneficio(12, ave.m_act12, listBox37.SelectedIndex);
+                            createControlsRecursive(12, ave.m_act12, GetVForm_cbx12.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE13)
-                            CheckBeneficio(13, ave.m_act13, listBox38.SelectedIndex);
+                            createControlsRecursive(13, ave.m_act13, GetVForm_cbx13.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE14)
-                            CheckBeneficio(14, ave.m_act14, listBox39.SelectedIndex);
+                            createControlsRecursive(14, ave.m_act14, GetVForm_cbx14.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE15)
-                            CheckBeneficio(15, ave.m_act15, listBox40.SelectedIndex);
+                            createControlsRecursive(15, ave.m_act15, GetVForm_cbx15.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE16)
-                            CheckBeneficio(16, ave.m_act16, listBox41.SelectedIndex);
+                            createControlsRecursive(16, ave.m_act16, GetVForm_cbx16.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE17)
-                            CheckBeneficio(17, ave.m_act17, listBox42.SelectedIndex);
+                            createControlsRecursive(17, ave.m_act17, GetVForm_cbx17.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE18)
-                            CheckBeneficio(18, ave.m_act18, listBox43.SelectedIndex);
+                            createControlsRecursive(18, ave.m_act18, GetVForm_cbx18.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE19)
-                            CheckBeneficio(19, ave.m_act19, listBox44.SelectedIndex);
+                            createControlsRecursive(19, ave.m_act19, GetVForm_cbx19.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE20)
-                            CheckBeneficio(20, ave.m_act20, listBox45.SelectedIndex);
+                            createControlsRecursive(20, ave.m_act20, GetVForm_cbx20.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE21)
-                            CheckBeneficio(21, ave.m_act21, listBox46.SelectedIndex);
+                            createControlsRecursive(21, ave.m_act21, GetVForm_cbx21.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE22)
-                            CheckBeneficio(22, ave.m_act22, listBox47.SelectedIndex);
+                            createControlsRecursive(22, ave.m_act22, GetVForm_cbx22.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE23)
-                            CheckBeneficio(23, ave.m_act23, listBox48.SelectedIndex);
+                            createControlsRecursive(23, ave.m_act23, GetVForm_cbx23.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE24)
-                            CheckBeneficio(24, ave.m_act24, listBox49.SelectedIndex);
+                            createControlsRecursive(24, ave.m_act24, GetVForm_cbx24.SelectedIndex);
                         else if (strPont == ID_PECA_TEXTO_PE25)
-                            CheckBeneficio(25, ave.m_act25, listBox50.SelectedIndex);
+                            createControlsRecursive(25, ave.m_act25, GetVForm_cbx25.SelectedIndex);
 
                         else if (strPont == ID_V_PIC26)
-                            CheckBeneficio(01, ave.m_act01);
+                            createControlsRecursive(01, ave.m_act01);
                         else if (strPont == ID_PECA_TEXTO_PT26)
-                            CheckBeneficio(02, ave.m_act02);
+                            createControlsRecursive(02, ave.m_act02);
                         else if (strPont == ID_PECA_TEXTO_PT27)
-                            CheckBeneficio(03, ave.m_act03);
+                            createControlsRecursive(03, ave.m_act03);
                         else if (strPont == ID_PECA_TEXTO_PT28)
-                            CheckBeneficio(04, ave.m_act04);
+                            createControlsRecursive(04, ave.m_act04);
                         else if (strPont == ID_PECA_TEXTO_PT29)
-                            CheckBeneficio(05, ave.m_act05);
+                            createControlsRecursive(05, ave.m_act05);
                         else if (strPont == ID_PECA_TEXTO_PT30)
-                            CheckBeneficio(06, ave.m_act06);
+                            createControlsRecursive(06, ave.m_act06);
                         else if (strPont == ID_PECA_TEXTO_PT31)
-                            CheckBeneficio(07, ave.m_act07);
+                            createControlsRecursive(07, ave.m_act07);
                         else if (strPont == ID_PECA_TEXTO_PT32)
-                            CheckBeneficio(08, ave.m_act08);
+                            createControlsRecursive(08, ave.m_act08);
                         else if (strPont == ID_PECA_TEXTO_PT33)
-                            CheckBeneficio(09, ave.m_act09);
+                            createControlsRecursive(09, ave.m_act09);
                         else if (strPont == ID_PECA_TEXTO_PT34)
-                            CheckBeneficio(10, ave.m_act10);
+                            createControlsRecursive(10, ave.m_act10);
                         else if (strPont == ID_PECA_TEXTO_PT35)
-                            CheckBeneficio(11, ave.m_act11);
+                            createControlsRecursive(11, ave.m_act11);
                         else if (strPont == ID_PECA_TEXTO_PT36)
-                            CheckBeneficio(12, ave.m_act12);
+                            createControlsRecursive(12, ave.m_act12);
                         else if (strPont == ID_PECA_TEXTO_PT37)
-                            CheckBeneficio(13, ave.m_act13);
+                            createControlsRecursive(13, ave.m_act13);
                         else if (strPont == ID_PECA_TEXTO_PT38)
-                            CheckBeneficio(14, ave.m_act14);
+                            createControlsRecursive(14, ave.m_act14);
                         else if (strPont == ID_PECA_TEXTO_PT39)
-                            CheckBeneficio(15, ave.m_act15);
+                            createControlsRecursive(15, ave.m_act15);
                         else if (strPont == ID_PECA_TEXTO_PT40)
-                            CheckBeneficio(16, ave.m_act16);
+                            createControlsRecursive(16, ave.m_act16);
                         else if (strPont == ID_PECA_TEXTO_PT41)
-                            CheckBeneficio(17, ave.m_act17);
+                            createControlsRecursive(17, ave.m_act17);
                         else if (strPont == ID_PECA_TEXTO_PT42)
-                            CheckBeneficio(18, ave.m_act18);
+                            createControlsRecursive(18, ave.m_act18);
                         else if (strPont == ID_PECA_TEXTO_PT43)
-                            CheckBeneficio(19, ave.m_act19);
+                            createControlsRecursive(19, ave.m_act19);
                         else if (strPont == ID_PECA_TEXTO_PT44)
-                            CheckBeneficio(20, ave.m_act20);
+                            createControlsRecursive(20, ave.m_act20);
                         else if (strPont == ID_PECA_TEXTO_PT45)
-                            CheckBeneficio(21, ave.m_act21);
+                            createControlsRecursive(21, ave.m_act21);
                         else if (strPont == ID_PECA_TEXTO_PT46)
-                            CheckBeneficio(22, ave.m_act22);
+                            createControlsRecursive(22, ave.m_act22);
                         else if (strPont == ID_PECA_TEXTO_PT47)
-                            CheckBeneficio(23, ave.m_act23);
+                            createControlsRecursive(23, ave.m_act23);
                         else if (strPont == ID_PECA_TEXTO_PT48)
-                            CheckBeneficio(24, ave.m_act24);
+                            createControlsRecursive(24, ave.m_act24);
                         else if (strPont == ID_PECA_TEXTO_PT49)
-                            CheckBeneficio(25, ave.m_act25);
+                            createControlsRecursive(25, ave.m_act25);
                     }
                     else if (lst_2[0].Length > 5 && lst_2[0].Substring(0, 1) == ID_PECA_TEXTO_ENVIO)
                     {
                         // This branch sets a control directly. It needs at least three fields: the
                         // key, the target panel number and the value. Only a line whose second
                         // field equals idEditPainel is applied.
-                        if (lst_2.Count >= 3 && idEditPainel == Util.GetInt(lst_2[1]))
+                        if (lst_2.Count >= 3 && idEditPainel == global::A.a.j(lst_2[1]))
                         {
                             // The key map is the same as in the ABRIR branch: PT01 to PT25 select
                             // in listBox1 to listBox25, PE01 to PE25 in listBox26 to listBox50,
@@ -517,157 +517,157 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // compared without Trim here, unlike in the option line above.
                             string strPont = lst_2[0].Substring(1);
                             if (strPont == ID_PECA_TEXTO_PT01)
-                                listBox1.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst1.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT02)
-                                listBox2.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst2.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT03)
-                                listBox3.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst3.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT04)
-                                listBox4.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst4.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT05)
-                                listBox5.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst5.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT06)
-                                listBox6.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst6.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT07)
-                                listBox7.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst7.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT08)
-                                listBox8.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst8.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT09)
-                                listBox9.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst9.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT10)
-                                listBox10.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst10.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT11)
-                                listBox11.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst11.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT12)
-                                listBox12.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst12.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT13)
-                                listBox13.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst13.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT14)
-                                listBox14.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst14.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT15)
-                                listBox15.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst15.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT16)
-                                listBox16.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst16.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT17)
-                                listBox17.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst17.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT18)
-                                listBox18.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst18.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT19)
-                                listBox19.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst19.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT20)
-                                listBox20.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst20.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT21)
-                                listBox21.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst21.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT22)
-                                listBox22.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst22.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT23)
-                                listBox23.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst23.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT24)
-                                listBox24.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst24.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PT25)
-                                listBox25.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_lst25.SelectedIndex = global::A.a.j(lst_2[2]);
 
                             else if (strPont == ID_PECA_TEXTO_PE01)
-                                listBox26.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx1.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE02)
-                                listBox27.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx2.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE03)
-                                listBox28.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx3.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE04)
-                                listBox29.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx4.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE05)
-                                listBox30.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx5.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE06)
-                                listBox31.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx6.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE07)
-                                listBox32.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx7.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE08)
-                                listBox33.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx8.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE09)
-                                listBox34.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx9.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE10)
-                                listBox35.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx10.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE11)
-                                listBox36.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx11.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE12)
-                                listBox37.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx12.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE13)
-                                listBox38.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx13.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE14)
-                                listBox39.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx14.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE15)
-                                listBox40.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx15.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE16)
-                                listBox41.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx16.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE17)
-                                listBox42.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx17.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE18)
-                                listBox43.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx18.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE19)
-                                listBox44.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx19.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE20)
-                                listBox45.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx20.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE21)
-                                listBox46.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx21.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE22)
-                                listBox47.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx22.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE23)
-                                listBox48.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx23.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE24)
-                                listBox49.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx24.SelectedIndex = global::A.a.j(lst_2[2]);
                             else if (strPont == ID_PECA_TEXTO_PE25)
-                                listBox50.SelectedIndex = Util.GetInt(lst_2[2]);
+                                GetVForm_cbx25.SelectedIndex = global::A.a.j(lst_2[2]);
 
                             else if (strPont == ID_V_PIC26)
-                                checkVar01.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk1.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT26)
-                                checkVar02.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk2.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT27)
-                                checkVar03.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk3.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT28)
-                                checkVar04.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk4.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT29)
-                                checkVar05.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk5.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT30)
-                                checkVar06.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk6.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT31)
-                                checkVar07.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk7.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT32)
-                                checkVar08.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk8.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT33)
-                                checkVar09.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk9.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT34)
-                                checkVar10.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk10.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT35)
-                                checkVar11.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk11.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT36)
-                                checkVar12.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk12.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT37)
-                                checkVar13.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk13.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT38)
-                                checkVar14.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk14.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT39)
-                                checkVar15.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk15.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT40)
-                                checkVar16.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk16.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT41)
-                                checkVar17.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk17.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT42)
-                                checkVar18.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk18.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT43)
-                                checkVar19.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk19.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT44)
-                                checkVar20.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk20.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT45)
-                                checkVar21.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk21.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT46)
-                                checkVar22.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk22.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT47)
-                                checkVar23.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk23.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT48)
-                                checkVar24.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk24.Checked = lst_2[2] == ID_V_PIC27;
                             else if (strPont == ID_PECA_TEXTO_PT49)
-                                checkVar25.Checked = lst_2[2] == ID_V_PIC27;
+                                GetVForm_chk25.Checked = lst_2[2] == ID_V_PIC27;
                         }
                     }
                     else
@@ -683,7 +683,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // drops the line.
                             if (lst_2[0].Substring(0, 1) == ID_PECA_TEXTO_DB || lst_2[0].Substring(0, 2) == ID_PECA_TEXTO_X_PONTOS)
                             {
-                                List<string> listSN = Util.GetStringList(lst_2[0], ID_PECA_TEXTO_DB);
+                                List<string> listSN = PIC.str_to_list(lst_2[0], ID_PECA_TEXTO_DB);
                                 if (listSN.Count < 2 || listSN[1].Length < 5)
                                     continue;
 
@@ -694,106 +694,106 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // unknown name, a PT50 test fires.
                                 int iPainelSelecionado = -1;
                                 if (listSN[1] == ID_PECA_TEXTO_PT01)
-                                    iPainelSelecionado = listBox1.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst1.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT02)
-                                    iPainelSelecionado = listBox2.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst2.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT03)
-                                    iPainelSelecionado = listBox3.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst3.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT04)
-                                    iPainelSelecionado = listBox4.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst4.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT05)
-                                    iPainelSelecionado = listBox5.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst5.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT06)
-                                    iPainelSelecionado = listBox6.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst6.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT07)
-                                    iPainelSelecionado = listBox7.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst7.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT08)
-                                    iPainelSelecionado = listBox8.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst8.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT09)
-                                    iPainelSelecionado = listBox9.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst9.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT10)
-                                    iPainelSelecionado = listBox10.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst10.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT11)
-                                    iPainelSelecionado = listBox11.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst11.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT12)
-                                    iPainelSelecionado = listBox12.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst12.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT13)
-                                    iPainelSelecionado = listBox13.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst13.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT14)
-                                    iPainelSelecionado = listBox14.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst14.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT15)
-                                    iPainelSelecionado = listBox15.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst15.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT16)
-                                    iPainelSelecionado = listBox16.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst16.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT17)
-                                    iPainelSelecionado = listBox17.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst17.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT18)
-                                    iPainelSelecionado = listBox18.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst18.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT19)
-                                    iPainelSelecionado = listBox19.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst19.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT20)
-                                    iPainelSelecionado = listBox20.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst20.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT21)
-                                    iPainelSelecionado = listBox21.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst21.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT22)
-                                    iPainelSelecionado = listBox22.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst22.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT23)
-                                    iPainelSelecionado = listBox23.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst23.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT24)
-                                    iPainelSelecionado = listBox24.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst24.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PT25)
-                                    iPainelSelecionado = listBox25.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_lst25.SelectedIndex;
 
                                 else if (listSN[1] == ID_PECA_TEXTO_PE01)
-                                    iPainelSelecionado = listBox26.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx1.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE02)
-                                    iPainelSelecionado = listBox27.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx2.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE03)
-                                    iPainelSelecionado = listBox28.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx3.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE04)
-                                    iPainelSelecionado = listBox29.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx4.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE05)
-                                    iPainelSelecionado = listBox30.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx5.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE06)
-                                    iPainelSelecionado = listBox31.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx6.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE07)
-                                    iPainelSelecionado = listBox32.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx7.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE08)
-                                    iPainelSelecionado = listBox33.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx8.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE09)
-                                    iPainelSelecionado = listBox34.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx9.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE10)
-                                    iPainelSelecionado = listBox35.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx10.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE11)
-                                    iPainelSelecionado = listBox36.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx11.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE12)
-                                    iPainelSelecionado = listBox37.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx12.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE13)
-                                    iPainelSelecionado = listBox38.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx13.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE14)
-                                    iPainelSelecionado = listBox39.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx14.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE15)
-                                    iPainelSelecionado = listBox40.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx15.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE16)
-                                    iPainelSelecionado = listBox41.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx16.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE17)
-                                    iPainelSelecionado = listBox42.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx17.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE18)
-                                    iPainelSelecionado = listBox43.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx18.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE19)
-                                    iPainelSelecionado = listBox44.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx19.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE20)
-                                    iPainelSelecionado = listBox45.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx20.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE21)
-                                    iPainelSelecionado = listBox46.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx21.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE22)
-                                    iPainelSelecionado = listBox47.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx22.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE23)
-                                    iPainelSelecionado = listBox48.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx23.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE24)
-                                    iPainelSelecionado = listBox49.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx24.SelectedIndex;
                                 else if (listSN[1] == ID_PECA_TEXTO_PE25)
-                                    iPainelSelecionado = listBox50.SelectedIndex;
+                                    iPainelSelecionado = GetVForm_cbx25.SelectedIndex;
 
                                 // && binds tighter than ||, so this reads (VIRG1 and the panel
                                 // equals that list's selection) or (PT50 and the panel differs
@@ -803,7 +803,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     // The second field of the first half holds a mode followed by
                                     // panel ids, split on ID_PECA_TEXTO_X. With fewer than two
                                     // entries, nothing runs.
-                                    lst_02 = Util.GetStringList(lst_2[1], ID_PECA_TEXTO_X);
+                                    lst_02 = PIC.str_to_list(lst_2[1], ID_PECA_TEXTO_X);
                                     if (lst_02.Count > 1)
                                     {
                                         // Only the modes ID_PECA_TEXTO_TODOS and
@@ -822,7 +822,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                 // other text and OverflowException beyond the int
                                                 // range, and the exception leaves this method.
                                                 // Panels run in list order.
-                                                CheckBeneficio(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
+                                                SetRowEnabled(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
                                             }
                                         }
                                     }
@@ -833,7 +833,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // half first.
                                 if (((lst_20[0] == ID_PECA_TEXTO_DB && idEditPainel == iPainelSelecionado) || (lst_20[0] == ID_PECA_TEXTO_X_PONTOS && idEditPainel != iPainelSelecionado)))
                                 {
-                                    lst_02 = Util.GetStringList(lst_20[1], ID_PECA_TEXTO_X);
+                                    lst_02 = PIC.str_to_list(lst_20[1], ID_PECA_TEXTO_X);
                                     if (lst_02.Count > 1)
                                     {
                                         string strPainel = lst_02[0].Trim().ToUpper();  //TODOS OU LISTA PAINEIS
@@ -843,7 +843,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         {
                                             foreach (string idPanel in lst_02)
                                             {
-                                                CheckBeneficio(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
+                                                SetRowEnabled(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
                                             }
                                         }
                                     }
@@ -858,14 +858,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // idEditPainel is in that list.
                         if (lst_20 != null)
                         {
-                            List<string> lstTemp = Util.GetStringList(lst_2[0], ID_PECA_TEXTO_X);
-                            List<string> lstTemp2 = Util.GetStringList(lst_20[0], ID_PECA_TEXTO_X);
+                            List<string> lstTemp = PIC.str_to_list(lst_2[0], ID_PECA_TEXTO_X);
+                            List<string> lstTemp2 = PIC.str_to_list(lst_20[0], ID_PECA_TEXTO_X);
                             // Entries are compared as text with the decimal form of idEditPainel,
                             // so for panel 3 the entry must be "3"; "03" does not match.
                             string strPainelSelecionado = System.Convert.ToString(idEditPainel);
                             if (lstTemp.Contains(strPainelSelecionado))
                             {
-                                lst_02 = Util.GetStringList(lst_2[1], ID_PECA_TEXTO_X);
+                                lst_02 = PIC.str_to_list(lst_2[1], ID_PECA_TEXTO_X);
                                 if (lst_02.Count > 1)
                                 {
                                     string strPainel = lst_02[0].Trim().ToUpper();  //TODOS OU LISTA PAINEIS
@@ -874,7 +874,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     {
                                         foreach (string idPanel in lst_02)
                                         {
-                                            CheckBeneficio(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
+                                            SetRowEnabled(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
                                         }
                                     }
                                 }
@@ -883,7 +883,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // both halves runs both actions, first half first.
                             if (lstTemp2.Contains(strPainelSelecionado))
                             {
-                                lst_02 = Util.GetStringList(lst_20[1], ID_PECA_TEXTO_X);
+                                lst_02 = PIC.str_to_list(lst_20[1], ID_PECA_TEXTO_X);
                                 if (lst_02.Count > 1)
                                 {
                                     string strPainel = lst_02[0].Trim().ToUpper();  //TODOS OU LISTA PAINEIS
@@ -892,7 +892,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     {
                                         foreach (string idPanel in lst_02)
                                         {
-                                            CheckBeneficio(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
+                                            SetRowEnabled(Convert.ToInt32(idPanel), strPainel == ID_PECA_TEXTO_PT51);
                                         }
                                     }
                                 }

@@ -14,7 +14,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
 
             // Split the script into steps using the "<XReplaceBy>" marker. A null or empty result
             // means there is nothing to apply.
-            List<string> steps = global::A.a.bdn(actions, "<XReplaceBy>");
+            List<string> steps = PIC.str_to_list(actions, "<XReplaceBy>");
             if ((steps == null) || (steps.Count == 0)) {
                 return;
             }
@@ -42,10 +42,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                 else if ((step.Length > 4) && step.Substring(0, 4).ToUpper().Equals("MOD:")) {
                     // Caps the field at the limit given after "MOD:". For example, "MOD:10" with
                     // "12.5" in the box writes the formatted 10. A blank box is left alone.
-                    double limit = global::A.a.J(step.Substring(4));
-                    double current = global::A.a.J(box.Text);
+                    double limit = PIC.str_to_num(step.Substring(4));
+                    double current = PIC.str_to_num(box.Text);
                     if ((box.Text.Trim() != "") && (current > limit)) {
-                        string limitText = global::A.a.A(limit, 8, true);
+                        string limitText = PIC.num_to_str(limit, false, 1d, 8, true);
                         // The limit is stored before the box is written. If that assignment
                         // re-enters this method through the box's change handler, the check at the
                         // top sees equal text and returns, so the step does not run twice.
@@ -61,13 +61,13 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                     box.Text = box.Text + step.Substring(7);
                 }
                 else if (step.Equals("<<És árvore?>>")) {
-                    int firstCount = global::A.a.j(avr.Text);
-                    int secondCount = global::A.a.j(avv.Text);
+                    int firstCount = global::A.a.j(GetVForm_tbx2.Text);
+                    int secondCount = global::A.a.j(GetVForm_tbx3.Text);
                     // awa is enabled only when both avr and avv hold counts greater than 1.
-                    awa.Enabled = (firstCount > 1) && (secondCount > 1);
+                    GetVForm_chk4.Enabled = (firstCount > 1) && (secondCount > 1);
                 }
                 else if (step.Equals("<<Texto em branco?>>")) {
-                    this.a();
+                    this.StoreValues();
                 }
                 else if ((step.Length >= 19) && step.Substring(0, 17).ToUpper().Equals("D-<<LISTACIDADES:")) {
                     // The box text is read as an index into this field's list. A null or empty
@@ -153,79 +153,79 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                     }
                     if (((list != null) && (list.Count > 0)) && ((listIndex >= 0) && (listIndex < list.Count))) {
                         if (step.Substring(17, 2).Equals("1>>")) {
-                            avn.Text = list[listIndex];
+                            GetVForm_tbx1.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("2>>")) {
-                            avr.Text = list[listIndex];
+                            GetVForm_tbx2.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("3>>")) {
-                            avv.Text = list[listIndex];
+                            GetVForm_tbx3.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("4>>")) {
-                            avz.Text = list[listIndex];
+                            GetVForm_tbx4.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("5>>")) {
-                            awd.Text = list[listIndex];
+                            GetVForm_tbx5.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("6>>")) {
-                            awh.Text = list[listIndex];
+                            GetVForm_tbx6.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("7>>")) {
-                            awl.Text = list[listIndex];
+                            GetVForm_tbx7.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("8>>")) {
-                            awp.Text = list[listIndex];
+                            GetVForm_tbx8.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("9>>")) {
-                            awt.Text = list[listIndex];
+                            GetVForm_tbx9.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("10>")) {
-                            awx.Text = list[listIndex];
+                            GetVForm_tbx10.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("11>")) {
-                            axb.Text = list[listIndex];
+                            GetVForm_tbx11.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("12>")) {
-                            ayc.Text = list[listIndex];
+                            GetVForm_tbx12.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("13>")) {
-                            ayi.Text = list[listIndex];
+                            GetVForm_tbx13.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("14>")) {
-                            ayo.Text = list[listIndex];
+                            GetVForm_tbx14.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("15>")) {
-                            ayu.Text = list[listIndex];
+                            GetVForm_tbx15.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("16>")) {
-                            aza.Text = list[listIndex];
+                            GetVForm_tbx16.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("17>")) {
-                            azg.Text = list[listIndex];
+                            GetVForm_tbx17.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("18>")) {
-                            azm.Text = list[listIndex];
+                            GetVForm_tbx18.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("19>")) {
-                            azs.Text = list[listIndex];
+                            GetVForm_tbx19.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("20>")) {
-                            bbc.Text = list[listIndex];
+                            GetVForm_tbx20.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("21>")) {
-                            azy.Text = list[listIndex];
+                            GetVForm_tbx21.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("22>")) {
-                            bae.Text = list[listIndex];
+                            GetVForm_tbx22.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("23>")) {
-                            bak.Text = list[listIndex];
+                            GetVForm_tbx23.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("24>")) {
-                            baq.Text = list[listIndex];
+                            GetVForm_tbx24.Text = list[listIndex];
                         }
                         if (step.Substring(17, 2).Equals("25>")) {
-                            baw.Text = list[listIndex];
+                            GetVForm_tbx25.Text = list[listIndex];
                         }
                     }
                 }
@@ -258,7 +258,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                                     return;
                                 }
                             }
-                            double number = global::A.a.J(text);
+                            double number = PIC.str_to_num(text);
                             // "<<+Mais>>" forces a positive value: 0 or -2 becomes 0.1. "<<Mais>>"
                             // only reformats the parsed number.
                             if (step == "<<+Mais>>") {
@@ -279,7 +279,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                                 // Clamp at 0 from above, e.g. 4.5 becomes 0 and -3 stays -3.
                                 number = Math.Min(0, number);
                             }
-                            box.Text = global::A.a.A(number, false, 1d, 8, true);
+                            box.Text = PIC.num_to_str(number, false, 1d, 8, true);
                         }
                         else if (step == "<<+>>" || step == asa.auj.DZ() || step == asa.auj.Dz() || step == "<<-Inteiro>>" || step == "<<-Zero+1>>") {
                             // The integer rules rewrite the text from the parsed integer. "<<+>>"
@@ -323,103 +323,103 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
         }
 
         private void Field01Action(object sender, EventArgs e) {
-            A(1, this.ave.m_act01);
+            createControlsRecursive(1, this.ave.m_act01);
         }
 
         private void Field02Action(object sender, EventArgs e) {
-            A(2, this.ave.m_act02);
+            createControlsRecursive(2, this.ave.m_act02);
         }
 
         private void Field03Action(object sender, EventArgs e) {
-            A(3, this.ave.m_act03);
+            createControlsRecursive(3, this.ave.m_act03);
         }
 
         private void Field04Action(object sender, EventArgs e) {
-            A(4, this.ave.m_act04);
+            createControlsRecursive(4, this.ave.m_act04);
         }
 
         private void Field05Action(object sender, EventArgs e) {
-            A(5, this.ave.m_act05);
+            createControlsRecursive(5, this.ave.m_act05);
         }
 
         private void Field06Action(object sender, EventArgs e) {
-            A(6, this.ave.m_act06);
+            createControlsRecursive(6, this.ave.m_act06);
         }
 
         private void Field07Action(object sender, EventArgs e) {
-            A(7, this.ave.m_act07);
+            createControlsRecursive(7, this.ave.m_act07);
         }
 
         private void Field08Action(object sender, EventArgs e) {
-            A(8, this.ave.m_act08);
+            createControlsRecursive(8, this.ave.m_act08);
         }
 
         private void Field09Action(object sender, EventArgs e) {
-            A(9, this.ave.m_act09);
+            createControlsRecursive(9, this.ave.m_act09);
         }
 
         private void Field10Action(object sender, EventArgs e) {
-            A(10, this.ave.m_act10);
+            createControlsRecursive(10, this.ave.m_act10);
         }
 
         private void Field11Action(object sender, EventArgs e) {
-            A(11, this.ave.m_act11);
+            createControlsRecursive(11, this.ave.m_act11);
         }
 
         private void Field12Action(object sender, EventArgs e) {
-            A(12, this.ave.m_act12);
+            createControlsRecursive(12, this.ave.m_act12);
         }
 
         private void Field13Action(object sender, EventArgs e) {
-            A(13, this.ave.m_act13);
+            createControlsRecursive(13, this.ave.m_act13);
         }
 
         private void Field14Action(object sender, EventArgs e) {
-            A(14, this.ave.m_act14);
+            createControlsRecursive(14, this.ave.m_act14);
         }
 
         private void Field15Action(object sender, EventArgs e) {
-            A(15, this.ave.m_act15);
+            createControlsRecursive(15, this.ave.m_act15);
         }
 
         private void Field16Action(object sender, EventArgs e) {
-            A(16, this.ave.m_act16);
+            createControlsRecursive(16, this.ave.m_act16);
         }
 
         private void Field17Action(object sender, EventArgs e) {
-            A(17, this.ave.m_act17);
+            createControlsRecursive(17, this.ave.m_act17);
         }
 
         private void Field18Action(object sender, EventArgs e) {
-            A(18, this.ave.m_act18);
+            createControlsRecursive(18, this.ave.m_act18);
         }
 
         private void Field19Action(object sender, EventArgs e) {
-            A(19, this.ave.m_act19);
+            createControlsRecursive(19, this.ave.m_act19);
         }
 
         private void Field20Action(object sender, EventArgs e) {
-            A(20, this.ave.m_act20);
+            createControlsRecursive(20, this.ave.m_act20);
         }
 
         private void Field21Action(object sender, EventArgs e) {
-            A(21, this.ave.m_act21);
+            createControlsRecursive(21, this.ave.m_act21);
         }
 
         private void Field22Action(object sender, EventArgs e) {
-            A(22, this.ave.m_act22);
+            createControlsRecursive(22, this.ave.m_act22);
         }
 
         private void Field23Action(object sender, EventArgs e) {
-            A(23, this.ave.m_act23);
+            createControlsRecursive(23, this.ave.m_act23);
         }
 
         private void Field24Action(object sender, EventArgs e) {
-            A(24, this.ave.m_act24);
+            createControlsRecursive(24, this.ave.m_act24);
         }
 
         private void Field25Action(object sender, EventArgs e) {
-            A(25, this.ave.m_act25);
+            createControlsRecursive(25, this.ave.m_act25);
         }
 
         /// <summary>
@@ -428,103 +428,103 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
         /// the same number; field 20 is bbc and field 21 is azy.
         /// </summary>
         private void Field01BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(1, this.ave.m_act01, avn);
+            ApplyFieldActions(1, this.ave.m_act01, GetVForm_tbx1);
         }
 
         private void Field02BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(2, this.ave.m_act02, avr);
+            ApplyFieldActions(2, this.ave.m_act02, GetVForm_tbx2);
         }
 
         private void Field03BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(3, this.ave.m_act03, avv);
+            ApplyFieldActions(3, this.ave.m_act03, GetVForm_tbx3);
         }
 
         private void Field04BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(4, this.ave.m_act04, avz);
+            ApplyFieldActions(4, this.ave.m_act04, GetVForm_tbx4);
         }
 
         private void Field05BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(5, this.ave.m_act05, awd);
+            ApplyFieldActions(5, this.ave.m_act05, GetVForm_tbx5);
         }
 
         private void Field06BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(6, this.ave.m_act06, awh);
+            ApplyFieldActions(6, this.ave.m_act06, GetVForm_tbx6);
         }
 
         private void Field07BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(7, this.ave.m_act07, awl);
+            ApplyFieldActions(7, this.ave.m_act07, GetVForm_tbx7);
         }
 
         private void Field08BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(8, this.ave.m_act08, awp);
+            ApplyFieldActions(8, this.ave.m_act08, GetVForm_tbx8);
         }
 
         private void Field09BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(9, this.ave.m_act09, awt);
+            ApplyFieldActions(9, this.ave.m_act09, GetVForm_tbx9);
         }
 
         private void Field10BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(10, this.ave.m_act10, awx);
+            ApplyFieldActions(10, this.ave.m_act10, GetVForm_tbx10);
         }
 
         private void Field11BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(11, this.ave.m_act11, axb);
+            ApplyFieldActions(11, this.ave.m_act11, GetVForm_tbx11);
         }
 
         private void Field12BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(12, this.ave.m_act12, ayc);
+            ApplyFieldActions(12, this.ave.m_act12, GetVForm_tbx12);
         }
 
         private void Field13BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(13, this.ave.m_act13, ayi);
+            ApplyFieldActions(13, this.ave.m_act13, GetVForm_tbx13);
         }
 
         private void Field14BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(14, this.ave.m_act14, ayo);
+            ApplyFieldActions(14, this.ave.m_act14, GetVForm_tbx14);
         }
 
         private void Field15BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(15, this.ave.m_act15, ayu);
+            ApplyFieldActions(15, this.ave.m_act15, GetVForm_tbx15);
         }
 
         private void Field16BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(16, this.ave.m_act16, aza);
+            ApplyFieldActions(16, this.ave.m_act16, GetVForm_tbx16);
         }
 
         private void Field17BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(17, this.ave.m_act17, azg);
+            ApplyFieldActions(17, this.ave.m_act17, GetVForm_tbx17);
         }
 
         private void Field18BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(18, this.ave.m_act18, azm);
+            ApplyFieldActions(18, this.ave.m_act18, GetVForm_tbx18);
         }
 
         private void Field19BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(19, this.ave.m_act19, azs);
+            ApplyFieldActions(19, this.ave.m_act19, GetVForm_tbx19);
         }
 
         private void Field20BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(20, this.ave.m_act20, bbc);
+            ApplyFieldActions(20, this.ave.m_act20, GetVForm_tbx20);
         }
 
         private void Field21BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(21, this.ave.m_act21, azy);
+            ApplyFieldActions(21, this.ave.m_act21, GetVForm_tbx21);
         }
 
         private void Field22BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(22, this.ave.m_act22, bae);
+            ApplyFieldActions(22, this.ave.m_act22, GetVForm_tbx22);
         }
 
         private void Field23BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(23, this.ave.m_act23, bak);
+            ApplyFieldActions(23, this.ave.m_act23, GetVForm_tbx23);
         }
 
         private void Field24BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(24, this.ave.m_act24, baq);
+            ApplyFieldActions(24, this.ave.m_act24, GetVForm_tbx24);
         }
 
         private void Field25BoxAction(object sender, EventArgs e) {
-            ApplyFieldActions(25, this.ave.m_act25, baw);
+            ApplyFieldActions(25, this.ave.m_act25, GetVForm_tbx25);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             else if (region == 25) { text = ave.m_str25; }
             // The rule text is split into entries, and each entry is a condition prefix followed
             // by its values.
-            List<String> entries = global::A.a.bdn(text, asa.auj.CF());
+            List<String> entries = PIC.str_to_list(text, asa.auj.CF());
             if (entries != null && entries.Count > 0)
             {
                 foreach (String entry in entries)
@@ -68,7 +68,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // The part of the entry after the prefix is split again with a second
                         // separator. For example, a 3-character condition and an 8-character entry
                         // leave the last 5 characters to split.
-                        return global::A.a.bdn(entry.Substring(condition.Length), asa.auj.db());
+                        return PIC.str_to_list(entry.Substring(condition.Length), asa.auj.db());
                     }
                 }
             }
@@ -98,16 +98,16 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// Selection handler for slot 1 (avm). The steps run in a fixed order: refresh the
         /// dependent list, then the threshold-linked list, then apply the slot's own action.
         /// </summary>
-        private void aa(object sender, System.EventArgs e)
+        private void GetVForm_cbx1_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
             // Refreshing the dependent list needs a valid selection, a positive dependent region
             // and a non-empty map. SelectedIndex is -1 when nothing is chosen. The index must stay
             // below the item list's count, because the item at that index is the key into the map.
-            if (avm.SelectedIndex >= 0 && avm.SelectedIndex < ave.m_lst01.Count && ave.m_i_d01 > 0 && ave.m_dic01 != null && ave.m_dic01.Count > 0)
+            if (GetVForm_cbx1.SelectedIndex >= 0 && GetVForm_cbx1.SelectedIndex < ave.m_lst01.Count && ave.m_i_d01 > 0 && ave.m_dic01 != null && ave.m_dic01.Count > 0)
             {
                 // -1 is passed in place of a selection index when another list is refreshed. Only
                 // the list's own action gets the real index.
-                A(ave.m_i_d01, ave.m_dic01[ave.m_lst01[avm.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d01, ave.m_dic01[ave.m_lst01[GetVForm_cbx1.SelectedIndex]], -1);
                 // Both the threshold index and the target region are read through B from the rule
                 // text of region 1. Each selection therefore parses that text twice.
                 int startIndex = B(1, asa.auj.Cm());
@@ -116,471 +116,471 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // threshold of 3, picking entry 3 or later also refreshes the target list, while
                 // entries 0 to 2 do not. A threshold of -1 (no rule) or a target of 0 or less
                 // switches this off.
-                if (avm.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic01[ave.m_lst01[avm.SelectedIndex]], -1); }
+                if (GetVForm_cbx1.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic01[ave.m_lst01[GetVForm_cbx1.SelectedIndex]], -1); }
             }
             // This step checks only the index range, so it runs even when no dependents are
             // configured. It comes after the refreshes, so dependent lists are already updated
             // when the own action is applied.
-            if (avm.SelectedIndex >= 0 && avm.SelectedIndex < ave.m_lst01.Count)
+            if (GetVForm_cbx1.SelectedIndex >= 0 && GetVForm_cbx1.SelectedIndex < ave.m_lst01.Count)
             {
-                A(1, ave.m_act01, avm.SelectedIndex);
+                createControlsRecursive(1, ave.m_act01, GetVForm_cbx1.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 2 and control avq.
         /// </summary>
-        private void aB(object sender, System.EventArgs e)
+        private void GetVForm_cbx2_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (avq.SelectedIndex >= 0 && avq.SelectedIndex < ave.m_lst02.Count && ave.m_i_d02 > 0 && ave.m_dic02 != null && ave.m_dic02.Count > 0)
+            if (GetVForm_cbx2.SelectedIndex >= 0 && GetVForm_cbx2.SelectedIndex < ave.m_lst02.Count && ave.m_i_d02 > 0 && ave.m_dic02 != null && ave.m_dic02.Count > 0)
             {
-                A(ave.m_i_d02, ave.m_dic02[ave.m_lst02[avq.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d02, ave.m_dic02[ave.m_lst02[GetVForm_cbx2.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (avq.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic02[ave.m_lst02[avq.SelectedIndex]], -1); }
+                if (GetVForm_cbx2.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic02[ave.m_lst02[GetVForm_cbx2.SelectedIndex]], -1); }
             }
-            if (avq.SelectedIndex >= 0 && avq.SelectedIndex < ave.m_lst02.Count)
+            if (GetVForm_cbx2.SelectedIndex >= 0 && GetVForm_cbx2.SelectedIndex < ave.m_lst02.Count)
             {
-                A(2, ave.m_act02, avq.SelectedIndex);
+                createControlsRecursive(2, ave.m_act02, GetVForm_cbx2.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 3 and control avu.
         /// </summary>
-        private void ab(object sender, System.EventArgs e)
+        private void GetVForm_cbx3_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (avu.SelectedIndex >= 0 && avu.SelectedIndex < ave.m_lst03.Count && ave.m_i_d03 > 0 && ave.m_dic03 != null && ave.m_dic03.Count > 0)
+            if (GetVForm_cbx3.SelectedIndex >= 0 && GetVForm_cbx3.SelectedIndex < ave.m_lst03.Count && ave.m_i_d03 > 0 && ave.m_dic03 != null && ave.m_dic03.Count > 0)
             {
-                A(ave.m_i_d03, ave.m_dic03[ave.m_lst03[avu.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d03, ave.m_dic03[ave.m_lst03[GetVForm_cbx3.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (avu.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic03[ave.m_lst03[avu.SelectedIndex]], -1); }
+                if (GetVForm_cbx3.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic03[ave.m_lst03[GetVForm_cbx3.SelectedIndex]], -1); }
             }
-            if (avu.SelectedIndex >= 0 && avu.SelectedIndex < ave.m_lst03.Count)
+            if (GetVForm_cbx3.SelectedIndex >= 0 && GetVForm_cbx3.SelectedIndex < ave.m_lst03.Count)
             {
-                A(3, ave.m_act03, avu.SelectedIndex);
+                createControlsRecursive(3, ave.m_act03, GetVForm_cbx3.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 4 and control avy.
         /// </summary>
-        private void aC(object sender, System.EventArgs e)
+        private void GetVForm_cbx4_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (avy.SelectedIndex >= 0 && avy.SelectedIndex < ave.m_lst04.Count && ave.m_i_d04 > 0 && ave.m_dic04 != null && ave.m_dic04.Count > 0)
+            if (GetVForm_cbx4.SelectedIndex >= 0 && GetVForm_cbx4.SelectedIndex < ave.m_lst04.Count && ave.m_i_d04 > 0 && ave.m_dic04 != null && ave.m_dic04.Count > 0)
             {
-                A(ave.m_i_d04, ave.m_dic04[ave.m_lst04[avy.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d04, ave.m_dic04[ave.m_lst04[GetVForm_cbx4.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (avy.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic04[ave.m_lst04[avy.SelectedIndex]], -1); }
+                if (GetVForm_cbx4.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic04[ave.m_lst04[GetVForm_cbx4.SelectedIndex]], -1); }
             }
-            if (avy.SelectedIndex >= 0 && avy.SelectedIndex < ave.m_lst04.Count)
+            if (GetVForm_cbx4.SelectedIndex >= 0 && GetVForm_cbx4.SelectedIndex < ave.m_lst04.Count)
             {
-                A(4, ave.m_act04, avy.SelectedIndex);
+                createControlsRecursive(4, ave.m_act04, GetVForm_cbx4.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 5 and control awc.
         /// </summary>
-        private void ac(object sender, System.EventArgs e)
+        private void GetVForm_cbx5_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (awc.SelectedIndex >= 0 && awc.SelectedIndex < ave.m_lst05.Count && ave.m_i_d05 > 0 && ave.m_dic05 != null && ave.m_dic05.Count > 0)
+            if (GetVForm_cbx5.SelectedIndex >= 0 && GetVForm_cbx5.SelectedIndex < ave.m_lst05.Count && ave.m_i_d05 > 0 && ave.m_dic05 != null && ave.m_dic05.Count > 0)
             {
-                A(ave.m_i_d05, ave.m_dic05[ave.m_lst05[awc.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d05, ave.m_dic05[ave.m_lst05[GetVForm_cbx5.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (awc.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic05[ave.m_lst05[awc.SelectedIndex]], -1); }
+                if (GetVForm_cbx5.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic05[ave.m_lst05[GetVForm_cbx5.SelectedIndex]], -1); }
             }
-            if (awc.SelectedIndex >= 0 && awc.SelectedIndex < ave.m_lst05.Count)
+            if (GetVForm_cbx5.SelectedIndex >= 0 && GetVForm_cbx5.SelectedIndex < ave.m_lst05.Count)
             {
-                A(5, ave.m_act05, awc.SelectedIndex);
+                createControlsRecursive(5, ave.m_act05, GetVForm_cbx5.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 6 and control awg.
         /// </summary>
-        private void aD(object sender, System.EventArgs e)
+        private void GetVForm_cbx6_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (awg.SelectedIndex >= 0 && awg.SelectedIndex < ave.m_lst06.Count && ave.m_i_d06 > 0 && ave.m_dic06 != null && ave.m_dic06.Count > 0)
+            if (GetVForm_cbx6.SelectedIndex >= 0 && GetVForm_cbx6.SelectedIndex < ave.m_lst06.Count && ave.m_i_d06 > 0 && ave.m_dic06 != null && ave.m_dic06.Count > 0)
             {
-                A(ave.m_i_d06, ave.m_dic06[ave.m_lst06[awg.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d06, ave.m_dic06[ave.m_lst06[GetVForm_cbx6.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (awg.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic06[ave.m_lst06[awg.SelectedIndex]], -1); }
+                if (GetVForm_cbx6.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic06[ave.m_lst06[GetVForm_cbx6.SelectedIndex]], -1); }
             }
-            if (awg.SelectedIndex >= 0 && awg.SelectedIndex < ave.m_lst06.Count)
+            if (GetVForm_cbx6.SelectedIndex >= 0 && GetVForm_cbx6.SelectedIndex < ave.m_lst06.Count)
             {
-                A(6, ave.m_act06, awg.SelectedIndex);
+                createControlsRecursive(6, ave.m_act06, GetVForm_cbx6.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 7 and control awk.
         /// </summary>
-        private void ad(object sender, System.EventArgs e)
+        private void GetVForm_cbx7_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (awk.SelectedIndex >= 0 && awk.SelectedIndex < ave.m_lst07.Count && ave.m_i_d07 > 0 && ave.m_dic07 != null && ave.m_dic07.Count > 0)
+            if (GetVForm_cbx7.SelectedIndex >= 0 && GetVForm_cbx7.SelectedIndex < ave.m_lst07.Count && ave.m_i_d07 > 0 && ave.m_dic07 != null && ave.m_dic07.Count > 0)
             {
-                A(ave.m_i_d07, ave.m_dic07[ave.m_lst07[awk.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d07, ave.m_dic07[ave.m_lst07[GetVForm_cbx7.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (awk.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic07[ave.m_lst07[awk.SelectedIndex]], -1); }
+                if (GetVForm_cbx7.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic07[ave.m_lst07[GetVForm_cbx7.SelectedIndex]], -1); }
             }
-            if (awk.SelectedIndex >= 0 && awk.SelectedIndex < ave.m_lst07.Count)
+            if (GetVForm_cbx7.SelectedIndex >= 0 && GetVForm_cbx7.SelectedIndex < ave.m_lst07.Count)
             {
-                A(7, ave.m_act07, awk.SelectedIndex);
+                createControlsRecursive(7, ave.m_act07, GetVForm_cbx7.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 8 and control awo.
         /// </summary>
-        private void aE(object sender, System.EventArgs e)
+        private void GetVForm_cbx8_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (awo.SelectedIndex >= 0 && awo.SelectedIndex < ave.m_lst08.Count && ave.m_i_d08 > 0 && ave.m_dic08 != null && ave.m_dic08.Count > 0)
+            if (GetVForm_cbx8.SelectedIndex >= 0 && GetVForm_cbx8.SelectedIndex < ave.m_lst08.Count && ave.m_i_d08 > 0 && ave.m_dic08 != null && ave.m_dic08.Count > 0)
             {
-                A(ave.m_i_d08, ave.m_dic08[ave.m_lst08[awo.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d08, ave.m_dic08[ave.m_lst08[GetVForm_cbx8.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (awo.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic08[ave.m_lst08[awo.SelectedIndex]], -1); }
+                if (GetVForm_cbx8.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic08[ave.m_lst08[GetVForm_cbx8.SelectedIndex]], -1); }
             }
-            if (awo.SelectedIndex >= 0 && awo.SelectedIndex < ave.m_lst08.Count)
+            if (GetVForm_cbx8.SelectedIndex >= 0 && GetVForm_cbx8.SelectedIndex < ave.m_lst08.Count)
             {
-                A(8, ave.m_act08, awo.SelectedIndex);
+                createControlsRecursive(8, ave.m_act08, GetVForm_cbx8.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 9 and control aws.
         /// </summary>
-        private void ae(object sender, System.EventArgs e)
+        private void GetVForm_cbx9_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (aws.SelectedIndex >= 0 && aws.SelectedIndex < ave.m_lst09.Count && ave.m_i_d09 > 0 && ave.m_dic09 != null && ave.m_dic09.Count > 0)
+            if (GetVForm_cbx9.SelectedIndex >= 0 && GetVForm_cbx9.SelectedIndex < ave.m_lst09.Count && ave.m_i_d09 > 0 && ave.m_dic09 != null && ave.m_dic09.Count > 0)
             {
-                A(ave.m_i_d09, ave.m_dic09[ave.m_lst09[aws.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d09, ave.m_dic09[ave.m_lst09[GetVForm_cbx9.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (aws.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic09[ave.m_lst09[aws.SelectedIndex]], -1); }
+                if (GetVForm_cbx9.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic09[ave.m_lst09[GetVForm_cbx9.SelectedIndex]], -1); }
             }
-            if (aws.SelectedIndex >= 0 && aws.SelectedIndex < ave.m_lst09.Count)
+            if (GetVForm_cbx9.SelectedIndex >= 0 && GetVForm_cbx9.SelectedIndex < ave.m_lst09.Count)
             {
-                A(9, ave.m_act09, aws.SelectedIndex);
+                createControlsRecursive(9, ave.m_act09, GetVForm_cbx9.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 10 and control aww.
         /// </summary>
-        private void aF(object sender, System.EventArgs e)
+        private void GetVForm_cbx10_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (aww.SelectedIndex >= 0 && aww.SelectedIndex < ave.m_lst10.Count && ave.m_i_d10 > 0 && ave.m_dic10 != null && ave.m_dic10.Count > 0)
+            if (GetVForm_cbx10.SelectedIndex >= 0 && GetVForm_cbx10.SelectedIndex < ave.m_lst10.Count && ave.m_i_d10 > 0 && ave.m_dic10 != null && ave.m_dic10.Count > 0)
             {
-                A(ave.m_i_d10, ave.m_dic10[ave.m_lst10[aww.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d10, ave.m_dic10[ave.m_lst10[GetVForm_cbx10.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (aww.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic10[ave.m_lst10[aww.SelectedIndex]], -1); }
+                if (GetVForm_cbx10.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic10[ave.m_lst10[GetVForm_cbx10.SelectedIndex]], -1); }
             }
-            if (aww.SelectedIndex >= 0 && aww.SelectedIndex < ave.m_lst10.Count)
+            if (GetVForm_cbx10.SelectedIndex >= 0 && GetVForm_cbx10.SelectedIndex < ave.m_lst10.Count)
             {
-                A(10, ave.m_act10, aww.SelectedIndex);
+                createControlsRecursive(10, ave.m_act10, GetVForm_cbx10.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 11 and control axa.
         /// </summary>
-        private void af(object sender, System.EventArgs e)
+        private void GetVForm_cbx11_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (axa.SelectedIndex >= 0 && axa.SelectedIndex < ave.m_lst11.Count && ave.m_i_d11 > 0 && ave.m_dic11 != null && ave.m_dic11.Count > 0)
+            if (GetVForm_cbx11.SelectedIndex >= 0 && GetVForm_cbx11.SelectedIndex < ave.m_lst11.Count && ave.m_i_d11 > 0 && ave.m_dic11 != null && ave.m_dic11.Count > 0)
             {
-                A(ave.m_i_d11, ave.m_dic11[ave.m_lst11[axa.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d11, ave.m_dic11[ave.m_lst11[GetVForm_cbx11.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (axa.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic11[ave.m_lst11[axa.SelectedIndex]], -1); }
+                if (GetVForm_cbx11.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic11[ave.m_lst11[GetVForm_cbx11.SelectedIndex]], -1); }
             }
-            if (axa.SelectedIndex >= 0 && axa.SelectedIndex < ave.m_lst11.Count)
+            if (GetVForm_cbx11.SelectedIndex >= 0 && GetVForm_cbx11.SelectedIndex < ave.m_lst11.Count)
             {
-                A(11, ave.m_act11, axa.SelectedIndex);
+                createControlsRecursive(11, ave.m_act11, GetVForm_cbx11.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 12 and control ayb.
         /// </summary>
-        private void aG(object sender, System.EventArgs e)
+        private void GetVForm_cbx12_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (ayb.SelectedIndex >= 0 && ayb.SelectedIndex < ave.m_lst12.Count && ave.m_i_d12 > 0 && ave.m_dic12 != null && ave.m_dic12.Count > 0)
+            if (GetVForm_cbx12.SelectedIndex >= 0 && GetVForm_cbx12.SelectedIndex < ave.m_lst12.Count && ave.m_i_d12 > 0 && ave.m_dic12 != null && ave.m_dic12.Count > 0)
             {
-                A(ave.m_i_d12, ave.m_dic12[ave.m_lst12[ayb.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d12, ave.m_dic12[ave.m_lst12[GetVForm_cbx12.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (ayb.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic12[ave.m_lst12[ayb.SelectedIndex]], -1); }
+                if (GetVForm_cbx12.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic12[ave.m_lst12[GetVForm_cbx12.SelectedIndex]], -1); }
             }
-            if (ayb.SelectedIndex >= 0 && ayb.SelectedIndex < ave.m_lst12.Count)
+            if (GetVForm_cbx12.SelectedIndex >= 0 && GetVForm_cbx12.SelectedIndex < ave.m_lst12.Count)
             {
-                A(12, ave.m_act12, ayb.SelectedIndex);
+                createControlsRecursive(12, ave.m_act12, GetVForm_cbx12.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 13 and control ayh.
         /// </summary>
-        private void ag(object sender, System.EventArgs e)
+        private void GetVForm_cbx13_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (ayh.SelectedIndex >= 0 && ayh.SelectedIndex < ave.m_lst13.Count && ave.m_i_d13 > 0 && ave.m_dic13 != null && ave.m_dic13.Count > 0)
+            if (GetVForm_cbx13.SelectedIndex >= 0 && GetVForm_cbx13.SelectedIndex < ave.m_lst13.Count && ave.m_i_d13 > 0 && ave.m_dic13 != null && ave.m_dic13.Count > 0)
             {
-                A(ave.m_i_d13, ave.m_dic13[ave.m_lst13[ayh.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d13, ave.m_dic13[ave.m_lst13[GetVForm_cbx13.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (ayh.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic13[ave.m_lst13[ayh.SelectedIndex]], -1); }
+                if (GetVForm_cbx13.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic13[ave.m_lst13[GetVForm_cbx13.SelectedIndex]], -1); }
             }
-            if (ayh.SelectedIndex >= 0 && ayh.SelectedIndex < ave.m_lst13.Count)
+            if (GetVForm_cbx13.SelectedIndex >= 0 && GetVForm_cbx13.SelectedIndex < ave.m_lst13.Count)
             {
-                A(13, ave.m_act13, ayh.SelectedIndex);
+                createControlsRecursive(13, ave.m_act13, GetVForm_cbx13.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 14 and control ayn.
         /// </summary>
-        private void aH(object sender, System.EventArgs e)
+        private void GetVForm_cbx14_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (ayn.SelectedIndex >= 0 && ayn.SelectedIndex < ave.m_lst14.Count && ave.m_i_d14 > 0 && ave.m_dic14 != null && ave.m_dic14.Count > 0)
+            if (GetVForm_cbx14.SelectedIndex >= 0 && GetVForm_cbx14.SelectedIndex < ave.m_lst14.Count && ave.m_i_d14 > 0 && ave.m_dic14 != null && ave.m_dic14.Count > 0)
             {
-                A(ave.m_i_d14, ave.m_dic14[ave.m_lst14[ayn.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d14, ave.m_dic14[ave.m_lst14[GetVForm_cbx14.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (ayn.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic14[ave.m_lst14[ayn.SelectedIndex]], -1); }
+                if (GetVForm_cbx14.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic14[ave.m_lst14[GetVForm_cbx14.SelectedIndex]], -1); }
             }
-            if (ayn.SelectedIndex >= 0 && ayn.SelectedIndex < ave.m_lst14.Count)
+            if (GetVForm_cbx14.SelectedIndex >= 0 && GetVForm_cbx14.SelectedIndex < ave.m_lst14.Count)
             {
-                A(14, ave.m_act14, ayn.SelectedIndex);
+                createControlsRecursive(14, ave.m_act14, GetVForm_cbx14.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 15 and control ayt.
         /// </summary>
-        private void ah(object sender, System.EventArgs e)
+        private void GetVForm_cbx15_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (ayt.SelectedIndex >= 0 && ayt.SelectedIndex < ave.m_lst15.Count && ave.m_i_d15 > 0 && ave.m_dic15 != null && ave.m_dic15.Count > 0)
+            if (GetVForm_cbx15.SelectedIndex >= 0 && GetVForm_cbx15.SelectedIndex < ave.m_lst15.Count && ave.m_i_d15 > 0 && ave.m_dic15 != null && ave.m_dic15.Count > 0)
             {
-                A(ave.m_i_d15, ave.m_dic15[ave.m_lst15[ayt.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d15, ave.m_dic15[ave.m_lst15[GetVForm_cbx15.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (ayt.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic15[ave.m_lst15[ayt.SelectedIndex]], -1); }
+                if (GetVForm_cbx15.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic15[ave.m_lst15[GetVForm_cbx15.SelectedIndex]], -1); }
             }
-            if (ayt.SelectedIndex >= 0 && ayt.SelectedIndex < ave.m_lst15.Count)
+            if (GetVForm_cbx15.SelectedIndex >= 0 && GetVForm_cbx15.SelectedIndex < ave.m_lst15.Count)
             {
-                A(15, ave.m_act15, ayt.SelectedIndex);
+                createControlsRecursive(15, ave.m_act15, GetVForm_cbx15.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 16 and control ayz.
         /// </summary>
-        private void aI(object sender, System.EventArgs e)
+        private void GetVForm_cbx16_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (ayz.SelectedIndex >= 0 && ayz.SelectedIndex < ave.m_lst16.Count && ave.m_i_d16 > 0 && ave.m_dic16 != null && ave.m_dic16.Count > 0)
+            if (GetVForm_cbx16.SelectedIndex >= 0 && GetVForm_cbx16.SelectedIndex < ave.m_lst16.Count && ave.m_i_d16 > 0 && ave.m_dic16 != null && ave.m_dic16.Count > 0)
             {
-                A(ave.m_i_d16, ave.m_dic16[ave.m_lst16[ayz.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d16, ave.m_dic16[ave.m_lst16[GetVForm_cbx16.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (ayz.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic16[ave.m_lst16[ayz.SelectedIndex]], -1); }
+                if (GetVForm_cbx16.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic16[ave.m_lst16[GetVForm_cbx16.SelectedIndex]], -1); }
             }
-            if (ayz.SelectedIndex >= 0 && ayz.SelectedIndex < ave.m_lst16.Count)
+            if (GetVForm_cbx16.SelectedIndex >= 0 && GetVForm_cbx16.SelectedIndex < ave.m_lst16.Count)
             {
-                A(16, ave.m_act16, ayz.SelectedIndex);
+                createControlsRecursive(16, ave.m_act16, GetVForm_cbx16.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 17 and control azf.
         /// </summary>
-        private void ai(object sender, System.EventArgs e)
+        private void GetVForm_cbx17_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (azf.SelectedIndex >= 0 && azf.SelectedIndex < ave.m_lst17.Count && ave.m_i_d17 > 0 && ave.m_dic17 != null && ave.m_dic17.Count > 0)
+            if (GetVForm_cbx17.SelectedIndex >= 0 && GetVForm_cbx17.SelectedIndex < ave.m_lst17.Count && ave.m_i_d17 > 0 && ave.m_dic17 != null && ave.m_dic17.Count > 0)
             {
-                A(ave.m_i_d17, ave.m_dic17[ave.m_lst17[azf.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d17, ave.m_dic17[ave.m_lst17[GetVForm_cbx17.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (azf.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic17[ave.m_lst17[azf.SelectedIndex]], -1); }
+                if (GetVForm_cbx17.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic17[ave.m_lst17[GetVForm_cbx17.SelectedIndex]], -1); }
             }
-            if (azf.SelectedIndex >= 0 && azf.SelectedIndex < ave.m_lst17.Count)
+            if (GetVForm_cbx17.SelectedIndex >= 0 && GetVForm_cbx17.SelectedIndex < ave.m_lst17.Count)
             {
-                A(17, ave.m_act17, azf.SelectedIndex);
+                createControlsRecursive(17, ave.m_act17, GetVForm_cbx17.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 18 and control azl.
         /// </summary>
-        private void aJ(object sender, System.EventArgs e)
+        private void GetVForm_cbx18_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (azl.SelectedIndex >= 0 && azl.SelectedIndex < ave.m_lst18.Count && ave.m_i_d18 > 0 && ave.m_dic18 != null && ave.m_dic18.Count > 0)
+            if (GetVForm_cbx18.SelectedIndex >= 0 && GetVForm_cbx18.SelectedIndex < ave.m_lst18.Count && ave.m_i_d18 > 0 && ave.m_dic18 != null && ave.m_dic18.Count > 0)
             {
-                A(ave.m_i_d18, ave.m_dic18[ave.m_lst18[azl.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d18, ave.m_dic18[ave.m_lst18[GetVForm_cbx18.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (azl.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic18[ave.m_lst18[azl.SelectedIndex]], -1); }
+                if (GetVForm_cbx18.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic18[ave.m_lst18[GetVForm_cbx18.SelectedIndex]], -1); }
             }
-            if (azl.SelectedIndex >= 0 && azl.SelectedIndex < ave.m_lst18.Count)
+            if (GetVForm_cbx18.SelectedIndex >= 0 && GetVForm_cbx18.SelectedIndex < ave.m_lst18.Count)
             {
-                A(18, ave.m_act18, azl.SelectedIndex);
+                createControlsRecursive(18, ave.m_act18, GetVForm_cbx18.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 19 and control azr.
         /// </summary>
-        private void aj(object sender, System.EventArgs e)
+        private void GetVForm_cbx19_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (azr.SelectedIndex >= 0 && azr.SelectedIndex < ave.m_lst19.Count && ave.m_i_d19 > 0 && ave.m_dic19 != null && ave.m_dic19.Count > 0)
+            if (GetVForm_cbx19.SelectedIndex >= 0 && GetVForm_cbx19.SelectedIndex < ave.m_lst19.Count && ave.m_i_d19 > 0 && ave.m_dic19 != null && ave.m_dic19.Count > 0)
             {
-                A(ave.m_i_d19, ave.m_dic19[ave.m_lst19[azr.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d19, ave.m_dic19[ave.m_lst19[GetVForm_cbx19.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (azr.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic19[ave.m_lst19[azr.SelectedIndex]], -1); }
+                if (GetVForm_cbx19.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic19[ave.m_lst19[GetVForm_cbx19.SelectedIndex]], -1); }
             }
-            if (azr.SelectedIndex >= 0 && azr.SelectedIndex < ave.m_lst19.Count)
+            if (GetVForm_cbx19.SelectedIndex >= 0 && GetVForm_cbx19.SelectedIndex < ave.m_lst19.Count)
             {
-                A(19, ave.m_act19, azr.SelectedIndex);
+                createControlsRecursive(19, ave.m_act19, GetVForm_cbx19.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 20 and control bbb.
         /// </summary>
-        private void aK(object sender, System.EventArgs e)
+        private void GetVForm_cbx20_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (bbb.SelectedIndex >= 0 && bbb.SelectedIndex < ave.m_lst20.Count && ave.m_i_d20 > 0 && ave.m_dic20 != null && ave.m_dic20.Count > 0)
+            if (GetVForm_cbx20.SelectedIndex >= 0 && GetVForm_cbx20.SelectedIndex < ave.m_lst20.Count && ave.m_i_d20 > 0 && ave.m_dic20 != null && ave.m_dic20.Count > 0)
             {
-                A(ave.m_i_d20, ave.m_dic20[ave.m_lst20[bbb.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d20, ave.m_dic20[ave.m_lst20[GetVForm_cbx20.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (bbb.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic20[ave.m_lst20[bbb.SelectedIndex]], -1); }
+                if (GetVForm_cbx20.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic20[ave.m_lst20[GetVForm_cbx20.SelectedIndex]], -1); }
             }
-            if (bbb.SelectedIndex >= 0 && bbb.SelectedIndex < ave.m_lst20.Count)
+            if (GetVForm_cbx20.SelectedIndex >= 0 && GetVForm_cbx20.SelectedIndex < ave.m_lst20.Count)
             {
-                A(20, ave.m_act20, bbb.SelectedIndex);
+                createControlsRecursive(20, ave.m_act20, GetVForm_cbx20.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 21 and control azx.
         /// </summary>
-        private void ak(object sender, System.EventArgs e)
+        private void GetVForm_cbx21_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (azx.SelectedIndex >= 0 && azx.SelectedIndex < ave.m_lst21.Count && ave.m_i_d21 > 0 && ave.m_dic21 != null && ave.m_dic21.Count > 0)
+            if (GetVForm_cbx21.SelectedIndex >= 0 && GetVForm_cbx21.SelectedIndex < ave.m_lst21.Count && ave.m_i_d21 > 0 && ave.m_dic21 != null && ave.m_dic21.Count > 0)
             {
-                A(ave.m_i_d21, ave.m_dic21[ave.m_lst21[azx.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d21, ave.m_dic21[ave.m_lst21[GetVForm_cbx21.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (azx.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic21[ave.m_lst21[azx.SelectedIndex]], -1); }
+                if (GetVForm_cbx21.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic21[ave.m_lst21[GetVForm_cbx21.SelectedIndex]], -1); }
             }
-            if (azx.SelectedIndex >= 0 && azx.SelectedIndex < ave.m_lst21.Count)
+            if (GetVForm_cbx21.SelectedIndex >= 0 && GetVForm_cbx21.SelectedIndex < ave.m_lst21.Count)
             {
-                A(21, ave.m_act21, azx.SelectedIndex);
+                createControlsRecursive(21, ave.m_act21, GetVForm_cbx21.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 22 and control bad.
         /// </summary>
-        private void aL(object sender, System.EventArgs e)
+        private void GetVForm_cbx22_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (bad.SelectedIndex >= 0 && bad.SelectedIndex < ave.m_lst22.Count && ave.m_i_d22 > 0 && ave.m_dic22 != null && ave.m_dic22.Count > 0)
+            if (GetVForm_cbx22.SelectedIndex >= 0 && GetVForm_cbx22.SelectedIndex < ave.m_lst22.Count && ave.m_i_d22 > 0 && ave.m_dic22 != null && ave.m_dic22.Count > 0)
             {
-                A(ave.m_i_d22, ave.m_dic22[ave.m_lst22[bad.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d22, ave.m_dic22[ave.m_lst22[GetVForm_cbx22.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (bad.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic22[ave.m_lst22[bad.SelectedIndex]], -1); }
+                if (GetVForm_cbx22.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic22[ave.m_lst22[GetVForm_cbx22.SelectedIndex]], -1); }
             }
-            if (bad.SelectedIndex >= 0 && bad.SelectedIndex < ave.m_lst22.Count)
+            if (GetVForm_cbx22.SelectedIndex >= 0 && GetVForm_cbx22.SelectedIndex < ave.m_lst22.Count)
             {
-                A(22, ave.m_act22, bad.SelectedIndex);
+                createControlsRecursive(22, ave.m_act22, GetVForm_cbx22.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 23 and control baj.
         /// </summary>
-        private void al(object sender, System.EventArgs e)
+        private void GetVForm_cbx23_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (baj.SelectedIndex >= 0 && baj.SelectedIndex < ave.m_lst23.Count && ave.m_i_d23 > 0 && ave.m_dic23 != null && ave.m_dic23.Count > 0)
+            if (GetVForm_cbx23.SelectedIndex >= 0 && GetVForm_cbx23.SelectedIndex < ave.m_lst23.Count && ave.m_i_d23 > 0 && ave.m_dic23 != null && ave.m_dic23.Count > 0)
             {
-                A(ave.m_i_d23, ave.m_dic23[ave.m_lst23[baj.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d23, ave.m_dic23[ave.m_lst23[GetVForm_cbx23.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (baj.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic23[ave.m_lst23[baj.SelectedIndex]], -1); }
+                if (GetVForm_cbx23.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic23[ave.m_lst23[GetVForm_cbx23.SelectedIndex]], -1); }
             }
-            if (baj.SelectedIndex >= 0 && baj.SelectedIndex < ave.m_lst23.Count)
+            if (GetVForm_cbx23.SelectedIndex >= 0 && GetVForm_cbx23.SelectedIndex < ave.m_lst23.Count)
             {
-                A(23, ave.m_act23, baj.SelectedIndex);
+                createControlsRecursive(23, ave.m_act23, GetVForm_cbx23.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 24 and control bap.
         /// </summary>
-        private void aM(object sender, System.EventArgs e)
+        private void GetVForm_cbx24_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (bap.SelectedIndex >= 0 && bap.SelectedIndex < ave.m_lst24.Count && ave.m_i_d24 > 0 && ave.m_dic24 != null && ave.m_dic24.Count > 0)
+            if (GetVForm_cbx24.SelectedIndex >= 0 && GetVForm_cbx24.SelectedIndex < ave.m_lst24.Count && ave.m_i_d24 > 0 && ave.m_dic24 != null && ave.m_dic24.Count > 0)
             {
-                A(ave.m_i_d24, ave.m_dic24[ave.m_lst24[bap.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d24, ave.m_dic24[ave.m_lst24[GetVForm_cbx24.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (bap.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic24[ave.m_lst24[bap.SelectedIndex]], -1); }
+                if (GetVForm_cbx24.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic24[ave.m_lst24[GetVForm_cbx24.SelectedIndex]], -1); }
             }
-            if (bap.SelectedIndex >= 0 && bap.SelectedIndex < ave.m_lst24.Count)
+            if (GetVForm_cbx24.SelectedIndex >= 0 && GetVForm_cbx24.SelectedIndex < ave.m_lst24.Count)
             {
-                A(24, ave.m_act24, bap.SelectedIndex);
+                createControlsRecursive(24, ave.m_act24, GetVForm_cbx24.SelectedIndex);
             }
         }
 
         /// <summary>
         /// Same steps as the slot-1 handler, for slot 25 and control bav.
         /// </summary>
-        private void am(object sender, System.EventArgs e)
+        private void GetVForm_cbx25_chg_lay_lst_chk_multiple(object sender, System.EventArgs e)
         {
-            if (bav.SelectedIndex >= 0 && bav.SelectedIndex < ave.m_lst25.Count && ave.m_i_d25 > 0 && ave.m_dic25 != null && ave.m_dic25.Count > 0)
+            if (GetVForm_cbx25.SelectedIndex >= 0 && GetVForm_cbx25.SelectedIndex < ave.m_lst25.Count && ave.m_i_d25 > 0 && ave.m_dic25 != null && ave.m_dic25.Count > 0)
             {
-                A(ave.m_i_d25, ave.m_dic25[ave.m_lst25[bav.SelectedIndex]], -1);
+                AjustarListControlConSeleccion(ave.m_i_d25, ave.m_dic25[ave.m_lst25[GetVForm_cbx25.SelectedIndex]], -1);
                 int startIndex = B(1, asa.auj.Cm());
                 int targetRegion = B(1, asa.auj.dC());
-                if (bav.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
-                { A(targetRegion, ave.m_dic25[ave.m_lst25[bav.SelectedIndex]], -1); }
+                if (GetVForm_cbx25.SelectedIndex >= startIndex && startIndex >= 0 && targetRegion > 0)
+                { AjustarListControlConSeleccion(targetRegion, ave.m_dic25[ave.m_lst25[GetVForm_cbx25.SelectedIndex]], -1); }
             }
-            if (bav.SelectedIndex >= 0 && bav.SelectedIndex < ave.m_lst25.Count)
+            if (GetVForm_cbx25.SelectedIndex >= 0 && GetVForm_cbx25.SelectedIndex < ave.m_lst25.Count)
             {
-                A(25, ave.m_act25, bav.SelectedIndex);
+                createControlsRecursive(25, ave.m_act25, GetVForm_cbx25.SelectedIndex);
             }
         }
     }

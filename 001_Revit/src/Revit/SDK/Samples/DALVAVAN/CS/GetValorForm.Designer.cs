@@ -8,13 +8,13 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
     {
         private void A(object ba, EventArgs bb)
         {
-            a();
+            StoreValues();
             if(ave.modeless) {
                 if(ave.m_actOk.Equals(asa.auj.CN()) && ave.ldat_aux != null && ave.ldat_aux.Count > 1) {
                     string bc = asa.auj.F();
                     string bd = asa.auj.F();
                     if(ave.ldat_aux.Count > 2) {
-                        bc = global::A.a.bdn(ave.ldat_aux, asa.auj.Cn());
+                        bc = PIC.list_to_str(ave.ldat_aux, asa.auj.Cn());
                     }
                     if(!bc.Contains(asa.auj.CO())) {
                         bc = asa.auj.F();
@@ -23,7 +23,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         && PIC_V.V.e3_g != null && PIC_V.V.e3_g.IsValidObject) {
                         Parameter be = PIC_V.V.e3_g.LookupParameter(asa.auj.Co());
                         if(be != null && be.StorageType == StorageType.String && be.HasValue) {
-                            System.Collections.Generic.List<string> bf = global::A.a.bdn(be.AsString().Trim(), asa.auj.CP());
+                            System.Collections.Generic.List<string> bf = PIC.str_to_list(be.AsString().Trim(), asa.auj.CP());
                             string bg = global::A.a.A(PIC_V.V.e2_g.Id, null, false, asa.auj.F());
                             string bh = global::A.a.A(PIC_V.V.e3_g.Id, null, false, asa.auj.F());
                             if(bf != null && bf.Count > 0) {
@@ -42,7 +42,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             == TaskDialogResult.Yes) {
                             global::A.a.bdn(9, ave);
                             PIC_V.V.idx_myEE7ActionParameter = 1;
-                            avg.Raise();
+                            ext_EE7.Raise();
                         }
                     }
                     Close();
@@ -51,7 +51,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 if(ave.m_actOk.Equals(asa.auj.CQ())) {
                     PIC_V.V.l_DatInsTubM = ave;
                     PIC_V.V.idx_myEE7ActionParameter = 2;
-                    avg.Raise();
+                    ext_EE7.Raise();
                     return;
                 }
                 Close();
@@ -61,7 +61,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         private void a(object ba, EventArgs bb)
         {
             if(ave.m_processa_campos_se_cancelar) {
-                a();
+                StoreValues();
             }
             if(ave.modeless) {
                 Close();
