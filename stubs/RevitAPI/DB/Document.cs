@@ -28,6 +28,8 @@ namespace Autodesk.Revit.DB
         }
 
         public Application Application { get; }
+        private readonly Units m_units = new Units();
+        public Units GetUnits() => m_units;
         public string PathName { get; }
         public string Title { get; }
         public bool IsFamilyDocument => false;
@@ -115,6 +117,21 @@ namespace Autodesk.Revit.DB
             }
             SelectionIds.RemoveAll(gone.Contains);
             return gone;
+        }
+
+        /// <summary>Records a DWG import (the stand-in reads no DWG): an ImportInstance named for the file at the options'
+        /// reference point, owned by the view when only for it, with the file, scale, colours and unit as parameters.</summary>
+        public bool Import(string file, DWGImportOptions options, View pDBView, out ElementId elementId)
+        {
+            var e = AddElement(new ImportInstance { Name = System.IO.Path.GetFileName(file) });
+            e.Location = new LocationPoint(options.ReferencePoint ?? XYZ.Zero);
+            if (options.ThisViewOnly && pDBView != null) e.OwnerViewId = pDBView.Id;
+            e.AddParameter("File", StorageType.String, file);
+            e.AddParameter("Scale", StorageType.Double, options.CustomScale);
+            e.AddParameter("ColorMode", StorageType.String, options.ColorMode.ToString());
+            e.AddParameter("Unit", StorageType.String, options.Unit.ToString());
+            elementId = e.Id;
+            return true;
         }
 
         public void Regenerate() { }

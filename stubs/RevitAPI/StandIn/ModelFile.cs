@@ -7,9 +7,9 @@
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
 //   "name:s=value" keeps it text. Names of BuiltInParameter members are those parameters. Keys starting with '@'
 //   set the element itself: @host=id, @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
-//   @viewtype=FloorPlan, @rotation=radians, @scale=n, @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
+//   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
-// "pickpoint = x,y,z"; '#' starts a comment.
+// "pickpoint = x,y,z", "units = centimeters" (the length unit shown); '#' starts a comment.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,6 +37,7 @@ namespace Autodesk.Revit.StandIn
                 {
                     string[] kv = line.Split(new[] { '=' }, 2).Select(s => s.Trim()).ToArray();
                     if (kv[0] == "view") doc.SetActiveView(new ElementId(long.Parse(kv[1])));
+                    else if (kv[0] == "units") doc.GetUnits().Formats[SpecTypeId.Length] = new FormatOptions(new ForgeTypeId(kv[1]));
                     else if (kv[0] == "selection") doc.SelectionIds.AddRange(kv[1].Split(',').Select(s => new ElementId(long.Parse(s.Trim()))));
                     else doc.Picks.Enqueue(kv[0] + "=" + kv[1]);
                     continue;
@@ -101,6 +102,7 @@ namespace Autodesk.Revit.StandIn
                 case "@fields": ((ViewSchedule)e).SetFields(value); return;
                 case "@rotation": e.Location = new LocationPoint(((LocationPoint)e.Location).Point, Num(value)); return;
             }
+            if (key.StartsWith("@")) { SetProperty(e, key.Substring(1), value); return; }
             bool text = key.EndsWith(":s");
             if (text) key = key.Substring(0, key.Length - 2);
             BuiltInParameter bip = Enum.TryParse(key, out BuiltInParameter b) && Enum.IsDefined(typeof(BuiltInParameter), b) ? b : BuiltInParameter.INVALID;
@@ -108,6 +110,19 @@ namespace Autodesk.Revit.StandIn
             else if (!text && value.Contains(".") && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) e.AddParameter(key, StorageType.Double, d, bip);
             else if (!text && value.StartsWith("#") && long.TryParse(value.Substring(1), out long id)) e.AddParameter(key, StorageType.ElementId, new ElementId(id), bip);
             else e.AddParameter(key, StorageType.String, value, bip);
+        }
+
+        /// <summary>"@Name=value" for any other property of the element's class that has a setter (a number, bool, enum, text or #id).</summary>
+        private static void SetProperty(Element e, string name, string value)
+        {
+            var pi = e.GetType().GetProperty(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                ?? throw new InvalidDataException("No property " + name + " on " + e.GetType().Name);
+            Type t = pi.PropertyType;
+            object v = t == typeof(ElementId) ? new ElementId(long.Parse(value.TrimStart('#')))
+                : t.IsEnum ? Enum.Parse(t, value)
+                : t == typeof(Element) || t.IsSubclassOf(typeof(Element)) ? (object)e.Document.GetElement(new ElementId(long.Parse(value.TrimStart('#'))))
+                : Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
+            pi.SetValue(e, v);
         }
 
         private static double Num(string s) => double.Parse(s, CultureInfo.InvariantCulture);

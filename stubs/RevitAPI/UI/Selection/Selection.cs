@@ -30,6 +30,7 @@ namespace Autodesk.Revit.UI.Selection
             NextElements(selectionFilter).Select(m_doc.GetElement).ToList();
 
         public XYZ PickPoint() => PickPoint("");
+        public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt) => PickPoint(statusPrompt);
         public XYZ PickPoint(string statusPrompt)
         {
             string[] p = Next("pickpoint").Split(',');
