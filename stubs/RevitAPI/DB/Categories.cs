@@ -15,8 +15,12 @@ namespace Autodesk.Revit.DB
             Enum.GetValues(typeof(BuiltInCategory)).Cast<BuiltInCategory>().Where(b => b != BuiltInCategory.INVALID).Select(b => m_doc.GetCategory(new ElementId(b)))
                 .Concat(m_doc.AllElements.Select(e => e.Category).Where(c => c != null)).Distinct();
 
-        public Category this[BuiltInCategory category] => m_doc.GetCategory(new ElementId(category));
-        public Category this[string name] => All.FirstOrDefault(c => c.Name == name);
+        public Category get_Item(BuiltInCategory category) => m_doc.GetCategory(new ElementId(category));
+        public Category get_Item(string name) => All.FirstOrDefault(c => c.Name == name);
+        [System.Runtime.CompilerServices.IndexerName("Entry")]
+        public Category this[BuiltInCategory category] => get_Item(category);
+        [System.Runtime.CompilerServices.IndexerName("Entry")]
+        public Category this[string name] => get_Item(name);
         public int Size => All.Count();
         public IEnumerator GetEnumerator() => All.GetEnumerator();
     }

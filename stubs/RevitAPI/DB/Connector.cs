@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         public Element Owner { get; }
         public int Id { get; }
         public Domain Domain { get; }
+        public ConnectorType ConnectorType { get; internal set; } = ConnectorType.End;
         public ConnectorManager ConnectorManager => new ConnectorManager(Owner);
         public bool IsConnected => Refs.Count > 0;
         public ConnectorSet AllRefs => new ConnectorSet(Refs);

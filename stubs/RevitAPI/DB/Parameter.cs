@@ -58,5 +58,6 @@ namespace Autodesk.Revit.DB
         }
 
         internal object RawValue => m_value;
+        internal Parameter CopyFor(Element owner) => new Parameter(owner, Definition, StorageType, m_value) { IsReadOnly = IsReadOnly, IsShared = IsShared, GUID = GUID };
     }
 }

@@ -6,7 +6,7 @@
 // connectors: space-separated "x,y,z[/domain][>element.connector]", domain c (conduit/tray, the default), e, h or p.
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
 //   "name:s=value" keeps it text. Names of BuiltInParameter members are those parameters. Keys starting with '@'
-//   set the element itself: @host=id, @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
+//   set the element itself: @host=id, @members=id,id (a system's elements), @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
 //   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
 // "pickpoint = x,y,z", "units = centimeters" (the length unit shown); '#' starts a comment.
@@ -96,6 +96,7 @@ namespace Autodesk.Revit.StandIn
                 case "@host": ((FamilyInstance)e).Host = doc.GetElement(new ElementId(long.Parse(value))); return;
                 case "@super": ((FamilyInstance)e).SuperComponent = doc.GetElement(new ElementId(long.Parse(value))); return;
                 case "@view": e.OwnerViewId = new ElementId(long.Parse(value)); return;
+                case "@members": ((MEPSystem)e).Members.AddRange(value.Split(',').Select(v => new ElementId(long.Parse(v.Trim())))); return;
                 case "@family": ((ElementType)e).FamilyName = value; return;
                 case "@viewtype": ((View)e).ViewType = (ViewType)Enum.Parse(typeof(ViewType), value); return;
                 case "@scale": ((View)e).Scale = int.Parse(value); return;

@@ -4,5 +4,8 @@ namespace Autodesk.Revit.DB.Electrical
     public class CableTray : MEPCurve
     {
         protected internal CableTray() { }
+
+        public static CableTray Create(Document document, ElementId cableTrayType, XYZ startPoint, XYZ endPoint, ElementId levelId) =>
+            CreateRun<CableTray>(document, cableTrayType, startPoint, endPoint, levelId, BuiltInCategory.OST_CableTray);
     }
 }

@@ -4,5 +4,7 @@ namespace Autodesk.Revit.DB.Electrical
     public class CableTrayType : MEPCurveType
     {
         protected internal CableTrayType() { }
+        public bool IsWithFitting { get; internal set; } = true;
+        public CableTrayShape ShapeType { get; internal set; }
     }
 }

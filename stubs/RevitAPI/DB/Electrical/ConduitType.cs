@@ -4,5 +4,6 @@ namespace Autodesk.Revit.DB.Electrical
     public class ConduitType : MEPCurveType
     {
         protected internal ConduitType() { }
+        public bool IsWithFitting { get; internal set; } = true;
     }
 }

@@ -1,8 +1,39 @@
-// Stand-in for Revit's API: an electrical circuit: a panel and the elements it feeds.
+// Stand-in for Revit's API: an electrical circuit: the elements it feeds and the panel it is fed from.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Revit.DB.Electrical
 {
     public class ElectricalSystem : MEPSystem
     {
         protected internal ElectricalSystem() { }
+
+        public ElectricalSystemType SystemType { get; internal set; }
+
+        /// <summary>A circuit of the elements; each must have an electrical connector.</summary>
+        public static ElectricalSystem Create(Document document, IList<ElementId> electricalComponents, ElectricalSystemType electricalSystemType)
+        {
+            if (electricalComponents.Any(id => !(document.GetElement(id) is Element e) || !e.ConnectorList.Any(c => c.Domain == Domain.DomainElectrical)))
+                throw new Autodesk.Revit.Exceptions.ArgumentException("An element has no electrical connector.");
+            var s = new ElectricalSystem { Category = document.GetCategory(new ElementId(BuiltInCategory.OST_ElectricalCircuit)), SystemType = electricalSystemType };
+            s.Members.AddRange(electricalComponents);
+            return document.AddElement(s);
+        }
+
+        /// <summary>Feeds the circuit from the panel; it takes the panel's next circuit number.</summary>
+        public void SelectPanel(FamilyInstance panel)
+        {
+            BaseEquipment = panel;
+            int n = Document.AllElements.OfType<ElectricalSystem>().Count(s => s.BaseEquipment == panel);
+            Parameter p = get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NUMBER) ?? AddParameterLogged("RBS_ELEC_CIRCUIT_NUMBER", BuiltInParameter.RBS_ELEC_CIRCUIT_NUMBER);
+            p.Set(n.ToString());
+        }
+
+        private Parameter AddParameterLogged(string name, BuiltInParameter bip)
+        {
+            Parameter p = AddParameter(name, StorageType.String, null, bip);
+            Log(() => ParameterList.Remove(p));
+            return p;
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's API: a wire insulation.
+// Stand-in for Revit's API: a wire insulation of a temperature rating.
 namespace Autodesk.Revit.DB.Electrical
 {
     public class InsulationType : ElementType
