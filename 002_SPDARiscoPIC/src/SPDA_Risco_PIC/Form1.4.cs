@@ -1171,8 +1171,7 @@ namespace SPDA_Risco_PIC
                     // Recompute dA from the zone now selected in the loop. The value from line 52
                     // belongs to the zone that was visible before the loop.
                     dA = Math.Max(str_to_num(zoneSetting25.Text), str_to_num(zoneSetting31.Text));
-                    // The L3 factor is read from the same control pair as the L2 factor.
-                    List<string> arrL3 = CollectSelectedValues(zoneListN22, zoneGroup22, 1);
+                    List<string> arrL3 = CollectSelectedValues(zoneListL26, zoneGroup26, 1);
                     l3FactorT = str_to_num(arrL3[arrL3.Count - 1]);
                     sL3FactorT = arrL3[arrL3.Count - 1];
                     arrL3[arrL3.Count - 1] = StringTable.GetString390() + arrL3[arrL3.Count - 1];
