@@ -36,6 +36,9 @@ namespace SPDA.Tests
             Form1.pasta_pe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Form1.pasta_pe);
             Form1 form = new Form1();
+            // The tab controls raise their page changes only once their window exists; creating
+            // it does not raise Load.
+            System.IntPtr handle = Control<TabControl>(form, "mainTabs").Handle;
             Form1.largura_picture = Control<PictureBox>(form, "pictureBox").Width;
             Form1.altura_picture = Control<PictureBox>(form, "pictureBox").Height;
             ComboBox combo = Control<ComboBox>(form, "projectCombo");

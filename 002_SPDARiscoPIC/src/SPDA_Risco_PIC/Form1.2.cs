@@ -578,8 +578,8 @@ namespace SPDA_Risco_PIC
             // LoadSelectedZone reads zoneList.Text, so it must run after the new item is selected.
             LoadSelectedZone();
             // ZonaAtual is set last, so the next switch stores the fields under the new zone's
-            // name.
-            ZonaAtual = nova_zona;
+            // name; a zone the student limit refused leaves the selected one current.
+            ZonaAtual = zoneList.Text;
             mainTabs.Enabled = true;
             isLoading = false;
         }
@@ -600,11 +600,14 @@ namespace SPDA_Risco_PIC
                 MessageBox.Show(Strings.StringTable.GetString83());
                 return;
             }
+            // The fields still hold the source zone, edits included; they are stored before the
+            // copy is taken.
+            StoreCurrentZone();
             isLoading = true;
             if (TryAddZone(nova_zona))
             {
                 zoneList.SelectedIndex = zoneList.Items.IndexOf(nova_zona);
-                // ZonaAtual still names the source zone here; its last stored list is copied, not
+                // ZonaAtual still names the source zone here; its stored list is copied, not
                 // shared, so the two zones stay independent.
                 if (dZonas.ContainsKey(ZonaAtual)) 
                     dZonas.Add(nova_zona, new List<string>(dZonas[ZonaAtual]));
@@ -614,7 +617,7 @@ namespace SPDA_Risco_PIC
             
             ApplyZonePageState();
             LoadSelectedZone();
-            ZonaAtual = nova_zona;
+            ZonaAtual = zoneList.Text;
             isLoading = false;
         }
 
@@ -684,6 +687,8 @@ namespace SPDA_Risco_PIC
             catch { ;}
             // Re-read from the list, in case setting the index failed and was swallowed above.
             ZonaAtual = zoneList.Text;
+            // The handler skipped the switch, so the zone now selected is shown here.
+            LoadSelectedZone();
             
             ApplyZonePageState();
             deleteZoneButton.Enabled = true;
