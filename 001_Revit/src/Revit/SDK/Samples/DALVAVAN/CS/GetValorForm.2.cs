@@ -2128,9 +2128,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // Checked or SelectedIndex are assigned above runs before this line. An exception in
             // any pass leaves the flag unset.
             ave.m_iniciou = true;
-            // Equals is called on m_actOk, so m_actOk must be non-null here. When it does not
-            // equal asa.auj.CM(), PIC_V.V.Form01 keeps whatever it held before.
-            if (ave.m_actOk.Equals(asa.auj.CM()))
+            // When m_actOk does not equal asa.auj.CM() (modal callers leave it null), PIC_V.V.Form01
+            // keeps whatever it held before.
+            if (asa.auj.CM().Equals(ave.m_actOk))
             {
                 // This is stored after m_iniciou is set, so anything that later reaches this form
                 // through Form01 finds all fields already filled.

@@ -35,9 +35,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                 this.ave.m_LastValEdt.Add("");
             }
             foreach (string step in steps) {
-                if ((step.Length > 9) && step.Substring(0, 9).ToUpper().Equals("VALORLISTA:")) {
-                    this.ave.m_LastValEdt[fieldIndex] = step.Substring(9);
-                    box.Text = step.Substring(9);
+                if ((step.Length > 11) && step.Substring(0, 11).ToUpper().Equals("VALORLISTA:")) {
+                    this.ave.m_LastValEdt[fieldIndex] = step.Substring(11);
+                    box.Text = step.Substring(11);
                 }
                 else if ((step.Length > 4) && step.Substring(0, 4).ToUpper().Equals("MOD:")) {
                     // Caps the field at the limit given after "MOD:". For example, "MOD:10" with
@@ -69,7 +69,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                 else if (step.Equals("<<Texto em branco?>>")) {
                     this.StoreValues();
                 }
-                else if ((step.Length >= 19) && step.Substring(0, 17).ToUpper().Equals("D-<<LISTACIDADES:")) {
+                else if ((step.Length >= 20) && step.Substring(0, 17).ToUpper().Equals("D-<<LISTACIDADES:")) {
                     // The box text is read as an index into this field's list. A null or empty
                     // list, or an index outside 0..Count-1, copies nothing.
                     int listIndex = global::A.a.j(box.Text.Trim());
@@ -152,79 +152,79 @@ namespace Revit.SDK.Samples.DALVAVAN.CS {
                         list = this.ave.m_lst25;
                     }
                     if (((list != null) && (list.Count > 0)) && ((listIndex >= 0) && (listIndex < list.Count))) {
-                        if (step.Substring(17, 2).Equals("1>>")) {
+                        if (step.Substring(17, 3).Equals("1>>")) {
                             GetVForm_tbx1.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("2>>")) {
+                        if (step.Substring(17, 3).Equals("2>>")) {
                             GetVForm_tbx2.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("3>>")) {
+                        if (step.Substring(17, 3).Equals("3>>")) {
                             GetVForm_tbx3.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("4>>")) {
+                        if (step.Substring(17, 3).Equals("4>>")) {
                             GetVForm_tbx4.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("5>>")) {
+                        if (step.Substring(17, 3).Equals("5>>")) {
                             GetVForm_tbx5.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("6>>")) {
+                        if (step.Substring(17, 3).Equals("6>>")) {
                             GetVForm_tbx6.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("7>>")) {
+                        if (step.Substring(17, 3).Equals("7>>")) {
                             GetVForm_tbx7.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("8>>")) {
+                        if (step.Substring(17, 3).Equals("8>>")) {
                             GetVForm_tbx8.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("9>>")) {
+                        if (step.Substring(17, 3).Equals("9>>")) {
                             GetVForm_tbx9.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("10>")) {
+                        if (step.Substring(17, 3).Equals("10>")) {
                             GetVForm_tbx10.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("11>")) {
+                        if (step.Substring(17, 3).Equals("11>")) {
                             GetVForm_tbx11.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("12>")) {
+                        if (step.Substring(17, 3).Equals("12>")) {
                             GetVForm_tbx12.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("13>")) {
+                        if (step.Substring(17, 3).Equals("13>")) {
                             GetVForm_tbx13.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("14>")) {
+                        if (step.Substring(17, 3).Equals("14>")) {
                             GetVForm_tbx14.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("15>")) {
+                        if (step.Substring(17, 3).Equals("15>")) {
                             GetVForm_tbx15.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("16>")) {
+                        if (step.Substring(17, 3).Equals("16>")) {
                             GetVForm_tbx16.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("17>")) {
+                        if (step.Substring(17, 3).Equals("17>")) {
                             GetVForm_tbx17.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("18>")) {
+                        if (step.Substring(17, 3).Equals("18>")) {
                             GetVForm_tbx18.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("19>")) {
+                        if (step.Substring(17, 3).Equals("19>")) {
                             GetVForm_tbx19.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("20>")) {
+                        if (step.Substring(17, 3).Equals("20>")) {
                             GetVForm_tbx20.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("21>")) {
+                        if (step.Substring(17, 3).Equals("21>")) {
                             GetVForm_tbx21.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("22>")) {
+                        if (step.Substring(17, 3).Equals("22>")) {
                             GetVForm_tbx22.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("23>")) {
+                        if (step.Substring(17, 3).Equals("23>")) {
                             GetVForm_tbx23.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("24>")) {
+                        if (step.Substring(17, 3).Equals("24>")) {
                             GetVForm_tbx24.Text = list[listIndex];
                         }
-                        if (step.Substring(17, 2).Equals("25>")) {
+                        if (step.Substring(17, 3).Equals("25>")) {
                             GetVForm_tbx25.Text = list[listIndex];
                         }
                     }

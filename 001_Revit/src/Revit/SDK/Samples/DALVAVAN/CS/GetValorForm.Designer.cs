@@ -71,8 +71,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         private void B(object ba, EventArgs bb)
         {
             if(ave.modeless) {
-                PIC_V.V.PosDCL01[0] = Location.X;
-                PIC_V.V.PosDCL01[1] = Location.Y;
+                PIC_V.V.PosDCL03[0] = Location.X;
+                PIC_V.V.PosDCL03[1] = Location.Y;
                 if(ave.m_actOk.Equals(asa.auj.CM())) {
                     System.Collections.Generic.List<string> bd = PIC_V.V.lpreSel01;
                     if(bd != null && bd.Count > 0 && bd[0].Length > 1) {
