@@ -13,7 +13,7 @@ namespace A
         /// </summary>
         public static List<string> A(int selection, double percentValue, int firstOption, int secondOption, int countValue, double factorValue, string circuitKey, List<double> circuitData, Revit.SDK.Samples.DALVAVAN.CS.dfParam param, string circuitName)
         {
-            Revit.SDK.Samples.DALVAVAN.CS.GetValorParam values = global::A.a.A();
+            Revit.SDK.Samples.DALVAVAN.CS.GetValorParam values = Revit.SDK.Samples.DALVAVAN.CS.PIC.Get_l_Dat_Zerar_Variaveis();
             List<string> numberOptions = new List<string>() { asa.auj.P(), asa.auj.p(), asa.auj.Q(), asa.auj.q(), asa.auj.R(), asa.auj.r(), asa.auj.S(), asa.auj.s(), asa.auj.T(), asa.auj.t(), asa.auj.U(), asa.auj.u(), asa.auj.V(), asa.auj.v(), asa.auj.W(), asa.auj.w(), asa.auj.X(), asa.auj.x(), asa.auj.Y(), asa.auj.y(), asa.auj.Z(), asa.auj.z(), asa.auj.aA(), asa.auj.aa() };
             List<string> firstOptions = new List<string>();
             firstOptions.Add(asa.auj.acO());

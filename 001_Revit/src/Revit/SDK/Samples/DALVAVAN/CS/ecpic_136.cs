@@ -40,7 +40,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// </summary>
         public List<string> get_valor(int e_cnx, int e_tub, int e_qdr, int e_cir, int e_cmd, int e_par, int e_pav)
         {
-            GetValorParam gpv = A.a.A();
+            GetValorParam gpv = PIC.Get_l_Dat_Zerar_Variaveis();
 
             gpv.m_tip01 = asa.auj.Ck();
             gpv.m_tit01 = asa.auj.hz();

@@ -55,7 +55,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                 }
             }
-            GetValorParam m_para = a.A();
+            GetValorParam m_para = PIC.Get_l_Dat_Zerar_Variaveis();
             m_para.m_tip01 = auj.CL();
             m_para.m_tit01 = auj.Ls();
             // Edit width starts at 48 and grows to the widest type entry, then gets 9 extra. For

@@ -33,7 +33,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 return null;
             }
-            GetValorParam par = a.A();
+            GetValorParam par = PIC.Get_l_Dat_Zerar_Variaveis();
             par.m_tip01 = auj.CL();
             par.m_tit01 = auj.MO();
             // List width is at least 20 and grows to the longest entry plus 4; an entry of length

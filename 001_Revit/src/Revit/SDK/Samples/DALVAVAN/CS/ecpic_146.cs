@@ -33,7 +33,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 return null;
             }
-            GetValorParam par = a.A();
+            GetValorParam par = PIC.Get_l_Dat_Zerar_Variaveis();
             par.m_tip01 = auj.CL();
             par.m_tit01 = auj.MO();
             // List width starts at 20 and widens to the longest entry, then gets 4 extra; entries

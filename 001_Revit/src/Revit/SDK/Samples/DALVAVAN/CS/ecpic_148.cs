@@ -41,7 +41,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // This builds one dialog description whose fields are numbered. Fields that are
                 // not set stay at their defaults and are not shown.
-                GetValorParam SetVal = A.a.A();
+                GetValorParam SetVal = PIC.Get_l_Dat_Zerar_Variaveis();
                 SetVal.m_tip01 = auj.CL();
                 SetVal.m_tit01 = auj.Ls();
                 // The width starts at 48 and grows to fit the longest type name, plus 9 for
@@ -333,7 +333,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             else
             {
-                GetValorParam SetVal = A.a.A();
+                GetValorParam SetVal = PIC.Get_l_Dat_Zerar_Variaveis();
                 SetVal.m_tip01 = auj.CL();
                 SetVal.m_tit01 = auj.lq();
                 int width = 20;

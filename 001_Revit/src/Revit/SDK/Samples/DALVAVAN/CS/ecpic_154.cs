@@ -25,7 +25,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         public List<string> get_valor(List<string> lst, int ilst, int irei, double dx, double dy, int irot, int seta)
         {
             if (lst == null || lst.Count == 0) return null;
-            GetValorParam valorParam = a.A();
+            GetValorParam valorParam = PIC.Get_l_Dat_Zerar_Variaveis();
 
             valorParam.m_tip01 = auj.CL();
             valorParam.m_tit01 = auj.MO();

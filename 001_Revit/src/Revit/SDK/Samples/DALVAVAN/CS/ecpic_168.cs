@@ -33,7 +33,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /**************************************************************************/
         public List<string> get_valor(bool e_utz, bool e_cir, bool e_cnx, bool e_rfa, bool e_tub, bool e_tag, bool e_wir)
         {
-            GetValorParam par = PIC_F.F.get_GetValorParam();
+            GetValorParam par = PIC.Get_l_Dat_Zerar_Variaveis();
 
             par.m_tip01 = PIC_V.V.str_B0;
             par.m_tit01 = PIC_V.V.str_BDICG;
@@ -1570,7 +1570,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /**************************************************************************/
         public string get_valor(string stip)
         {
-            GetValorParam par = PIC_F.F.get_GetValorParam();
+            GetValorParam par = PIC.Get_l_Dat_Zerar_Variaveis();
             par.m_tip01 = PIC_V.V.Str_B01;
             par.m_tit01 = stip + PIC_V.V.str_2P;
             par.m_edt_w01 = 7;
@@ -1594,7 +1594,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /**************************************************************************/
         public List<string> get_valor(List<string> lsval, string stip, int idx)
         {
-            GetValorParam par = PIC_F.F.get_GetValorParam();
+            GetValorParam par = PIC.Get_l_Dat_Zerar_Variaveis();
 
             par.m_tip01 = PIC_V.V.Str_B03;
             par.m_tit01 = stip;
