@@ -718,12 +718,11 @@ namespace SPDA_Risco_PIC
             sAdEquiv[1] = saved[1].Replace(StringTable.GetString32(), StringTable.GetString4());
 
             input = InputDialog.Show(StringTable.GetString915(), StringTable.GetString916(), sAdEquiv[0], StringTable.GetString4(), StringTable.GetString4(), 0);
-            // The dialog result is stored as is. A cancelled dialog puts its return value into
-            // sAdEquiv before the array is written back to the file.
-            sAdEquiv[0] = input;
+            // A cancelled dialog keeps the text it showed, so the report always has both texts.
+            if (input != null) sAdEquiv[0] = input;
 
             input = InputDialog.Show(StringTable.GetString917(), StringTable.GetString918(), sAdEquiv[1], StringTable.GetString4(), StringTable.GetString4(), 0);
-            sAdEquiv[1] = input;
+            if (input != null) sAdEquiv[1] = input;
 
             grava_arq_dat(pasta_pe + StringTable.GetString912(), sAdEquiv, false, false);
         }
