@@ -7,6 +7,7 @@ namespace Autodesk.Revit.Creation
     {
         internal Application() { }
         public CategorySet NewCategorySet() => new CategorySet();
+        public Options NewGeometryOptions() => new Options();
         public InstanceBinding NewInstanceBinding(CategorySet categorySet) => new InstanceBinding(categorySet);
         public TypeBinding NewTypeBinding(CategorySet categorySet) => new TypeBinding(categorySet);
     }

@@ -22,6 +22,7 @@ namespace Autodesk.Revit.DB
         [System.Runtime.CompilerServices.IndexerName("Entry")]
         public Category this[string name] => get_Item(name);
         public int Size => All.Count();
+        public Category NewSubcategory(Category parentCategory, string name) => m_doc.NewSubcategory(parentCategory, name);
         public IEnumerator GetEnumerator() => All.GetEnumerator();
     }
 }

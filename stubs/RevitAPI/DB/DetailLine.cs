@@ -1,7 +1,7 @@
-// Stand-in for Revit's API: a detail line in a view.
+// Stand-in for Revit's API: a straight detail line in a view.
 namespace Autodesk.Revit.DB
 {
-    public class DetailLine : CurveElement
+    public class DetailLine : DetailCurve
     {
         protected internal DetailLine() { }
     }

@@ -36,6 +36,38 @@ namespace Autodesk.Revit.DB
         public bool IsModifiable => OpenTransaction != null || Loading;
         public bool IsReadOnly => false;
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
+        public Autodesk.Revit.Creation.FamilyItemFactory FamilyCreate => IsFamilyDocument ? new Autodesk.Revit.Creation.FamilyItemFactory(this) : null;
+
+        /// <summary>The default type of a group: the first type of that class in the document.</summary>
+        public ElementId GetDefaultElementTypeId(ElementTypeGroup group) =>
+            AllElements.OfType<ElementType>().FirstOrDefault(t => t.GetType().Name == group.ToString())?.Id ?? ElementId.InvalidElementId;
+
+        /// <summary>Loads a family from a file in the stand-in's model format: its Family line and its symbols (ElementType
+        /// lines) come in under new ids. False when the file is missing or the family is there already.</summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            if (!System.IO.File.Exists(filename)) return false;
+            var src = Autodesk.Revit.StandIn.ModelFile.Read(new Application(), System.IO.File.ReadAllLines(filename), filename);
+            Family f = src.AllElements.OfType<Family>().FirstOrDefault();
+            if (f == null || AllElements.OfType<Family>().Any(x => x.Name == f.Name)) return false;
+            family = (Family)Copy(f);
+            foreach (ElementType t in src.AllElements.OfType<ElementType>()) Copy(t);
+            return true;
+        }
+
+        /// <summary>Adds a copy of an element of another document (parameters, location and connectors), under a new id.</summary>
+        internal Element Copy(Element e)
+        {
+            Element c = e.CloneElement();
+            c.Category = e.Category == null ? null : GetCategory(e.Category.Id);
+            AddElement(c);
+            foreach (Connector k in e.ConnectorList) c.ConnectorList.Add(new Connector(c, k.Id, k.Origin, k.Domain) { ConnectorType = k.ConnectorType });
+            return c;
+        }
+
+        /// <summary>Writes the model in the stand-in's model file format.</summary>
+        public void SaveAs(string filepath) => System.IO.File.WriteAllLines(filepath, Autodesk.Revit.StandIn.ModelFile.Write(this));
         public Settings Settings => new Settings(this);
         public BindingMap ParameterBindings => m_bindings ?? (m_bindings = new BindingMap(this));
         private BindingMap m_bindings;
@@ -57,8 +89,20 @@ namespace Autodesk.Revit.DB
             if (!m_categories.TryGetValue(id.Value, out Category c))
             {
                 string name = Enum.IsDefined(typeof(BuiltInCategory), (int)id.Value) ? ((BuiltInCategory)(int)id.Value).ToString().Replace("OST_", "") : id.Value.ToString();
-                m_categories[id.Value] = c = new Category(id, name);
+                m_categories[id.Value] = c = new Category(id, name) { Document = this };
             }
+            return c;
+        }
+
+        internal IEnumerable<Category> SubCategoriesOf(Category parent) => m_categories.Values.Where(c => c.Parent == parent).ToList();
+
+        /// <summary>A new subcategory (its id is the next free element id).</summary>
+        internal Category NewSubcategory(Category parent, string name)
+        {
+            if (SubCategoriesOf(parent).Any(c => c.Name == name)) throw new Autodesk.Revit.Exceptions.ArgumentException("The subcategory exists already.");
+            var c = new Category(new ElementId(m_nextId++), name) { Document = this, Parent = parent };
+            Modifying(() => m_categories.Remove(c.Id.Value));
+            m_categories[c.Id.Value] = c;
             return c;
         }
 

@@ -27,6 +27,23 @@ namespace Autodesk.Revit.DB
             return new List<ElementId> { copy.Id };
         }
 
+        /// <summary>Copies elements of one document into another, under new ids, placed by the transform. A type whose
+        /// class and name the destination holds already is not copied (the destination's is used).</summary>
+        public static ICollection<ElementId> CopyElements(Document sourceDocument, ICollection<ElementId> elementsToCopy, Document destinationDocument, Transform transform, CopyPasteOptions options)
+        {
+            var ids = new List<ElementId>();
+            foreach (Element e in elementsToCopy.Select(sourceDocument.GetElement).Where(x => x != null))
+            {
+                if (e is ElementType && destinationDocument.AllElements.Any(d => d.GetType() == e.GetType() && d.Name == e.Name)) continue;
+                Element c = destinationDocument.Copy(e);
+                if (c.Location is LocationPoint lp) c.Location = new LocationPoint(transform.OfPoint(lp.Point), lp.Rotation);
+                else if (c.Location is LocationCurve lc) c.Location = new LocationCurve(lc.Curve.CreateTransformed(transform));
+                foreach (Connector k in c.ConnectorList) k.Origin = transform.OfPoint(k.Origin);
+                ids.Add(c.Id);
+            }
+            return ids;
+        }
+
         public static void MoveElement(Document document, ElementId elementId, XYZ translation) =>
             document.GetElement(elementId)?.Location?.Move(translation);
 

@@ -133,6 +133,38 @@ namespace Autodesk.Revit.StandIn
             return new XYZ(v[0], v[1], v.Length > 2 ? v[2] : 0);
         }
 
+        /// <summary>The document in the model file's format (what Read reads back).</summary>
+        public static IEnumerable<string> Write(Document doc)
+        {
+            Func<XYZ, string> pt = p => FormattableString.Invariant($"{p.X},{p.Y},{p.Z}");
+            Func<long, string> dom = i => ((Domain)i) == Domain.DomainElectrical ? "/e" : ((Domain)i) == Domain.DomainHvac ? "/h" : ((Domain)i) == Domain.DomainPiping ? "/p" : "";
+            foreach (Element e in doc.AllElements)
+            {
+                string cat = e.Category == null ? "" : e.Category.BuiltInCategory != BuiltInCategory.INVALID ? e.Category.BuiltInCategory.ToString() : e.Category.Id.ToString();
+                string loc = e is Level lv ? lv.Elevation.ToString(CultureInfo.InvariantCulture)
+                    : e.Location is LocationPoint lp ? pt(lp.Point)
+                    : e.Location is LocationCurve lc ? pt(lc.Curve.GetEndPoint(0)) + " " + pt(lc.Curve.GetEndPoint(1)) + (lc.Curve is Arc a ? " " + pt(a.Evaluate(0.5, true)) : "") : "";
+                string cons = string.Join(" ", e.ConnectorList.Select(c => pt(c.Origin) + dom((long)c.Domain) + (c.IsConnected ? ">" + c.Refs[0].Owner.Id + "." + c.Refs[0].Id : "")));
+                var pars = new List<string>();
+                if (e is FamilyInstance fi && fi.Host != null) pars.Add("@host=" + fi.Host.Id);
+                if (e is FamilyInstance fs && fs.SuperComponent != null) pars.Add("@super=" + fs.SuperComponent.Id);
+                if (e.ViewSpecific) pars.Add("@view=" + e.OwnerViewId);
+                if (e is ElementType et && et.FamilyName != "") pars.Add("@family=" + et.FamilyName);
+                if (e.Location is LocationPoint r && r.Rotation != 0) pars.Add("@rotation=" + r.Rotation.ToString("R", CultureInfo.InvariantCulture));
+                foreach (Parameter p in e.ParameterList.Where(p => p.HasValue))
+                {
+                    object v = p.RawValue;
+                    string s = p.StorageType == StorageType.Double ? ((double)v).ToString("0.0###############", CultureInfo.InvariantCulture)
+                        : p.StorageType == StorageType.ElementId ? "#" + v : Convert.ToString(v, CultureInfo.InvariantCulture);
+                    pars.Add(p.Definition.Name + (p.StorageType == StorageType.String ? ":s" : "") + "=" + s);
+                }
+                yield return string.Join(" | ", e.Id, e.GetType().Name, cat, e.Name, e.GetTypeId().Value == -1 ? "" : e.GetTypeId().ToString(),
+                    e.LevelId.Value == -1 ? "" : e.LevelId.ToString(), loc, cons, string.Join(";", pars));
+            }
+            if (doc.ActiveView != null) yield return "view = " + doc.ActiveView.Id;
+            if (doc.SelectionIds.Count > 0) yield return "selection = " + string.Join(",", doc.SelectionIds);
+        }
+
         /// <summary>One line that tells an element's state, so that a change shows as a different line.</summary>
         public static string Describe(Element e)
         {

@@ -1,4 +1,5 @@
 // Stand-in for Revit's API: a document in the user interface, with its selection and active view.
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
@@ -15,6 +16,8 @@ namespace Autodesk.Revit.UI
             get => Document.ActiveView;
             set => Document.SetActiveView(value.Id);
         }
+        /// <summary>The open view windows: the stand-in has the active view open.</summary>
+        public IList<UIView> GetOpenUIViews() => Document.ActiveView == null ? new List<UIView>() : new List<UIView> { new UIView(Document.ActiveView.Id) };
         public void RefreshActiveView() { }
         public void ShowElements(ElementId elementId) { }
     }
