@@ -155,7 +155,7 @@ namespace SPDA.Tests
         };
 
         /// <summary>A file dialog (Mono's own form): types the path and confirms, or cancels for null.</summary>
-        public static Action<Form> File(string path) => f =>
+        public static Action<Form> FileChoice(string path) => f =>
         {
             List<Button> buttons = All<Button>(f).Where(b => b.Visible).ToList();
             if (path == null)
