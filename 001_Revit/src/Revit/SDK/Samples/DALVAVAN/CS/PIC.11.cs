@@ -20,7 +20,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// geometry stays in internal units. lcnxi and lcnxf are passed to get_conector as
         /// connector lists for each end, and setting one to null drops it for that end.
         /// </summary>
-        public static List<Autodesk.Revit.DB.Element> fcn_ins_tub(string sfam, string sdia, Autodesk.Revit.DB.Element ei, Autodesk.Revit.DB.Element ef, Autodesk.Revit.DB.XYZ pti, Autodesk.Revit.DB.XYZ ptf, double ctz, bool tem_cz, Autodesk.Revit.DB.Level lv, List<Autodesk.Revit.DB.Element> lcnxi, List<Autodesk.Revit.DB.Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub)
+        public static List<Autodesk.Revit.DB.Element> fcn_ins_tub(string sfam, string sdia, Autodesk.Revit.DB.Element ei, Autodesk.Revit.DB.Element ef, Autodesk.Revit.DB.XYZ pti, Autodesk.Revit.DB.XYZ ptf, double ctz, bool tem_cz, Autodesk.Revit.DB.Level lv, List<Autodesk.Revit.DB.Element> lcnxi, List<Autodesk.Revit.DB.Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null)
         {
             Autodesk.Revit.DB.Document doc = PIC_V.V.Doc.Document;
             List<Autodesk.Revit.DB.Element> li_n = new List<Autodesk.Revit.DB.Element>();

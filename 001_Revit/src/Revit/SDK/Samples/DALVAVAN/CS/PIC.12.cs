@@ -30,7 +30,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
        /// nothing was created. slar, salt, ctz and the picked points are in millimetres. Each tray
        /// creation, resize and connection commits in its own transaction.
        /// </summary>
-       public static List<Element> fcn_ins_tub_ret(string sfam, string slar, string salt, Element ei, Element ef, XYZ pti, XYZ ptf, double ctz, bool tem_cz, Level lv, List<Element> lcnxi, List<Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub) {
+       public static List<Element> fcn_ins_tub_ret(string sfam, string slar, string salt, Element ei, Element ef, XYZ pti, XYZ ptf, double ctz, bool tem_cz, Level lv, List<Element> lcnxi, List<Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null) {
             Document document = PIC_V.V.Doc.Document;
             List<Element> retins = new List<Element>();
             Connector conei = null;
@@ -1105,6 +1105,36 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             if (retins.Count > 0) { return retins; }
             return null;
+        }
+
+        /// <summary>
+        /// Joins two connectors of the run, each step in its own transaction as PIC.11 does: the
+        /// connectors are connected, then an elbow is tried between them when both belong to runs.
+        /// Returns the elbow, or null when none was placed (a failed elbow leaves the plain
+        /// connection).
+        /// </summary>
+        public static FamilyInstance fcn_conect_tub_ret(Connector c1, Connector c2, List<string> lmsg)
+        {
+            Document doc = c1.Owner.Document;
+            using (Transaction conectar = new Transaction(doc))
+            {
+                conectar.Start("connectCableTray");
+                if (!c1.IsConnectedTo(c2)) c1.ConnectTo(c2);
+                conectar.Commit();
+            }
+            if (!(c1.Owner is MEPCurve) || !(c2.Owner is MEPCurve))
+                return null;
+            try
+            {
+                using (Transaction build = new Transaction(doc))
+                {
+                    build.Start("ElbowFitting");
+                    FamilyInstance cfit = doc.Create.NewElbowFitting(c1, c2);
+                    build.Commit();
+                    return cfit;
+                }
+            }
+            catch { return null; }
         }
     }
 }

@@ -7,7 +7,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.UI;
 
-using static PIC_V.V;
+using static Revit.SDK.Samples.DALVAVAN.CS.PIC_V.V;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {

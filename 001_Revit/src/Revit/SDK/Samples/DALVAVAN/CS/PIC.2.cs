@@ -509,7 +509,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// Double wrapper: the value goes in as v_type 2, and an integer result is widened to
         /// double. A null result or any other type returns 0.0.
         /// </summary>
-        public static double fcn_dat_elet(ElementId e1, bool setar, double new_val, int itip, string stip, string spfx, int ipfx)
+        public static double fcn_dat_elet(ElementId e1, bool setar, double new_val, int itip, string stip = "", string spfx = "", int ipfx = -1)
         {
             resBuf rb1 = new resBuf();
             rb1.v_type = 2;

@@ -22,7 +22,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         // <param name="stip">Se itip = -1, este parâmetro deve ter o nome do parâmetro</param>
         // <param name="spfx">Prefixo do nome do parâmetro; pode ser "" indiferente</param>
         // <param name="ipfx">Se mais de um parâmetro com mesmo tipo, este parâmetro selecionará o 'ipfx+1'-ésimo parâmetro; pode ser '-1' indiferente</param>
-        public static resBuf fcn_dat_elet(ElementId e1, bool setar, resBuf rb1, int itip, string stip, string spfx, int ipfx) {
+        public static resBuf fcn_dat_elet(ElementId e1, bool setar, resBuf rb1, int itip, string stip = "", string spfx = "", int ipfx = -1) {
             // fcn_dat_elet reads or writes one electrical value on an element and returns the same
             // resBuf, or null when there is nothing to write or the element is gone. The lookup
             // order is: Mark by name, then a named parameter, then a typed lookup for itip 0, 1,

@@ -503,7 +503,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// Both angles are brought into [0, 2π) first. The ±2π checks then catch values on either
         /// side of the seam, e.g. 0.001 and 6.282 with prec_r 0.002.
         /// </summary>
-        public static bool equal_ang_rad(double ang_1, double ang_2, double prec_r)
+        public static bool equal_ang_rad(double ang_1, double ang_2, double prec_r = Math.PI / 180)
         {
             double ang_360 = 2 * Math.PI;
 

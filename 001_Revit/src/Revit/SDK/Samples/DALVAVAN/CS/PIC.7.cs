@@ -226,7 +226,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             return lfam;
         }  //Antiga fcn_load_family
 
-        public static Autodesk.Revit.DB.Element fcn_ins_line(Autodesk.Revit.DB.Document document, bool model, Autodesk.Revit.DB.XYZ p1, Autodesk.Revit.DB.XYZ p2, int ired, int igreen, int iblue, Autodesk.Revit.DB.Transaction tx, bool can_be_symbol, string sTracejado, int esp, String sUso)
+        public static Autodesk.Revit.DB.Element fcn_ins_line(Autodesk.Revit.DB.Document document, bool model, Autodesk.Revit.DB.XYZ p1, Autodesk.Revit.DB.XYZ p2, int ired, int igreen, int iblue, Autodesk.Revit.DB.Transaction tx, bool can_be_symbol, string sTracejado = "", int esp = 1, String sUso = "")
         {
             // Lines shorter than 2 mm are skipped and return null; callers such as fcn_ins_rectang
             // already check for null.
@@ -469,7 +469,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             return textNote;
         }
 
-        public static Autodesk.Revit.DB.Element fcn_ins_leader(Document doc, string text, XYZ pti, List<XYZ> lpt, double larg_cm, int ired, int igreen, int iblue, bool contorno, bool arco, string seta, string stype)
+        public static Autodesk.Revit.DB.Element fcn_ins_leader(Document doc, string text, XYZ pti, List<XYZ> lpt, double larg_cm, int ired, int igreen, int iblue, bool contorno, bool arco, string seta = "", string stype = "")
         {
             var uidoc = PIC_V.V.Doc;
 

@@ -497,7 +497,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// Problems are reported through lmsg when that list is not null. Returns the new instance
         /// or null.
         /// </summary>
-        public static Element fcn_ins_sym(string sfam, string ssym, XYZ pti, double rot_rad, Level lv, Autodesk.Revit.DB.View view, List<string> lmsg, bool pti_em_mm, bool ajst_rot, bool ajst_ele, Transaction tx) {
+        public static Element fcn_ins_sym(string sfam, string ssym, XYZ pti, double rot_rad, Level lv, Autodesk.Revit.DB.View view, List<string> lmsg, bool pti_em_mm, bool ajst_rot, bool ajst_ele, Transaction tx = null) {
             Document d = PIC_V.V.Doc.Document;
             Element e_pai = null;
             Family f = new FilteredElementCollector(d).OfClass(typeof(Family)).FirstOrDefault<Element>(q => q.Name == sfam) as Family;

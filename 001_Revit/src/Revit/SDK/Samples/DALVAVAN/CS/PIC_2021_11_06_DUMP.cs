@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 using System.Collections;
 using Autodesk.Revit.UI;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {
@@ -463,7 +463,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             return sr;
         }
 
-        public static string point_to_str( XYZ pti , bool convert_para_mm,double multiplicar_por, int decimais )
+        public static string point_to_str( XYZ pti , bool convert_para_mm,double multiplicar_por = 1, int decimais = 4 )
         {
             string sr = "";
             if (multiplicar_por == 0) multiplicar_por = 1;
