@@ -48,9 +48,13 @@ namespace SPDA_Risco_PIC
             return num;
         }
 
+        /// <summary>
+        /// The leading number of the text, rounded; a stored list of indices gives its first one,
+        /// which selects its whole option group again.
+        /// </summary>
         public static int str_to_int(string stxt)
         {
-            return (int)Math.Round(str_to_num(stxt));
+            return (int)Math.Round(str_to_num(System.Text.RegularExpressions.Regex.Match(stxt ?? "", @"^\s*[-+]?(\d+([.,]\d+)?|[.,]\d+)").Value));
         }
 
         /// <summary>
