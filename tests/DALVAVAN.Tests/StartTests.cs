@@ -5,6 +5,9 @@ using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
 using Xunit;
 
+// The add-in's commands share one static store (PIC_V.V), so its tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DALVAVAN.Tests
 {
     public class StartTests
