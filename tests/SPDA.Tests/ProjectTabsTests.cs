@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using SPDA_Risco_PIC;
@@ -151,10 +152,13 @@ namespace SPDA.Tests
         public void CancelledEquivalentTextsLeaveTheReportBuildable()
         {
             Form1 form = Build(false);
+            // The two texts kept from an earlier solve, one a line, are offered again.
+            File.WriteAllText(Form1.pasta_pe + S(912), "Equivalent" + S(36) + "Dimensions" + S(36));
             Type(form, "projectSetting3", "2");
             Solve(form, "10", "10", "", "248.27433388");
             Click(form, "reloadButton");
-            Assert.NotEqual("", Control<RichTextBox>(form, "ReportText").Text);
+            Assert.Contains("Equivalent", Control<RichTextBox>(form, "ReportText").Text);
+            Assert.Contains("Dimensions", Control<RichTextBox>(form, "ReportText").Text);
         }
 
         [Fact]
