@@ -203,8 +203,7 @@ namespace SPDA_Risco_PIC
 					// appears among the tokens.
 					List<string> list2 = str_to_list(list[m], Strings.StringTable.GetString35());
 					// Line 0 belongs to FirstClassList, line 1 to SecondClassList and line 2 to
-					// ThirdClassList. The files are saved in a different order, but
-					// SaveClassSelections writes in this same order.
+					// ThirdClassList, the order SaveClassSelections writes.
 					ListBox lb2 = this.FirstClassList;
 					flag = (m == 1);
 					if (flag)
@@ -365,7 +364,7 @@ namespace SPDA_Risco_PIC
 			flag = field.Equals(Strings.StringTable.GetString637());
 			if (flag)
 			{
-				this.angleBox.Text = num_to_str(str_to_num(this.ThirdDimensionBox.Text), 4, true);
+				this.ThirdDimensionBox.Text = num_to_str(str_to_num(this.ThirdDimensionBox.Text), 4, true);
 			}
 			// The MaxHeight and third-dimension triggers stop here, so editing results does not
 			// recompute them back into themselves.
@@ -531,8 +530,8 @@ namespace SPDA_Risco_PIC
 		{
 			this.saveButton.Enabled = false;
 			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString584(), this.FirstClassList.Items.Cast<string>().ToList<string>(), true, true);
-			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString607(), this.SecondClassList.Items.Cast<string>().ToList<string>(), true, true);
-			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString608(), this.ThirdClassList.Items.Cast<string>().ToList<string>(), true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString608(), this.SecondClassList.Items.Cast<string>().ToList<string>(), true, true);
+			grava_arq_dat(Form1.pasta_pe + Strings.StringTable.GetString607(), this.ThirdClassList.Items.Cast<string>().ToList<string>(), true, true);
 			this.SaveClassSelections();
 		}
 		private void SaveClassSelections()
