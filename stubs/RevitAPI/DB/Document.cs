@@ -145,13 +145,14 @@ namespace Autodesk.Revit.DB
         /// <summary>Deletes the elements, what they host and what views among them own, and parts their connectors.</summary>
         public ICollection<ElementId> Delete(ICollection<ElementId> elementIds)
         {
+            if (OpenTransaction == null && !Loading)
+                throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document is being modified outside a transaction.");
             var gone = new List<ElementId>();
             var todo = new Queue<ElementId>(elementIds);
             while (todo.Count > 0)
             {
                 ElementId id = todo.Dequeue();
                 if (!(GetElement(id) is Element e) || gone.Contains(id)) continue;
-                if (gone.Count == 0 && OpenTransaction == null) Modifying(null);
                 foreach (Connector c in e.ConnectorList) foreach (Connector o in c.Refs.ToList()) c.DisconnectFrom(o);
                 Modifying(() => m_elements[e.Id.Value] = e);
                 m_elements.Remove(id.Value);

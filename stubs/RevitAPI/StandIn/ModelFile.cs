@@ -137,14 +137,14 @@ namespace Autodesk.Revit.StandIn
         public static IEnumerable<string> Write(Document doc)
         {
             Func<XYZ, string> pt = p => FormattableString.Invariant($"{p.X},{p.Y},{p.Z}");
-            Func<long, string> dom = i => ((Domain)i) == Domain.DomainElectrical ? "/e" : ((Domain)i) == Domain.DomainHvac ? "/h" : ((Domain)i) == Domain.DomainPiping ? "/p" : "";
+            Func<Domain, string> dom = d => d == Domain.DomainElectrical ? "/e" : d == Domain.DomainHvac ? "/h" : d == Domain.DomainPiping ? "/p" : "";
             foreach (Element e in doc.AllElements)
             {
                 string cat = e.Category == null ? "" : e.Category.BuiltInCategory != BuiltInCategory.INVALID ? e.Category.BuiltInCategory.ToString() : e.Category.Id.ToString();
                 string loc = e is Level lv ? lv.Elevation.ToString(CultureInfo.InvariantCulture)
                     : e.Location is LocationPoint lp ? pt(lp.Point)
                     : e.Location is LocationCurve lc ? pt(lc.Curve.GetEndPoint(0)) + " " + pt(lc.Curve.GetEndPoint(1)) + (lc.Curve is Arc a ? " " + pt(a.Evaluate(0.5, true)) : "") : "";
-                string cons = string.Join(" ", e.ConnectorList.Select(c => pt(c.Origin) + dom((long)c.Domain) + (c.IsConnected ? ">" + c.Refs[0].Owner.Id + "." + c.Refs[0].Id : "")));
+                string cons = string.Join(" ", e.ConnectorList.Select(c => pt(c.Origin) + dom(c.Domain) + (c.IsConnected ? ">" + c.Refs[0].Owner.Id + "." + c.Refs[0].Id : "")));
                 var pars = new List<string>();
                 if (e is FamilyInstance fi && fi.Host != null) pars.Add("@host=" + fi.Host.Id);
                 if (e is FamilyInstance fs && fs.SuperComponent != null) pars.Add("@super=" + fs.SuperComponent.Id);
