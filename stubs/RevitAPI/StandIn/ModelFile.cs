@@ -149,6 +149,7 @@ namespace Autodesk.Revit.StandIn
                 if (e is FamilyInstance fi && fi.Host != null) pars.Add("@host=" + fi.Host.Id);
                 if (e is FamilyInstance fs && fs.SuperComponent != null) pars.Add("@super=" + fs.SuperComponent.Id);
                 if (e.ViewSpecific) pars.Add("@view=" + e.OwnerViewId);
+                if (e is View vw) pars.Add("@viewtype=" + vw.ViewType + ";@scale=" + vw.Scale);
                 if (e is ElementType et && et.FamilyName != "") pars.Add("@family=" + et.FamilyName);
                 if (e.Location is LocationPoint r && r.Rotation != 0) pars.Add("@rotation=" + r.Rotation.ToString("R", CultureInfo.InvariantCulture));
                 foreach (Parameter p in e.ParameterList.Where(p => p.HasValue))
