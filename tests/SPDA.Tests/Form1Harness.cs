@@ -76,6 +76,13 @@ namespace SPDA.Tests
 
         public static void Menu(Form1 form, string item) => Control<ToolStripMenuItem>(form, item).PerformClick();
 
+        public static int[] Selected(ListBox list)
+        {
+            int[] all = new int[list.SelectedIndices.Count];
+            list.SelectedIndices.CopyTo(all, 0);
+            return all;
+        }
+
         /// <summary>Types into a box and leaves it, as a user tabbing on.</summary>
         public static void Type(Form1 form, string box, string text)
         {

@@ -81,13 +81,6 @@ namespace SPDA.Tests
             Assert.EndsWith("0.02", Row(form, "projectCheckList34", 7));
         }
 
-        static int[] Selected(ListBox list)
-        {
-            int[] all = new int[list.SelectedIndices.Count];
-            list.SelectedIndices.CopyTo(all, 0);
-            return all;
-        }
-
         [Fact]
         public void TablesTakeTheColumnOfTheNearestTabulatedValue()
         {

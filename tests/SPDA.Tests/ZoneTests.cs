@@ -43,14 +43,6 @@ namespace SPDA.Tests
             Assert.Equal("2", Form1.dZonas["A"][11]);
         }
 
-        static int[] Selected(Form1 form, string list)
-        {
-            ListBox lb = Control<ListBox>(form, list);
-            int[] all = new int[lb.SelectedIndices.Count];
-            lb.SelectedIndices.CopyTo(all, 0);
-            return all;
-        }
-
         // The store keeps a multiple choice as its joined indices: an option group comes back
         // whole, and a free multiple choice item by item.
         [Fact]
@@ -62,14 +54,14 @@ namespace SPDA.Tests
             Control<ListBox>(form, "zoneCheckList17").SetSelected(3, true);
             Control<ListBox>(form, "optionsList").SetSelected(1, true);
             Control<ListBox>(form, "optionsList").SetSelected(2, true);
-            Assert.Equal(new[] { 3, 4, 5, 6 }, Selected(form, "zoneCheckList12"));
+            Assert.Equal(new[] { 3, 4, 5, 6 }, Selected(Control<ListBox>(form, "zoneCheckList12")));
 
             AddZone(form, "B");
-            Assert.Equal(new[] { 0, 1, 2 }, Selected(form, "zoneCheckList12"));
+            Assert.Equal(new[] { 0, 1, 2 }, Selected(Control<ListBox>(form, "zoneCheckList12")));
             Control<ListBox>(form, "zoneList").SelectedIndex = 0;
-            Assert.Equal(new[] { 3, 4, 5, 6 }, Selected(form, "zoneCheckList12"));
-            Assert.Equal(new[] { 3, 4 }, Selected(form, "zoneCheckList17"));
-            Assert.Equal(new[] { 1, 2 }, Selected(form, "optionsList"));
+            Assert.Equal(new[] { 3, 4, 5, 6 }, Selected(Control<ListBox>(form, "zoneCheckList12")));
+            Assert.Equal(new[] { 3, 4 }, Selected(Control<ListBox>(form, "zoneCheckList17")));
+            Assert.Equal(new[] { 1, 2 }, Selected(Control<ListBox>(form, "optionsList")));
         }
 
         [Fact]
