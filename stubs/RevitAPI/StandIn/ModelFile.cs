@@ -5,7 +5,7 @@
 //   or for a Level its elevation; coordinates in feet.
 // connectors: space-separated "x,y,z[/domain][>element.connector]", domain c (conduit/tray, the default), e, h or p.
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
-//   "name:s=value" keeps it text. Names of BuiltInParameter members are those parameters. Keys starting with '@'
+//   "name:s=value" keeps it text; "name:Kind[:Group]=value" gives the ParameterType (and BuiltInParameterGroup). Names of BuiltInParameter members are those parameters. Keys starting with '@'
 //   set the element itself: @host=id, @members=id,id (a system's elements), @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
 //   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
@@ -104,13 +104,24 @@ namespace Autodesk.Revit.StandIn
                 case "@rotation": e.Location = new LocationPoint(((LocationPoint)e.Location).Point, Num(value)); return;
             }
             if (key.StartsWith("@")) { SetProperty(e, key.Substring(1), value); return; }
-            bool text = key.EndsWith(":s");
-            if (text) key = key.Substring(0, key.Length - 2);
+            // name[:kind[:group]]: kind "s" (text) or a ParameterType, group a BuiltInParameterGroup
+            string[] k = key.Split(':');
+            key = k[0];
+            bool text = k.Length > 1 && (k[1] == "s" || k[1] == "Text");
+            ParameterType? kind = k.Length > 1 && k[1] != "s" ? (ParameterType)Enum.Parse(typeof(ParameterType), k[1]) : (ParameterType?)null;
+            BuiltInParameterGroup? group = k.Length > 2 ? (BuiltInParameterGroup)Enum.Parse(typeof(BuiltInParameterGroup), k[2]) : (BuiltInParameterGroup?)null;
             BuiltInParameter bip = Enum.TryParse(key, out BuiltInParameter b) && Enum.IsDefined(typeof(BuiltInParameter), b) ? b : BuiltInParameter.INVALID;
-            if (!text && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) e.AddParameter(key, StorageType.Integer, i, bip);
-            else if (!text && value.Contains(".") && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) e.AddParameter(key, StorageType.Double, d, bip);
-            else if (!text && value.StartsWith("#") && long.TryParse(value.Substring(1), out long id)) e.AddParameter(key, StorageType.ElementId, new ElementId(id), bip);
-            else e.AddParameter(key, StorageType.String, value, bip);
+            bool isInt = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i);
+            bool isNum = double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d);
+            // a kind decides the storage; else the value's form does
+            StorageType st = text ? StorageType.String
+                : kind.HasValue ? new InternalDefinition(key, bip) { ParameterType = kind.Value }.Storage
+                : isInt ? StorageType.Integer : isNum && value.Contains(".") ? StorageType.Double : value.StartsWith("#") ? StorageType.ElementId : StorageType.String;
+            object v = st == StorageType.Integer ? (object)i : st == StorageType.Double ? d
+                : st == StorageType.ElementId ? new ElementId(long.Parse(value.TrimStart('#'))) : (object)value;
+            Definition def = e.AddParameter(key, st, v, bip).Definition;
+            if (kind.HasValue) def.ParameterType = kind.Value;
+            if (group.HasValue) def.ParameterGroup = group.Value;
         }
 
         /// <summary>"@Name=value" for any other property of the element's class that has a setter (a number, bool, enum, text or #id).</summary>
@@ -157,7 +168,9 @@ namespace Autodesk.Revit.StandIn
                     object v = p.RawValue;
                     string s = p.StorageType == StorageType.Double ? ((double)v).ToString("0.0###############", CultureInfo.InvariantCulture)
                         : p.StorageType == StorageType.ElementId ? "#" + v : Convert.ToString(v, CultureInfo.InvariantCulture);
-                    pars.Add(p.Definition.Name + (p.StorageType == StorageType.String ? ":s" : "") + "=" + s);
+                    string kind = p.Definition.ParameterGroup != BuiltInParameterGroup.INVALID ? ":" + p.Definition.ParameterType + ":" + p.Definition.ParameterGroup
+                        : p.StorageType == StorageType.String ? ":s" : p.Definition.ParameterType != ParameterType.Integer && p.Definition.ParameterType != ParameterType.Number ? ":" + p.Definition.ParameterType : "";
+                    pars.Add(p.Definition.Name + kind + "=" + s);
                 }
                 yield return string.Join(" | ", e.Id, e.GetType().Name, cat, e.Name, e.GetTypeId().Value == -1 ? "" : e.GetTypeId().ToString(),
                     e.LevelId.Value == -1 ? "" : e.LevelId.ToString(), loc, cons, string.Join(";", pars));
