@@ -44,6 +44,33 @@ namespace Autodesk.Revit.DB
             return ids;
         }
 
+        /// <summary>Copies elements within their document, moved by the translation.</summary>
+        public static ICollection<ElementId> CopyElements(Document document, ICollection<ElementId> elementsToCopy, XYZ translation) =>
+            elementsToCopy.SelectMany(id => CopyElement(document, id, translation)).ToList();
+
+        /// <summary>Copies elements from one view into another of the same document: what stands on the source view's
+        /// level goes onto the destination's, raised by the difference of their elevations (and moved by the
+        /// transform's translation); what the source view owns, the destination view owns.</summary>
+        public static ICollection<ElementId> CopyElements(View sourceView, ICollection<ElementId> elementsToCopy, View destinationView, Transform additionalTransform, CopyPasteOptions options)
+        {
+            Level from = sourceView.GenLevel, to = destinationView.GenLevel;
+            var move = new XYZ(0, 0, from != null && to != null ? to.Elevation - from.Elevation : 0) + (additionalTransform?.Origin ?? XYZ.Zero);
+            var ids = new List<ElementId>();
+            foreach (ElementId id in elementsToCopy)
+            {
+                Element source = sourceView.Document.GetElement(id);
+                if (source == null) continue;
+                foreach (ElementId c in CopyElement(sourceView.Document, id, move))
+                {
+                    Element copy = sourceView.Document.GetElement(c);
+                    if (from != null && to != null && source.LevelId == from.Id) copy.LevelId = to.Id;
+                    if (source.OwnerViewId == sourceView.Id) copy.OwnerViewId = destinationView.Id;
+                    ids.Add(c);
+                }
+            }
+            return ids;
+        }
+
         public static void MoveElement(Document document, ElementId elementId, XYZ translation) =>
             document.GetElement(elementId)?.Location?.Move(translation);
 
