@@ -9,6 +9,8 @@ namespace Autodesk.Revit.DB.Electrical
         protected internal ElectricalSystem() { }
 
         public ElectricalSystemType SystemType { get; internal set; }
+        /// <summary>The panel name of the equipment that feeds the circuit, or "" when none does.</summary>
+        public string PanelName => BaseEquipment?.get_Parameter(BuiltInParameter.RBS_ELEC_PANEL_NAME)?.AsString() ?? "";
 
         /// <summary>A circuit of the elements; each must have an electrical connector.</summary>
         public static ElectricalSystem Create(Document document, IList<ElementId> electricalComponents, ElectricalSystemType electricalSystemType)
