@@ -11,6 +11,19 @@ namespace Autodesk.Revit.DB.Electrical
         public ElectricalSystemType SystemType { get; internal set; }
         /// <summary>The panel name of the equipment that feeds the circuit, or "" when none does.</summary>
         public string PanelName => BaseEquipment?.get_Parameter(BuiltInParameter.RBS_ELEC_PANEL_NAME)?.AsString() ?? "";
+        /// <summary>The circuit's load name (its RBS_ELEC_CIRCUIT_NAME parameter), or "".</summary>
+        public string LoadName => get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NAME)?.AsString() ?? "";
+
+        /// <summary>Disconnects the circuit from the panel that feeds it.</summary>
+        public void DisconnectPanel() => BaseEquipment = null;
+
+        /// <summary>Takes the elements out of the circuit.</summary>
+        public void RemoveFromCircuit(ElementSet components)
+        {
+            var old = Members.ToList();
+            Log(() => { Members.Clear(); Members.AddRange(old); });
+            foreach (Element e in components) Members.Remove(e.Id);
+        }
 
         /// <summary>A circuit of the elements; each must have an electrical connector.</summary>
         public static ElectricalSystem Create(Document document, IList<ElementId> electricalComponents, ElectricalSystemType electricalSystemType)
