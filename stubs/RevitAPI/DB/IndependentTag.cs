@@ -11,6 +11,7 @@ namespace Autodesk.Revit.DB
         public TagOrientation TagOrientation { get; set; }
         public XYZ TagHeadPosition { get => m_head; set { var o = m_head; Log(() => m_head = o); m_head = value; } }
         public bool HasLeader { get => m_leader; set { var o = m_leader; Log(() => m_leader = o); m_leader = value; } }
+        public LeaderEndCondition LeaderEndCondition { get; set; } = LeaderEndCondition.Attached;
         public XYZ LeaderEnd { get => m_leaderEnd; set { var o = m_leaderEnd; Log(() => m_leaderEnd = o); m_leaderEnd = value; } }
 
         /// <summary>A tag of the referenced element in the view, of the tag type; its category is the type's.</summary>
@@ -29,6 +30,8 @@ namespace Autodesk.Revit.DB
             return document.AddElement(t);
         }
     }
+
+    public enum LeaderEndCondition { Attached, Free }
 
     public class LinkElementId
     {

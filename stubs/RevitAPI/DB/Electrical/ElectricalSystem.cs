@@ -12,6 +12,10 @@ namespace Autodesk.Revit.DB.Electrical
         /// <summary>The panel name of the equipment that feeds the circuit, or "" when none does.</summary>
         public string PanelName => BaseEquipment?.get_Parameter(BuiltInParameter.RBS_ELEC_PANEL_NAME)?.AsString() ?? "";
         /// <summary>The circuit's load name (its RBS_ELEC_CIRCUIT_NAME parameter), or "".</summary>
+        /// <summary>The circuit's conductors (the model file sets them with @HotConductorsNumber=2 and so on).</summary>
+        public int HotConductorsNumber { get; internal set; }
+        public int NeutralConductorsNumber { get; internal set; }
+        public int GroundConductorsNumber { get; internal set; }
         public string LoadName => get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NAME)?.AsString() ?? "";
 
         /// <summary>Disconnects the circuit from the panel that feeds it.</summary>
