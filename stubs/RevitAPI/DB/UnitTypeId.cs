@@ -10,5 +10,6 @@ namespace Autodesk.Revit.DB
         public static ForgeTypeId Volts => new ForgeTypeId("volts");
         public static ForgeTypeId Watts => new ForgeTypeId("watts");
         public static ForgeTypeId VoltAmperes => new ForgeTypeId("voltAmperes");
+        public static ForgeTypeId Amperes => new ForgeTypeId("amperes");
     }
 }

@@ -8,7 +8,7 @@ namespace Autodesk.Revit.DB
     {
         private static readonly Dictionary<string, double> PerInternal = new Dictionary<string, double>
         {
-            { "millimeters", 304.8 }, { "meters", 0.3048 }, { "feet", 1 },
+            { "millimeters", 304.8 }, { "centimeters", 30.48 }, { "meters", 0.3048 }, { "feet", 1 },
         };
 
         private static double Factor(ForgeTypeId unit) => PerInternal.TryGetValue(unit.TypeId, out double f) ? f : 1;

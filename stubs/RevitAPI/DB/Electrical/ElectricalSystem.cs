@@ -16,6 +16,16 @@ namespace Autodesk.Revit.DB.Electrical
         public int HotConductorsNumber { get; internal set; }
         public int NeutralConductorsNumber { get; internal set; }
         public int GroundConductorsNumber { get; internal set; }
+        /// <summary>The circuit's loads and rating as Revit computes them (the model file gives them, e.g. @ApparentLoad=1200).</summary>
+        public double ApparentLoad { get; internal set; }
+        public double ApparentLoadPhaseA { get; internal set; }
+        public double ApparentLoadPhaseB { get; internal set; }
+        public double ApparentLoadPhaseC { get; internal set; }
+        public double TrueLoad { get; internal set; }
+        public double Rating { get; internal set; }
+        public int PolesNumber { get; internal set; } = 1;
+        /// <summary>The electrical connector of the panel that feeds the circuit.</summary>
+        public Connector BaseEquipmentConnector => BaseEquipment?.ConnectorList.FirstOrDefault(c => c.Domain == Domain.DomainElectrical);
         public string LoadName => get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NAME)?.AsString() ?? "";
 
         /// <summary>Disconnects the circuit from the panel that feeds it.</summary>
