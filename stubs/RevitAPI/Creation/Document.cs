@@ -8,6 +8,14 @@ namespace Autodesk.Revit.Creation
     {
         internal Document(Autodesk.Revit.DB.Document document) : base(document) { }
 
+        /// <summary>A rectangular opening in the wall, between the two corners.</summary>
+        public Opening NewOpening(Wall wall, XYZ pntStart, XYZ pntEnd)
+        {
+            var o = new Opening { Category = wall.Category, Host = wall, LevelId = wall.LevelId };
+            o.Location = new LocationCurve(Line.CreateBound(pntStart, pntEnd));
+            return Doc.AddElement(o);
+        }
+
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType) =>
             Place(location, symbol, level?.Id ?? ElementId.InvalidElementId, ElementId.InvalidElementId);
 

@@ -20,6 +20,9 @@ namespace Autodesk.Revit.DB
         public ConnectorType ConnectorType { get; internal set; } = ConnectorType.End;
         public ConnectorManager ConnectorManager => new ConnectorManager(Owner);
         public bool IsConnected => Refs.Count > 0;
+        /// <summary>A rectangular connector's size: its run's width and height.</summary>
+        public double Width => Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM)?.AsDouble() ?? 0;
+        public double Height => Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM)?.AsDouble() ?? 0;
         public ConnectorSet AllRefs => new ConnectorSet(Refs);
 
         public XYZ Origin
