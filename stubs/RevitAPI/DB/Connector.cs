@@ -20,9 +20,18 @@ namespace Autodesk.Revit.DB
         public ConnectorType ConnectorType { get; internal set; } = ConnectorType.End;
         public ConnectorManager ConnectorManager => new ConnectorManager(Owner);
         public bool IsConnected => Refs.Count > 0;
-        /// <summary>A rectangular connector's size: its run's width and height.</summary>
-        public double Width => Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM)?.AsDouble() ?? 0;
-        public double Height => Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM)?.AsDouble() ?? 0;
+        /// <summary>A rectangular connector's size: its own once set, else its element's width and height.</summary>
+        public double Width
+        {
+            get => m_width ?? Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM)?.AsDouble() ?? 0;
+            set { double? old = m_width; Owner?.Document?.Modifying(() => m_width = old); m_width = value; }
+        }
+        public double Height
+        {
+            get => m_height ?? Owner?.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM)?.AsDouble() ?? 0;
+            set { double? old = m_height; Owner?.Document?.Modifying(() => m_height = old); m_height = value; }
+        }
+        private double? m_width, m_height;
         public ConnectorSet AllRefs => new ConnectorSet(Refs);
 
         public XYZ Origin
