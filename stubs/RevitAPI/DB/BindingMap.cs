@@ -34,7 +34,9 @@ namespace Autodesk.Revit.DB
         {
             var b = (ElementBinding)entry.Value;
             if (e.Category == null || !b.Categories.Contains(e.Category) || (e is ElementType) != (b is TypeBinding) || e.LookupParameter(entry.Key.Name) != null) return;
-            Parameter p = new Parameter(e, entry.Key, entry.Key.Storage, null) { IsShared = entry.Key is ExternalDefinition };
+            // on an element a bound parameter has an internal definition of the same name, kind and group
+            var def = new InternalDefinition(entry.Key.Name, BuiltInParameter.INVALID) { ParameterType = entry.Key.ParameterType, ParameterGroup = entry.Key.ParameterGroup };
+            Parameter p = new Parameter(e, def, entry.Key.Storage, null) { IsShared = entry.Key is ExternalDefinition };
             if (entry.Key is ExternalDefinition x) p.GUID = x.GUID;
             m_doc.Modifying(() => e.ParameterList.Remove(p));
             e.ParameterList.Add(p);
