@@ -91,6 +91,21 @@ namespace SPDA.Tests
             Raise(tb, "OnLeave");
         }
 
+        /// <summary>A length x width x height building, N_G from the manual value 50, and its risk report.</summary>
+        public static Form1 Reported(string length, string width, string height)
+        {
+            Form1 form = Build();
+            Control<ComboBox>(form, "projectCombo").SelectedIndex = 0;
+            Type(form, "projectSetting2", "50");
+            Type(form, "LengthBox", length);
+            Type(form, "WidthBox", width);
+            Type(form, "HeightBox", height);
+            Click(form, "reloadButton");
+            return form;
+        }
+
+        public static string[] Report(Form1 form) => Control<RichTextBox>(form, "ReportText").Lines;
+
         /// <summary>Queues answers for the next modal dialogs, in the order they open.</summary>
         public static void Answer(params Action<Form>[] next)
         {

@@ -9,27 +9,12 @@ namespace SPDA.Tests
     // The harness's entry list is "1", "2", "3"; the entry prefix and heading captions read blank.
     public class ReportEntriesTests
     {
-        static string[] Report(Form1 form) => Control<RichTextBox>(form, "ReportText").Lines;
-
         static string[] Entries(Form1 form) => Control<ListBox>(form, "ReportSelectionList").Items.Cast<string>().ToArray();
-
-        // The risk report of a 5 x 4 x 3 building: sections 1 to 6.
-        static Form1 Reported()
-        {
-            Form1 form = Build();
-            Control<ComboBox>(form, "projectCombo").SelectedIndex = 0;
-            Type(form, "projectSetting2", "50");
-            Type(form, "LengthBox", "5");
-            Type(form, "WidthBox", "4");
-            Type(form, "HeightBox", "3");
-            Click(form, "reloadButton");
-            return form;
-        }
 
         [Fact]
         public void EntriesAreKeptAndGeneratedAsTheNextReportSection()
         {
-            Form1 form = Reported();
+            Form1 form = Reported("5", "4", "3");
             ListBox list = Control<ListBox>(form, "ReportSelectionList");
             string[] risk = Report(form);
 
@@ -60,7 +45,7 @@ namespace SPDA.Tests
         [Fact]
         public void NumberingFollowsTheReportOrTheSpdaSectionAndRestartsForGenerateAll()
         {
-            Form1 form = Reported();
+            Form1 form = Reported("5", "4", "3");
             ListBox list = Control<ListBox>(form, "ReportSelectionList");
             list.SelectedItem = "1";
             Click(form, "generateButton");
@@ -90,7 +75,7 @@ namespace SPDA.Tests
         [Fact]
         public void WithNoEntrySelectedNothingIsGenerated()
         {
-            Form1 form = Reported();
+            Form1 form = Reported("5", "4", "3");
             string[] risk = Report(form);
             Answer(Box(DialogResult.OK));
             Click(form, "generateButton");

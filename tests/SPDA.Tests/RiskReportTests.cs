@@ -10,8 +10,6 @@ namespace SPDA.Tests
     // no factors, so the checks look at the numbers that the inputs and the formulas fix.
     public class RiskReportTests
     {
-        static string[] Report(Form1 form) => Control<RichTextBox>(form, "ReportText").Lines;
-
         // Headings are numbers followed by blank captions: "6", "6 1" (parts joined by a blank).
         static int Heading(string[] lines, string number) => System.Array.FindIndex(lines, l => l.Trim() == number);
 

@@ -8,8 +8,6 @@ namespace SPDA.Tests
 {
     public class SpdaDesignTests
     {
-        static string[] Report(Form1 form) => Control<RichTextBox>(form, "ReportText").Lines;
-
         static string Text(Form1 form, string box) => Control<TextBox>(form, box).Text;
 
         static string[] Items(Form1 form, string list) => Control<ListBox>(form, list).Items.Cast<string>().ToArray();
@@ -18,14 +16,8 @@ namespace SPDA.Tests
         // risk report built, then the SPDA page opened from the report page.
         static Form1 Design()
         {
-            Form1 form = Build();
-            Control<ComboBox>(form, "projectCombo").SelectedIndex = 0;
-            Type(form, "projectSetting2", "50");
-            Type(form, "LengthBox", "5");
-            Type(form, "WidthBox", "5");
-            Type(form, "HeightBox", "4");
+            Form1 form = Reported("5", "5", "4");
             Control<ListBox>(form, "projectCheckList24").SetSelected(3, true);
-            Click(form, "reloadButton");
             Control<TextBox>(form, "ConductorTypeBox").Text = "4";
             Click(form, "saveProjectButton");
             return form;
