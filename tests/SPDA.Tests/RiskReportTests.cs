@@ -114,5 +114,15 @@ namespace SPDA.Tests
             Assert.Contains(lines, l => l.EndsWith(Control<GroupBox>(form, "zoneGroup26").Text));
             Assert.DoesNotContain(lines, l => l.EndsWith(Control<GroupBox>(form, "zoneGroup22").Text));
         }
+
+        [Fact]
+        public void TheL4AreaBoxesFormatThemselvesWhenLeft()
+        {
+            Form1 form = Build();
+            Type(form, "zoneSetting32", "7");
+            Type(form, "zoneSetting27", "12");
+            Assert.Equal("12.0000", Control<TextBox>(form, "zoneSetting27").Text);
+            Assert.Equal("7.0000", Control<TextBox>(form, "zoneSetting32").Text);
+        }
     }
 }
