@@ -12,5 +12,8 @@ namespace Autodesk.Revit.DB
         /// <summary>The circuits that this equipment feeds.</summary>
         public ISet<Autodesk.Revit.DB.Electrical.ElectricalSystem> GetAssignedElectricalSystems() =>
             new HashSet<Autodesk.Revit.DB.Electrical.ElectricalSystem>(m_owner.Document.AllElements.OfType<Autodesk.Revit.DB.Electrical.ElectricalSystem>().Where(s => s.BaseEquipment == m_owner));
+        /// <summary>The circuits that this element is a load of.</summary>
+        public ISet<Autodesk.Revit.DB.Electrical.ElectricalSystem> GetElectricalSystems() =>
+            new HashSet<Autodesk.Revit.DB.Electrical.ElectricalSystem>(m_owner.Document.AllElements.OfType<Autodesk.Revit.DB.Electrical.ElectricalSystem>().Where(s => s.Members.Contains(m_owner.Id)));
     }
 }

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Autodesk.Revit.DB
 {
-    public class Parameter
+    public class Parameter : APIObject
     {
         private object m_value;
 
@@ -17,7 +17,7 @@ namespace Autodesk.Revit.DB
         public Definition Definition { get; }
         public Element Element { get; }
         public StorageType StorageType { get; }
-        public bool IsReadOnly { get; internal set; }
+        public override bool IsReadOnly { get; internal set; }
         public bool HasValue { get; private set; }
         public bool IsShared { get; internal set; }
         public Guid GUID { get; internal set; }

@@ -6,8 +6,12 @@ namespace Autodesk.Revit.DB
     public class TableData
     {
         private readonly ViewSchedule m_view;
+        private readonly int m_rows, m_columns;
         internal TableData(ViewSchedule view) { m_view = view; }
-        public TableSectionData GetSectionData(SectionType sectionType) => new TableSectionData(m_view, sectionType);
+        /// <summary>A table of a view that is no schedule (a panel's schedule), given its body's size.</summary>
+        internal TableData(int rows, int columns) { m_rows = rows; m_columns = columns; }
+        public TableSectionData GetSectionData(SectionType sectionType) => m_view != null ? new TableSectionData(m_view, sectionType)
+            : new TableSectionData(sectionType == SectionType.Body ? m_rows : 0, sectionType == SectionType.Body ? m_columns : 0);
     }
 
     public class TableSectionData
@@ -18,6 +22,7 @@ namespace Autodesk.Revit.DB
             NumberOfRows = body ? 1 + view.Definition.Rows(view.Document).Count() : 0;
             NumberOfColumns = body ? view.Definition.VisibleFields().Count() : 0;
         }
+        internal TableSectionData(int rows, int columns) { NumberOfRows = rows; NumberOfColumns = columns; }
         public int NumberOfRows { get; }
         public int NumberOfColumns { get; }
     }

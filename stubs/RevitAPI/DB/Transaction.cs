@@ -20,6 +20,10 @@ namespace Autodesk.Revit.DB
         public bool HasEnded() => m_status == TransactionStatus.Committed || m_status == TransactionStatus.RolledBack;
         public bool IsValidObject => true;
 
+        private FailureHandlingOptions m_failureOptions = new FailureHandlingOptions();
+        public FailureHandlingOptions GetFailureHandlingOptions() => m_failureOptions;
+        public void SetFailureHandlingOptions(FailureHandlingOptions options) => m_failureOptions = options;
+
         public TransactionStatus Start(string name) { m_name = name; return Start(); }
 
         public TransactionStatus Start()

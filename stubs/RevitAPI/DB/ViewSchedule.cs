@@ -23,6 +23,14 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>A new schedule of the category's elements, with no fields yet.</summary>
+        public static ViewSchedule CreateSchedule(Document document, ElementId categoryId)
+        {
+            var schedule = new ViewSchedule();
+            schedule.Definition.CategoryId = categoryId;
+            return document.AddElement(schedule);
+        }
+
         public TableData GetTableData() => new TableData(this);
 
         public string GetCellText(SectionType sectionType, int row, int column)

@@ -7,7 +7,8 @@
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
 //   "name:s=value" keeps it text; "name:Kind[:Group]=value" gives the ParameterType (and BuiltInParameterGroup). Names of BuiltInParameter members are those parameters. Keys starting with '@'
 //   set the element itself: @host=id, @members=id,id (a system's elements), @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
-//   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields).
+//   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields),
+//   @sizes=standard:nominal/inner/outer,... (a ConduitSizeSettings' sizes) or nominal,... (a CableTraySizes'), in feet.
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
 // "pickpoint = x,y,z", "units = centimeters" (the length unit shown); '#' starts a comment.
 using System;
@@ -89,6 +90,23 @@ namespace Autodesk.Revit.StandIn
             else e.Location = new LocationCurve(Arc.Create(p[0], p[1], p[2]));
         }
 
+        /// <summary>
+        /// "@sizes=": a ConduitSizeSettings' sizes as "standard:nominal/inner/outer,...", a CableTraySizes' as "nominal,...".
+        /// </summary>
+        private static void SetSizes(Element e, string value)
+        {
+            foreach (string item in value.Split(','))
+            {
+                if (e is Autodesk.Revit.DB.Electrical.ConduitSizeSettings settings)
+                {
+                    string[] sd = item.Split(':');
+                    double[] d = sd[1].Split('/').Select(Num).ToArray();
+                    settings.Standard(sd[0].Trim()).Sizes.Add(new Autodesk.Revit.DB.Electrical.ConduitSize(d[0], d[1], d[2], 0, true, true));
+                }
+                else ((Autodesk.Revit.DB.Electrical.CableTraySizes)e).Sizes.Add(new MEPSize(Num(item), Num(item), Num(item), true, true));
+            }
+        }
+
         private static void SetParameter(Document doc, Element e, string key, string value)
         {
             switch (key)
@@ -101,6 +119,7 @@ namespace Autodesk.Revit.StandIn
                 case "@viewtype": ((View)e).ViewType = (ViewType)Enum.Parse(typeof(ViewType), value); return;
                 case "@scale": ((View)e).Scale = int.Parse(value); return;
                 case "@fields": ((ViewSchedule)e).SetFields(value); return;
+                case "@sizes": SetSizes(e, value); return;
                 case "@rotation": e.Location = new LocationPoint(((LocationPoint)e.Location).Point, Num(value)); return;
             }
             if (key.StartsWith("@")) { SetProperty(e, key.Substring(1), value); return; }
