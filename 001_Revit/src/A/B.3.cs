@@ -12,6 +12,7 @@ using Autodesk.Revit.UI.Selection;
 
 using Revit.SDK.Samples.DALVAVAN.CS;
 using ASD;
+using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace A
 {
@@ -54,10 +55,10 @@ namespace A
                     Element el = PIC_V.V.Doc.Document.GetElement(rid);
                     if( el != null )
                     {
-                        if(global::A.a.D(el) == (int)BuiltInCategory.OST_CableTray ||
-                           global::A.a.D(el) == (int)BuiltInCategory.OST_Conduit || 
-                           global::A.a.D(el) == (int)BuiltInCategory.OST_CableTrayFitting ||
-                           global::A.a.D(el) == (int)BuiltInCategory.OST_ConduitFitting)
+                        if((int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_CableTray ||
+                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_Conduit || 
+                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_CableTrayFitting ||
+                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_ConduitFitting)
                         {
                             lElemSel.Add(el.Id);
                         }
@@ -77,7 +78,7 @@ namespace A
                     try
                     {
                         iLRef = PIC_V.V.Doc.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, cli_selFil,
-                                                             "Titulo " + global::A.a.b(EX.Resource1.sSelEleEle_2));
+                                                             "Titulo " + PIC.fcn_string_in_lang(EX.Resource1.sSelEleEle_2));
                     }
                     catch
                     {
@@ -101,7 +102,7 @@ namespace A
             }
 
             //23072025 lisb - alert de esta apenas 1a vez
-            List<Autodesk.Revit.DB.View> lViewChk = global::A.a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
+            List<Autodesk.Revit.DB.View> lViewChk = PIC.get_open_view(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
             List<string> lTitMens = new List<string>();
             lTitMens.Add(EX.Resource1.sTitVisaoBlank);
             if( lViewChk != null )
@@ -132,7 +133,7 @@ namespace A
 
                     global::A.a.A(m_labels, false, false);
 
-                    lViewChk = global::A.a.A(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
+                    lViewChk = PIC.get_open_view(ViewType.Schedule, 2, 0, false, 0, PIC_V.V.sBlank);
                     if( lViewChk != null )
                     {
                         foreach(Autodesk.Revit.DB.View vi in lViewChk)
@@ -170,7 +171,7 @@ namespace A
                 }
 
                 //trata de objectos fisicamente ligados
-                List<Element> lElemInter = global::A.a.bdn(elOrig, false, false, false);
+                List<Element> lElemInter = PIC.get_trecho_tub(elOrig, false, false, false);
 
                 if( lElemInter == null || lElemInter.Count == 0 )
                 {
@@ -214,7 +215,7 @@ namespace A
             m_dtForm.alt_fixa = 50;
 
             //ficheiro com info previa
-            List<string> lSF = global::A.a.g(global::A.a.B(true) + EX.Resource1.bd_f_dtFiap);
+            List<string> lSF = PIC.le_arq_dat(PIC.get_path_app(true) + EX.Resource1.bd_f_dtFiap);
             if (lSF != null)
             {
                 if (lSF.Count > 0)
@@ -501,7 +502,7 @@ namespace A
                                 lcnO[0].IsValidObject &&
                                 lcnO[1].IsValidObject)
                             {
-                                double dTmpCom = global::A.a.b(lcnO[0].Origin.DistanceTo(lcnO[1].Origin)) / 1000.0;
+                                double dTmpCom = PIC.unit_int_to_mm(lcnO[0].Origin.DistanceTo(lcnO[1].Origin)) / 1000.0;
                                 dRef_D1 += dTmpCom;
                                 // The first two-connector segment becomes the reference. It is
                                 // later replaced by a segment whose ends lie within the a.C(10.0)
@@ -543,7 +544,7 @@ namespace A
                             new string[] { EX.Resource1.p_FPR_TipSFio, m_dtForm.m_lst[ict][6], EX.Resource1.tSTR },
                             new string[] { EX.Resource1.p_EleIni, m_dtForm.m_lst[ict][0], EX.Resource1.tSIN },
                             new string[] { EX.Resource1.p_EleFim, m_dtForm.m_lst[ict][1], EX.Resource1.tSIN },
-                            new string[] { EX.Resource1.p_Como, global::A.a.A(dRef_D1, 1.0, 2), EX.Resource1.tSTR },
+                            new string[] { EX.Resource1.p_Como, PIC.num_to_str(dRef_D1, false, 1.0, 2), EX.Resource1.tSTR },
                             new string[] { EX.Resource1.p_CoS, m_dtForm.m_lst[ict][7], EX.Resource1.tSDB },
                             new string[] { EX.Resource1.p_NPH, m_dtForm.m_lst[ict][4], EX.Resource1.tSDB },
                         };
@@ -785,7 +786,7 @@ namespace A
                         Parameter pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DiaO = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDfull, 0.5);
+                            bEQ_DiaO = global::A.a.A(PIC.unit_int_to_mm(pAux.AsDouble()), dDfull, 0.5);
                         }
                     }
                     else
@@ -795,12 +796,12 @@ namespace A
                         Parameter pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CABLETRAY_HEIGHT_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DC_1 = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDfull, 0.5);
+                            bEQ_DC_1 = global::A.a.A(PIC.unit_int_to_mm(pAux.AsDouble()), dDfull, 0.5);
                         }
                         pAux = el_Main.get_Parameter(BuiltInParameter.RBS_CABLETRAY_WIDTH_PARAM);
                         if (pAux != null && pAux.HasValue && pAux.StorageType == StorageType.Double)
                         {
-                            bEQ_DC_2 = global::A.a.A(global::A.a.b(pAux.AsDouble()), dDcabo, 0.5);
+                            bEQ_DC_2 = global::A.a.A(PIC.unit_int_to_mm(pAux.AsDouble()), dDcabo, 0.5);
                         }
                         bEQ_DiaO = bEQ_DC_1 && bEQ_DC_2;
                     }
@@ -841,7 +842,7 @@ namespace A
                         bv_idx = m_dtForm.ltrc[ict].Count - 1; //ordenado primeiro topo, depois interno ou vai pelo count - 1
                     }
                     ElementId eliRef = m_dtForm.ltrc[ict][bv_idx];
-                    List<Connector> lCon2Main = global::A.a.B(PIC_V.V.Doc.Document.GetElement(eliRef), false, true, false);
+                    List<Connector> lCon2Main = PIC.get_lconectores(PIC_V.V.Doc.Document.GetElement(eliRef), false, true);
                     if (lCon2Main == null || lCon2Main.Count == 0)
                     {
                         continue;
@@ -1002,7 +1003,7 @@ namespace A
                                             if (lElemCnRootV.ContainsKey(sKnId))
                                             {
                                                 Connector conW = lElemCnRootV[sKnId];
-                                                XYZ xyzOri = global::A.a.J(elFilh);
+                                                XYZ xyzOri = PIC.get_pt_from_location(elFilh.Location);
                                                 LocationPoint lPoAu = (elFilh.Location as LocationPoint);
                                                 if (xyzOri != null && lPoAu != null)
                                                 {

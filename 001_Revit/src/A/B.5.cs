@@ -5,6 +5,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 using Revit.SDK.Samples.DALVAVAN.CS;
+using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace A;
 
@@ -522,7 +523,7 @@ internal partial class B
 				}
 				// Only the last line is measured. When it would exceed maxWidth after scaling, the
 				// item starts a new line instead of using the separator.
-				text = ((global::A.a.e(line) * scale > maxWidth) ? (text + asa.auj.CF() + item) : (text + separator + item));
+				text = ((PIC.strlen_real(line) * scale > maxWidth) ? (text + asa.auj.CF() + item) : (text + separator + item));
 				continue;
 			}
 			if (stem == itemStem && global::A.a.j(number) == global::A.a.j(lastNumber) + 1)
@@ -545,7 +546,7 @@ internal partial class B
 				List<string> nextLines = global::A.a.bdn(nextLine, asa.auj.CF());
 				nextLine = nextLines[nextLines.Count - 1];
 			}
-			text = ((global::A.a.e(nextLine) * scale > maxWidth) ? (text + asa.auj.CF() + item) : (text + separator + item));
+			text = ((PIC.strlen_real(nextLine) * scale > maxWidth) ? (text + asa.auj.CF() + item) : (text + separator + item));
 		}
 		if (lastNumber != null)
 		{
@@ -569,12 +570,12 @@ internal partial class B
 		for (int i = 0; i < finalLines.Count; i++)
 		{
 			string finalLine = finalLines[i];
-			width = Math.Max(width, global::A.a.e(finalLine) * scale);
+			width = Math.Max(width, PIC.strlen_real(finalLine) * scale);
 		}
 		return new List<string>
 		{
 			text,
-			global::A.a.A(width, 1)
+			PIC.num_to_str(width, false, 1.0, 1)
 		};
 	}
 
@@ -638,7 +639,7 @@ internal partial class B
 		};
 		if (element != null)
 		{
-			setting = global::A.a.A(element.Id, asa.auj.JY(), setting, false);
+			setting = PIC.fcn_parameter_add(element.Id, asa.auj.JY(), setting, false);
 		}
 		if (setting != null && setting.v3_s != null && setting.v3_s != asa.auj.F())
 		{
@@ -674,7 +675,7 @@ internal partial class B
 			string name = asa.auj.F();
 			if (step == 0)
 			{
-				name = global::A.a.b(asa.auj.sm());
+				name = PIC.fcn_string_in_lang(asa.auj.sm());
 			}
 			else if (step == 1)
 			{
@@ -682,11 +683,11 @@ internal partial class B
 			}
 			else if (step == 2)
 			{
-				name = global::A.a.b(asa.auj.iV());
+				name = PIC.fcn_string_in_lang(asa.auj.iV());
 			}
 			else if (step == 3)
 			{
-				name = global::A.a.b(asa.auj.JJ());
+				name = PIC.fcn_string_in_lang(asa.auj.JJ());
 			}
 			if (current != null && name != asa.auj.F())
 			{
@@ -706,7 +707,7 @@ internal partial class B
 			}
 			else if (parameter.StorageType == StorageType.Double)
 			{
-				name = global::A.a.A(parameter.AsDouble(), false, 1.0, 1, true);
+				name = PIC.num_to_str(parameter.AsDouble(), false, 1.0, 1, true);
 			}
 			if (name == asa.auj.F() || name == null)
 			{
@@ -747,7 +748,7 @@ internal partial class B
 		}
 		if (entry.Equals(asa.auj.@in()) && ratingValue.Trim().Length == 0)
 		{
-			ratingValue = global::A.a.A(rating, false, 1.0, 2, true);
+			ratingValue = PIC.num_to_str(rating, false, 1.0, 2, true);
 		}
 		return new List<string> { label, ratingValue, detail };
 	}
@@ -775,7 +776,7 @@ internal partial class B
 		{
 			activeTransaction = new Transaction(document);
 			FailureHandlingOptions failureHandlingOptions = activeTransaction.GetFailureHandlingOptions();
-			failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.asj());
+			failureHandlingOptions.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
 			activeTransaction.SetFailureHandlingOptions(failureHandlingOptions);
 			activeTransaction.Start(asa.auj.afW());
 		}
@@ -855,7 +856,7 @@ internal partial class B
 		Parameter parameter = element.LookupParameter(asa.auj.afw());
 		if (parameter == null)
 		{
-			parameter = element.LookupParameter(global::A.a.b(asa.auj.iV()));
+			parameter = element.LookupParameter(PIC.fcn_string_in_lang(asa.auj.iV()));
 		}
 		List<Parameter> parameters = new List<Parameter>();
 		parameters.Add(element.LookupParameter(asa.auj.adO()));
@@ -951,6 +952,6 @@ internal partial class B
 
 	public static void a(int value)
 	{
-		A(value, (List<ElementId>)null);
+		A((List<ElementId>)null, value);
 	}
 }

@@ -5,6 +5,7 @@ using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FIA = A.a;
 
 namespace A
 {
@@ -49,7 +50,7 @@ namespace A
             {
                 for (int i = 0; i < data.Count; i++)
                 {
-                    list.Add(data.ElementAt(i).Key + asa.auj.Cn() + FIA.bdn(data.ElementAt(i).Value, asa.auj.Cn()));
+                    list.Add(data.ElementAt(i).Key + asa.auj.Cn() + PIC.list_to_str(data.ElementAt(i).Value, asa.auj.Cn()));
                 }
             }
             Dictionary<string, List<string>> dictionary = new Dictionary<string, List<string>>();
@@ -238,15 +239,15 @@ namespace A
                     // never claims one member's type.
                     if (list != null && list.Contains(elem.Id) && list.Count == 1)
                     {
-                        FIA.A(element.Id, asa.auj.aFf(), value, skipChildren: true, isReadData: false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
+                        FIA.A(element.Id, asa.auj.aFf(), value, true, false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
                     }
                     else
                     {
-                        FIA.A(element.Id, asa.auj.aFf(), value2, skipChildren: true, isReadData: false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
+                        FIA.A(element.Id, asa.auj.aFf(), value2, true, false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
                     }
                 }
                 // The element itself always gets value, whatever happened to its group.
-                FIA.A(elem.Id, asa.auj.aFf(), value, skipChildren: true, isReadData: false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
+                FIA.A(elem.Id, asa.auj.aFf(), value, true, false, skipChildrenBics, asa.auj.F(), new ForgeTypeId(string.Empty), null);
             }
         }
     }

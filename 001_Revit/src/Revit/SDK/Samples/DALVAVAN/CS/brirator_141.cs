@@ -1,7 +1,7 @@
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {

@@ -2,7 +2,7 @@ using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using A;
 using asa;
 

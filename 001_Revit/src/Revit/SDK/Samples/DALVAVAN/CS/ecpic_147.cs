@@ -3,7 +3,7 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using asa;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
@@ -30,7 +30,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             PIC_V.V.App = commandData.Application.Application;
             PIC_V.V.UiApp = commandData.Application;
-            A.B.C(false);
+            A.B.c(false);
             return Result.Succeeded;
         }
     }
