@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Autodesk.Revit.UI;
+using Revit.SDK.Samples.DALVAVAN.CS;
 
 namespace A {
     partial class B {
@@ -65,7 +66,7 @@ namespace A {
                             
             int prefVersionIndex = -1;
             while (true) {
-                prefVersionIndex = global::A.a.A(asa.auj.aKb(), revitVersions, prefVersionIndex, 0, true);
+                prefVersionIndex = PIC.get_list(asa.auj.aKb(), asa.auj.F(), revitVersions, 0, prefVersionIndex);
                 // Any out-of-range index, including -1, ends the command.
                 if (prefVersionIndex < 0 || prefVersionIndex >= revitVersions.Count || !info.ContainsKey(revitVersions[prefVersionIndex])) {
                     //CANCEL, END COMMAND
@@ -78,8 +79,7 @@ namespace A {
                                               new List<string>() { revitVersions[prefVersionIndex], info[revitVersions[prefVersionIndex]][1], info[revitVersions[prefVersionIndex]][0] },
                                               new List<int>() { 0, 15, 13 },
                                               null,
-                                              new List<List<string>>() { null, null, new List<string>() { asa.auj.aKd(), asa.auj.ZW() } },
-                                              new List<int>() { 0, 0, 2 });
+                                              new List<List<string>>() { null, null, new List<string>() { asa.auj.aKd(), asa.auj.ZW() } });
                 if (settingsOutput != null) {
                     if (settingsOutput.Count >= 3) {
                         //GATHER UP THE INFO ENTERED BY THE USER
