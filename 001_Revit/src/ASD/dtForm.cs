@@ -135,7 +135,7 @@ namespace ASD
             {
                 List<string> row = Dimensionar(trc);
                 m_par.m_lst.Add(row);
-                m_lbTrc.Items.Add(row[0] + " - " + row[1] + ": " + row[2] + " x " + row[3] + " mm2 -> " + row[4] + " (" + row[5] + "% / " + row[7] + "%)");
+                m_lbTrc.Items.Add(row[0] + " - " + row[1] + ": " + row[2] + " condutores, " + row[3] + " mm2 -> " + row[4] + " (" + row[5] + "% / " + row[7] + "%)");
             }
         }
 
