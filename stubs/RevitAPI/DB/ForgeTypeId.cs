@@ -7,5 +7,7 @@ namespace Autodesk.Revit.DB
         public string TypeId { get; }
         public override bool Equals(object obj) => obj is ForgeTypeId o && o.TypeId == TypeId;
         public override int GetHashCode() => TypeId.GetHashCode();
+        public static bool operator ==(ForgeTypeId a, ForgeTypeId b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(ForgeTypeId a, ForgeTypeId b) => !(a == b);
     }
 }

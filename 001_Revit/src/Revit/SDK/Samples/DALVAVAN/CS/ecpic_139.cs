@@ -9,7 +9,7 @@ using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using A;
 using asa;
 
