@@ -1,7 +1,7 @@
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {
@@ -27,7 +27,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             V.App = commandData.Application.Application;
             V.UiApp = commandData.Application;
 
-            A.B.F();
+            PIC_V.B.F();
             
 
             return Autodesk.Revit.UI.Result.Succeeded;

@@ -26,7 +26,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
 
             if (av.ViewType != ViewType.Section)
             {
-                sViews = SelsVVS.SelsVVS3D(new List<ViewType> { ViewType.Section, ViewType.FloorPlan }, 1, 2, true, 3, Sep3D.AboutMe());
+                sViews = PIC.get_open_view(new List<ViewType> { ViewType.Section, ViewType.FloorPlan }, 1, 2, true, 3, Sep3D.AboutMe());
             }
 
             // The picked view replaces the active one only when the active view is not a section.
@@ -193,7 +193,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                             TXT = "0";
                             if (P != null && P.HasValue && P.StorageType == StorageType.Double && P.AsDouble() > 0.0)
                             {
-                                TXT = P.AsDouble().mz3(2, true);
+                                TXT = PIC.num_to_str(P.AsDouble(), false, 1.0, 2, true);
                             }
 
                             // Left-pads the text until at least four characters precede the
@@ -307,8 +307,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                     }
                 }
                 FPFam.Sort(); FSFam.Sort(); FPRXN.Sort(); FPRXC.Sort(); FSCRN.Sort(); FSRN.Sort();
-                // FPMR is ordered by V.B rather than by the default string sort.
-                FPMR = V.B(FPMR);
+                // FPMR is ordered by A.a.A rather than by the default string sort.
+                FPMR = global::A.a.A(FPMR);
                 FSRC.Sort(); FPHAN.Sort(); FSCRI.Sort(); FSRI.Sort(); FSHAN.Sort();
 
                 FFTT = new List<string> (FPFam); FFTB = new List<string> (FSFam); FFTL = new List<string> (FPRXN);
@@ -389,37 +389,37 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                     string TT = F1.Key;
                     // FT[k] is the k-th field of the group key. The order matches the parameter
                     // reads above and the Renumber indices below.
-                    List<string> FT = TT.mz4(FASP);
+                    List<string> FT = PIC.str_to_list(TT, FASP);
 
                     int j = 0;
-                    j = ZW.NM(Renumber[0]);
+                    j = global::A.a.j(Renumber[0]);
                     // Index 0, or an index outside the value list, skips this field's filter.
-                    // Integer fields compare through ZW.NM, so "0" and a missing value match.
-                    if (j > 0 && j < FFTT.Count && ZW.NM(FFTT[j]) != ZW.NM(FT[0])) continue;
-                    j = ZW.NM(Renumber[1]);
-                    if (j > 0 && j < FFTB.Count && ZW.NM(FFTB[j]) != ZW.NM(FT[1])) continue;
-                    j = ZW.NM(Renumber[2]);
-                    if (j > 0 && j < FFTL.Count && ZW.NM(FFTL[j]) != ZW.NM(FT[2])) continue;
-                    j = ZW.NM(Renumber[3]);
-                    if (j > 0 && j < CPRXC.Count && ZW.NM(CPRXC[j]) != ZW.NM(FT[3])) continue;
-                    j = ZW.NM(Renumber[4]);
-                    if (j > 0 && j < CSCRN.Count && ZW.NM(CSCRN[j]) != ZW.NM(FT[4])) continue;
-                    j = ZW.NM(Renumber[5]);
+                    // Integer fields compare through A.a.j, so "0" and a missing value match.
+                    if (j > 0 && j < FFTT.Count && global::A.a.j(FFTT[j]) != global::A.a.j(FT[0])) continue;
+                    j = global::A.a.j(Renumber[1]);
+                    if (j > 0 && j < FFTB.Count && global::A.a.j(FFTB[j]) != global::A.a.j(FT[1])) continue;
+                    j = global::A.a.j(Renumber[2]);
+                    if (j > 0 && j < FFTL.Count && global::A.a.j(FFTL[j]) != global::A.a.j(FT[2])) continue;
+                    j = global::A.a.j(Renumber[3]);
+                    if (j > 0 && j < CPRXC.Count && global::A.a.j(CPRXC[j]) != global::A.a.j(FT[3])) continue;
+                    j = global::A.a.j(Renumber[4]);
+                    if (j > 0 && j < CSCRN.Count && global::A.a.j(CSCRN[j]) != global::A.a.j(FT[4])) continue;
+                    j = global::A.a.j(Renumber[5]);
                     // The padded double and text fields compare as exact strings, padding
                     // included.
                     if (j > 0 && j < CSRN.Count && CSRN[j] != FT[5]) continue;
-                    j = ZW.NM(Renumber[6]);
+                    j = global::A.a.j(Renumber[6]);
                     if (j > 0 && j < CPMR.Count && CPMR[j] != FT[6]) continue;
-                    j = ZW.NM(Renumber[7]);
+                    j = global::A.a.j(Renumber[7]);
                     if (j > 0 && j < CSRC.Count && CSRC[j] != FT[7]) continue;
-                    j = ZW.NM(Renumber[8]);
-                    if (j > 0 && j < CPHAN.Count && ZW.NM(CPHAN[j]) != ZW.NM(FT[8])) continue;
-                    j = ZW.NM(Renumber[9]);
+                    j = global::A.a.j(Renumber[8]);
+                    if (j > 0 && j < CPHAN.Count && global::A.a.j(CPHAN[j]) != global::A.a.j(FT[8])) continue;
+                    j = global::A.a.j(Renumber[9]);
                     if (j > 0 && j < CSCRI.Count && CSCRI[j] != FT[9]) continue;
-                    j = ZW.NM(Renumber[10]);
+                    j = global::A.a.j(Renumber[10]);
                     if (j > 0 && j < CSRI.Count && CSRI[j] != FT[10]) continue;
-                    j = ZW.NM(Renumber[11]);
-                    if (j > 0 && j < FUNI.Count && ZW.NM(FUNI[j]) != ZW.NM(FT[11])) continue;
+                    j = global::A.a.j(Renumber[11]);
+                    if (j > 0 && j < FUNI.Count && global::A.a.j(FUNI[j]) != global::A.a.j(FT[11])) continue;
 
                     foreach (ElementId ein in F1.Value)
                     {
@@ -469,7 +469,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                     {
                         // Each returned string is parsed to an index into the sorted CNN. Indices
                         // that don't parse into range are skipped.
-                        int ints = s.mHN();
+                        int ints = global::A.a.j(s);
                         if (ints >= 0 && ints < CNN.Count)
                         {
                             if (FNN.ContainsKey(CNN[ints]))
