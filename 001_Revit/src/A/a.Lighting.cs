@@ -148,10 +148,16 @@ namespace A
             return PIC.fcn_ins_tag_r(elementCategory, tagCategory, element, tagFamily, tagType, all, update, delete, dx, dy, point, withLeader, orientation, rotate);
         }
 
-        /// <summary>The family instances nested in the element (as A(id, nested, withSelf, electrical)) that are of the categories.</summary>
-        public static List<ElementId> A(ElementId id, bool nested, bool withSelf, bool electrical, List<BuiltInCategory> categories)
+        /// <summary>
+        /// The element itself (unless nestedOnly is set) and the family instances nested in it (at
+        /// every depth when deep is set, only those with an electrical connector when electrical is
+        /// set, as A(id, deep, false, electrical)), of those that are of the categories.
+        /// </summary>
+        public static List<ElementId> A(ElementId id, bool nestedOnly, bool deep, bool electrical, List<BuiltInCategory> categories)
         {
-            return A(id, nested, withSelf, electrical).Where(x => categories.Any(c => IsOf(PIC_V.V.Doc.Document.GetElement(x), c))).ToList();
+            List<ElementId> found = nestedOnly ? new List<ElementId>() : new List<ElementId> { id };
+            found.AddRange(A(id, deep, false, electrical));
+            return found.Where(x => categories.Any(c => IsOf(PIC_V.V.Doc.Document.GetElement(x), c))).ToList();
         }
 
         /// <summary>The ids of the elements of the categories seen in the view (as A(views, categories, false, false)).</summary>

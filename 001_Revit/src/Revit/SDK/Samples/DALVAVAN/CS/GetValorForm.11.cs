@@ -577,9 +577,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             double delta_n = nlin0 - nlin;
             // A title with the prefix returned by Lddr gives an editable list.
             bool dd_is_custom = tit.StartsWith(siteRev_DalvaVan.RevitCommandId.Lddr());
-            // A fixed count of nine characters is removed before the title is shown.
+            // The prefix is removed before the title is shown.
             if (dd_is_custom == true)
-                tit = tit.Substring(9);           
+                tit = tit.Substring(siteRev_DalvaVan.RevitCommandId.Lddr().Length);           
             bool flg_clear_x = nlin < 0;
             nlin = Math.Abs(nlin);                
             if ((nlin < 1) || (nlin > ave.v_tot_lin))
