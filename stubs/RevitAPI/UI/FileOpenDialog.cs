@@ -20,7 +20,8 @@ namespace Autodesk.Revit.UI
             }
         }
 
-        public ModelPath GetSelectedModelPath() => ModelPathUtils.ConvertUserVisiblePathToModelPath(m_selected);
+        /// <summary>The chosen file, or null when the dialog was cancelled.</summary>
+        public ModelPath GetSelectedModelPath() => m_selected == "" ? null : ModelPathUtils.ConvertUserVisiblePathToModelPath(m_selected);
         public void Dispose() { }
     }
 
