@@ -261,10 +261,11 @@ namespace A
             return text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
         }
 
-        /// <summary>The settings list stored under name in the add-in's settings folder (as b(name, values) stores it), or null.</summary>
+        /// <summary>The settings list stored under name in the add-in's settings folder (as b(name, values) stores it), or null; a
+        /// name that is a whole path already (the ecpic commands give the folder with it) is read as it is.</summary>
         public static List<string> g(string name)
         {
-            return PIC.le_arq_dat(PIC.get_path_app(true) + name);
+            return PIC.le_arq_dat(System.IO.Path.Combine(PIC.get_path_app(true), name));
         }
 
         /// <summary>The family instance that the element is nested in (the outermost one when top is set), or null.</summary>
