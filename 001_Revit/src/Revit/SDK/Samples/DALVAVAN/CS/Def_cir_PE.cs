@@ -292,7 +292,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                  {
                     // get_list returns the chosen index, or a negative value on cancel. When only
                     // one label exists, it is taken without asking.
-                    count = PIC.get_list("Circuito do Quadro:", "", ls, count);
+                    count = PIC.get_list("Circuito do Quadro:", "", ls, count, 0);
                  }
                  else count = 0;
                  if (count < 0) return Autodesk.Revit.UI.Result.Succeeded; ;

@@ -8,7 +8,7 @@ using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing;
@@ -173,7 +173,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // The lower-left corner of what is already drawn in the view. It gets extended by the
             // file's zoom corner, and is used later to build vertical fittings away from existing
             // geometry.
-            ICollection<ElementId> col = PIC.fcn_get_all(v);
+            ICollection<ElementId> col = PIC.fcn_get_all(v, null);
             bool l_box = false;
             // -1000 is only the fallback when no element has a bounding box; the first real box
             // replaces it because l_box is still false.

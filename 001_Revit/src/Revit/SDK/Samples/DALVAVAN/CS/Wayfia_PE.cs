@@ -12,7 +12,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.UI.Selection;
 
-using PIC_V;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {

@@ -1,0 +1,27 @@
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Electrical;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace DALVAVAN.Tests
+{
+    public class Def_cir_PETests
+    {
+        [Fact]
+        public void MakesACircuitOfTheSelectedFixturesFedByTheSelectedPanel()
+        {
+            // The saved choices: one phase, with neutral, the circuit's description.
+            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Iluminacao");
+
+            Document doc = PECommand.Run("Def_cir_PE.model", "Def_cir_PE", out Result result, PECommand.Ok);
+
+            Assert.Equal(Result.Succeeded, result);
+            ElectricalSystem circuit = new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)).Cast<ElectricalSystem>().Single();
+            Assert.Equal(40, circuit.BaseEquipment.Id.Value);
+            Assert.Equal(new long[] { 20, 21 }, circuit.Elements.Cast<Element>().Select(e => e.Id.Value).OrderBy(v => v));
+            Assert.Equal(new[] { "1", "1", "Iluminacao" }, File.ReadAllLines(PECommand.SettingsDir + "DEF_CIR.DEF"));
+        }
+    }
+}

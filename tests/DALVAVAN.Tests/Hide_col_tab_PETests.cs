@@ -1,0 +1,23 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace DALVAVAN.Tests
+{
+    public class Hide_col_tab_PETests
+    {
+        [Fact]
+        public void HidesTheColumnsOfTheActiveScheduleThatHoldOnlyBlanksOrZeros()
+        {
+            Document doc = PECommand.Run("Hide_col_tab_PE.model", "Hide_col_tab_PE", out Result result);
+
+            Assert.Equal(Result.Succeeded, result);
+            ScheduleDefinition def = ((ViewSchedule)doc.ActiveView).Definition;
+            var hidden = def.GetFieldOrder().Select(def.GetField).ToDictionary(f => f.GetName(), f => f.IsHidden);
+            Assert.False(hidden["Potencia"]);
+            Assert.True(hidden["Reserva"]);
+            Assert.True(hidden["Fase"]);
+        }
+    }
+}
