@@ -23,9 +23,6 @@ namespace A
             catch (FormatException) { return 0.0; }
         }
 
-        /// <summary>A whole number (an index or a mode) read from text; no number reads as 0.</summary>
-        public static int j(string text) { return (int)J(text); }
-
         public static string A(double value, int decimals, bool withoutZeros) { return PIC.num_to_str(value, false, 1.0, decimals, withoutZeros); }
 
         public static double C(double millimetres) { return PIC.mm_to_unit_int(millimetres); }
@@ -121,7 +118,7 @@ namespace A
                 Row(dialog, "m_tip", i, items != null ? asa.auj.Cl() : asa.auj.CK());
                 Row(dialog, "m_tit", i, labels[i]);
                 Row(dialog, "m_val", i, values[i]);
-                Row(dialog, "m_lin", i, i + 1);
+                Row(dialog, "m_lin", i, (double)(i + 1));
                 Row(dialog, "m_edt_w", i, items != null && widths[i] <= 0 ? items.Select(PIC.strlen_real).DefaultIfEmpty(0).Max() + 5 : widths[i]);
                 if (items != null) { Row(dialog, "m_lst", i, items); Row(dialog, "m_h", i, Math.Min(items.Count, 10)); }
                 else Row(dialog, "m_act", i, checks[i]);
