@@ -11,6 +11,9 @@ namespace Autodesk.Revit.ApplicationServices
 
         public Application() { }
 
+        /// <summary>The stand-in's own build: the version of its assembly.</summary>
+        public string VersionBuild => typeof(Application).Assembly.GetName().Version.ToString();
+
         private readonly Dictionary<string, DefinitionFile> m_sharedFiles = new Dictionary<string, DefinitionFile>();
 
         public string SharedParametersFilename { get; set; } = "";

@@ -32,7 +32,28 @@ namespace Autodesk.Revit.DB
         public Units GetUnits() => m_units;
         public string PathName { get; }
         public string Title { get; }
-        public bool IsFamilyDocument => false;
+        public bool IsFamilyDocument => OwnerFamily != null;
+        /// <summary>The family a family document edits (EditFamily opens one).</summary>
+        internal Family OwnerFamily;
+        public FamilyManager FamilyManager => IsFamilyDocument ? m_familyManager ?? (m_familyManager = new FamilyManager()) : null;
+        private FamilyManager m_familyManager;
+
+        /// <summary>Opens a family of the project as a family document: a copy of the family and its types.</summary>
+        public Document EditFamily(Family loadedFamily)
+        {
+            var fd = new Document(Application, loadedFamily.Name + ".rfa") { Loading = true };
+            Family f = (Family)fd.Copy(loadedFamily);
+            foreach (ElementId id in loadedFamily.GetFamilySymbolIds()) fd.Copy(GetElement(id));
+            fd.Loading = false;
+            fd.OwnerFamily = f;
+            return fd;
+        }
+
+        public void SaveAs(string filepath, SaveAsOptions options)
+        {
+            if (System.IO.File.Exists(filepath) && !options.OverwriteExistingFile) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The file exists already.");
+            SaveAs(filepath);
+        }
         public bool IsModifiable => OpenTransaction != null || Loading;
         public bool IsReadOnly => false;
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);

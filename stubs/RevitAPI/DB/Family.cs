@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB
     {
         protected internal Family() { }
         public Category FamilyCategory => Category;
+        public ElementId FamilyCategoryId => Category?.Id ?? ElementId.InvalidElementId;
         public ISet<ElementId> GetFamilySymbolIds() =>
             new HashSet<ElementId>(Document.AllElements.OfType<FamilySymbol>().Where(s => s.FamilyId == Id).Select(s => s.Id));
     }
