@@ -71,7 +71,7 @@ namespace A
         /// Reads (set false) or writes (set true) the parameter name of the element through
         /// value, as PIC.fcn_parameter_add does, inside the caller's open transaction when one is
         /// given. When writing, a missing parameter is first made a project parameter of the
-        /// categories, in the shared-parameter group groupName.
+        /// categories, in the shared-parameter group groupName, shown under parameterGroup.
         /// Returns the value read, or null when writing or when there is no parameter.
         /// </summary>
         public static resBuf A(ElementId id, string name, resBuf value, bool set, bool userModifiable, List<BuiltInCategory> categories, string groupName, ForgeTypeId parameterGroup, Transaction transaction)
@@ -110,7 +110,15 @@ namespace A
                     Definition definition = application.OpenSharedParameterFile().Groups.Create(groupName.Trim().Length == 0 ? "PARAM_DALVAVAN" : groupName).Definitions.Create(options);
                     application.SharedParametersFilename = sharedFile;
                     System.IO.File.Delete(passingFile);
-                    document.ParameterBindings.Insert(definition, application.Create.NewInstanceBinding(set1));
+                    InstanceBinding binding = application.Create.NewInstanceBinding(set1);
+                    if (parameterGroup == null || parameterGroup.TypeId.Length == 0)
+                    {
+                        document.ParameterBindings.Insert(definition, binding);
+                    }
+                    else
+                    {
+                        document.ParameterBindings.Insert(definition, binding, parameterGroup);
+                    }
                     parameter = element.LookupParameter(name);
                 }
                 if (parameter == null)

@@ -17,6 +17,9 @@ namespace Autodesk.Revit.DB
 
         public bool Insert(Definition key, Binding item) => Insert(key, item, BuiltInParameterGroup.INVALID);
 
+        /// <summary>As Insert(key, item): the group (by its ForgeTypeId) only says where the parameter is shown.</summary>
+        public bool Insert(Definition key, Binding item, ForgeTypeId groupTypeId) => Insert(key, item);
+
         public bool Insert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
         {
             if (key == null || Contains(key) || Items.Any(i => i.Key.Name == key.Name)) return false;
