@@ -12,7 +12,8 @@ namespace ASD
 {
     /// <summary>
     /// The fill sizing dialog of B.A(ids, code). It shows the fill limits and lists the runs that the
-    /// command code sizes (1 conduits, 2 cable trays, 3 both), each with its conductors and the size
+    /// command code sizes, read as bits: 1 conduits, 2 cable trays (the commands give 1, 2, 3, 5 and
+    /// 10; what the bits 4 and 8 of 5 and 10 add is known nowhere, so nothing reads them), each with its conductors and the size
     /// that holds them. OK fills m_lst and m_ldia for B.A, which writes them to the model, and
     /// stores the limits where B.A reads them the next time.
     /// Conductors: each integer parameter of a run element whose name starts with a number (the
