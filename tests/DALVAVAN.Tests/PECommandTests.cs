@@ -63,6 +63,14 @@ namespace DALVAVAN.Tests
         /// <summary>Presses a GetValorForm's OK.</summary>
         public static void Ok(Form form) => ((GetValorForm)form).Control<Button>("m_btn_ok").PerformClick();
 
+        /// <summary>Presses a ListBoxForm's OK on its first item (or the one it shows chosen).</summary>
+        public static void ListOk(Form form)
+        {
+            var list = form.Control<ListBox>("lstItems");
+            if (list.SelectedIndex < 0) list.SelectedIndex = 0;
+            form.Control<Button>("btnOk").PerformClick();
+        }
+
         /// <summary>Types a file name into the file dialog and presses Open.</summary>
         public static Action<Form> OpenFile(string path) => form =>
         {

@@ -292,7 +292,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // The button numbers match the control numbers above. Only one tag can be appended,
             // because only one button closes the dialog.
             if (Gvalor.press_button == 11) { l.Add("ADD_GRP_DR"); } //bot Add DR Parcial
-            if (Gvalor.press_button == 12) { l.Add("DEL_GRP_DR=" + Gvalor.m_val08); } //bot Rmv DR Parcial
+            if (Gvalor.press_button == 12) { l.Add("DEL_GRP_DR=" + Gvalor.m_val13); } //bot Rmv DR Parcial
             if (Gvalor.press_button == 14) { l.Add("BTN_WIRE"); } //bot do Wire
             if (Gvalor.press_button == 19) { l.Add("INS_MED"); } //bot INS_MED
             if (Gvalor.press_button == 20) { l.Add("ZERA_PAR"); } //bot ZERA_PAR
