@@ -1,11 +1,8 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
-using Revit.SDK.Samples.DALVAVAN.CS;
 using Xunit;
 
 namespace DALVAVAN.Tests
@@ -24,22 +21,11 @@ namespace DALVAVAN.Tests
         [InlineData("ecpic_116", "SplitRuns_conduits.model")]
         public void EndsAtTheFittingListWithTheRunsAndTheSelectionUntouched(string command, string model)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(dir, "DALVAVAN.addin"));
-            Document doc = ModelFile.Open(host.Application, Path.Combine(dir, model));
-            var before = RevitHost.Host.Snapshot(doc);
-            // Should a dialog open all the same, it is cancelled, so no test waits on a person.
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) => Application.OpenForms.OfType<GetValorForm>().FirstOrDefault()?.Close();
-            timer.Start();
-            string message = "";
-            Result result;
-            try { result = host.Run(command, ref message); }
-            finally { timer.Dispose(); }
+            Document doc = PECommand.Run(model, command, out Result result);
 
             Assert.Equal(Result.Succeeded, result);
-            Assert.Equal(before, RevitHost.Host.Snapshot(doc));
+            Document original = ModelFile.Open(new RevitHost.Host().Application, Path.Combine(PECommand.Dir, model));
+            Assert.Equal(RevitHost.Host.Snapshot(original), RevitHost.Host.Snapshot(doc));
             Assert.Equal(new long[] { 30, 31 }, new UIDocument(doc).Selection.GetElementIds().Select(id => id.Value).OrderBy(v => v));
         }
     }
