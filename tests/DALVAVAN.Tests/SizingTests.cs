@@ -18,12 +18,15 @@ namespace DALVAVAN.Tests
     /// </summary>
     public class SizingTests
     {
-        static Document Run(string command, Dictionary<string, List<string>> wireTypes, string[] settings, params Action<Form>[] answers)
+        static Document Run(string command, Dictionary<string, List<string>> wireTypes, string[] settings, params Action<Form>[] answers) =>
+            Run("Sizing.model", command, wireTypes, settings, answers);
+
+        static Document Run(string model, string command, Dictionary<string, List<string>> wireTypes, string[] settings, params Action<Form>[] answers)
         {
             File.Delete(PECommand.SettingsDir + EX.Resource1.bd_f_dtFiap);
             if (settings != null) PECommand.Settings(EX.Resource1.bd_f_dtFiap, settings);
             Revit.SDK.Samples.DALVAVAN.CS.PIC_V.V.dTipFiaLog = wireTypes ?? new Dictionary<string, List<string>>();
-            Document doc = PECommand.Run("Sizing.model", command, out Result result, answers);
+            Document doc = PECommand.Run(model, command, out Result result, answers);
             Assert.Equal(Result.Succeeded, result);
             return doc;
         }
@@ -94,6 +97,15 @@ namespace DALVAVAN.Tests
             });
 
             Assert.Equal(32.0, Conduit(doc));
+        }
+
+        [Fact]
+        public void WithNothingSelectedTheRunOfTheConduitPickedIsSized()
+        {
+            Document doc = Run("Sizing_pick.model", "ecpic_143", null, null, Ok);
+
+            Assert.Equal(25.0, Mm(doc, 30, BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM));
+            Assert.Equal(25.0, Conduit(doc));
         }
 
         [Fact]
