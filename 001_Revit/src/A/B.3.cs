@@ -116,9 +116,9 @@ namespace A
                 }    
             }
 
-            // Runs at most two passes. Each pass asks a.A to create the view from the title, then
-            // looks again. If the view is still missing after the first pass, the user is told and
-            // a.c runs before the second try.
+            // Runs at most two passes. Each pass shows the missing view's title (a.A), then looks
+            // again. If the view is still missing after the first pass, the user is told and a.c
+            // creates it before the second try.
             for(int iEnv = 0; iEnv < 2; iEnv++)
             {
                 if( lTitMens[0].Length > 0 )
