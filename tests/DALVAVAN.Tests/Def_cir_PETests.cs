@@ -23,5 +23,17 @@ namespace DALVAVAN.Tests
             Assert.Equal(new long[] { 20, 21 }, circuit.Elements.Cast<Element>().Select(e => e.Id.Value).OrderBy(v => v));
             Assert.Equal(new[] { "1", "1", "Iluminacao" }, File.ReadAllLines(PECommand.SettingsDir + "DEF_CIR.DEF"));
         }
+
+        [Fact]
+        public void RefusesACircuitOfMorePhasesThanThePanelsDistribution()
+        {
+            // The saved choices: two phases, on a single-phase panel.
+            PECommand.Settings("DEF_CIR.DEF", "2", "1", "Chuveiro");
+
+            Document doc = PECommand.Run("Def_cir_PE.model", "Def_cir_PE", out Result result, PECommand.Ok);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)));
+        }
     }
 }

@@ -16,6 +16,8 @@ namespace DALVAVAN.Tests
             ScheduleDefinition def = ((ViewSchedule)doc.ActiveView).Definition;
             var hidden = def.GetFieldOrder().Select(def.GetField).ToDictionary(f => f.GetName(), f => f.IsHidden);
             Assert.False(hidden["Potencia"]);
+            // zeros are stripped from the end of a value, so "10" still counts as filled
+            Assert.False(hidden["Circuito"]);
             Assert.True(hidden["Reserva"]);
             Assert.True(hidden["Fase"]);
         }
