@@ -27,5 +27,20 @@ namespace DALVAVAN.Tests
             Assert.Equal(20, import.LookupParameter("Scale").AsDouble(), 6);
             Assert.Equal("Inverted", import.LookupParameter("ColorMode").AsString());
         }
+
+        [Fact]
+        public void AProElétricaDetailIsImportedInMillimetresAtItsOwnScale()
+        {
+            // The saved choices: monochrome, a ProElétrica detail (which sets aside the unit and the scale given).
+            PECommand.Settings("RVT_INS_DWG.DEF", "0", "1", "2", "3", "50");
+            string dwg = Path.Combine(PECommand.Dir, "detalhe.DWG");
+            File.WriteAllText(dwg, "");
+
+            Document doc = PECommand.Run("Imp_dwg_PE.model", "Imp_dwg_PE", out Result result, PECommand.OpenFile(dwg), PECommand.Ok);
+
+            ImportInstance import = new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)).Cast<ImportInstance>().Single();
+            Assert.Equal(1, import.LookupParameter("Scale").AsDouble(), 6);
+            Assert.Equal("BlackAndWhite", import.LookupParameter("ColorMode").AsString());
+        }
     }
 }
