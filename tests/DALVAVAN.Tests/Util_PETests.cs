@@ -1,0 +1,41 @@
+using System.IO;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.StandIn;
+using Autodesk.Revit.UI;
+using Revit.SDK.Samples.DALVAVAN.CS;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
+using Xunit;
+
+namespace DALVAVAN.Tests
+{
+    public class Util_PETests
+    {
+        // Util_PE's menu (PIC.get_option) offers its options as buttons whose row kind is a hidden string that reads
+        // blank, so none shows; the test begins behind the menu, with what its option 2 ("Configurar Visualização")
+        // runs on the active plan of the model the command sets, its dialog answered through its own OK.
+        [Fact]
+        public void SetsTheActivePlanUpForElectricalDrawingAtTheScaleGiven()
+        {
+            var host = new RevitHost.Host();
+            host.Start(Path.Combine(PECommand.Dir, "DALVAVAN.addin"));
+            Document doc = ModelFile.Open(host.Application, Path.Combine(PECommand.Dir, "Util_PE.model"));
+            var uiapp = new UIApplication(host.Application);
+            V.Doc = uiapp.ActiveUIDocument;
+            V.App = uiapp.Application;
+            V.UiApp = uiapp;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                    if (f is GetValorForm g && g.Visible) { timer.Stop(); PECommand.Ok(g); return; }
+            };
+            timer.Start();
+
+            PIC.fcn_cfg_viewplan(doc.ActiveView as ViewPlan, 2800.0, 0.0, 50, true, null);
+            timer.Dispose();
+
+            Assert.Equal(50, doc.ActiveView.get_Parameter(BuiltInParameter.VIEW_SCALE).AsInteger());
+            Assert.Equal(2, doc.ActiveView.get_Parameter(BuiltInParameter.VIEW_DETAIL_LEVEL).AsInteger());
+        }
+    }
+}
