@@ -241,15 +241,6 @@ namespace A
             return instance != null && instance.MEPModel != null ? instance.MEPModel.GetElectricalSystems().FirstOrDefault() : null;
         }
 
-        /// <summary>
-        /// True for a power circuit. a.cs holds the same test, and only one of the two may be built:
-        /// this one stands while a.cs is out of the build (see the README).
-        /// </summary>
-        public static bool bdn(ElectricalSystem circuit)
-        {
-            return circuit != null && circuit.IsValidObject && (circuit.SystemType == (ElectricalSystemType)6 || circuit.SystemType == (ElectricalSystemType)30 || circuit.SystemType == (ElectricalSystemType)31);
-        }
-
         /// <summary>True for a digit: the trailing digits of a name form its number.</summary>
         public static bool A(char character)
         {

@@ -10,7 +10,7 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 
 
-using DALVAVAN.Properties;
+using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using System.Drawing;
 using DALVAVAN;
 
