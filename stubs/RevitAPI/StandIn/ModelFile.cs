@@ -205,6 +205,8 @@ namespace Autodesk.Revit.StandIn
                 : e.Location is LocationCurve lc ? "from " + lc.Curve.GetEndPoint(0) + " to " + lc.Curve.GetEndPoint(1)
                 : e is Level lv ? "elevation " + lv.Elevation.ToString(CultureInfo.InvariantCulture) : "";
             string pars = string.Join("; ", e.ParameterList.Where(p => p.HasValue).Select(p => p.Definition.Name + "=" + p.AsValueString()));
+            if (e is ViewSchedule vs)
+                pars = string.Join("; ", new[] { pars, "hidden fields=" + string.Join(",", vs.Definition.GetFieldOrder().Select(vs.Definition.GetField).Where(f => f.IsHidden).Select(f => f.GetName())) }.Where(x => x != ""));
             string cons = string.Join(" ", e.ConnectorList.Select(c => c.Origin + (c.IsConnected ? ">" + string.Join(",", c.Refs.Select(r => r.Owner.Id + "." + r.Id)) : "")));
             return string.Join(" | ", e.Id, e.GetType().Name, e.Category?.Name, e.Name, e.GetTypeId() is ElementId t && t.Value != -1 ? t.ToString() : "",
                 e.LevelId.Value != -1 ? e.LevelId.ToString() : "", loc, cons, pars);
