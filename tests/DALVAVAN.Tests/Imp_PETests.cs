@@ -11,6 +11,9 @@ namespace DALVAVAN.Tests
         [Fact]
         public void ImportsTheFloorsWallsFromTheChosenFileWithATypeOfTheirThickness()
         {
+            // The saved choices: every part of the file that it holds.
+            PECommand.Settings("IMP_PE.DEF", "1", "1", "1", "1", "1", "1", "1");
+
             Document doc = PECommand.Run("Imp_PE.model", "Imp_PE", out Result result,
                 PECommand.OpenFile(Path.Combine(PECommand.Dir, "Imp_PE.rvtpe")), PECommand.Ok);
 
