@@ -52,13 +52,14 @@ namespace A
         /// </summary>
         public static List<string> B(string name, List<string> defaults)
         {
-            List<string> values = PIC.le_arq_dat(PIC.get_path_app(true) + name) ?? new List<string>();
+            List<string> values = PIC.le_arq_dat(System.IO.Path.Combine(PIC.get_path_app(true), name)) ?? new List<string>();
             for (int i = values.Count; i < defaults.Count; i++) values.Add(defaults[i]);
             return values;
         }
 
-        /// <summary>Stores the settings list under name in the add-in's settings folder, for B(name, defaults).</summary>
-        public static void b(string name, List<string> values) { PIC.grava_arq_dat(PIC.get_path_app(true) + name, values); }
+        /// <summary>Stores the settings list under name in the add-in's settings folder, for B(name, defaults); a name that
+        /// is a whole path already (the ecpic commands give the folder with it) is written as it is.</summary>
+        public static void b(string name, List<string> values) { PIC.grava_arq_dat(System.IO.Path.Combine(PIC.get_path_app(true), name), values); }
 
         /// <summary>
         /// The points ordered along the direction in which they spread most, so that the first and
