@@ -9,8 +9,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
         /// for each byte that the accessors below read, with one cache slot for each accessor. It is
         /// filled by initializers rather than a static constructor, as V has other parts.
         /// </summary>
-        static readonly byte[] strData = Enumerable.Repeat((byte)0x20, 227).ToArray();
-        static readonly string[] strCache = new string[227];
+        static readonly byte[] strData = Enumerable.Repeat((byte)0x20, 229).ToArray();
+        static readonly string[] strCache = new string[229];
 
         static string strLoad(int index, int offset, int count)
         {
@@ -241,6 +241,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
         public static string Str_PICSERR004 { get { return strCache[219] ?? strLoad(219, 219, 1); } }
         public static string sBlank { get { return strCache[220] ?? strLoad(220, 220, 1); } }
         public static string str_SelFilterTextTUB_M_Konstruktion { get { return strCache[221] ?? strLoad(221, 221, 1); } }
+        public static string Ordering { get { return strCache[227] ?? strLoad(227, 227, 1); } }
+        public static string OrderingList { get { return strCache[228] ?? strLoad(228, 228, 1); } }
 
         /// <summary>
         /// The widths of the dialog rows that ecpic_168 sets, kept as text like the strings above.
