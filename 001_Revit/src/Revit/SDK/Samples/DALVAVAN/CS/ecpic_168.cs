@@ -37,7 +37,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip01 = PIC_V.V.str_B0;
             par.m_tit01 = PIC_V.V.str_BDICG;
-            par.m_w01 = PIC_F.F.str_to_int(PIC_V.V.InitParam.ecpic_168_w01);
+            par.m_w01 = global::A.a.j(PIC_V.V.InitParam.ecpic_168_w01);
             par.m_val01 = PIC_V.V.uint_0;
             if (e_utz)
             {
@@ -46,7 +46,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip02 = PIC_V.V.str_B0;
             par.m_tit02 = PIC_V.V.str_BDICH;
-            par.m_w02 = PIC_F.F.str_to_int(PIC_V.V.InitParam.ecpic_168_w02);
+            par.m_w02 = global::A.a.j(PIC_V.V.InitParam.ecpic_168_w02);
             par.m_val02 = PIC_V.V.uint_0;
             if (e_cir)
             {
@@ -55,7 +55,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip03 = PIC_V.V.str_B0;
             par.m_tit03 = PIC_V.V.str_BDICI;
-            par.m_w03 = PIC_F.F.str_to_int(PIC_V.V.str_BDICI);
+            par.m_w03 = global::A.a.j(PIC_V.V.str_BDICI);
             par.m_val03 = PIC_V.V.uint_0;
             if (e_cnx)
             {
@@ -66,7 +66,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip04 = PIC_V.V.str_B0;
             par.m_tit04 = PIC_V.V.str_BDICJ;
-            par.m_w04 = PIC_F.F.str_to_int(PIC_V.V.InitParam.ecpic_168_w04);
+            par.m_w04 = global::A.a.j(PIC_V.V.InitParam.ecpic_168_w04);
             par.m_val04 = PIC_V.V.uint_0;
             if (e_rfa)
             {
@@ -79,7 +79,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip05 = PIC_V.V.str_B0;
             par.m_tit05 = PIC_V.V.str_BDICK;
-            par.m_w05 = PIC_F.F.str_to_int(PIC_V.V.str_BDICK);
+            par.m_w05 = global::A.a.j(PIC_V.V.str_BDICK);
             par.m_val05 = PIC_V.V.uint_0;
             if (e_tub)
             {
@@ -88,7 +88,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip06 = PIC_V.V.str_B0;
             par.m_tit06 = PIC_V.V.str_BDICL;
-            par.m_w06 = PIC_F.F.str_to_int(PIC_V.V.InitParam.ecpic_168_w06);
+            par.m_w06 = global::A.a.j(PIC_V.V.InitParam.ecpic_168_w06);
             par.m_val06 = PIC_V.V.uint_0;
             if (e_tag)
             {
@@ -97,7 +97,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             par.m_tip07 = PIC_V.V.str_B0;
             par.m_tit07 = PIC_V.V.str_BDICM;
-            par.m_w07 = PIC_F.F.str_to_int(PIC_V.V.InitParam.ecpic_168_w07);
+            par.m_w07 = global::A.a.j(PIC_V.V.InitParam.ecpic_168_w07);
             par.m_val07 = PIC_V.V.uint_0;
             if (e_wir)
             {
@@ -134,12 +134,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             bool b_tag = true;
             bool b_wir = true;
 
-            string strval = PIC_F.F.get_V_INI();
+            string strval = PIC.get_path_app(true);
             // Previous choices are read from str_PICECF under the INI folder. Missing entries keep
             // their default of true.
             if (strval.Length > 0)
             {
-                List<string> lsval = PIC_F.F.get_param_liste(strval + PIC_V.V.str_PICECF);
+                List<string> lsval = PIC.le_arq_dat(strval + PIC_V.V.str_PICECF);
                 if (lsval != null)
                 {
                     if (lsval.Count > 0)
@@ -191,7 +191,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
                 // The choices are saved before any work starts, so a later cancel still keeps
                 // them.
-                PIC_F.F.save_param_liste(strval + PIC_V.V.str_PICECF, lsval_ne);
+                PIC.grava_arq_dat(strval + PIC_V.V.str_PICECF, lsval_ne);
             }
             else
             {
@@ -246,7 +246,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             Boolean bln_nivX = false;
             foreach (Element e_X in ListEleClr1)
             {
-                if (vle_niv != null && e_X.Category != null && PIC_F.F.get_ele_niv(e_X).Equals(vle_niv.Id))
+                if (vle_niv != null && e_X.Category != null && e_X.LevelId.Equals(vle_niv.Id))
                 {
                     if (null != e_X.get_Geometry(new Options()))
                     {
@@ -263,7 +263,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
                 foreach (Wall e_X in clr1Wall)
                 {
-                    if (vle_niv != null && e_X.Category != null && PIC_F.F.get_ele_niv(e_X).Equals(vle_niv.Id) && e_X.Location != null)
+                    if (vle_niv != null && e_X.Category != null && e_X.LevelId.Equals(vle_niv.Id) && e_X.Location != null)
                     {
                         if (null != e_X.get_Geometry(new Options()))
                         {
@@ -286,9 +286,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 }
             }
 
-            string saveAsDir = PIC_F.F.get_V_INI() + PIC_V.V.str_ADRDI;
+            string saveAsDir = PIC.get_path_app(true) + PIC_V.V.str_ADRDI;
             string filePath2 = null;
-            // The loop body runs only while saveAsDir is empty, which means only when get_V_INI
+            // The loop body runs only while saveAsDir is empty, which means only when get_path_app(true)
             // plus str_ADRDI is empty. It then probes drive letters C to Z (codes 67 to 90) for
             // the str_QAlma file, and uses the first drive where it exists.
             for (int ic = 67; ic <= 90; ic++)
@@ -329,7 +329,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             filePath2 = new FileInfo(saveAsDir).ToString();
             List<string> sts1 = new List<string>();
             List<string> sts2 = new List<string>();
-            PIC_F.F.SaveLog(PIC_V.V.str_ADRAM);
+            PIC.SetStatusText(PIC_V.V.str_ADRAM);
 
             if (b_utz)
             {
@@ -348,7 +348,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // A temporary circuit on vle_niv is created so its parameters can be listed with
                 // the str_FAM_PTCI prefix.
-                TSele = PIC_F.F.class_TSele(PIC_V.V.Doc.Document, null,
+                TSele = PIC.fcn_create_cir(PIC_V.V.Doc.Document, null,
                         null,
                         -1, 1, 1, vle_niv, false, PIC_V.V.str_FAM_CFGCI, null);
             }
@@ -427,7 +427,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             trans1.Start(PIC_V.V.str_FAM_EXPTX);
                             FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                            fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                            fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                             trans1.SetFailureHandlingOptions(fail1);
                             PIC_V.V.Doc.Document.Delete(TSele.Id);
                             trans1.Commit();
@@ -439,7 +439,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 trans1.Start(PIC_V.V.str_FAM_EXPTX);
                                 FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                 trans1.SetFailureHandlingOptions(fail1);
                                 PIC_V.V.Doc.Document.Delete(el_t.Id);
                                 trans1.Commit();
@@ -459,14 +459,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             if (b_cnx)
             {
-                PIC_F.F.SaveLog(PIC_V.V.str_ADRAM);
+                PIC.SetStatusText(PIC_V.V.str_ADRAM);
             }
             else
             {
                 // When option 3 is off, the family loop has nothing to visit.
                 ListEle2.Clear();
             }
-            string str_Dir = PIC_F.F.get_RFA_DIR();
+            string str_Dir = PIC.get_path_app();
 
             bool bln_MsgFCap = false;
 
@@ -661,7 +661,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                 {
                                                     trans1.Start(PIC_V.V.str_FAM_EXPTX_2);
                                                     FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                                    fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                                    fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                                     trans1.SetFailureHandlingOptions(fail1);
                                                     fabj.Activate();
                                                     PIC_V.V.Doc.Document.Regenerate();
@@ -673,7 +673,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             {
                                                 trans1.Start(PIC_V.V.str_FAM_EXPTX_1);
                                                 FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                                fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                                fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                                 trans1.SetFailureHandlingOptions(fail1);
                                                 XYZ panPos = new XYZ(0.00, 0.00, 0.00);
                                                 fTSele = PIC_V.V.Doc.Document.Create.NewFamilyInstance(panPos, fabj, vle_niv, StructuralType.NonStructural);
@@ -690,9 +690,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             List<string> file20 = null;
                                             if (Dir == PIC_V.V.str_FAM_RFA_APPETA || Dir == PIC_V.V.str_FAM_RFA_CIRT)
                                             {
-                                                file20 = PIC_F.F.get_FCap(e_fs.Id);
+                                                file20 = PIC.fcn_componentes_cjt(e_fs.Id);
                                             }
-                                            // get_FCap ends its list with str_ERR002 to flag a
+                                            // fcn_componentes_cjt ends its list with str_ERR002 to flag a
                                             // problem. The user is asked once per export, and
                                             // answering No aborts without writing the file.
                                             if (file20 != null && file20.Count > 0 && file20[file20.Count - 1] == PIC_V.V.str_ERR002 && !bln_MsgFCap)
@@ -774,12 +774,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             {
                                                 trans1.Start(PIC_V.V.str_FAM_EXPTX);
                                                 FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                                fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                                fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                                 trans1.SetFailureHandlingOptions(fail1);
                                                 PIC_V.V.Doc.Document.Delete(e_fs.Id);
                                                 trans1.Commit();
                                             }
-                                            PIC_F.F.SaveLog(PIC_V.V.str_ADRAM);
+                                            PIC.SetStatusText(PIC_V.V.str_ADRAM);
                                         }
                                     }
                                 }
@@ -865,7 +865,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             if (ce.UsedInSizeLists)
                             {
-                                tsti = tsti + PIC_V.V.str_UN + PIC_F.F.doub_mm2(ce.NominalDiameter, true, 1, 0);
+                                tsti = tsti + PIC_V.V.str_UN + PIC.num_to_str(ce.NominalDiameter, true, 1, 0);
                             }
                         }
                     }
@@ -893,7 +893,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             trans1.Start(PIC_V.V.str_FAM_EXPTX_3);
                             FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                            fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                            fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                             trans1.SetFailureHandlingOptions(fail1);
                             // A 5-unit temporary conduit is placed at y = 10 on vle_niv. This
                             // throws when vle_niv is null, and the empty catch then skips the
@@ -960,7 +960,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 trans1.Start(PIC_V.V.str_FAM_EXPTX);
                                 FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                 trans1.SetFailureHandlingOptions(fail1);
                                 PIC_V.V.Doc.Document.Delete(QObj.Id);
                                 trans1.Commit();
@@ -995,7 +995,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         if (ce.UsedInSizeLists)
                         {
-                            Si2 = Si2 + PIC_V.V.str_UN + PIC_F.F.doub_mm2(ce.NominalDiameter, true, 1, 0);
+                            Si2 = Si2 + PIC_V.V.str_UN + PIC.num_to_str(ce.NominalDiameter, true, 1, 0);
                         }
                     }
                 }
@@ -1207,7 +1207,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             trans1.Start(PIC_V.V.str_FAM_EXPTX_4);
                             FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                            fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                            fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                             trans1.SetFailureHandlingOptions(fail1);
                             XYZ pt3 = new XYZ(0, 10, 0);
                             XYZ pt4 = new XYZ(5, 10, 0);
@@ -1269,7 +1269,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             {
                                 trans1.Start(PIC_V.V.str_FAM_EXPTX);
                                 FailureHandlingOptions fail1 = trans1.GetFailureHandlingOptions();
-                                fail1.SetFailuresPreprocessor(new PIC_HP_DEL_ERR001());
+                                fail1.SetFailuresPreprocessor(new global::A.a.deleteEFailPrepro());
                                 trans1.SetFailureHandlingOptions(fail1);
                                 PIC_V.V.Doc.Document.Delete(QObj.Id);
                                 trans1.Commit();
@@ -1548,7 +1548,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 file2.WriteLine(PIC_V.V.str_ERR003);
                 file2.Close();
                 file2.Dispose();
-                PIC_F.F.SaveLog(PIC_V.V.str_0);
+                PIC.SetStatusText(PIC_V.V.str_0);
                 if (bln1111)
                 {
                     TaskDialog.Show(PIC_V.V.str_PICTIT_1, PIC_V.V.str_ERR_101 + saveAsDir + PIC_V.V.str_ERR_102 + saveAsDir + PIC_V.V.str_ERR_103);
@@ -1560,7 +1560,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             else
             {
-                PIC_F.F.SaveLog(PIC_V.V.str_0);
+                PIC.SetStatusText(PIC_V.V.str_0);
                 TaskDialog.Show(PIC_V.V.str_PICTIT_1, PIC_V.V.str_PICTIT_1);
             }
 
@@ -1665,13 +1665,13 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             int neb = sLParam.Count;
             string line = PIC_V.V.str_0;
 
-            // Builds the last-write stamp of the PICADR file as day, month, year, hour and minute,
+            // Builds the last-write stamp of the add-in file as day, month, year, hour and minute,
             // each padded to two digits by hand. For example, 3 July at 9:05 gives "03" + str_F +
             // "07" + str_F + year + str_UN + "09" + str_2P + "05". Any failure leaves line empty
             // and the menu still opens.
             try
             {
-                FileInfo f = new FileInfo(PIC_F.F.PICADR());
+                FileInfo f = new FileInfo(PIC.get_full_filename_app());
                 Int32 i = f.LastWriteTime.Day;
                 if (i < 10)
                 {
@@ -1699,9 +1699,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             catch { }
 
-            // IntOpt returns the 1-based index of the chosen sLParam entry, or neb + 1 for the
-            // extra choice handled at the end. A negative value means the menu was dismissed.
-            int nOpt = PIC_F.F.IntOpt(PIC_V.V.str_PICTIT + PIC_V.V.str_UN + PIC_V.V.str_UV + line + PIC_V.V.str_BPIC_18, sLParam);
+            // get_option returns the 1-based index of the chosen sLParam entry; neb + 1, the extra
+            // choice handled at the end, is not one of its buttons. A negative value means the menu
+            // was dismissed.
+            int nOpt = PIC.get_option(PIC_V.V.str_PICTIT + PIC_V.V.str_UN + PIC_V.V.str_UV + line + PIC_V.V.str_BPIC_18, sLParam);
             if (nOpt < 0)
                 return Result.Cancelled;
 
@@ -1751,7 +1752,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             if (nOpt == 1)
             {
-                PIC_F.F.create_text_note(PIC_V.V.Doc.Document, PIC_V.V.uint_FT, 0, 2800, 0, 50, true, null);
+                PIC.fcn_create_level(PIC_V.V.Doc.Document, PIC_V.V.uint_FT, 0, 2800, 0, 50, true, null);
                 return Result.Cancelled;
             }
 
@@ -1764,14 +1765,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 }
                 else
                 {
-                    PIC_F.F.create_text_note(se_vp, 2800, 0, 50, true, null);
+                    PIC.fcn_cfg_viewplan(se_vp, 2800, 0, 50, true, null);
                 }
             }
             else if (nOpt == 3)
             {
-                // upd_fm_param runs before the export, so the exported definitions reflect its
+                // get_open_view runs before the export, so the exported definitions reflect its
                 // updates.
-                PIC_F.F.upd_fm_param(ViewType.FloorPlan, 1, 2, true, 3, PIC_V.V.str_ERR111);
+                PIC.get_open_view(ViewType.FloorPlan, 1, 2, true, 3, PIC_V.V.str_ERR111);
                 exp_fam();
                 return Result.Cancelled;
             }
@@ -1901,7 +1902,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // Option 5 leads to a second choice: 1 updates levels and 2 lists them. Any other
                 // answer does nothing.
-                nOpt = PIC_F.F.OptBT(PIC_V.V.str_PICLISTE, PIC_V.V.str_PICLISTE, null, PIC_V.V.str_ERR119, PIC_V.V.str_ERR120, null, null);
+                nOpt = global::A.a.A(PIC_V.V.str_PICLISTE, PIC_V.V.str_PICLISTE, null, PIC_V.V.str_ERR119, PIC_V.V.str_ERR120, null, null);
                 if (nOpt == 1)
                 {
                     PIC_F.F.upd_niv_ne_ge();
@@ -1944,15 +1945,15 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         return Result.Cancelled;
                     }
-                    nrl1 = PIC_F.F.str_to_int(nrls1[0]);
+                    nrl1 = global::A.a.j(nrls1[0]);
                     if (nrls1[1] == PIC_V.V.str_ERR_108)
                     {
                         // TITLISTE loses its last two characters here, so it must be at least two
                         // characters long. Only values above zero are added.
                         string tmp0 = get_valor(PIC_V.V.str_ERR123 + TITLISTE.Substring(0, TITLISTE.Length - 2));
-                        if (tmp0 != null && PIC_F.F.get_valeur(tmp0) > 0)
+                        if (tmp0 != null && global::A.a.J(tmp0) > 0)
                         {
-                            tmp0 = PIC_F.F.doub_str(PIC_F.F.get_valeur(tmp0), 2, true);
+                            tmp0 = PIC_F.F.doub_str(global::A.a.J(tmp0), 2, true);
                             liecart.Add(tmp0);
                             // Each entry is left-padded with "0" until its integer part has five
                             // digits, so the ordinal string sort gives numeric order. For example,
@@ -1961,7 +1962,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             for (int ic = 0; ic < liecart.Count; ic++)
                             {
                                 string strt1 = liecart[ic];
-                                string str1 = PIC_F.F.str_to_int(strt1).ToString();
+                                string str1 = global::A.a.j(strt1).ToString();
                                 for (int iic = System.Math.Max(0, 5 - str1.Length); iic > 0; iic--)
                                 {
                                     strt1 = PIC_V.V.uint_0.ToString() + strt1;
@@ -1972,7 +1973,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             liste1 = new List<double>();
                             foreach (string ec1_1 in liecart)
                             {
-                                liste1.Add(PIC_F.F.get_valeur(ec1_1));
+                                liste1.Add(global::A.a.J(ec1_1));
                             }
                             liecart.Clear();
                             foreach (double ec1_1 in liste1)
@@ -2013,16 +2014,16 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 liste1 = new List<double>();
                 foreach (string ec in liecart)
                 {
-                    liste1.Add(PIC_F.F.get_valeur(ec));
+                    liste1.Add(global::A.a.J(ec));
                 }
                 if (nOpt == 6)
                 {
-                    PIC_F.F.save_param_liste(PIC_F.F.get_V_INI() + PIC_V.V.str_PICECK, liecart);
+                    PIC.grava_arq_dat(PIC.get_path_app(true) + PIC_V.V.str_PICECK, liecart);
                     PIC_V.V.PICecart = liste1;
                 }
                 else
                 {
-                    PIC_F.F.save_param_liste(PIC_F.F.get_V_INI() + PIC_V.V.str_PICECP, liecart);
+                    PIC.grava_arq_dat(PIC.get_path_app(true) + PIC_V.V.str_PICECP, liecart);
                     PIC_V.V.PICecartp = liste1;
 
                 }
@@ -2052,10 +2053,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             else if (nOpt == 12)
             {
-                // Trims get_V_INI back to its parent folder. It drops the last character, then
+                // Trims get_path_app(true) back to its parent folder. It drops the last character, then
                 // removes characters until it reaches a str_ALM or str_F separator, and appends
                 // str_NPICG.
-                string stradr43 = PIC_F.F.get_V_INI();
+                string stradr43 = PIC.get_path_app(true);
                 stradr43 = stradr43.Substring(0, stradr43.Length - 1);
                 for (; stradr43.Length > 0; )
                 {
@@ -2109,7 +2110,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 while (EC1001)
                 {
                     EC1001 = false;
-                    nOpt = PIC_F.F.OptBT(PIC_V.V.Str_PICSERR002, lsfp);
+                    nOpt = PIC.get_list(PIC_V.V.Str_PICSERR002, lsfp);
                     if (nOpt < 0)
                     {
                         return Result.Cancelled;
@@ -2182,7 +2183,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         lss.Sort();
                         nOpt = -1;
-                        nOpt = PIC_F.F.OptBT(PIC_V.V.Str_PICSERR007, lss);
+                        nOpt = PIC.get_list(PIC_V.V.Str_PICSERR007, lss);
                         // If the subcategory choice is cancelled, t1u keeps every matched element
                         // rather than being narrowed.
                         if (nOpt >= 0)
