@@ -2,24 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Revit.SDK.Samples.DALVAVAN.CS;
+using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace A
 {
     internal partial class a
     {
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetWindowText", CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
-        private static extern Int32 A(IntPtr p0, string p1);
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "FindWindowEx", SetLastError = true)]
-        private static extern IntPtr A(IntPtr p0, IntPtr p1, string p2, string p3);
-
-        [System.Runtime.InteropServices.DllImport("..\\..\\ARX\\NK_PICAPI64.DLL",
-               EntryPoint = "NeoKeyCall",
-               ExactSpelling = true,
-               CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall,
-               SetLastError = true)]
-        public static extern Int32 A(Int32 p0, byte[] p1, Int32 p2, byte[] p3, Int32 p4, byte[] p5, Int32 p6, ref asi p7);
-
 
         public static Autodesk.Revit.DB.Family A (Autodesk.Revit.DB.Document q, string r)
         {    // FindFamilyByName

@@ -27,7 +27,8 @@ namespace A
 
         public static double C(double millimetres) { return PIC.mm_to_unit_int(millimetres); }
 
-        public static List<string> bdn(string text, string separator) { return PIC.str_to_list(text, separator); }
+        /// <summary>The items of the text split at separator: PIC.str_to_list; a null separator is a blank, as PIC.list_to_str joins with one.</summary>
+        public static List<string> bdn(string text, string separator) { return PIC.str_to_list(text, separator ?? " "); }
 
         public static bool A(double first, double second, double tolerance) { return PIC.equal_num(first, second, tolerance); }
 

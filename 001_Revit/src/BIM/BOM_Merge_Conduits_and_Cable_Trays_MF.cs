@@ -750,7 +750,7 @@ namespace A
                                             // and the entries are sorted, so two neighbours with
                                             // the same set of entries share one key whatever their
                                             // order.
-                                            List<string> _TextStringValueBase = global::A.a.bdn(_ParameterConnectedConduitOrCableTrayID.AsString().Trim(), null);
+                                            List<string> _TextStringValueBase = global::A.a.bdn(_ParameterConnectedConduitOrCableTrayID.AsString().Trim(), (string)null);
 
                                             if (_TextStringValueBase != null && _TextStringValueBase.Count != 0)
                                             {

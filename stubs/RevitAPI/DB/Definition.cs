@@ -30,6 +30,8 @@ namespace Autodesk.Revit.DB
     {
         internal InternalDefinition(string name, BuiltInParameter bip) { Name = name; BuiltInParameter = bip; }
         public BuiltInParameter BuiltInParameter { get; }
+        /// <summary>The kind of its values, as a spec id named after its ParameterType ("length" for a length, as SpecTypeId.Length).</summary>
+        public ForgeTypeId GetDataType() => new ForgeTypeId(ParameterType == ParameterType.Length ? SpecTypeId.Length.TypeId : ParameterType.ToString());
     }
 
     public class ExternalDefinition : Definition

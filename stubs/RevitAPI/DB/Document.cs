@@ -77,6 +77,23 @@ namespace Autodesk.Revit.DB
             return true;
         }
 
+        /// <summary>Loads a family from a file as LoadFamily(filename, out family); a family of that name in the project
+        /// already is loaded over when the options answer so (its old types go, the file's come in).</summary>
+        public bool LoadFamily(string filename, IFamilyLoadOptions familyLoadOptions, out Family family)
+        {
+            family = null;
+            if (!System.IO.File.Exists(filename)) return false;
+            var src = Autodesk.Revit.StandIn.ModelFile.Read(new Application(), System.IO.File.ReadAllLines(filename), filename);
+            Family f = src.AllElements.OfType<Family>().FirstOrDefault();
+            Family old = f == null ? null : AllElements.OfType<Family>().FirstOrDefault(x => x.Name == f.Name);
+            if (old != null)
+            {
+                if (!familyLoadOptions.OnFamilyFound(true, out bool overwrite)) return false;
+                Delete(old.Id);
+            }
+            return LoadFamily(filename, out family);
+        }
+
         /// <summary>Adds a copy of an element of another document (parameters, location and connectors), under a new id.</summary>
         internal Element Copy(Element e)
         {

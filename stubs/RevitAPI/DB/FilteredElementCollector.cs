@@ -12,13 +12,13 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector(Document document) { m_set = document.AllElements.ToList(); }
 
-        /// <summary>The elements seen in a view: those it owns, and model elements (no view types, views, levels or other
+        /// <summary>The elements seen in a view: those it owns, and model elements (no view types, families, views, levels or other
         /// views' elements); a plan of a level sees only what stands on that level or on none.</summary>
         public FilteredElementCollector(Document document, ElementId viewId)
         {
             ElementId level = (document.GetElement(viewId) as View)?.GenLevel?.Id;
             m_set = document.AllElements.Where(e => e.OwnerViewId == viewId
-                || (!e.ViewSpecific && !(e is ElementType) && !(e is View) && !(e is Level) && e.Category != null
+                || (!e.ViewSpecific && !(e is ElementType) && !(e is Family) && !(e is View) && !(e is Level) && e.Category != null
                     && (level == null || e.LevelId == ElementId.InvalidElementId || e.LevelId == level))).ToList();
         }
 

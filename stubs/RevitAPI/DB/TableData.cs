@@ -16,15 +16,72 @@ namespace Autodesk.Revit.DB
 
     public class TableSectionData
     {
+        private readonly ViewSchedule m_view;
+        private readonly int m_rows, m_columns;
         internal TableSectionData(ViewSchedule view, SectionType type)
         {
             bool body = type == SectionType.Body;
-            NumberOfRows = body ? 1 + view.Definition.Rows(view.Document).Count() : 0;
-            NumberOfColumns = body ? view.Definition.VisibleFields().Count() : 0;
+            if (type == SectionType.Header) m_view = view;
+            m_rows = body ? 1 + view.Definition.Rows(view.Document).Count() : 0;
+            m_columns = body || m_view != null ? view.Definition.VisibleFields().Count() : 0;
         }
-        internal TableSectionData(int rows, int columns) { NumberOfRows = rows; NumberOfColumns = columns; }
-        public int NumberOfRows { get; }
-        public int NumberOfColumns { get; }
+        internal TableSectionData(int rows, int columns) { m_rows = rows; m_columns = columns; }
+        /// <summary>The body's rows (given), or the header's, which the schedule keeps (its title row first).</summary>
+        public int NumberOfRows => m_view != null ? m_view.Header.Count : m_rows;
+        /// <summary>The header spans the body's columns.</summary>
+        public int NumberOfColumns => m_columns;
+
+        // Only the header takes edits: its rows hold a text and a style a cell, and a height.
+        private ViewSchedule.HeaderRow Row(int row)
+        {
+            if (m_view == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("Only a schedule's header takes edits here.");
+            if (row < 0 || row >= m_view.Header.Count) throw new System.ArgumentOutOfRangeException("row");
+            return m_view.Header[row];
+        }
+        private void Edit(System.Action undo) => m_view.Log(undo);
+
+        public void InsertRow(int index)
+        {
+            if (m_view == null) throw new Autodesk.Revit.Exceptions.InvalidOperationException("Only a schedule's header takes edits here.");
+            if (index < 0 || index > m_view.Header.Count) throw new System.ArgumentOutOfRangeException("index");
+            var added = new ViewSchedule.HeaderRow(m_columns);
+            Edit(() => m_view.Header.Remove(added));
+            m_view.Header.Insert(index, added);
+        }
+
+        public void RemoveRow(int index)
+        {
+            ViewSchedule.HeaderRow removed = Row(index);
+            Edit(() => m_view.Header.Insert(index, removed));
+            m_view.Header.RemoveAt(index);
+        }
+
+        public void SetCellText(int row, int column, string text)
+        {
+            ViewSchedule.HeaderRow r = Row(row); string old = r.Texts[column];
+            Edit(() => r.Texts[column] = old);
+            r.Texts[column] = text;
+        }
+
+        public string GetCellText(int row, int column) => Row(row).Texts[column];
+
+        public double GetRowHeight(int row) => Row(row).Height;
+
+        public void SetRowHeight(int row, double height)
+        {
+            ViewSchedule.HeaderRow r = Row(row); double old = r.Height;
+            Edit(() => r.Height = old);
+            r.Height = height;
+        }
+
+        public TableCellStyle GetTableCellStyle(int row, int column) => new TableCellStyle(Row(row).Styles[column]);
+
+        public void SetCellStyle(int row, int column, TableCellStyle style)
+        {
+            ViewSchedule.HeaderRow r = Row(row); TableCellStyle old = r.Styles[column];
+            Edit(() => r.Styles[column] = old);
+            r.Styles[column] = new TableCellStyle(style);
+        }
     }
 
     public enum SectionType { None = -1, Header = 0, Body = 1, Summary = 2, Footer = 3 }

@@ -33,6 +33,22 @@ namespace Autodesk.Revit.DB
 
         public TableData GetTableData() => new TableData(this);
 
+        /// <summary>The header's rows, the title row first (its cells blank until set).</summary>
+        internal System.Collections.Generic.List<HeaderRow> Header => m_header ?? (m_header = new System.Collections.Generic.List<HeaderRow> { new HeaderRow(Definition.VisibleFields().Count()) });
+        private System.Collections.Generic.List<HeaderRow> m_header;
+
+        internal class HeaderRow
+        {
+            internal HeaderRow(int columns)
+            {
+                Texts = Enumerable.Repeat("", columns).ToArray();
+                Styles = Enumerable.Range(0, columns).Select(i => new TableCellStyle()).ToArray();
+            }
+            internal string[] Texts;
+            internal TableCellStyle[] Styles;
+            internal double Height = 0.02;
+        }
+
         public string GetCellText(SectionType sectionType, int row, int column)
         {
             if (sectionType != SectionType.Body) return "";

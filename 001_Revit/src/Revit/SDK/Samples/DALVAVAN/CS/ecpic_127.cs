@@ -1,6 +1,7 @@
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {
     using Autodesk.Revit.Attributes;
+    using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
     [Transaction(TransactionMode.Manual), Regeneration(RegenerationOption.Manual), Journaling(JournalingMode.UsingCommandData)]
     public class ecpic_127 : IExternalCommand
