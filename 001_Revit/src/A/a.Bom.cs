@@ -16,10 +16,10 @@ namespace A
     /// </summary>
     internal partial class a
     {
-        /// <summary>The name of a parameter as a pick prompt shows it: the name itself.</summary>
-        public static string b(string name)
+        /// <summary>A word of a pick prompt (a button's label) in the user interface's language: PIC.fcn_string_in_lang.</summary>
+        public static string b(string word)
         {
-            return name;
+            return PIC.fcn_string_in_lang(word);
         }
 
         /// <summary>
