@@ -29,7 +29,12 @@ namespace DALVAVAN.Tests
         {
             // The add-in's tag folders, named as PIC.load_tags spells them, backslash and all (their families are Revit
             // content that does not ship here, so they are empty); Mono's Directory.CreateDirectory would drop the backslash.
-            foreach (string tags in new[] { "TAGS_EF", "TAGS_LF", "TAGS_LD", "TAGS_GA", "TAGS_W" }) mkdir(Path.Combine(Dir, tags + "\\"), 0x1ed);
+            // Under MONO_IOMAP (as .ci/run sets it) the backslash reads as a separator, so the plain folder is made too.
+            foreach (string tags in new[] { "TAGS_EF", "TAGS_LF", "TAGS_LD", "TAGS_GA", "TAGS_W" })
+            {
+                mkdir(Path.Combine(Dir, tags + "\\"), 0x1ed);
+                Directory.CreateDirectory(Path.Combine(Dir, tags));
+            }
             var host = new RevitHost.Host();
             host.Start(Path.Combine(Dir, "DALVAVAN.addin"));
             Document doc = ModelFile.Open(host.Application, Path.Combine(Dir, model));
