@@ -73,6 +73,10 @@ namespace RevitHost
             Result r = host.Run(args[1], ref message);
             Console.WriteLine("Result: " + r);
             Console.WriteLine("Message: " + message);
+            // A modeless dialog the command left open stays up, as in Revit, until it is closed; the external events
+            // it raises run meanwhile, and their changes are told below.
+            var modeless = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Visible);
+            if (modeless != null) System.Windows.Forms.Application.Run(modeless);
             var after = Snapshot(doc);
             foreach (var a in after.Where(a => !before.ContainsKey(a.Key))) Console.WriteLine("Added:   " + a.Value);
             foreach (var a in after.Where(a => before.ContainsKey(a.Key) && before[a.Key] != a.Value)) Console.WriteLine("Changed: " + a.Value);
