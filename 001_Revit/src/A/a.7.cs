@@ -28,7 +28,7 @@ namespace A {
 			if (V.sseed_PRO1 == null) {
 				V.sseed_PRO1 = asa.auj.E();
 			}
-			string diretorio = c();
+			string diretorio = Revit.SDK.Samples.DALVAVAN.CS.PIC.get_full_filename_app();
 			string baseDir = B(true);
 			baseDir = baseDir.Substring(0, baseDir.Length - 1);
 			while (baseDir.Length > 0 && baseDir.Substring(baseDir.Length - 1) != asa.auj.kg() && baseDir.Substring(baseDir.Length - 1) != asa.auj.G()) {
