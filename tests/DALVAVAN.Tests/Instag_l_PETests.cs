@@ -10,8 +10,9 @@ namespace DALVAVAN.Tests
         [Fact]
         public void TagsEveryOneOfTheLightingFixturesOfThePlanWithTheChosenTagType()
         {
-            // The saved choices: the second tag type of the sorted list (id 11), all of the plan, reinsert, no offsets.
-            PECommand.Settings("RVT_INS_TAGL.DEF", "1", "1", "1", "1", "0", "0");
+            // The saved choices: the second tag type of the sorted list (id 11), all of the plan, reinsert, centred,
+            // with offsets of 5 cm plotted that centring sets aside.
+            PECommand.Settings("RVT_INS_TAGL.DEF", "1", "1", "1", "1", "5", "5");
 
             Document doc = PECommand.Run("Instag_l_PE.model", "Instag_l_PE", out Result result, PECommand.Ok);
 
@@ -19,18 +20,6 @@ namespace DALVAVAN.Tests
             var tags = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().ToList();
             Assert.Equal(new long[] { 20, 21 }, tags.Select(t => t.TaggedElementId.HostElementId.Value).OrderBy(v => v));
             Assert.All(tags, t => Assert.Equal(11, t.GetTypeId().Value));
-        }
-
-        [Fact]
-        public void CentredTagsSetTheOffsetsAsideAndStandOnTheFixture()
-        {
-            // The saved choices: centred, with offsets of 5 cm plotted that centring sets aside.
-            PECommand.Settings("RVT_INS_TAGL.DEF", "1", "1", "1", "1", "5", "5");
-
-            Document doc = PECommand.Run("Instag_l_PE.model", "Instag_l_PE", out Result result, PECommand.Ok);
-
-            var tags = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().ToList();
-            Assert.Equal(2, tags.Count);
             Assert.All(tags, t => Assert.True(((LocationPoint)doc.GetElement(t.TaggedLocalElementId).Location).Point.IsAlmostEqualTo(t.TagHeadPosition)));
         }
     }

@@ -71,14 +71,6 @@ namespace SPDA.Tests
             Assert.Equal(new[] { 5, 6, 7 }, Selected(factors));
             factors.SetSelected(2, true);
             Assert.Equal(new[] { 2 }, Selected(factors));
-
-            // Tables 33 and 34 carry the entered value and the factors of its column.
-            Type(form, "projectSetting28", "2.5");
-            Assert.StartsWith(S(67) + "2.50", Row(form, "projectCheckList33", 3));
-            Assert.EndsWith("0.95", Row(form, "projectCheckList33", 3));
-            Type(form, "projectSetting30", "6");
-            Assert.Equal("6.0000", Text(form, "projectSetting30"));
-            Assert.EndsWith("0.02", Row(form, "projectCheckList34", 7));
         }
 
         [Fact]
@@ -91,6 +83,7 @@ namespace SPDA.Tests
             Assert.EndsWith("0.80", Row(form, "projectCheckList33", 5));
             Assert.EndsWith("0.40", Row(form, "projectCheckList33", 7));
             Type(form, "projectSetting30", "10");
+            Assert.Equal("10.0000", Text(form, "projectSetting30"));
             Assert.EndsWith("0.80", Row(form, "projectCheckList34", 3));
             Assert.EndsWith("0.10", Row(form, "projectCheckList34", 5));
             Assert.EndsWith("0.02", Row(form, "projectCheckList34", 7));
