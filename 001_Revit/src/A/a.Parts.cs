@@ -11,5 +11,8 @@ namespace A
     {
         /// <summary>A number as text, scaled and rounded, with or without trailing zeros: PIC.num_to_str.</summary>
         public static string A(double value, bool toMillimetres, double factor, int decimals, bool withoutZeros) { return PIC.num_to_str(value, toMillimetres, factor, decimals, withoutZeros); }
+
+        /// <summary>A number as text with the given decimals: PIC.num_to_str.</summary>
+        public static string A(double value, int decimals) { return PIC.num_to_str(value, false, 1.0, decimals); }
     }
 }

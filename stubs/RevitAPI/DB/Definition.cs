@@ -10,6 +10,19 @@ namespace Autodesk.Revit.DB
         public ParameterType ParameterType { get; internal set; }
         public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
 
+        /// <summary>The kind of its values, as a spec id named after its ParameterType ("length" for a length, as SpecTypeId.Length).</summary>
+        public ForgeTypeId GetDataType() => new ForgeTypeId(ParameterType == ParameterType.Length ? SpecTypeId.Length.TypeId : ParameterType.ToString());
+
+        /// <summary>The id of the group it is shown under, named after its BuiltInParameterGroup
+        /// (PG_ELECTRICAL_LOADS: "electricalLoads", as GroupTypeId.ElectricalLoads); blank when it has none.</summary>
+        public ForgeTypeId GetGroupTypeId()
+        {
+            if (ParameterGroup == BuiltInParameterGroup.INVALID) return new ForgeTypeId("");
+            string[] words = ParameterGroup.ToString().Substring(3).ToLowerInvariant().Split('_');
+            for (int i = 1; i < words.Length; i++) words[i] = char.ToUpperInvariant(words[i][0]) + words[i].Substring(1);
+            return new ForgeTypeId(string.Concat(words));
+        }
+
         /// <summary>How a value of this kind is stored.</summary>
         internal StorageType Storage
         {
@@ -30,8 +43,6 @@ namespace Autodesk.Revit.DB
     {
         internal InternalDefinition(string name, BuiltInParameter bip) { Name = name; BuiltInParameter = bip; }
         public BuiltInParameter BuiltInParameter { get; }
-        /// <summary>The kind of its values, as a spec id named after its ParameterType ("length" for a length, as SpecTypeId.Length).</summary>
-        public ForgeTypeId GetDataType() => new ForgeTypeId(ParameterType == ParameterType.Length ? SpecTypeId.Length.TypeId : ParameterType.ToString());
     }
 
     public class ExternalDefinition : Definition

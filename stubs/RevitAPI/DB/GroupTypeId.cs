@@ -4,5 +4,6 @@ namespace Autodesk.Revit.DB
     public static class GroupTypeId
     {
         public static ForgeTypeId ElectricalCircuiting => new ForgeTypeId("electricalCircuiting");
+        public static ForgeTypeId ElectricalLoads => new ForgeTypeId("electricalLoads");
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Revit's API: the value kinds of a parameter definition.
 namespace Autodesk.Revit.DB
 {
-    public enum ParameterType { Invalid, Text, Integer, Number, Length, YesNo, ElectricalApparentPower, ElectricalPotential, ElectricalPower, LoadClassification, NumberOfPoles }
+    public enum ParameterType { Invalid, Text, Integer, Number, Length, YesNo, ElectricalApparentPower, ElectricalCurrent, ElectricalPotential, ElectricalPower, LoadClassification, NumberOfPoles }
 }

@@ -21,5 +21,7 @@ namespace Autodesk.Revit.DB
     public static class SpecTypeId
     {
         public static ForgeTypeId Length => new ForgeTypeId("length");
+        public static ForgeTypeId ApparentPower => new ForgeTypeId(nameof(ParameterType.ElectricalApparentPower));
+        public static ForgeTypeId Current => new ForgeTypeId(nameof(ParameterType.ElectricalCurrent));
     }
 }
