@@ -43,11 +43,11 @@ namespace A
 				{
 					Element selected = doc.GetElement(elementId);
 					// A selected element counts only if its category id matches this fixed value
-					// and a.i finds circuits on it. Comparing the raw id avoids needing a
+					// and a.A finds circuits on it. Comparing the raw id avoids needing a
 					// BuiltInCategory lookup.
 					if (selected != null && selected.IsValidObject && selected.Category != null && selected.Category.Id.Value == -2001040L)
 					{
-						List<ElectricalSystem> systems = global::A.a.i(selected, false);
+						List<ElectricalSystem> systems = global::A.a.A(selected, false);
 						if (systems != null && systems.Count != 0)
 						{
 							panel = selected;
@@ -886,7 +886,7 @@ namespace A
 				{
 					auj.anl()
 				}, false, false, null, false, false);
-				viewSchedule = new FilteredElementCollector(doc).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().FirstOrDefault(atk.bge ?? (atk.bge = new Func<ViewSchedule, bool>(atk.bfo.c)));
+				viewSchedule = new FilteredElementCollector(doc).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().FirstOrDefault(loaded => loaded.Name.ToUpper() == auj.anl().ToUpper());
 				if (viewSchedule == null)
 				{
 					TaskDialog.Show(auj.Bw(), auj.adY());

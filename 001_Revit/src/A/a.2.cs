@@ -471,38 +471,6 @@ namespace A
         }
 
         /// <summary>
-        /// Obtiene la lista de valores guardada en un parámetro de texto del elemento, completada hasta 20 entradas
-        /// </summary>
-        public static List<string> C(Element elemento)
-        {
-            if (elemento == null || !elemento.IsValidObject)
-            {
-                return null;
-            }
-            Parameter param = elemento.LookupParameter(asa.auj.SI());
-            if (param != null && param.HasValue && param.StorageType == StorageType.String && param.AsString().Trim().Length > 0)
-            {
-                // Only the first block of the stored text is used, and any later blocks are
-                // ignored.
-                List<string> bloques = bdn(param.AsString().Trim(), asa.auj.ap());
-                if (bloques != null && bloques.Count > 0)
-                {
-                    List<string> valores = bdn(bloques[0], asa.auj.Cn());
-                    // The list is padded to at least 20 entries so callers can index 0 to 19
-                    // without a bounds check. Longer lists are returned as they are.
-                    while (valores.Count < 20)
-                    {
-                        valores.Add(asa.auj.F());
-                    }
-                    return valores;
-                }
-            }
-            // A null result covers a null or deleted element, a missing parameter, a non-text
-            // parameter, blank text, and text that yields no blocks.
-            return null;
-        }
-
-        /// <summary>
         /// Obtiene los parámetros que estén casados con la superficie en la que se está trabajando
         /// </summary>
         /// <param name="eleSel">Superficie de la que hay que extraer los parámeros</param>

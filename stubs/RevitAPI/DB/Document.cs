@@ -32,6 +32,9 @@ namespace Autodesk.Revit.DB
         public Units GetUnits() => m_units;
         public string PathName { get; }
         public string Title { get; }
+        /// <summary>The project's information: the model's ProjectInfo element, or a blank one when it lists none.</summary>
+        public ProjectInfo ProjectInformation => AllElements.OfType<ProjectInfo>().FirstOrDefault() ?? (m_projectInfo ?? (m_projectInfo = new ProjectInfo()));
+        private ProjectInfo m_projectInfo;
         public bool IsFamilyDocument => OwnerFamily != null;
         /// <summary>The family a family document edits (EditFamily opens one).</summary>
         internal Family OwnerFamily;

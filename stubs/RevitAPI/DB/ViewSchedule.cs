@@ -37,6 +37,10 @@ namespace Autodesk.Revit.DB
         internal System.Collections.Generic.List<HeaderRow> Header => m_header ?? (m_header = new System.Collections.Generic.List<HeaderRow> { new HeaderRow(Definition.VisibleFields().Count()) });
         private System.Collections.Generic.List<HeaderRow> m_header;
 
+        /// <summary>The sections' column widths in pixels, and the header's merged cells.</summary>
+        internal System.Collections.Generic.Dictionary<SectionType, System.Collections.Generic.List<int>> Widths { get; } = new System.Collections.Generic.Dictionary<SectionType, System.Collections.Generic.List<int>>();
+        internal System.Collections.Generic.List<TableMergedCell> Merges { get; } = new System.Collections.Generic.List<TableMergedCell>();
+
         internal class HeaderRow
         {
             internal HeaderRow(int columns)
@@ -46,6 +50,16 @@ namespace Autodesk.Revit.DB
             }
             internal string[] Texts;
             internal TableCellStyle[] Styles;
+            internal void Insert(int column)
+            {
+                var t = Texts.ToList(); t.Insert(column, ""); Texts = t.ToArray();
+                var s = Styles.ToList(); s.Insert(column, new TableCellStyle()); Styles = s.ToArray();
+            }
+            internal void RemoveAt(int column)
+            {
+                var t = Texts.ToList(); t.RemoveAt(column); Texts = t.ToArray();
+                var s = Styles.ToList(); s.RemoveAt(column); Styles = s.ToArray();
+            }
             internal double Height = 0.02;
         }
 

@@ -24,6 +24,8 @@ namespace Autodesk.Revit.DB.Electrical
         public double TrueLoad { get; internal set; }
         public double Rating { get; internal set; }
         public int PolesNumber { get; internal set; } = 1;
+        /// <summary>The circuit's voltage, internal units (the model file gives it, e.g. @Voltage=220).</summary>
+        public double Voltage { get; internal set; }
         /// <summary>The electrical connector of the panel that feeds the circuit.</summary>
         public Connector BaseEquipmentConnector => BaseEquipment?.ConnectorList.FirstOrDefault(c => c.Domain == Domain.DomainElectrical);
         public string LoadName => get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NAME)?.AsString() ?? "";
