@@ -39,7 +39,6 @@ namespace Autodesk.Revit.DB
             set { var o = m_color; Document?.Modifying(() => m_color = o); m_color = value; }
         }
 
-        public int? GetLineWeight(GraphicsStyleType graphicsStyleType) => m_weights.TryGetValue(graphicsStyleType, out int w) ? w : (int?)1;
         public void SetLineWeight(int lineWeight, GraphicsStyleType graphicsStyleType)
         {
             bool had = m_weights.TryGetValue(graphicsStyleType, out int o);
@@ -47,7 +46,6 @@ namespace Autodesk.Revit.DB
             m_weights[graphicsStyleType] = lineWeight;
         }
 
-        public ElementId GetLinePatternId(GraphicsStyleType graphicsStyleType) => m_patterns.TryGetValue(graphicsStyleType, out ElementId id) ? id : LinePatternElement.GetSolidPatternId();
         public void SetLinePatternId(ElementId linePatternId, GraphicsStyleType graphicsStyleType)
         {
             bool had = m_patterns.TryGetValue(graphicsStyleType, out ElementId o);

@@ -10,6 +10,5 @@ namespace Autodesk.Revit.DB
         public Element Owner { get; }
         public ConnectorSet Connectors => new ConnectorSet(Owner.ConnectorList);
         public ConnectorSet UnusedConnectors => new ConnectorSet(Owner.ConnectorList.Where(c => !c.IsConnected));
-        public Connector Lookup(int index) => Owner.ConnectorList.FirstOrDefault(c => c.Id == index);
     }
 }

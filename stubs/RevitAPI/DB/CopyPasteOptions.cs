@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB
     public class CopyPasteOptions
     {
         internal IDuplicateTypeNamesHandler Handler;
-        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) => Handler = handler;
     }
 
     public interface IDuplicateTypeNamesHandler

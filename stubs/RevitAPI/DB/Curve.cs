@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
         protected abstract double ParamOf(XYZ p);
 
         public XYZ GetEndPoint(int index) => At(index == 0 ? P0 : P1);
-        public double GetEndParameter(int index) => index == 0 ? P0 : P1;
         public abstract double Length { get; }
 
         public XYZ Evaluate(double parameter, bool normalized) => At(normalized ? P0 + (P1 - P0) * parameter : parameter);
@@ -39,6 +38,5 @@ namespace Autodesk.Revit.DB
         }
 
         public abstract Curve CreateTransformed(Transform transform);
-        public Curve Clone() => CreateTransformed(Transform.Identity);
     }
 }

@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
         private Element m_style;
         protected internal CurveElement() { }
 
-        public Curve GeometryCurve => (Location as LocationCurve)?.Curve;
         public SketchPlane SketchPlane { get; internal set; }
 
         public Element LineStyle

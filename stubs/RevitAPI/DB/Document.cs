@@ -57,7 +57,6 @@ namespace Autodesk.Revit.DB
             if (System.IO.File.Exists(filepath) && !options.OverwriteExistingFile) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The file exists already.");
             SaveAs(filepath);
         }
-        public bool IsModifiable => OpenTransaction != null || Loading;
         public bool IsReadOnly => false;
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
         public Autodesk.Revit.Creation.FamilyItemFactory FamilyCreate => IsFamilyDocument ? new Autodesk.Revit.Creation.FamilyItemFactory(this) : null;

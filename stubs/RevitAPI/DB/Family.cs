@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
     public class Family : Element
     {
         protected internal Family() { }
-        public Category FamilyCategory => Category;
         public ElementId FamilyCategoryId => Category?.Id ?? ElementId.InvalidElementId;
         public ISet<ElementId> GetFamilySymbolIds() =>
             new HashSet<ElementId>(Document.AllElements.OfType<FamilySymbol>().Where(s => s.FamilyId == Id).Select(s => s.Id));

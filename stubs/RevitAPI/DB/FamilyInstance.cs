@@ -14,8 +14,6 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetSubComponentIds() =>
             Document == null ? new List<ElementId>() : Document.AllElements.Where(e => e is FamilyInstance f && f.SuperComponent == this).Select(e => e.Id).ToList();
         public MEPModel MEPModel => new MEPModel(this);
-        public XYZ HandOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisX);
-        public XYZ FacingOrientation => Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0).OfVector(XYZ.BasisY);
         public Transform GetTransform()
         {
             var t = Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0);

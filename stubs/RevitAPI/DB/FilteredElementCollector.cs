@@ -30,17 +30,13 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector WherePasses(ElementFilter filter) { m_set = m_set.Where(filter.PassesFilter).ToList(); return this; }
         public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
         public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
-        public FilteredElementCollector OfCategoryId(ElementId categoryId) => WherePasses(new ElementCategoryFilter(categoryId));
         public FilteredElementCollector WhereElementIsElementType() => WherePasses(new ElementIsElementTypeFilter());
         public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new ElementIsElementTypeFilter(true));
-        public FilteredElementCollector Excluding(ICollection<ElementId> ids) { m_set = m_set.Where(e => !ids.Contains(e.Id)).ToList(); return this; }
 
         public IList<Element> ToElements() => m_set.ToList();
         public ICollection<ElementId> ToElementIds() => m_set.Select(e => e.Id).ToList();
         public Element FirstElement() => m_set.FirstOrDefault();
-        public ElementId FirstElementId() => m_set.FirstOrDefault()?.Id ?? ElementId.InvalidElementId;
         public int GetElementCount() => m_set.Count();
-        public IEnumerator<Element> GetElementIterator() => m_set.GetEnumerator();
 
         public IEnumerator<Element> GetEnumerator() => m_set.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         public LinePattern() { }
         public LinePattern(string name) { Name = name; }
         public string Name { get; set; }
-        public IList<LinePatternSegment> GetSegments() => new List<LinePatternSegment>(m_segments);
         public void SetSegments(IList<LinePatternSegment> segments) => m_segments = new List<LinePatternSegment>(segments);
     }
 

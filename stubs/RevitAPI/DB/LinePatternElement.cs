@@ -8,9 +8,6 @@ namespace Autodesk.Revit.DB
         private LinePattern m_pattern;
         protected internal LinePatternElement() { }
 
-        public LinePattern GetLinePattern() => m_pattern;
-        public void SetLinePattern(LinePattern pattern) { var o = m_pattern; Log(() => m_pattern = o); m_pattern = pattern; }
-
         public static ElementId GetSolidPatternId() => new ElementId(-3000L);
 
         public static LinePatternElement Create(Document document, LinePattern linePattern)
@@ -21,8 +18,5 @@ namespace Autodesk.Revit.DB
             e.SetName(linePattern.Name);
             return document.AddElement(e);
         }
-
-        public static LinePatternElement GetLinePatternElementByName(Document document, string name) =>
-            document.AllElements.OfType<LinePatternElement>().FirstOrDefault(l => l.Name == name);
     }
 }

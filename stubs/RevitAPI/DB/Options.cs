@@ -5,9 +5,6 @@ namespace Autodesk.Revit.DB
     {
         public bool ComputeReferences { get; set; }
         public bool IncludeNonVisibleObjects { get; set; }
-        public ViewDetailLevel DetailLevel { get; set; }
         public View View { get; set; }
     }
-
-    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
 }

@@ -16,8 +16,6 @@ namespace Autodesk.Revit.DB
             return r;
         }
 
-        public ElementId GetLevelId(PlanViewPlane plane) => m_levels.TryGetValue(plane, out ElementId id) ? id : ElementId.InvalidElementId;
-        public void SetLevelId(PlanViewPlane plane, ElementId id) => m_levels[plane] = id;
         public double GetOffset(PlanViewPlane plane) => m_offsets.TryGetValue(plane, out double d) ? d : 0;
         public void SetOffset(PlanViewPlane plane, double offset) => m_offsets[plane] = offset;
     }

@@ -15,8 +15,6 @@ namespace Autodesk.Revit.DB
         public XYZ BasisX { get; set; }
         public XYZ BasisY { get; set; }
         public XYZ BasisZ { get; set; }
-        public bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
-        public bool IsTranslation => BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
 
         public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
         public static Transform CreateTranslation(XYZ v) => new Transform(v, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
@@ -36,20 +34,5 @@ namespace Autodesk.Revit.DB
 
         public Transform Multiply(Transform r) => new Transform(OfPoint(r.Origin), OfVector(r.BasisX), OfVector(r.BasisY), OfVector(r.BasisZ));
         public static Transform operator *(Transform a, Transform b) => a.Multiply(b);
-
-        public Transform Inverse
-        {
-            get
-            {
-                // the inverse of the 3x3 part through the cofactors, then of the translation
-                XYZ a = BasisX, b = BasisY, c = BasisZ;
-                double det = a.TripleProduct(b, c);
-                XYZ r0 = b.CrossProduct(c).Divide(det), r1 = c.CrossProduct(a).Divide(det), r2 = a.CrossProduct(b).Divide(det);
-                XYZ x = new XYZ(r0.X, r1.X, r2.X), y = new XYZ(r0.Y, r1.Y, r2.Y), z = new XYZ(r0.Z, r1.Z, r2.Z);
-                var inv = new Transform(XYZ.Zero, x, y, z);
-                inv.Origin = inv.OfVector(Origin).Negate();
-                return inv;
-            }
-        }
     }
 }

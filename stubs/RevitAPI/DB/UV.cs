@@ -11,8 +11,6 @@ namespace Autodesk.Revit.DB
         public double U { get; }
         public double V { get; }
         public static UV Zero => new UV(0, 0);
-        public static UV BasisU => new UV(1, 0);
-        public static UV BasisV => new UV(0, 1);
 
         public UV Add(UV o) => new UV(U + o.U, V + o.V);
         public UV Subtract(UV o) => new UV(U - o.U, V - o.V);

@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
         public static ForgeTypeId Millimeters => new ForgeTypeId("millimeters");
         public static ForgeTypeId Meters => new ForgeTypeId("meters");
         public static ForgeTypeId Centimeters => new ForgeTypeId("centimeters");
-        public static ForgeTypeId Feet => new ForgeTypeId("feet");
         public static ForgeTypeId Volts => new ForgeTypeId("volts");
         public static ForgeTypeId Watts => new ForgeTypeId("watts");
         public static ForgeTypeId VoltAmperes => new ForgeTypeId("voltAmperes");

@@ -38,7 +38,6 @@ namespace Autodesk.Revit.DB
         }
 
         public bool AreGraphicsOverridesAllowed() => true;
-        public bool GetCategoryHidden(ElementId categoryId) => m_hidden.Contains(categoryId.Value);
         public void SetCategoryHidden(ElementId categoryId, bool hide)
         {
             bool was = m_hidden.Contains(categoryId.Value);

@@ -10,6 +10,5 @@ namespace Autodesk.Revit.UI
 
         public UIApplication Application { get; }
         public View View => Application.ActiveUIDocument?.Document.ActiveView;
-        public IDictionary<string, string> JournalData { get; } = new Dictionary<string, string>();
     }
 }

@@ -21,7 +21,6 @@ namespace Autodesk.Revit.UI
         private ExternalEvent(IExternalEventHandler handler) { m_handler = handler; }
 
         public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent(handler);
-        public bool IsPending => false;
 
         public ExternalEventRequest Raise()
         {

@@ -16,14 +16,9 @@ namespace Autodesk.Revit.UI
         public string MainInstruction { get; set; }
         public string MainContent { get; set; }
         public string FooterText { get; set; }
-        public string ExpandedContent { get; set; }
-        public string VerificationText { get; set; }
-        public bool TitleAutoPrefix { get; set; } = true;
-        public bool AllowCancellation { get; set; } = true;
         public TaskDialogIcon MainIcon { get; set; }
         public TaskDialogCommonButtons CommonButtons { get; set; }
         public TaskDialogResult DefaultButton { get; set; }
-        public bool WasVerificationChecked() => false;
 
         public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent) => m_links[id] = mainContent;
         public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent, string supportingContent) => m_links[id] = mainContent;

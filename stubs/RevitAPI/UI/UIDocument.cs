@@ -18,7 +18,5 @@ namespace Autodesk.Revit.UI
         }
         /// <summary>The open view windows: the stand-in has the active view open.</summary>
         public IList<UIView> GetOpenUIViews() => Document.ActiveView == null ? new List<UIView>() : new List<UIView> { new UIView(Document.ActiveView.Id) };
-        public void RefreshActiveView() { }
-        public void ShowElements(ElementId elementId) { }
     }
 }

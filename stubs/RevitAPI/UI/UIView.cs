@@ -10,7 +10,5 @@ namespace Autodesk.Revit.UI
         internal UIView(ElementId viewId) { ViewId = viewId; }
         public ElementId ViewId { get; }
         public void ZoomAndCenterRectangle(XYZ viewCorner1, XYZ viewCorner2) { m_c1 = viewCorner1; m_c2 = viewCorner2; }
-        public IList<XYZ> GetZoomCorners() => new List<XYZ> { m_c1, m_c2 };
-        public void ZoomToFit() { }
     }
 }

@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB.Electrical
         public DistributionSysTypeSet DistributionSysTypes => new DistributionSysTypeSet(m_doc.AllElements.OfType<DistributionSysType>());
         public IList<WireConduitType> WireConduitTypes => m_doc.AllElements.OfType<WireConduitType>().ToList();
         public IList<Element> WireMaterialTypes => m_doc.AllElements.OfType<WireMaterialType>().Cast<Element>().ToList();
-        public IList<WireType> WireTypes => m_doc.AllElements.OfType<WireType>().ToList();
 
         /// <summary>A new material; with a base material, a copy of its ratings.</summary>
         public WireMaterialType AddWireMaterialType(string name, WireMaterialType baseMaterial)
@@ -39,15 +38,6 @@ namespace Autodesk.Revit.DB.Electrical
             };
             w.SetName(name);
             return m_doc.AddElement(w);
-        }
-
-        public VoltageType AddVoltageType(string name, double actualValue, double minValue, double maxValue)
-        {
-            var v = new VoltageType();
-            v.SetName(name);
-            m_doc.AddElement(v);
-            v.SetVoltageValue(actualValue, minValue, maxValue);
-            return v;
         }
     }
 }

@@ -10,8 +10,6 @@ namespace Autodesk.Revit.DB.Electrical
         protected internal Wire() { }
 
         public WiringType WiringType { get; internal set; }
-        public int NumberOfVertices => m_vertices.Count;
-        public XYZ GetVertex(int index) => m_vertices[index];
 
         /// <summary>A wire of the type in the view, through the points, joined to the connectors given.</summary>
         public static Wire Create(Document document, ElementId wireTypeId, ElementId viewId, WiringType wiringType, IList<XYZ> vertexPoints, Connector startConnectorTo, Connector endConnectorTo)

@@ -26,9 +26,6 @@ namespace Autodesk.Revit.UI.Selection
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter) => PickObjects(objectType, selectionFilter, null);
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt) => NextElements(selectionFilter);
 
-        public IList<Element> PickElementsByRectangle(ISelectionFilter selectionFilter, string statusPrompt) =>
-            NextElements(selectionFilter).Select(m_doc.GetElement).ToList();
-
         public XYZ PickPoint() => PickPoint("");
         public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt) => PickPoint(statusPrompt);
         public XYZ PickPoint(string statusPrompt)
