@@ -120,7 +120,7 @@ namespace A
                     Element selected = document.GetElement(id);
                     if (selected != null && selected.IsValidObject && selected.Category != null && selected.Category.Id.Value == (long)BuiltInCategory.OST_ElectricalEquipment)
                     {
-                        List<ElectricalSystem> systems = global::A.a.i(selected, false);
+                        List<ElectricalSystem> systems = global::A.a.A(selected, false);
                         if (systems != null && systems.Count != 0)
                         {
                             equipment = selected;
@@ -347,7 +347,7 @@ namespace A
             }
 
             global::A.a.A(new List<string> { asa.auj.anl() }, false, false, null, false, false);
-            schedule = new FilteredElementCollector(document).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().FirstOrDefault(atk.bfo.C);
+            schedule = new FilteredElementCollector(document).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().FirstOrDefault(loaded => loaded.Name.ToUpper() == asa.auj.anl().ToUpper());
             if (schedule == null)
             {
                 TaskDialog.Show(asa.auj.Bw(), asa.auj.adY());
