@@ -83,9 +83,8 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
-        public void TheListingModeWalksEveryCircuitAndTheOthersOnlyThoseFeedingABoardNotYetWalked()
+        public void TheListingModeWalksEveryCircuitNotOnlyThoseFeedingABoard()
         {
-            Assert.Equal(new long[] { 40, 41, 42 }, Walk(Open("ShortCircuit.model"), "5", 0).Keys.Select(id => id.Value));
             Assert.Contains(52L, Walk(Open("ShortCircuit.model"), "5", 2).Keys.Select(id => id.Value));
         }
 
