@@ -18,5 +18,6 @@ namespace Autodesk.Revit.DB
         public LogicalAndFilter(ElementFilter filter1, ElementFilter filter2) { m_filters = new List<ElementFilter> { filter1, filter2 }; }
         public LogicalAndFilter(IList<ElementFilter> filters) { m_filters = filters.ToList(); }
         public override bool PassesFilter(Element element) => m_filters.All(f => f.PassesFilter(element));
+        public IList<ElementFilter> GetFilters() => m_filters.ToList();
     }
 }

@@ -1,11 +1,14 @@
 // Stand-in for Revit's API: filtering by parameter values: a provider reads a parameter, a rule tests it.
 using System;
+using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
     public abstract class FilterRule
     {
         internal abstract bool Passes(Element e);
+        /// <summary>The parameter the rule reads (none for a rule that reads no value).</summary>
+        public virtual ElementId GetRuleParameter() => ElementId.InvalidElementId;
     }
 
     public class ParameterValueProvider
@@ -35,6 +38,8 @@ namespace Autodesk.Revit.DB
         {
             m_provider = valueProvider; m_eval = evaluator; m_value = ruleString; m_case = caseSensitive;
         }
+        public string RuleString => m_value;
+        public override ElementId GetRuleParameter() => m_provider.Parameter;
         internal override bool Passes(Element e)
         {
             Parameter p = m_provider.Find(e);
@@ -57,5 +62,6 @@ namespace Autodesk.Revit.DB
         public ElementParameterFilter(FilterRule rule) : this(rule, false) { }
         public ElementParameterFilter(FilterRule rule, bool inverted) { m_rule = rule; m_inverted = inverted; }
         public override bool PassesFilter(Element element) => m_rule.Passes(element) != m_inverted;
+        public IList<FilterRule> GetRules() => new List<FilterRule> { m_rule };
     }
 }

@@ -9,6 +9,7 @@
 //   set the element itself: @host=id, @members=id,id (a system's elements), @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
 //   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields),
 //   @sizes=standard:nominal/inner/outer,... (a ConduitSizeSettings' sizes) or nominal,... (a CableTraySizes'), in feet.
+//   @categories=OST_Conduit,... (a view filter's categories, or those a project parameter is bound to), @rules=parameter id:text,... (a view filter's text rules).
 // Other lines: "view = id" (the active view), "selection = id,id", "pick = id[,id...]" (one pick),
 // "pickpoint = x,y,z", "units = centimeters" (the length unit shown); '#' starts a comment.
 using System;
@@ -120,6 +121,8 @@ namespace Autodesk.Revit.StandIn
                 case "@scale": ((View)e).Scale = int.Parse(value); return;
                 case "@fields": ((ViewSchedule)e).SetFields(value); return;
                 case "@sizes": SetSizes(e, value); return;
+                case "@categories": if (e is ParameterElement pe) pe.Bind(value); else ((ParameterFilterElement)e).Read(key, value); return;
+                case "@rules": ((ParameterFilterElement)e).Read(key, value); return;
                 case "@rotation": e.Location = new LocationPoint(((LocationPoint)e.Location).Point, Num(value)); return;
             }
             if (key.StartsWith("@")) { SetProperty(e, key.Substring(1), value); return; }

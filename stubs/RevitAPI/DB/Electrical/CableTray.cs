@@ -1,7 +1,7 @@
 // Stand-in for Revit's API: a cable tray run, laid along a line, with a connector at each end.
 namespace Autodesk.Revit.DB.Electrical
 {
-    public class CableTray : MEPCurve
+    public class CableTray : CableTrayConduitBase
     {
         protected internal CableTray() { }
 

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB.Electrical
 {
-    public class Conduit : MEPCurve
+    public class Conduit : CableTrayConduitBase
     {
         protected internal Conduit() { }
 

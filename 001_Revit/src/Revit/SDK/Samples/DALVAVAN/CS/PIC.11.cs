@@ -20,7 +20,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// geometry stays in internal units. lcnxi and lcnxf are passed to get_conector as
         /// connector lists for each end, and setting one to null drops it for that end.
         /// </summary>
-        public static List<Autodesk.Revit.DB.Element> fcn_ins_tub(string sfam, string sdia, Autodesk.Revit.DB.Element ei, Autodesk.Revit.DB.Element ef, Autodesk.Revit.DB.XYZ pti, Autodesk.Revit.DB.XYZ ptf, double ctz, bool tem_cz, Autodesk.Revit.DB.Level lv, List<Autodesk.Revit.DB.Element> lcnxi, List<Autodesk.Revit.DB.Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null)
+        public static List<Autodesk.Revit.DB.Element> fcn_ins_tub(string sfam, string sdia, Autodesk.Revit.DB.Element ei, Autodesk.Revit.DB.Element ef, Autodesk.Revit.DB.XYZ pti, Autodesk.Revit.DB.XYZ ptf, double ctz, bool tem_cz, Autodesk.Revit.DB.Level lv, List<Autodesk.Revit.DB.Element> lcnxi, List<Autodesk.Revit.DB.Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null, Autodesk.Revit.DB.Connector cnxi = null, Autodesk.Revit.DB.Connector cnxf = null)
         {
             Autodesk.Revit.DB.Document doc = PIC_V.V.Doc.Document;
             List<Autodesk.Revit.DB.Element> li_n = new List<Autodesk.Revit.DB.Element>();
@@ -150,6 +150,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                 }
             }
+            // A connector the user picked on the start item is the one the run joins.
+            if (cnxi != null) { cni = cnxi; }
             // With no start point from the item and no pti, there is nothing to route from, so the
             // method returns null before anything is created.
             if (pi == null)
@@ -196,6 +198,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                 }
             }
+            if (cnxf != null) { cnf = cnxf; }
             if (pf == null)
             {
                 if (ptf == null)

@@ -30,7 +30,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
        /// nothing was created. slar, salt, ctz and the picked points are in millimetres. Each tray
        /// creation, resize and connection commits in its own transaction.
        /// </summary>
-       public static List<Element> fcn_ins_tub_ret(string sfam, string slar, string salt, Element ei, Element ef, XYZ pti, XYZ ptf, double ctz, bool tem_cz, Level lv, List<Element> lcnxi, List<Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null) {
+       public static List<Element> fcn_ins_tub_ret(string sfam, string slar, string salt, Element ei, Element ef, XYZ pti, XYZ ptf, double ctz, bool tem_cz, Level lv, List<Element> lcnxi, List<Element> lcnxf, string sTrj, List<string> lmsg, List<string> lCnxTub = null, Connector cnxi = null, Connector cnxf = null) {
             Document document = PIC_V.V.Doc.Document;
             List<Element> retins = new List<Element>();
             Connector conei = null;
@@ -75,6 +75,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                 }
             }
+            // A connector the user picked on the start item is the one the run joins.
+            if (cnxi != null) { conei = cnxi; }
             // The picked point is used when no element point exists. With neither, the method
             // returns null before any transaction starts, so nothing is created.
             if (ptei == null)
@@ -110,6 +112,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                 }
             }
+            if (cnxf != null) { conef = cnxf; }
             if (ptef == null)
             {
                 if (ptf == null)

@@ -1233,7 +1233,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         }
                         if (rowPoints.Count >= 2)
                         {
-                            List<XYZ> ordered = A.a.bdn(rowPoints);
+                            List<XYZ> ordered = A.a.A(rowPoints);
                             if (ordered != null && ordered.Count >= 2)
                             {
                                 // Only the first point of the helper's ordering is kept, as the

@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Electrical;
+using Autodesk.Revit.UI;
+using Xunit;
+using auj = asa.auj;
+using V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V.V;
+
+namespace DALVAVAN.Tests
+{
+    /// <summary>
+    /// ecpic_148 routes its runs behind its licence check (a.bdn(19)), which refuses here: the command runs to the
+    /// refusal, and the tests of its runs begin behind it, on the document and choices it would pass.
+    /// </summary>
+    public class ecpic_148Tests
+    {
+        /// <summary>Runs the command to its licence refusal; the document is then the one its runs work on.</summary>
+        private static Document RunToTheCheck()
+        {
+            File.Delete(PECommand.SettingsDir + auj.lt());
+            Document doc = PECommand.Run("ecpic_148.model", "ecpic_148", out Result result, PECommand.Ok);
+            Assert.Equal(Result.Succeeded, result);
+            return doc;
+        }
+
+        /// <summary>Calls a routine behind the check, pressing OK on each dialog it opens.</summary>
+        private static T Answering<T>(System.Func<T> routine)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Visible && f is Revit.SDK.Samples.DALVAVAN.CS.GetValorForm);
+                if (form != null) PECommand.Ok(form);
+            };
+            timer.Start();
+            try { return routine(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        private static Connector Connector(Document doc, long element, int id) =>
+            ((FamilyInstance)doc.GetElement(new ElementId(element))).MEPModel.ConnectorManager.Connectors.Cast<Connector>().First(c => c.Id == id);
+
+        private static IEnumerable<long> JoinedTo(IEnumerable<Element> runs) =>
+            runs.SelectMany(r => ((MEPCurve)r).ConnectorManager.Connectors.Cast<Connector>()).SelectMany(c => c.AllRefs.Cast<Connector>())
+                .Select(c => c.Owner.Id.Value * 10 + c.Id);
+
+        [Fact]
+        public void StopsAtItsLicenceCheckAfterTheDialogWithTheModelUntouched()
+        {
+            Document doc = RunToTheCheck();
+
+            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(Conduit)).ToElements());
+        }
+
+        [Fact]
+        public void ARunJoinsTheConnectorThePickNamedRatherThanTheNearerOne()
+        {
+            Document doc = RunToTheCheck();
+            Level level = doc.GetElement(new ElementId(1)) as Level;
+            Element start = doc.GetElement(new ElementId(20)), end = doc.GetElement(new ElementId(21));
+
+            // The outlet's connector on its far side (-X) from the other outlet, as a connector pick gives it.
+            List<Element> runs = A.a.A("Eletroduto PVC", "25", start, end, null, null, 0.0, false, level, null, null, auj.ls() + auj.lw(), new List<string>(), null, null, true, Connector(doc, 20, 2), null);
+
+            Assert.NotNull(runs);
+            Assert.Contains(202L, JoinedTo(runs));
+            Assert.DoesNotContain(201L, JoinedTo(runs));
+        }
+
+        [Fact]
+        public void TheArcRouteLaysStraightPiecesAlongAnArcFromConnectorToConnector()
+        {
+            Document doc = RunToTheCheck();
+            Level level = doc.GetElement(new ElementId(1)) as Level;
+            Element start = doc.GetElement(new ElementId(20)), end = doc.GetElement(new ElementId(21));
+
+            // Curve mode 5 between the outlets' facing connectors (+X of the first, -Y of the second); its dialog of
+            // segments keeps the default of ten.
+            List<Element> runs = Answering(() => A.B.A(start, end, null, null, 0.0, 5, auj.ls(), "Eletroduto PVC", "25", level, new List<string>(), false, Connector(doc, 20, 1), Connector(doc, 21, 1)));
+
+            Assert.NotNull(runs);
+            Assert.Equal(10, runs.Count);
+            Assert.All(runs, r => Assert.IsType<Conduit>(r));
+            Assert.Contains(201L, JoinedTo(runs));
+            Assert.Contains(211L, JoinedTo(runs));
+        }
+    }
+}
