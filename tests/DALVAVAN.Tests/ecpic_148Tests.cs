@@ -70,6 +70,23 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
+        public void TheCornerRouteTurnsWhereTheStartsHeadingMeetsTheLineAcrossTheEnd()
+        {
+            Document doc = RunToTheCheck();
+            Level level = doc.GetElement(new ElementId(1)) as Level;
+
+            // Curve mode 2: the first outlet's free connector nearest the heading to the other outlet faces +X, so
+            // the run goes along X to below the second outlet, then turns to it.
+            List<Element> runs = A.B.A(doc.GetElement(new ElementId(20)), doc.GetElement(new ElementId(21)), null, null, 0.0, 2, auj.ls(), "Eletroduto PVC", "25", level, new List<string>(), false, null, null);
+
+            Assert.NotNull(runs);
+            var ends = runs.OfType<Conduit>().Select(r => ((LocationCurve)r.Location).Curve).SelectMany(c => new[] { c.GetEndPoint(0), c.GetEndPoint(1) });
+            Assert.Contains(ends, p => System.Math.Abs(p.X - 10) < 0.5 && System.Math.Abs(p.Y) < 0.5);
+            Assert.Contains(201L, JoinedTo(runs));
+            Assert.Contains(211L, JoinedTo(runs));
+        }
+
+        [Fact]
         public void TheArcRouteLaysStraightPiecesAlongAnArcFromConnectorToConnector()
         {
             Document doc = RunToTheCheck();
