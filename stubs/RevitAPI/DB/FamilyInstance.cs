@@ -14,6 +14,10 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetSubComponentIds() =>
             Document == null ? new List<ElementId>() : Document.AllElements.Where(e => e is FamilyInstance f && f.SuperComponent == this).Select(e => e.Id).ToList();
         public MEPModel MEPModel => new MEPModel(this);
+        public bool FacingFlipped { get; private set; }
+        public bool HandFlipped { get; private set; }
+        public void flipFacing() { Log(() => FacingFlipped = !FacingFlipped); FacingFlipped = !FacingFlipped; }
+        public void flipHand() { Log(() => HandFlipped = !HandFlipped); HandFlipped = !HandFlipped; }
         public Transform GetTransform()
         {
             var t = Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0);
