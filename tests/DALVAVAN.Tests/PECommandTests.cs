@@ -8,6 +8,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
+using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 
 namespace DALVAVAN.Tests
 {
@@ -24,6 +25,18 @@ namespace DALVAVAN.Tests
 
         [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
         private static extern int mkdir(string path, int mode);
+
+        /// <summary>Starts the host and opens the model, with PIC_V.V set as a command sets it, for a test that begins
+        /// behind a command's check or menu.</summary>
+        public static Document Open(string model)
+        {
+            var host = new RevitHost.Host();
+            host.Start(Path.Combine(Dir, "DALVAVAN.addin"));
+            Document doc = ModelFile.Open(host.Application, Path.Combine(Dir, model));
+            var uiapp = new UIApplication(host.Application);
+            V.UiApp = uiapp; V.App = host.Application; V.Doc = uiapp.ActiveUIDocument;
+            return doc;
+        }
 
         public static Document Run(string model, string command, out Result result, params Action<Form>[] answers)
         {

@@ -16,9 +16,9 @@ namespace DALVAVAN.Tests
     /// <summary>PIC's rules on a model, its data files and its list dialog, with PIC_V.V set as a command sets it.</summary>
     public class PicModelTests
     {
-        private static Document Open(Autodesk.Revit.ApplicationServices.Application app = null)
+        private static Document Open()
         {
-            app = app ?? new Autodesk.Revit.ApplicationServices.Application();
+            var app = new Autodesk.Revit.ApplicationServices.Application();
             Document doc = ModelFile.Open(app, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PIC.model"));
             var uiapp = new UIApplication(app);
             V.UiApp = uiapp; V.App = app; V.Doc = uiapp.ActiveUIDocument;
@@ -125,9 +125,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void TheLicenceCheckRefusesWithoutTheChecksumFiles()
         {
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DALVAVAN.addin"));
-            Open(host.Application);
+            PECommand.Open("PIC.model");
             Assert.False(PIC.licenca_ok());
             Assert.False(V.sseed_ok);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
@@ -14,16 +13,6 @@ namespace DALVAVAN.Tests
     /// <summary>The short-circuit check (A.B.c) and the licence check a.bdn(int) (a.7.cs) that it sits behind.</summary>
     public class ShortCircuitTests
     {
-        private static Document Open(string model)
-        {
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(PECommand.Dir, "DALVAVAN.addin"));
-            Document doc = ModelFile.Open(host.Application, Path.Combine(PECommand.Dir, model));
-            var uiapp = new UIApplication(host.Application);
-            V.UiApp = uiapp; V.App = host.Application; V.Doc = uiapp.ActiveUIDocument;
-            return doc;
-        }
-
         /// <summary>The board's own row as B.c(bool) starts it (the start fault value, its name, then blanks; 13 slots
         /// when mode is not 0), then the fault calculation B.A(board, rows, mode) that fills the rows of the boards below.</summary>
         private static Dictionary<ElementId, List<string>> Walk(Document doc, string startValue, int mode)
@@ -64,7 +53,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void TheFaultCalculationWalksTheBoardsBelowWithTheirCableAndUpstreamBoard()
         {
-            var rows = Walk(Open("ShortCircuit.model"), "5", 0);
+            var rows = Walk(PECommand.Open("ShortCircuit.model"), "5", 0);
 
             Assert.Equal(new long[] { 40, 41, 42 }, rows.Keys.Select(id => id.Value));
             List<string> qd1 = rows[new ElementId(41L)], qd2 = rows[new ElementId(42L)];
@@ -78,20 +67,20 @@ namespace DALVAVAN.Tests
         [Fact]
         public void InTheTimeModesEachRowCarriesTheCableTypeAndTheDefaultTime()
         {
-            var rows = Walk(Open("ShortCircuit.model"), "5", 1);
+            var rows = Walk(PECommand.Open("ShortCircuit.model"), "5", 1);
             Assert.All(rows.Values.Skip(1), r => Assert.Equal(13, r.Count));
         }
 
         [Fact]
         public void TheListingModeWalksEveryCircuitNotOnlyThoseFeedingABoard()
         {
-            Assert.Contains(52L, Walk(Open("ShortCircuit.model"), "5", 2).Keys.Select(id => id.Value));
+            Assert.Contains(52L, Walk(PECommand.Open("ShortCircuit.model"), "5", 2).Keys.Select(id => id.Value));
         }
 
         [Fact]
         public void TheTripFactorFallsInStepsAsTheUpstreamFaultRises()
         {
-            Document doc = Open("ShortCircuit.model");
+            Document doc = PECommand.Open("ShortCircuit.model");
             var factors = new[] { "1", "3", "4.5", "6", "10", "20", "25" }.Select(kA => Walk(doc, kA, 0)[new ElementId(41L)][9]);
             Assert.Equal(new[] { "1", "0.9", "0.8", "0.7", "0.5", "0.3", "0.25" }, factors);
         }
@@ -99,7 +88,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void TheLicenceCheckRefusesWithoutTheAddInsChecksumFile()
         {
-            Open("PIC.model");
+            PECommand.Open("PIC.model");
             Assert.False(File.Exists(typeof(V).Assembly.Location + ".csf"));
             Assert.False(A.a.bdn(23));
             Assert.False(V.sseed_ok);

@@ -1,9 +1,5 @@
-using System.IO;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.StandIn;
-using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
-using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using Xunit;
 
 namespace DALVAVAN.Tests
@@ -16,13 +12,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void SetsTheActivePlanUpForElectricalDrawingAtTheScaleGiven()
         {
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(PECommand.Dir, "DALVAVAN.addin"));
-            Document doc = ModelFile.Open(host.Application, Path.Combine(PECommand.Dir, "Util_PE.model"));
-            var uiapp = new UIApplication(host.Application);
-            V.Doc = uiapp.ActiveUIDocument;
-            V.App = uiapp.Application;
-            V.UiApp = uiapp;
+            Document doc = PECommand.Open("Util_PE.model");
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {

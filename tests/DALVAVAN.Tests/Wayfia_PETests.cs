@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.StandIn;
-using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
-using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using Xunit;
 
 namespace DALVAVAN.Tests
@@ -17,13 +12,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void FindsTheConduitRouteFromThePanelToEachLoad()
         {
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(PECommand.Dir, "DALVAVAN.addin"));
-            ModelFile.Open(host.Application, Path.Combine(PECommand.Dir, "Wayfia_PE.model"));
-            var uiapp = new UIApplication(host.Application);
-            V.Doc = uiapp.ActiveUIDocument;
-            V.App = uiapp.Application;
-            V.UiApp = uiapp;
+            PECommand.Open("Wayfia_PE.model");
 
             Dictionary<ElementId, List<ElementId>> way = PIC.get_way_tub(new ElementId(40L), new List<ElementId> { new ElementId(20L) }, false);
 
