@@ -175,26 +175,5 @@ namespace SPDA.Tests
             All<TextBox>(f).First().Text = text;
             buttons[0].PerformClick();
         };
-
-        /// <summary>A file dialog (Mono's own form): types the path and confirms, or cancels for null.</summary>
-        public static Action<Form> FileChoice(string path) => f =>
-        {
-            List<Button> buttons = All<Button>(f).Where(b => b.Visible).ToList();
-            if (path == null)
-            {
-                buttons.First(b => b.DialogResult == DialogResult.Cancel).PerformClick();
-                return;
-            }
-            All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-            buttons.First(b => b.DialogResult == DialogResult.None).PerformClick();
-        };
-
-        /// <summary>A SelecaoForm: selects the entry and clicks its select button.</summary>
-        public static Action<Form> Pick(string item) => f =>
-        {
-            Assert.IsType<SelecaoForm>(f);
-            All<ListBox>(f).First().SelectedItem = item;
-            All<Button>(f).OrderBy(b => b.Left).First().PerformClick();
-        };
     }
 }
