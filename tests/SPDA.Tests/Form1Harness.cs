@@ -61,8 +61,11 @@ namespace SPDA.Tests
         }
 
         /// <summary>The program's hidden string n, as the program reads it.</summary>
-        public static string S(int n) =>
-            (string)typeof(Form1).Assembly.GetType("Strings.StringTable").GetMethod("GetString" + n, Any).Invoke(null, null);
+        public static string S(int n) => S("GetString" + n);
+
+        /// <summary>The program's hidden string under that accessor, as the program reads it.</summary>
+        public static string S(string accessor) =>
+            (string)typeof(Form1).Assembly.GetType("Strings.StringTable").GetMethod(accessor, Any).Invoke(null, null);
 
         public static T Control<T>(Form1 form, string name) => (T)typeof(Form1).GetField(name, Any).GetValue(form);
 
