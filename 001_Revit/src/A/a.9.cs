@@ -47,13 +47,13 @@ namespace A
         public static Connector A(Connector connector, bool sameElement, bool samePoint, double tolerance) { return PIC.get_conector_connected(connector, sameElement, samePoint, tolerance); }
 
         /// <summary>
-        /// The settings list stored under name in the add-in's settings folder (PIC.get_path_app(true),
+        /// The settings list that g(name) reads from the add-in's settings folder (PIC.get_path_app(true),
         /// where the add-in keeps its data files). Lines the file lacks, or all of them when there is no
         /// file yet, are taken from defaults, so the result has at least as many items.
         /// </summary>
         public static List<string> B(string name, List<string> defaults)
         {
-            List<string> values = PIC.le_arq_dat(System.IO.Path.Combine(PIC.get_path_app(true), name)) ?? new List<string>();
+            List<string> values = g(name) ?? new List<string>();
             for (int i = values.Count; i < defaults.Count; i++) values.Add(defaults[i]);
             return values;
         }
