@@ -74,6 +74,20 @@ namespace DALVAVAN.Tests
             return doc;
         }
 
+        /// <summary>Calls a routine that a test begins behind a check or a menu with, pressing OK on each dialog it opens.</summary>
+        public static void Answering(Action routine)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f is GetValorForm);
+                if (form != null) Ok(form);
+            };
+            timer.Start();
+            try { routine(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         /// <summary>The dialog's control of that name (e.g. "GetVForm_chk2", "m_btn_ok").</summary>
         public static T Control<T>(this Form form, string name) where T : System.Windows.Forms.Control =>
             (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);

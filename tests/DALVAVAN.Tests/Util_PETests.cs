@@ -13,16 +13,8 @@ namespace DALVAVAN.Tests
         public void SetsTheActivePlanUpForElectricalDrawingAtTheScaleGiven()
         {
             Document doc = PECommand.Open("Util_PE.model");
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
-                    if (f is GetValorForm g && g.Visible) { timer.Stop(); PECommand.Ok(g); return; }
-            };
-            timer.Start();
 
-            PIC.fcn_cfg_viewplan(doc.ActiveView as ViewPlan, 2800.0, 0.0, 50, true, null);
-            timer.Dispose();
+            PECommand.Answering(() => PIC.fcn_cfg_viewplan(doc.ActiveView as ViewPlan, 2800.0, 0.0, 50, true, null));
 
             Assert.Equal(50, doc.ActiveView.get_Parameter(BuiltInParameter.VIEW_SCALE).AsInteger());
             Assert.Equal(2, doc.ActiveView.get_Parameter(BuiltInParameter.VIEW_DETAIL_LEVEL).AsInteger());

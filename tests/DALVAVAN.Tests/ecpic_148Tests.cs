@@ -25,20 +25,6 @@ namespace DALVAVAN.Tests
             return doc;
         }
 
-        /// <summary>Calls a routine behind the check, pressing OK on each dialog it opens.</summary>
-        private static T Answering<T>(System.Func<T> routine)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Visible && f is Revit.SDK.Samples.DALVAVAN.CS.GetValorForm);
-                if (form != null) PECommand.Ok(form);
-            };
-            timer.Start();
-            try { return routine(); }
-            finally { timer.Stop(); timer.Dispose(); }
-        }
-
         private static Connector Connector(Document doc, long element, int id) =>
             ((FamilyInstance)doc.GetElement(new ElementId(element))).MEPModel.ConnectorManager.Connectors.Cast<Connector>().First(c => c.Id == id);
 
@@ -95,7 +81,8 @@ namespace DALVAVAN.Tests
 
             // Curve mode 5 between the outlets' facing connectors (+X of the first, -Y of the second); its dialog of
             // segments keeps the default of ten.
-            List<Element> runs = Answering(() => A.B.A(start, end, null, null, 0.0, 5, auj.ls(), "Eletroduto PVC", "25", level, new List<string>(), false, Connector(doc, 20, 1), Connector(doc, 21, 1)));
+            List<Element> runs = null;
+            PECommand.Answering(() => runs = A.B.A(start, end, null, null, 0.0, 5, auj.ls(), "Eletroduto PVC", "25", level, new List<string>(), false, Connector(doc, 20, 1), Connector(doc, 21, 1)));
 
             Assert.NotNull(runs);
             Assert.Equal(10, runs.Count);
