@@ -41,10 +41,6 @@ namespace DALVAVAN.Tests
             }
         }
 
-        /// <summary>The dialog's control of that name.</summary>
-        static T Get<T>(GetValorForm form, string name) where T : Control =>
-            (T)typeof(GetValorForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-
         static void Leave(TextBox box) => typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
 
         [Fact]
@@ -54,11 +50,11 @@ namespace DALVAVAN.Tests
 
             DialogResult r = ShowDialog(p, f =>
             {
-                Get<ListBox>(f, "GetVForm_lst1").SelectedIndex = 2;
-                var multi = Get<ListBox>(f, "GetVForm_lst2");
+                f.Control<ListBox>("GetVForm_lst1").SelectedIndex = 2;
+                var multi = f.Control<ListBox>("GetVForm_lst2");
                 multi.SetSelected(0, true);
                 multi.SetSelected(2, true);
-                Get<Button>(f, "m_btn_ok").PerformClick();
+                f.Control<Button>("m_btn_ok").PerformClick();
             });
 
             Assert.Equal(DialogResult.OK, r);
@@ -72,16 +68,16 @@ namespace DALVAVAN.Tests
             GetValorParam cancelled = Param();
             Assert.Equal(DialogResult.Cancel, ShowDialog(cancelled, f =>
             {
-                Get<ListBox>(f, "GetVForm_lst1").SelectedIndex = 2;
-                Get<Button>(f, "m_btn_cancel").PerformClick();
+                f.Control<ListBox>("GetVForm_lst1").SelectedIndex = 2;
+                f.Control<Button>("m_btn_cancel").PerformClick();
             }));
             Assert.Equal("0", cancelled.m_val01);
 
             GetValorParam pressed = Param();
             Assert.Equal(DialogResult.Retry, ShowDialog(pressed, f =>
             {
-                Get<ListBox>(f, "GetVForm_lst1").SelectedIndex = 2;
-                Get<Button>(f, "GetVForm_btn7").PerformClick();
+                f.Control<ListBox>("GetVForm_lst1").SelectedIndex = 2;
+                f.Control<Button>("GetVForm_btn7").PerformClick();
             }));
             Assert.Equal(7, pressed.press_button);
             Assert.Equal("7", pressed.m_val07);
@@ -98,11 +94,11 @@ namespace DALVAVAN.Tests
                 p.m_act03 = rule;
                 ShowDialog(p, f =>
                 {
-                    var box = Get<TextBox>(f, "GetVForm_tbx3");
+                    var box = f.Control<TextBox>("GetVForm_tbx3");
                     box.Text = "25";
                     Leave(box);
                     seen.Add(box.Text);
-                    Get<Button>(f, "m_btn_ok").PerformClick();
+                    f.Control<Button>("m_btn_ok").PerformClick();
                 });
             }
             Assert.Equal(new[] { "10", "25kg", "5" }, seen);
@@ -135,7 +131,7 @@ namespace DALVAVAN.Tests
             Application.DoEvents();
             Assert.Equal(new Point(40, 60), form.Location);
 
-            Get<Button>(form, "GetVForm_btn17").PerformClick();
+            form.Control<Button>("GetVForm_btn17").PerformClick();
 
             Assert.Null(doc.GetElement(new ElementId(20)));
             Assert.NotNull(doc.GetElement(new ElementId(21)));
