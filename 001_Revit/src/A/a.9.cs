@@ -75,10 +75,10 @@ namespace A
             return dy >= dz ? points.OrderBy(p => p.Y).ToList() : points.OrderBy(p => p.Z).ToList();
         }
 
-        /// <summary>The element's insertion point (its location point), in millimetres when inMm is set.</summary>
+        /// <summary>The element's insertion point (its location point, J), in millimetres when inMm is set.</summary>
         public static XYZ g(Element element, bool inMm)
         {
-            XYZ point = PIC.get_pt_from_location(element.Location);
+            XYZ point = J(element);
             return inMm ? PIC.point_to_mm(point) : point;
         }
 

@@ -115,10 +115,10 @@ namespace A
             }
         }
 
-        /// <summary>The point an element stands at (its location), where a mark points to.</summary>
+        /// <summary>The point an element stands at (its location, as J gives it), where a mark points to.</summary>
         public static XYZ A(Element element, View view, bool includeHidden)
         {
-            return element == null || element.Location == null ? null : PIC.get_pt_from_location(element.Location);
+            return element == null ? null : J(element);
         }
 
         /// <summary>A text with leaders to the points: PIC.fcn_ins_leader.</summary>
