@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB
         private long m_nextId = 1;
         internal readonly List<Action> UndoLog = new List<Action>();
         internal Transaction OpenTransaction;
-        internal int OpenGroups;
         internal bool Loading;
         internal readonly List<ElementId> SelectionIds = new List<ElementId>();
         internal readonly Queue<string> Picks = new Queue<string>();

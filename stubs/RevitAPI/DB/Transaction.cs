@@ -6,25 +6,19 @@ namespace Autodesk.Revit.DB
     public class Transaction : IDisposable
     {
         private readonly Document m_doc;
-        private string m_name;
         private TransactionStatus m_status = TransactionStatus.Uninitialized;
         private int m_mark;
 
         public Transaction(Document document) : this(document, "") { }
-        public Transaction(Document document, string name) { m_doc = document; m_name = name; }
+        public Transaction(Document document, string name) { m_doc = document; }
 
-        public string GetName() => m_name;
-        public void SetName(string name) => m_name = name;
         public TransactionStatus GetStatus() => m_status;
-        public bool HasStarted() => m_status != TransactionStatus.Uninitialized;
-        public bool HasEnded() => m_status == TransactionStatus.Committed || m_status == TransactionStatus.RolledBack;
-        public bool IsValidObject => true;
 
         private FailureHandlingOptions m_failureOptions = new FailureHandlingOptions();
         public FailureHandlingOptions GetFailureHandlingOptions() => m_failureOptions;
         public void SetFailureHandlingOptions(FailureHandlingOptions options) => m_failureOptions = options;
 
-        public TransactionStatus Start(string name) { m_name = name; return Start(); }
+        public TransactionStatus Start(string name) => Start();
 
         public TransactionStatus Start()
         {
@@ -40,7 +34,7 @@ namespace Autodesk.Revit.DB
             if (m_status != TransactionStatus.Started)
                 throw new Autodesk.Revit.Exceptions.InvalidOperationException("The transaction has not been started.");
             m_doc.OpenTransaction = null;
-            if (m_doc.OpenGroups == 0) m_doc.UndoLog.Clear();
+            m_doc.UndoLog.Clear();
             return m_status = TransactionStatus.Committed;
         }
 
