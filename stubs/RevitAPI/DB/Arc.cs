@@ -9,13 +9,6 @@ namespace Autodesk.Revit.DB
         public double Radius { get; private set; }
         public XYZ XDirection { get; private set; }
         public XYZ YDirection { get; private set; }
-        public XYZ Normal => XDirection.CrossProduct(YDirection);
-
-        public static Arc Create(XYZ center, double radius, double startAngle, double endAngle, XYZ xAxis, XYZ yAxis)
-        {
-            if (endAngle <= startAngle || radius <= 0) throw new Autodesk.Revit.Exceptions.ArgumentException("The arc's angles or radius are not valid.");
-            return new Arc { Center = center, Radius = radius, XDirection = xAxis.Normalize(), YDirection = yAxis.Normalize(), P0 = startAngle, P1 = endAngle };
-        }
 
         /// <summary>The arc through three points: from end0 to end1 passing through pointOnArc.</summary>
         public static Arc Create(XYZ end0, XYZ end1, XYZ pointOnArc)
@@ -36,7 +29,8 @@ namespace Autodesk.Revit.DB
         }
 
         protected override XYZ At(double t) => Center.Add(XDirection.Multiply(Radius * Math.Cos(t))).Add(YDirection.Multiply(Radius * Math.Sin(t)));
-        protected override double ParamOf(XYZ p)
+        /// <summary>The angle of p about the centre, from XDirection towards YDirection.</summary>
+        private double ParamOf(XYZ p)
         {
             XYZ v = p.Subtract(Center);
             double a = Math.Atan2(v.DotProduct(YDirection), v.DotProduct(XDirection));

@@ -1,6 +1,4 @@
-// Stand-in for Revit's API: a straight line, bound between two points or unbound.
-using System;
-
+// Stand-in for Revit's API: a straight line, bound between two points.
 namespace Autodesk.Revit.DB
 {
     public class Line : Curve
@@ -16,14 +14,10 @@ namespace Autodesk.Revit.DB
             return new Line { Origin = endpoint1, Direction = endpoint2.Subtract(endpoint1).Divide(len), P0 = 0, P1 = len };
         }
 
-        public static Line CreateUnbound(XYZ origin, XYZ direction) =>
-            new Line { Origin = origin, Direction = direction.Normalize(), P0 = double.NegativeInfinity, P1 = double.PositiveInfinity, IsBound = false };
-
         protected override XYZ At(double t) => Origin.Add(Direction.Multiply(t));
-        protected override double ParamOf(XYZ p) => p.Subtract(Origin).DotProduct(Direction);
-        public override double Length => IsBound ? P1 - P0 : double.PositiveInfinity;
+        public override double Length => P1 - P0;
 
         public override Curve CreateTransformed(Transform t) =>
-            new Line { Origin = t.OfPoint(Origin), Direction = t.OfVector(Direction).Normalize(), P0 = P0, P1 = P1, IsBound = IsBound };
+            new Line { Origin = t.OfPoint(Origin), Direction = t.OfVector(Direction).Normalize(), P0 = P0, P1 = P1 };
     }
 }

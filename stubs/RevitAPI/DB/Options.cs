@@ -1,10 +1,7 @@
-// Stand-in for Revit's API: options of reading an element's geometry.
+// Stand-in for Revit's API: options of reading an element's geometry (the stand-in's model holds none).
 namespace Autodesk.Revit.DB
 {
     public class Options
     {
-        public bool ComputeReferences { get; set; }
-        public bool IncludeNonVisibleObjects { get; set; }
-        public View View { get; set; }
     }
 }

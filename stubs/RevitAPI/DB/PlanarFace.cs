@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
         public XYZ Origin { get; }
         public XYZ XVector { get; }
         public XYZ YVector { get; }
-        public XYZ FaceNormal => XVector.CrossProduct(YVector).Normalize();
 
         public XYZ Evaluate(UV params_) => Origin + XVector * params_.U + YVector * params_.V;
         public BoundingBoxUV GetBoundingBox() => new BoundingBoxUV(m_min.U, m_min.V, m_max.U, m_max.V);

@@ -5,10 +5,6 @@ namespace Autodesk.Revit.DB
 {
     public class Transform
     {
-        public Transform(Transform source)
-        {
-            Origin = source.Origin; BasisX = source.BasisX; BasisY = source.BasisY; BasisZ = source.BasisZ;
-        }
         private Transform(XYZ o, XYZ x, XYZ y, XYZ z) { Origin = o; BasisX = x; BasisY = y; BasisZ = z; }
 
         public XYZ Origin { get; set; }
@@ -33,6 +29,5 @@ namespace Autodesk.Revit.DB
         public XYZ OfPoint(XYZ p) => Origin.Add(OfVector(p));
 
         public Transform Multiply(Transform r) => new Transform(OfPoint(r.Origin), OfVector(r.BasisX), OfVector(r.BasisY), OfVector(r.BasisZ));
-        public static Transform operator *(Transform a, Transform b) => a.Multiply(b);
     }
 }
