@@ -38,11 +38,15 @@ namespace A
             return A(new List<View> { view }, categories, excludeCategory, strictFilter);
         }
 
-        /// <summary>True for an element with an electrical connector (a free one when free is set, a connected one when connected is set), which a circuit can take.</summary>
+        /// <summary>
+        /// True for a family instance with an electrical connector (a free one when free is set, a connected one when
+        /// connected is set, as PIC.get_lconectores reads the two flags), which a circuit can take. Its connector manager is
+        /// read itself: PIC.get_lconectores keeps only conduit and cable-tray connectors.
+        /// </summary>
         public static bool b(Element element, bool free, bool connected)
         {
-            List<Connector> connectors = element == null ? null : PIC.get_lconectores(element, free, connected);
-            return connectors != null && connectors.Any(c => c.Domain == Domain.DomainElectrical);
+            ConnectorManager manager = (element as FamilyInstance)?.MEPModel?.ConnectorManager;
+            return manager != null && manager.Connectors.Cast<Connector>().Any(c => c.Domain == Domain.DomainElectrical && (connected ? c.IsConnected : !free || !c.IsConnected));
         }
 
         /// <summary>True for a digit (digitsOnly) or for a letter or digit: the end of a name that a number follows.</summary>

@@ -288,12 +288,8 @@ namespace A
             return parent;
         }
 
-        /// <summary>True for a family instance with an electrical connector, which can carry a wire type.</summary>
-        public static bool G(Element element)
-        {
-            List<Connector> connectors = PIC.get_lconectores(element, false);
-            return element is FamilyInstance && connectors != null && connectors.Any(c => c.Domain == Domain.DomainElectrical);
-        }
+        /// <summary>True for a family instance with an electrical connector, which can carry a wire type: b(element, false, false).</summary>
+        public static bool G(Element element) { return b(element, false, false); }
 
         /// <summary>
         /// The ids of the family instances nested in the element: those of every depth when
