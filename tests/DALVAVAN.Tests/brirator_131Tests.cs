@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
@@ -19,26 +18,19 @@ namespace DALVAVAN.Tests
         [Fact]
         public void InASectionWithNoVvsTagItSaysSoAndLeavesModelAndSelection()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            var host = new RevitHost.Host();
-            host.Start(Path.Combine(dir, "DALVAVAN.addin"));
-            Document doc = ModelFile.Open(host.Application, Path.Combine(dir, "brirator_131.model"));
-            var before = RevitHost.Host.Snapshot(doc);
             var console = new StringWriter();
             TextWriter output = Console.Out;
             Console.SetOut(console);
-            // Should a dialog open all the same, it is cancelled, so no test waits on a person.
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) => Application.OpenForms.OfType<Form>().FirstOrDefault()?.Close();
-            timer.Start();
-            string message = "";
+            Document doc;
             Result result;
-            try { result = host.Run("brirator_131", ref message); }
-            finally { timer.Dispose(); Console.SetOut(output); }
+            // Should a dialog open all the same, PECommand.Run closes it, so no test waits on a person.
+            try { doc = PECommand.Run("brirator_131.model", "brirator_131", out result); }
+            finally { Console.SetOut(output); }
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Contains("VVS_3D-Tag Error-1", console.ToString());
-            Assert.Equal(before, RevitHost.Host.Snapshot(doc));
+            Document original = ModelFile.Open(new RevitHost.Host().Application, Path.Combine(PECommand.Dir, "brirator_131.model"));
+            Assert.Equal(RevitHost.Host.Snapshot(original), RevitHost.Host.Snapshot(doc));
             Assert.Equal(new long[] { 20 }, new UIDocument(doc).Selection.GetElementIds().Select(id => id.Value));
         }
     }
