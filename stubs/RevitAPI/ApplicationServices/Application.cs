@@ -26,7 +26,7 @@ namespace Autodesk.Revit.ApplicationServices
         {
             if (string.IsNullOrEmpty(SharedParametersFilename) || !System.IO.File.Exists(SharedParametersFilename)) return null;
             string key = System.IO.Path.GetFullPath(SharedParametersFilename);
-            return m_sharedFiles.TryGetValue(key, out DefinitionFile f) ? f : m_sharedFiles[key] = new DefinitionFile(key);
+            return m_sharedFiles.TryGetValue(key, out DefinitionFile f) ? f : m_sharedFiles[key] = new DefinitionFile();
         }
 
         /// <summary>Opens a project: the stand-in reads its own model file format (see StandIn/ModelFile.cs).</summary>
@@ -35,6 +35,5 @@ namespace Autodesk.Revit.ApplicationServices
             if (!System.IO.File.Exists(fileName)) throw new Autodesk.Revit.Exceptions.FileNotFoundException("The file does not exist: " + fileName);
             return Autodesk.Revit.StandIn.ModelFile.Open(this, fileName);
         }
-        public DocumentSet Documents => new DocumentSet(DocumentList);
     }
 }

@@ -19,9 +19,6 @@ namespace Autodesk.Revit.Creation
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType) =>
             Place(location, symbol, level?.Id ?? ElementId.InvalidElementId, ElementId.InvalidElementId);
 
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Autodesk.Revit.DB.Structure.StructuralType structuralType) =>
-            Place(location, symbol, ElementId.InvalidElementId, ElementId.InvalidElementId);
-
         /// <summary>An elbow between two run connectors: an instance of the run type's default bend fitting, at the point
         /// where the connectors meet, connected to both. It fails when the run's type names no bend fitting.</summary>
         public FamilyInstance NewElbowFitting(Connector connector1, Connector connector2)

@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB
         internal readonly List<KeyValuePair<Definition, Binding>> Items = new List<KeyValuePair<Definition, Binding>>();
         internal BindingMap(Document doc) { m_doc = doc; }
 
-        public int Size => Items.Count;
         public bool Contains(Definition key) => Items.Any(i => i.Key == key);
         public Binding this[Definition key] => Items.FirstOrDefault(i => i.Key == key).Value;
 
@@ -39,8 +38,7 @@ namespace Autodesk.Revit.DB
             if (e.Category == null || !b.Categories.Contains(e.Category) || (e is ElementType) != (b is TypeBinding) || e.LookupParameter(entry.Key.Name) != null) return;
             // on an element a bound parameter has an internal definition of the same name, kind and group
             var def = new InternalDefinition(entry.Key.Name, BuiltInParameter.INVALID) { ParameterType = entry.Key.ParameterType, ParameterGroup = entry.Key.ParameterGroup };
-            Parameter p = new Parameter(e, def, entry.Key.Storage, null) { IsShared = entry.Key is ExternalDefinition };
-            if (entry.Key is ExternalDefinition x) p.GUID = x.GUID;
+            Parameter p = new Parameter(e, def, entry.Key.Storage, null);
             m_doc.Modifying(() => e.ParameterList.Remove(p));
             e.ParameterList.Add(p);
         }
@@ -55,6 +53,5 @@ namespace Autodesk.Revit.DB
         public bool MoveNext() => ++m_i < m_items.Count;
         public void Reset() => m_i = -1;
         public Definition Key => m_items[m_i].Key;
-        public object Current => m_items[m_i].Value;
     }
 }

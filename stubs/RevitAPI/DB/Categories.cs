@@ -16,12 +16,8 @@ namespace Autodesk.Revit.DB
                 .Concat(m_doc.AllElements.Select(e => e.Category).Where(c => c != null)).Distinct();
 
         public Category get_Item(BuiltInCategory category) => m_doc.GetCategory(new ElementId(category));
-        public Category get_Item(string name) => All.FirstOrDefault(c => c.Name == name);
         [System.Runtime.CompilerServices.IndexerName("Entry")]
         public Category this[BuiltInCategory category] => get_Item(category);
-        [System.Runtime.CompilerServices.IndexerName("Entry")]
-        public Category this[string name] => get_Item(name);
-        public int Size => All.Count();
         public Category NewSubcategory(Category parentCategory, string name) => m_doc.NewSubcategory(parentCategory, name);
         public IEnumerator GetEnumerator() => All.GetEnumerator();
     }

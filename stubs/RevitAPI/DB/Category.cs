@@ -66,10 +66,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Category> m_list;
         internal CategoryNameMap(IEnumerable<Category> list) { m_list = list.ToList(); }
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
-        public bool Contains(string name) => m_list.Any(c => c.Name == name);
-        public Category this[string name] => m_list.FirstOrDefault(c => c.Name == name);
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

@@ -9,8 +9,6 @@ namespace Autodesk.Revit.DB
         private readonly List<Category> m_list = new List<Category>();
         public bool Insert(Category c) { if (c == null || m_list.Contains(c)) return false; m_list.Add(c); return true; }
         public bool Contains(Category c) => m_list.Contains(c);
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

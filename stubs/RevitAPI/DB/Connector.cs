@@ -20,7 +20,6 @@ namespace Autodesk.Revit.DB
         public ConnectorType ConnectorType { get; internal set; } = ConnectorType.End;
         /// <summary>The kind of circuit an electrical connector takes: a power circuit, unless set otherwise.</summary>
         public Autodesk.Revit.DB.Electrical.ElectricalSystemType ElectricalSystemType { get; internal set; } = Autodesk.Revit.DB.Electrical.ElectricalSystemType.PowerCircuit;
-        public ConnectorManager ConnectorManager => new ConnectorManager(Owner);
         public bool IsConnected => Refs.Count > 0;
         /// <summary>A rectangular connector's size: its own once set, else its element's width and height.</summary>
         public double Width

@@ -7,12 +7,8 @@ namespace Autodesk.Revit.DB
     public class ConnectorSet : IEnumerable
     {
         private readonly List<Connector> m_list;
-        public ConnectorSet() { m_list = new List<Connector>(); }
         internal ConnectorSet(IEnumerable<Connector> list) { m_list = new List<Connector>(list); }
         public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
-        public bool Contains(Connector c) => m_list.Contains(c);
-        public bool Insert(Connector c) { if (m_list.Contains(c)) return false; m_list.Add(c); return true; }
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
         public ConnectorSetIterator ForwardIterator() => new ConnectorSetIterator(m_list);
     }
@@ -23,6 +19,5 @@ namespace Autodesk.Revit.DB
         internal ConnectorSetIterator(List<Connector> list) { m_list = list; }
         public bool MoveNext() => ++m_i < m_list.Count;
         public object Current => m_list[m_i];
-        public void Reset() => m_i = -1;
     }
 }

@@ -7,8 +7,6 @@ namespace Autodesk.Revit.DB
 {
     public class DefinitionFile
     {
-        internal DefinitionFile(string filename) { Filename = filename; }
-        public string Filename { get; }
         public DefinitionGroups Groups { get; } = new DefinitionGroups();
     }
 
@@ -21,7 +19,6 @@ namespace Autodesk.Revit.DB
             if (this[name] != null) throw new Autodesk.Revit.Exceptions.ArgumentException("The group already exists.");
             var g = new DefinitionGroup(name); m_list.Add(g); return g;
         }
-        public int Size => m_list.Count;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 
@@ -41,7 +38,6 @@ namespace Autodesk.Revit.DB
             if (this[options.Name] != null) throw new Autodesk.Revit.Exceptions.ArgumentException("The definition already exists.");
             var d = new ExternalDefinition(options); m_list.Add(d); return d;
         }
-        public int Size => m_list.Count;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

@@ -56,7 +56,6 @@ namespace Autodesk.Revit.DB
             if (System.IO.File.Exists(filepath) && !options.OverwriteExistingFile) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The file exists already.");
             SaveAs(filepath);
         }
-        public bool IsReadOnly => false;
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
         public Autodesk.Revit.Creation.FamilyItemFactory FamilyCreate => IsFamilyDocument ? new Autodesk.Revit.Creation.FamilyItemFactory(this) : null;
 
@@ -219,7 +218,6 @@ namespace Autodesk.Revit.DB
         }
 
         public void Regenerate() { }
-        public bool Close() => Close(false);
         public bool Close(bool saveModified) { Application.DocumentList.Remove(this); return true; }
         public void Dispose() { }
     }

@@ -5,8 +5,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly ElementId m_id; private readonly bool m_inverted;
         public ElementCategoryFilter(BuiltInCategory category) : this(new ElementId(category), false) { }
-        public ElementCategoryFilter(BuiltInCategory category, bool inverted) : this(new ElementId(category), inverted) { }
-        public ElementCategoryFilter(ElementId categoryId) : this(categoryId, false) { }
         public ElementCategoryFilter(ElementId categoryId, bool inverted) { m_id = categoryId; m_inverted = inverted; }
         public override bool PassesFilter(Element element) => (element.Category?.Id == m_id) != m_inverted;
     }

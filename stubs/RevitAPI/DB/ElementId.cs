@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB
         public int IntegerValue => (int)Value;
         public static ElementId InvalidElementId => new ElementId(-1L);
 
-        public int Compare(ElementId other) => Value.CompareTo(other.Value);
         public int CompareTo(ElementId other) => Value.CompareTo(other.Value);
         public bool Equals(ElementId other) => other is object && other.Value == Value;
         public override bool Equals(object obj) => Equals(obj as ElementId);
@@ -23,7 +22,5 @@ namespace Autodesk.Revit.DB
 
         public static bool operator ==(ElementId a, ElementId b) => a is null ? b is null : a.Equals(b);
         public static bool operator !=(ElementId a, ElementId b) => !(a == b);
-        public static bool operator <(ElementId a, ElementId b) => a.Value < b.Value;
-        public static bool operator >(ElementId a, ElementId b) => a.Value > b.Value;
     }
 }

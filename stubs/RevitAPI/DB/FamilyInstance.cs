@@ -18,11 +18,5 @@ namespace Autodesk.Revit.DB
         public bool HandFlipped { get; private set; }
         public void flipFacing() { Log(() => FacingFlipped = !FacingFlipped); FacingFlipped = !FacingFlipped; }
         public void flipHand() { Log(() => HandFlipped = !HandFlipped); HandFlipped = !HandFlipped; }
-        public Transform GetTransform()
-        {
-            var t = Transform.CreateRotation(XYZ.BasisZ, (Location as LocationPoint)?.Rotation ?? 0);
-            t.Origin = (Location as LocationPoint)?.Point ?? XYZ.Zero;
-            return t;
-        }
     }
 }

@@ -37,6 +37,5 @@ namespace Autodesk.Revit.DB
     {
         public LinkElementId(ElementId hostElementId) { HostElementId = hostElementId; }
         public ElementId HostElementId { get; }
-        public ElementId LinkedElementId => ElementId.InvalidElementId;
     }
 }

@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
             get => m_elevation;
             set { double old = m_elevation; Document?.Modifying(() => m_elevation = old); m_elevation = value; }
         }
-        public double ProjectElevation => m_elevation;
 
         /// <summary>A new level at the elevation, named after the count of levels.</summary>
         public static Level Create(Document document, double elevation)

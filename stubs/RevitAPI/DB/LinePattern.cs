@@ -6,16 +6,12 @@ namespace Autodesk.Revit.DB
     public class LinePattern
     {
         private List<LinePatternSegment> m_segments = new List<LinePatternSegment>();
-        public LinePattern() { }
-        public LinePattern(string name) { Name = name; }
         public string Name { get; set; }
         public void SetSegments(IList<LinePatternSegment> segments) => m_segments = new List<LinePatternSegment>(segments);
     }
 
     public class LinePatternSegment
     {
-        public LinePatternSegment() { }
-        public LinePatternSegment(LinePatternSegmentType type, double length) { Type = type; Length = length; }
         public LinePatternSegmentType Type { get; set; }
         public double Length { get; set; }
     }

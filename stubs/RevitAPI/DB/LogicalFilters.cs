@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
     public class LogicalOrFilter : ElementFilter
     {
         private readonly List<ElementFilter> m_filters;
-        public LogicalOrFilter(ElementFilter filter1, ElementFilter filter2) { m_filters = new List<ElementFilter> { filter1, filter2 }; }
         public LogicalOrFilter(IList<ElementFilter> filters) { m_filters = filters.ToList(); }
         public override bool PassesFilter(Element element) => m_filters.Any(f => f.PassesFilter(element));
     }
@@ -15,7 +14,6 @@ namespace Autodesk.Revit.DB
     public class LogicalAndFilter : ElementFilter
     {
         private readonly List<ElementFilter> m_filters;
-        public LogicalAndFilter(ElementFilter filter1, ElementFilter filter2) { m_filters = new List<ElementFilter> { filter1, filter2 }; }
         public LogicalAndFilter(IList<ElementFilter> filters) { m_filters = filters.ToList(); }
         public override bool PassesFilter(Element element) => m_filters.All(f => f.PassesFilter(element));
         public IList<ElementFilter> GetFilters() => m_filters.ToList();

@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
     {
         protected internal MEPCurve() { }
         public ConnectorManager ConnectorManager => new ConnectorManager(this);
-        public MEPSystem MEPSystem => Document?.AllElements.OfType<MEPSystem>().FirstOrDefault(s => s.Members.Contains(Id));
 
         /// <summary>A new run of class T from start to end on the level, of the type, with an end connector at each end.</summary>
         internal static T CreateRun<T>(Document document, ElementId typeId, XYZ startPoint, XYZ endPoint, ElementId levelId, BuiltInCategory category) where T : MEPCurve

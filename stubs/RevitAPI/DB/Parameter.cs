@@ -19,10 +19,6 @@ namespace Autodesk.Revit.DB
         public StorageType StorageType { get; }
         public override bool IsReadOnly { get; internal set; }
         public bool HasValue { get; private set; }
-        public bool IsShared { get; internal set; }
-        public Guid GUID { get; internal set; }
-        public ElementId Id => Definition is InternalDefinition d && d.BuiltInParameter != BuiltInParameter.INVALID
-            ? new ElementId(d.BuiltInParameter) : ElementId.InvalidElementId;
 
         public string AsString() => StorageType == StorageType.String ? (string)m_value : null;
         public int AsInteger() => StorageType == StorageType.Integer && m_value != null ? (int)m_value : 0;
@@ -58,6 +54,6 @@ namespace Autodesk.Revit.DB
         }
 
         internal object RawValue => m_value;
-        internal Parameter CopyFor(Element owner) => new Parameter(owner, Definition, StorageType, m_value) { IsReadOnly = IsReadOnly, IsShared = IsShared, GUID = GUID };
+        internal Parameter CopyFor(Element owner) => new Parameter(owner, Definition, StorageType, m_value) { IsReadOnly = IsReadOnly };
     }
 }

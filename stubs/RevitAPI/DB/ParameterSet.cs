@@ -8,8 +8,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Parameter> m_list;
         internal ParameterSet(List<Parameter> list) { m_list = list; }
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
         public ParameterSetIterator ForwardIterator() => new ParameterSetIterator(m_list);
     }
@@ -20,6 +18,5 @@ namespace Autodesk.Revit.DB
         internal ParameterSetIterator(List<Parameter> list) { m_list = list; }
         public bool MoveNext() => ++m_i < m_list.Count;
         public object Current => m_list[m_i];
-        public void Reset() => m_i = -1;
     }
 }

@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
         internal Reference(ElementId id, XYZ point) { ElementId = id; GlobalPoint = point; }
 
         public ElementId ElementId { get; }
-        public ElementId LinkedElementId => ElementId.InvalidElementId;
         public XYZ GlobalPoint { get; }
     }
 }

@@ -14,8 +14,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Face> m_list;
         internal FaceArray(List<Face> list) { m_list = list; }
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

@@ -113,7 +113,6 @@ namespace Autodesk.Revit.DB
             r.Texts[column] = text;
         }
 
-        public string GetCellText(int row, int column) => Row(row).Texts[column];
 
         public double GetRowHeight(int row) => Row(row).Height;
 

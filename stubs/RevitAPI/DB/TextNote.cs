@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
         public XYZ Coord => (Location as LocationPoint)?.Point;
         public HorizontalTextAlignment HorizontalAlignment { get; set; }
         public VerticalTextAlignment VerticalAlignment { get; set; }
-        public double Width { get; set; }
 
         public IList<Leader> GetLeaders() => Leaders.ToArray();
 
@@ -24,8 +23,6 @@ namespace Autodesk.Revit.DB
             Leaders.Add(l);
             return l;
         }
-
-        public void RemoveLeaders() { var o = Leaders; Log(() => Leaders = o); Leaders = new List<Leader>(); }
 
         /// <summary>A note of the text at the point of the view, of the options' type.</summary>
         public static TextNote Create(Document document, ElementId viewId, XYZ position, string text, TextNoteOptions options)

@@ -3,8 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class TextNoteOptions
     {
-        public TextNoteOptions() { }
-        public TextNoteOptions(ElementId typeId) { TypeId = typeId; }
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public HorizontalTextAlignment HorizontalAlignment { get; set; }
         public VerticalTextAlignment VerticalAlignment { get; set; }

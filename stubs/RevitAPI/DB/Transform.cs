@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB
 
         public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
         public static Transform CreateTranslation(XYZ v) => new Transform(v, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
-        public static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
 
         /// <summary>Rotation by angle (radians) about the axis through point (Rodrigues' formula).</summary>
         public static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ point)

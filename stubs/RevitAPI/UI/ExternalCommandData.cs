@@ -1,6 +1,4 @@
 // Stand-in for Revit's API: what the host hands a command: the application, with the active document.
-using System.Collections.Generic;
-using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
 {
@@ -9,6 +7,5 @@ namespace Autodesk.Revit.UI
         public ExternalCommandData(UIApplication application) { Application = application; }
 
         public UIApplication Application { get; }
-        public View View => Application.ActiveUIDocument?.Document.ActiveView;
     }
 }

@@ -15,17 +15,14 @@ namespace Autodesk.Revit.UI
         public string Title { get; set; }
         public string MainInstruction { get; set; }
         public string MainContent { get; set; }
-        public string FooterText { get; set; }
         public TaskDialogIcon MainIcon { get; set; }
         public TaskDialogCommonButtons CommonButtons { get; set; }
-        public TaskDialogResult DefaultButton { get; set; }
 
         public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent) => m_links[id] = mainContent;
-        public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent, string supportingContent) => m_links[id] = mainContent;
 
         public TaskDialogResult Show()
         {
-            Console.WriteLine("[TaskDialog] " + Title + ": " + string.Join(" | ", new[] { MainInstruction, MainContent, FooterText }.Where(s => !string.IsNullOrEmpty(s))));
+            Console.WriteLine("[TaskDialog] " + Title + ": " + string.Join(" | ", new[] { MainInstruction, MainContent }.Where(s => !string.IsNullOrEmpty(s))));
             foreach (var l in m_links) Console.WriteLine("[TaskDialog]   " + l.Key + ": " + l.Value);
             if (m_links.Count > 0) return (TaskDialogResult)(int)m_links.Keys.First();
             foreach (TaskDialogCommonButtons b in Enum.GetValues(typeof(TaskDialogCommonButtons)))
@@ -38,9 +35,6 @@ namespace Autodesk.Revit.UI
 
         public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons) =>
             new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons }.Show();
-
-        public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons, TaskDialogResult defaultButton) =>
-            new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons, DefaultButton = defaultButton }.Show();
 
         public void Dispose() { }
     }

@@ -11,12 +11,9 @@ namespace Autodesk.Revit.UI
         public UIControlledApplication(Application application)
         {
             Application = application;
-            ControlledApplication = new ControlledApplication(application);
         }
 
         internal Application Application { get; }
-        public ControlledApplication ControlledApplication { get; }
-        public IList<IExternalApplication> LoadedApplications => Application.LoadedApplications;
 
         /// <summary>Binds the add-in to a command; a command takes one binding only.</summary>
         public AddInCommandBinding CreateAddInCommandBinding(RevitCommandId revitCommandId)

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document document) { Document = document; }
 
         public Document Document { get; }
-        public UIApplication Application => new UIApplication(Document.Application);
         public Selection.Selection Selection => new Selection.Selection(Document);
         public View ActiveView
         {

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB.Electrical
     {
         internal readonly List<MEPSize> Sizes = new List<MEPSize>();
         protected internal CableTraySizes() { }
-        public int Count => Sizes.Count;
         public IEnumerator<MEPSize> GetEnumerator() => Sizes.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB.Electrical
     {
         internal readonly List<ConduitSize> Sizes = new List<ConduitSize>();
         internal ConduitSizes() { }
-        public int Count => Sizes.Count;
         public IEnumerator<ConduitSize> GetEnumerator() => Sizes.OrderBy(s => s.NominalDiameter).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

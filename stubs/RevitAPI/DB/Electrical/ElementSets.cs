@@ -8,8 +8,6 @@ namespace Autodesk.Revit.DB.Electrical
     {
         private readonly List<VoltageType> m_list;
         internal VoltageTypeSet(IEnumerable<VoltageType> items) { m_list = new List<VoltageType>(items); }
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 
@@ -17,8 +15,6 @@ namespace Autodesk.Revit.DB.Electrical
     {
         private readonly List<DistributionSysType> m_list;
         internal DistributionSysTypeSet(IEnumerable<DistributionSysType> items) { m_list = new List<DistributionSysType>(items); }
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

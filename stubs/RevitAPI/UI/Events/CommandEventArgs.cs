@@ -5,12 +5,10 @@ namespace Autodesk.Revit.UI.Events
 {
     public class ExecutedEventArgs : EventArgs
     {
-        public RevitCommandId CommandId { get; internal set; }
     }
 
     public class CanExecuteEventArgs : EventArgs
     {
-        public RevitCommandId CommandId { get; internal set; }
         public bool CanExecute { get; set; }
     }
 }

@@ -16,17 +16,11 @@ namespace Autodesk.Revit.UI.Selection
         public ICollection<ElementId> GetElementIds() => m_doc.SelectionIds.ToList();
         public void SetElementIds(ICollection<ElementId> elementIds) { m_doc.SelectionIds.Clear(); m_doc.SelectionIds.AddRange(elementIds); }
 
-        public Reference PickObject(ObjectType objectType) => PickObject(objectType, null, null);
-        public Reference PickObject(ObjectType objectType, string statusPrompt) => PickObject(objectType, null, statusPrompt);
-        public Reference PickObject(ObjectType objectType, ISelectionFilter selectionFilter) => PickObject(objectType, selectionFilter, null);
         public Reference PickObject(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt) => NextElements(selectionFilter).First();
 
-        public IList<Reference> PickObjects(ObjectType objectType) => PickObjects(objectType, null, null);
         public IList<Reference> PickObjects(ObjectType objectType, string statusPrompt) => PickObjects(objectType, null, statusPrompt);
-        public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter) => PickObjects(objectType, selectionFilter, null);
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt) => NextElements(selectionFilter);
 
-        public XYZ PickPoint() => PickPoint("");
         public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt) => PickPoint(statusPrompt);
         public XYZ PickPoint(string statusPrompt)
         {
