@@ -88,6 +88,19 @@ namespace DALVAVAN.Tests
             finally { timer.Stop(); timer.Dispose(); }
         }
 
+        /// <summary>Runs the command as Run does, and gives what it wrote to the console (the task dialogs it showed).</summary>
+        public static Document Run(string model, string command, out Result result, out string console, params Action<Form>[] answers)
+        {
+            var writer = new StringWriter();
+            TextWriter output = Console.Out;
+            Console.SetOut(writer);
+            Document doc;
+            try { doc = Run(model, command, out result, answers); }
+            finally { Console.SetOut(output); }
+            console = writer.ToString();
+            return doc;
+        }
+
         /// <summary>The dialog's control of that name (e.g. "GetVForm_chk2", "m_btn_ok").</summary>
         public static T Control<T>(this Form form, string name) where T : System.Windows.Forms.Control =>
             (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);

@@ -21,17 +21,11 @@ namespace DALVAVAN.Tests
         [InlineData("ecpic_116", "SplitRuns_conduits.model")]
         public void EndsAtTheFittingListWithTheRunsAndTheSelectionUntouched(string command, string model)
         {
-            var console = new StringWriter();
-            TextWriter output = System.Console.Out;
-            System.Console.SetOut(console);
-            Document doc;
-            Result result;
-            try { doc = PECommand.Run(model, command, out result); }
-            finally { System.Console.SetOut(output); }
+            Document doc = PECommand.Run(model, command, out Result result, out string console);
 
             Assert.Equal(Result.Succeeded, result);
             // its notice, the one window it opens before it stops
-            Assert.Single(console.ToString().Split('\n'), l => l.StartsWith("[TaskDialog]"));
+            Assert.Single(console.Split('\n'), l => l.StartsWith("[TaskDialog]"));
             Document original = ModelFile.Open(new RevitHost.Host().Application, Path.Combine(PECommand.Dir, model));
             Assert.Equal(RevitHost.Host.Snapshot(original), RevitHost.Host.Snapshot(doc));
             Assert.Equal(new long[] { 30, 31 }, new UIDocument(doc).Selection.GetElementIds().Select(id => id.Value).OrderBy(v => v));

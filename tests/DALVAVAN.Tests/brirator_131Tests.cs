@@ -18,17 +18,11 @@ namespace DALVAVAN.Tests
         [Fact]
         public void InASectionWithNoVvsTagItSaysSoAndLeavesModelAndSelection()
         {
-            var console = new StringWriter();
-            TextWriter output = Console.Out;
-            Console.SetOut(console);
-            Document doc;
-            Result result;
             // Should a dialog open all the same, PECommand.Run closes it, so no test waits on a person.
-            try { doc = PECommand.Run("brirator_131.model", "brirator_131", out result); }
-            finally { Console.SetOut(output); }
+            Document doc = PECommand.Run("brirator_131.model", "brirator_131", out Result result, out string console);
 
             Assert.Equal(Result.Succeeded, result);
-            Assert.Contains("VVS_3D-Tag Error-1", console.ToString());
+            Assert.Contains("VVS_3D-Tag Error-1", console);
             Document original = ModelFile.Open(new RevitHost.Host().Application, Path.Combine(PECommand.Dir, "brirator_131.model"));
             Assert.Equal(RevitHost.Host.Snapshot(original), RevitHost.Host.Snapshot(doc));
             Assert.Equal(new long[] { 20 }, new UIDocument(doc).Selection.GetElementIds().Select(id => id.Value));
