@@ -17,7 +17,6 @@ namespace Autodesk.Revit.DB
         internal bool Loading;
         internal readonly List<ElementId> SelectionIds = new List<ElementId>();
         internal readonly Queue<string> Picks = new Queue<string>();
-        internal readonly string Guid = System.Guid.NewGuid().ToString();
         private ElementId m_activeViewId = ElementId.InvalidElementId;
 
         internal Document(Application application, string pathName)
@@ -118,7 +117,6 @@ namespace Autodesk.Revit.DB
         internal bool Contains(ElementId id) => id != null && m_elements.ContainsKey(id.Value);
 
         public Element GetElement(ElementId id) => id != null && m_elements.TryGetValue(id.Value, out Element e) ? e : null;
-        public Element GetElement(string uniqueId) => m_elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
         public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
 
         internal Category GetCategory(ElementId id)

@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB
         public bool IsEmpty => m_list.Count == 0;
         public bool Insert(Element e) { if (m_list.Contains(e)) return false; m_list.Add(e); return true; }
         public bool Contains(Element e) => m_list.Contains(e);
-        public void Clear() => m_list.Clear();
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 }

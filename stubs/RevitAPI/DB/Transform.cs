@@ -26,7 +26,5 @@ namespace Autodesk.Revit.DB
 
         public XYZ OfVector(XYZ v) => BasisX.Multiply(v.X).Add(BasisY.Multiply(v.Y)).Add(BasisZ.Multiply(v.Z));
         public XYZ OfPoint(XYZ p) => Origin.Add(OfVector(p));
-
-        public Transform Multiply(Transform r) => new Transform(OfPoint(r.Origin), OfVector(r.BasisX), OfVector(r.BasisY), OfVector(r.BasisZ));
     }
 }
