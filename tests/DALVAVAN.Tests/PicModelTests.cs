@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.StandIn;
-using Autodesk.Revit.UI;
 using Revit.SDK.Samples.DALVAVAN.CS;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using Xunit;
@@ -16,19 +14,10 @@ namespace DALVAVAN.Tests
     /// <summary>PIC's rules on a model, its data files and its list dialog, with PIC_V.V set as a command sets it.</summary>
     public class PicModelTests
     {
-        private static Document Open()
-        {
-            var app = new Autodesk.Revit.ApplicationServices.Application();
-            Document doc = ModelFile.Open(app, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PIC.model"));
-            var uiapp = new UIApplication(app);
-            V.UiApp = uiapp; V.App = app; V.Doc = uiapp.ActiveUIDocument;
-            return doc;
-        }
-
         [Fact]
         public void ParameterAddBindsASharedParameterToTheCategoryThenWritesAndReadsIt()
         {
-            Document doc = Open();
+            Document doc = PECommand.Open("PIC.model");
             var rb = new resBuf { v_type = 1, v1_i = 7 };
             PIC.fcn_parameter_add(new ElementId(20L), "XDATA_NCIR", rb, true, true, BuiltInCategory.OST_LightingFixtures, "", BuiltInParameterGroup.INVALID);
 
@@ -44,7 +33,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void ElectricalDataIsFoundByKindAndPrefixInTheElectricalGroupsAndWrittenBack()
         {
-            Document doc = Open();
+            Document doc = PECommand.Open("PIC.model");
             var tug = new ElementId(40L);
             Assert.Equal(220, PIC.fcn_dat_elet(tug, false, 0, 0));
             Assert.Equal(127, PIC.fcn_dat_elet(tug, false, 0, 0, "", "VB"));
@@ -76,7 +65,7 @@ namespace DALVAVAN.Tests
         [Fact]
         public void StringsInTheUserInterfacesLanguage()
         {
-            Open();
+            PECommand.Open("PIC.model");
             Assert.Equal("Family", PIC.fcn_string_in_lang("Family"));
             Assert.Equal(LabelUtils.GetLabelFor(BuiltInParameter.RBS_ELEC_CIRCUIT_NUMBER), PIC.fcn_string_in_lang("Circuit Number"));
             V.App.Language = LanguageType.Brazilian_Portuguese;
