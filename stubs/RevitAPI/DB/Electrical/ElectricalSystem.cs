@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB.Electrical
         public ElectricalSystemType SystemType { get; internal set; }
         /// <summary>The panel name of the equipment that feeds the circuit, or "" when none does.</summary>
         public string PanelName => BaseEquipment?.get_Parameter(BuiltInParameter.RBS_ELEC_PANEL_NAME)?.AsString() ?? "";
-        /// <summary>The circuit's load name (its RBS_ELEC_CIRCUIT_NAME parameter), or "".</summary>
         /// <summary>The circuit's conductors (the model file sets them with @HotConductorsNumber=2 and so on).</summary>
         public int HotConductorsNumber { get; internal set; }
         public int NeutralConductorsNumber { get; internal set; }
@@ -28,6 +27,7 @@ namespace Autodesk.Revit.DB.Electrical
         public double Voltage { get; internal set; }
         /// <summary>The electrical connector of the panel that feeds the circuit.</summary>
         public Connector BaseEquipmentConnector => BaseEquipment?.ConnectorList.FirstOrDefault(c => c.Domain == Domain.DomainElectrical);
+        /// <summary>The circuit's load name (its RBS_ELEC_CIRCUIT_NAME parameter), or "".</summary>
         public string LoadName => get_Parameter(BuiltInParameter.RBS_ELEC_CIRCUIT_NAME)?.AsString() ?? "";
 
         /// <summary>Disconnects the circuit from the panel that feeds it.</summary>
