@@ -1,29 +1,9 @@
 // Stand-in for Revit's API: Revit's file-open dialog, shown as a WinForms OpenFileDialog.
-using Autodesk.Revit.DB;
-
 namespace Autodesk.Revit.UI
 {
-    public class FileOpenDialog : System.IDisposable
+    public class FileOpenDialog : FileDialog
     {
-        private readonly string m_filter;
-        private string m_selected = "";
-        public FileOpenDialog(string filter) { m_filter = filter; }
-        public string Title { get; set; } = "";
-
-        public ItemSelectionDialogResult Show()
-        {
-            using (var d = new System.Windows.Forms.OpenFileDialog { Filter = m_filter, Title = Title })
-            {
-                if (d.ShowDialog() != System.Windows.Forms.DialogResult.OK) return ItemSelectionDialogResult.Canceled;
-                m_selected = d.FileName;
-                return ItemSelectionDialogResult.Confirmed;
-            }
-        }
-
-        /// <summary>The chosen file, or null when the dialog was cancelled.</summary>
-        public ModelPath GetSelectedModelPath() => m_selected == "" ? null : ModelPathUtils.ConvertUserVisiblePathToModelPath(m_selected);
-        public void Dispose() { }
+        public FileOpenDialog(string filter) : base(filter) { }
+        protected override System.Windows.Forms.FileDialog NewDialog() => new System.Windows.Forms.OpenFileDialog();
     }
-
-    public enum ItemSelectionDialogResult { Confirmed, Canceled, Failed }
 }
