@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
         private Plane m_plane;
         protected internal SketchPlane() { }
 
-
         public static SketchPlane Create(Document document, Plane plane) => document.AddElement(new SketchPlane { m_plane = plane });
     }
 }

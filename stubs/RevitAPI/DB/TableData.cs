@@ -113,7 +113,6 @@ namespace Autodesk.Revit.DB
             r.Texts[column] = text;
         }
 
-
         public double GetRowHeight(int row) => Row(row).Height;
 
         public void SetRowHeight(int row, double height)
