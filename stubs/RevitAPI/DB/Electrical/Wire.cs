@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB.Electrical
 {
     public class Wire : MEPCurve
     {
-        private readonly List<XYZ> m_vertices = new List<XYZ>();
         protected internal Wire() { }
 
         public WiringType WiringType { get; internal set; }
@@ -18,7 +17,6 @@ namespace Autodesk.Revit.DB.Electrical
             var w = new Wire { Category = document.GetCategory(new ElementId(BuiltInCategory.OST_Wire)), OwnerViewId = viewId, WiringType = wiringType };
             w.SetName(type.Name);
             w.SetTypeId(wireTypeId);
-            w.m_vertices.AddRange(vertexPoints);
             w.Location = new LocationCurve(Line.CreateBound(vertexPoints.First(), vertexPoints.Last()));
             document.AddElement(w);
             var a = new Connector(w, 1, vertexPoints.First(), Domain.DomainElectrical);
