@@ -14,8 +14,7 @@ namespace Autodesk.Revit.DB
 
         public ParameterValue GetConnectorParameterValue(ElementId parameterId)
         {
-            if (!System.Enum.IsDefined(typeof(BuiltInParameter), (int)parameterId.Value)) return null;
-            Parameter p = Connector.Owner.get_Parameter((BuiltInParameter)(int)parameterId.Value);
+            Parameter p = Connector.Owner.BuiltInParameterOf(parameterId);
             if (p == null || !p.HasValue) return null;
             switch (p.StorageType)
             {

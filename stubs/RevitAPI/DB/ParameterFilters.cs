@@ -15,8 +15,6 @@ namespace Autodesk.Revit.DB
     {
         public ParameterValueProvider(ElementId parameter) { Parameter = parameter; }
         public ElementId Parameter { get; }
-        internal Parameter Find(Element e) => Enum.IsDefined(typeof(BuiltInParameter), (int)Parameter.Value)
-            ? e.get_Parameter((BuiltInParameter)(int)Parameter.Value) : null;
     }
 
     public abstract class FilterStringRuleEvaluator
@@ -42,7 +40,7 @@ namespace Autodesk.Revit.DB
         public override ElementId GetRuleParameter() => m_provider.Parameter;
         internal override bool Passes(Element e)
         {
-            Parameter p = m_provider.Find(e);
+            Parameter p = e.BuiltInParameterOf(m_provider.Parameter);
             string v = p == null ? null : p.StorageType == StorageType.String ? p.AsString() : p.AsValueString();
             return p != null && m_eval.Test(v ?? "", m_value, m_case);
         }
