@@ -1,7 +1,5 @@
 // Stand-in for Revit's API: a parameter's definition (its name, value kind and group); InternalDefinition names
 // the built-in parameter behind it, ExternalDefinition is a shared parameter's.
-using System;
-
 namespace Autodesk.Revit.DB
 {
     public abstract class Definition
@@ -47,14 +45,6 @@ namespace Autodesk.Revit.DB
 
     public class ExternalDefinition : Definition
     {
-        internal ExternalDefinition(ExternalDefinitionCreationOptions o)
-        {
-            Name = o.Name; ParameterType = o.Type; GUID = o.GUID == Guid.Empty ? Guid.NewGuid() : o.GUID;
-            Visible = o.Visible; Description = o.Description; UserModifiable = o.UserModifiable;
-        }
-        public Guid GUID { get; }
-        public bool Visible { get; }
-        public string Description { get; }
-        public bool UserModifiable { get; }
+        internal ExternalDefinition(ExternalDefinitionCreationOptions o) { Name = o.Name; ParameterType = o.Type; }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for Revit's API: what a new shared parameter is to be.
-using System;
-
 namespace Autodesk.Revit.DB
 {
     public class ExternalDefinitionCreationOptions
@@ -12,6 +10,5 @@ namespace Autodesk.Revit.DB
         public bool UserModifiable { get; set; } = true;
         public bool HideWhenNoValue { get; set; }
         public string Description { get; set; } = "";
-        public Guid GUID { get; set; }
     }
 }
