@@ -30,12 +30,7 @@ namespace Autodesk.Revit.DB.Electrical
             WireSize maxSize, double neutralMultiplier, bool neutralRequired, NeutralMode neutralMode, WireConduitType conduit)
         {
             if (m_doc.AllElements.OfType<WireType>().Any(w => w.Name == name)) throw new Autodesk.Revit.Exceptions.ArgumentException("The wire type exists already.");
-            var w = new WireType
-            {
-                Category = m_doc.GetCategory(new ElementId(BuiltInCategory.OST_Wire)), WireMaterial = materialType, TemperatureRating = temperatureRating,
-                Insulation = insulation, MaxSize = maxSize, NeutralMultiplier = neutralMultiplier, NeutralRequired = neutralRequired,
-                NeutralMode = neutralMode, Conduit = conduit,
-            };
+            var w = new WireType { Category = m_doc.GetCategory(new ElementId(BuiltInCategory.OST_Wire)), TemperatureRating = temperatureRating };
             w.SetName(name);
             return m_doc.AddElement(w);
         }
