@@ -3,8 +3,7 @@ namespace Autodesk.Revit.DB
 {
     public class Leader
     {
-        internal Leader(XYZ anchor) { Anchor = anchor; End = anchor; Elbow = anchor; }
-        public XYZ Anchor { get; set; }
+        internal Leader(XYZ anchor) { End = anchor; Elbow = anchor; }
         public XYZ Elbow { get; set; }
         public XYZ End { get; set; }
     }

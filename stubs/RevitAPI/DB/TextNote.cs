@@ -11,8 +11,6 @@ namespace Autodesk.Revit.DB
 
         public string Text { get => m_text; set { var o = m_text; Log(() => m_text = o); m_text = value; } }
         public XYZ Coord => (Location as LocationPoint)?.Point;
-        public HorizontalTextAlignment HorizontalAlignment { get; set; }
-        public VerticalTextAlignment VerticalAlignment { get; set; }
 
         public IList<Leader> GetLeaders() => Leaders.ToArray();
 
@@ -28,11 +26,7 @@ namespace Autodesk.Revit.DB
         public static TextNote Create(Document document, ElementId viewId, XYZ position, string text, TextNoteOptions options)
         {
             if (!(document.GetElement(options.TypeId) is TextNoteType type)) throw new Autodesk.Revit.Exceptions.ArgumentException("The options name no text note type.");
-            var n = new TextNote
-            {
-                Category = document.GetCategory(new ElementId(BuiltInCategory.OST_TextNotes)), OwnerViewId = viewId, m_text = text,
-                HorizontalAlignment = options.HorizontalAlignment, VerticalAlignment = options.VerticalAlignment,
-            };
+            var n = new TextNote { Category = document.GetCategory(new ElementId(BuiltInCategory.OST_TextNotes)), OwnerViewId = viewId, m_text = text };
             n.SetName(type.Name);
             n.SetTypeId(type.Id);
             n.Location = new LocationPoint(position, options.Rotation);

@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB.Electrical
         internal Dictionary<double, double> CorrectionFactors = new Dictionary<double, double>();
         protected internal TemperatureRatingType() { }
 
-        public WireMaterialType Material { get; internal set; }
         public IList<Element> InsulationTypes => Insulations.Cast<Element>().ToList();
         public IList<WireSize> WireSizes => Sizes.ToList();
         /// <summary>In use when a wire type of the document is rated by it.</summary>

@@ -8,13 +8,11 @@ namespace Autodesk.Revit.DB.Electrical
     {
         protected internal Wire() { }
 
-        public WiringType WiringType { get; internal set; }
-
         /// <summary>A wire of the type in the view, through the points, joined to the connectors given.</summary>
         public static Wire Create(Document document, ElementId wireTypeId, ElementId viewId, WiringType wiringType, IList<XYZ> vertexPoints, Connector startConnectorTo, Connector endConnectorTo)
         {
             if (!(document.GetElement(wireTypeId) is WireType type) || vertexPoints.Count < 2) throw new Autodesk.Revit.Exceptions.ArgumentException("No such wire type, or fewer than two points.");
-            var w = new Wire { Category = document.GetCategory(new ElementId(BuiltInCategory.OST_Wire)), OwnerViewId = viewId, WiringType = wiringType };
+            var w = new Wire { Category = document.GetCategory(new ElementId(BuiltInCategory.OST_Wire)), OwnerViewId = viewId };
             w.SetName(type.Name);
             w.SetTypeId(wireTypeId);
             w.Location = new LocationCurve(Line.CreateBound(vertexPoints.First(), vertexPoints.Last()));

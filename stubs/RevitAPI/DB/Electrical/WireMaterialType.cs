@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB.Electrical
         public TemperatureRatingType AddTemperatureRatingType(string name, TemperatureRatingType baseType)
         {
             if (Ratings.Any(r => r.Name == name)) throw new Autodesk.Revit.Exceptions.ArgumentException("The rating exists already.");
-            var t = new TemperatureRatingType { Category = Category, Material = this };
+            var t = new TemperatureRatingType { Category = Category };
             t.SetName(name);
             Document.AddElement(t);
             Log(() => Ratings.Remove(t));
