@@ -10,15 +10,15 @@ namespace DALVAVAN.Tests
         [Fact]
         public void TagsEveryOneOfTheElectricalFixturesOfThePlanWithTheChosenTagType()
         {
-            // The saved choices: the second tag type of the sorted list (id 11), all of the plan, reinsert, no offsets.
-            PECommand.Settings("RVT_INS_TAGT.DEF", "1", "1", "1", "0", "0", "0");
+            // The saved choices: the first tag type (the one load_tags brings from TAGS_EF), all of the plan, reinsert, no offsets.
+            PECommand.Settings("RVT_INS_TAGT.DEF", "0", "1", "1", "0", "0", "0");
 
             Document doc = PECommand.Run("Instag_t_PE.model", "Instag_t_PE", out Result result, PECommand.Ok);
 
             Assert.Equal(Result.Succeeded, result);
             var tags = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().ToList();
             Assert.Equal(new long[] { 20, 21 }, tags.Select(t => t.TaggedElementId.HostElementId.Value).OrderBy(v => v));
-            Assert.All(tags, t => Assert.Equal(11, t.GetTypeId().Value));
+            Assert.All(tags, t => Assert.Equal("Tag_EF_PIC", ((FamilySymbol)doc.GetElement(t.GetTypeId())).FamilyName));
         }
     }
 }

@@ -23,9 +23,6 @@ namespace DALVAVAN.Tests
         /// <summary>Writes a command's settings file, as an earlier run would have left it.</summary>
         public static void Settings(string file, params string[] lines) => File.WriteAllLines(SettingsDir + file, lines);
 
-        [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
-        private static extern int mkdir(string path, int mode);
-
         /// <summary>Starts the host and opens the model, with PIC_V.V set as a command sets it, for a test that begins
         /// behind a command's check or menu.</summary>
         public static Document Open(string model)
@@ -40,14 +37,6 @@ namespace DALVAVAN.Tests
 
         public static Document Run(string model, string command, out Result result, params Action<Form>[] answers)
         {
-            // The add-in's tag folders, named as PIC.load_tags spells them, backslash and all (their families are Revit
-            // content that does not ship here, so they are empty); Mono's Directory.CreateDirectory would drop the backslash.
-            // Under MONO_IOMAP (as .ci/run sets it) the backslash reads as a separator, so the plain folder is made too.
-            foreach (string tags in new[] { "TAGS_EF", "TAGS_LF", "TAGS_LD", "TAGS_GA", "TAGS_W" })
-            {
-                mkdir(Path.Combine(Dir, tags + "\\"), 0x1ed);
-                Directory.CreateDirectory(Path.Combine(Dir, tags));
-            }
             var host = new RevitHost.Host();
             host.Start(Path.Combine(Dir, "DALVAVAN.addin"));
             Document doc = ModelFile.Open(host.Application, Path.Combine(Dir, model));

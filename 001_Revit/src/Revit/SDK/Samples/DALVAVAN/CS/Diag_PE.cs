@@ -685,7 +685,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             // The circuit symbol index refers to lfam (wire tag families), not lwire. The circuit
             // popup lists lfam in wire-tag mode.
-            if (lwire.Contains(symcir))
+            if (lfam.Contains(symcir))
             {
                 i_symcir = lfam.IndexOf(symcir);
             }
