@@ -17,11 +17,15 @@ namespace DALVAVAN.Tests
     public class ecpic_148Tests
     {
         /// <summary>Runs the command to its licence refusal; the document is then the one its runs work on.</summary>
-        private static Document RunToTheCheck()
+        private static Document RunToTheCheck() => RunToTheCheck(out _, out _);
+
+        private static Document RunToTheCheck(out bool asked, out string console)
         {
             File.Delete(PECommand.SettingsDir + auj.lt());
-            Document doc = PECommand.Run("ecpic_148.model", "ecpic_148", out Result result, PECommand.Ok);
+            bool shown = false;
+            Document doc = PECommand.Run("ecpic_148.model", "ecpic_148", out Result result, out console, form => { shown = true; PECommand.Ok(form); });
             Assert.Equal(Result.Succeeded, result);
+            asked = shown;
             return doc;
         }
 
@@ -35,8 +39,11 @@ namespace DALVAVAN.Tests
         [Fact]
         public void StopsAtItsLicenceCheckAfterTheDialogWithTheModelUntouched()
         {
-            Document doc = RunToTheCheck();
+            // The conduit type's standard, read by its raw id, gives it sizes, so the type is offered in the dialog.
+            Document doc = RunToTheCheck(out bool asked, out string console);
 
+            Assert.True(asked);
+            Assert.Contains("[TaskDialog]", console);
             Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(Conduit)).ToElements());
         }
 

@@ -1,5 +1,6 @@
-// Stand-in for Revit's API: the built-in parameters the add-in names. The values are the stand-in's own;
-// a model file gives such a parameter by its enum name.
+// Stand-in for Revit's API: the built-in parameters the add-in names. The values are the stand-in's own, but for
+// those the add-in also names by raw id, which carry that id; a model file gives such a parameter by its enum name,
+// and one that the add-in names only by raw id by that number.
 namespace Autodesk.Revit.DB
 {
     public enum BuiltInParameter
@@ -23,7 +24,6 @@ namespace Autodesk.Revit.DB
         LEADER_LINE,
         LEGEND_COMPONENT,
         LINE_COLOR,
-        PLAN_VIEW_LEVEL,
         PLOTTER_SCALE,
         RBS_CABLETRAY_CROSSOVER_PARAM,
         RBS_CABLETRAY_CROSS_PARAM,
@@ -36,12 +36,8 @@ namespace Autodesk.Revit.DB
         RBS_CABLETRAY_TEE_PARAM,
         RBS_CABLETRAY_UP_PARAM,
         RBS_CABLETRAY_WIDTH_PARAM,
-        RBS_CABLE_TRAY_DOWN_TEE_TYPE_PARAM,
         RBS_CABLE_TRAY_INSIDE_VERTICAL_BEND_TYPE_PARAM,
         RBS_CABLE_TRAY_OUTSIDE_VERTICAL_BEND_TYPE_PARAM,
-        RBS_CABLE_TRAY_UP_TEE_TYPE_PARAM,
-        RBS_CONDUIT_DIAMETER_PARAM,
-        RBS_CONDUIT_STANDARD_TYPE_PARAM,
         RBS_CTC_SERVICE_TYPE,
         RBS_CURVETYPE_DEFAULT_BEND_PARAM,
         RBS_CURVETYPE_DEFAULT_CROSS_PARAM,
@@ -90,5 +86,13 @@ namespace Autodesk.Revit.DB
         VIEW_DISCIPLINE,
         VIEW_SCALE,
         VIEW_SHOW_HIDDEN_LINES,
+        // named by raw id too: the view level that ecpic_148 matches a level's name with, the conduit type's standard
+        // (PIC.11.cs), the conduit diameter that ecpic_148 sets a resized run's nominal size in, and the up and down
+        // tees that Util_PE lists between the tee and the cross, as PIC.9.cs names them
+        PLAN_VIEW_LEVEL = -1005166,
+        RBS_CONDUIT_STANDARD_TYPE_PARAM = -1140118,
+        RBS_CONDUIT_DIAMETER_PARAM = -1140123,
+        RBS_CABLE_TRAY_UP_TEE_TYPE_PARAM = -1114389,
+        RBS_CABLE_TRAY_DOWN_TEE_TYPE_PARAM = -1114390,
     }
 }

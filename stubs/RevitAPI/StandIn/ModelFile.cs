@@ -5,7 +5,7 @@
 //   or for a Level its elevation; coordinates in feet.
 // connectors: space-separated "x,y,z[/domain][>element.connector]", domain c (conduit/tray, the default), e, h or p.
 // parameters: "name=value;..."; a value is an integer, a number with '.', "#id" (an element id) or text;
-//   "name:s=value" keeps it text; "name:Kind[:Group]=value" gives the ParameterType (and BuiltInParameterGroup). Names of BuiltInParameter members are those parameters. Keys starting with '@'
+//   "name:s=value" keeps it text; "name:Kind[:Group]=value" gives the ParameterType (and BuiltInParameterGroup). Names of BuiltInParameter members are those parameters; a raw id (e.g. -1001365) names one no member stands for. Keys starting with '@'
 //   set the element itself: @host=id, @members=id,id (a system's elements), @super=id (the instance it is nested in), @view=id (a view-specific element), @family=name (a symbol's family),
 //   @viewtype=FloorPlan, @rotation=radians, @scale=n, @Property=value (any other settable property), @fields=OST_Category:Name[/FieldType],... (a schedule's fields),
 //   @sizes=standard:nominal/inner/outer,... (a ConduitSizeSettings' sizes) or nominal,... (a CableTraySizes'), in feet.
@@ -132,7 +132,7 @@ namespace Autodesk.Revit.StandIn
             bool text = k.Length > 1 && (k[1] == "s" || k[1] == "Text");
             ParameterType? kind = k.Length > 1 && k[1] != "s" ? (ParameterType)Enum.Parse(typeof(ParameterType), k[1]) : (ParameterType?)null;
             BuiltInParameterGroup? group = k.Length > 2 ? (BuiltInParameterGroup)Enum.Parse(typeof(BuiltInParameterGroup), k[2]) : (BuiltInParameterGroup?)null;
-            BuiltInParameter bip = Enum.TryParse(key, out BuiltInParameter b) && Enum.IsDefined(typeof(BuiltInParameter), b) ? b : BuiltInParameter.INVALID;
+            BuiltInParameter bip = Enum.TryParse(key, out BuiltInParameter b) && (Enum.IsDefined(typeof(BuiltInParameter), b) || int.TryParse(key, out _)) ? b : BuiltInParameter.INVALID;
             bool isInt = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i);
             bool isNum = double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d);
             // a kind decides the storage; else the value's form does
