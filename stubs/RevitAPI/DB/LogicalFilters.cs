@@ -4,18 +4,15 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class LogicalOrFilter : ElementFilter
+    public class LogicalOrFilter : ElementLogicalFilter
     {
-        private readonly List<ElementFilter> m_filters;
-        public LogicalOrFilter(IList<ElementFilter> filters) { m_filters = filters.ToList(); }
+        public LogicalOrFilter(IList<ElementFilter> filters) : base(filters) { }
         public override bool PassesFilter(Element element) => m_filters.Any(f => f.PassesFilter(element));
     }
 
-    public class LogicalAndFilter : ElementFilter
+    public class LogicalAndFilter : ElementLogicalFilter
     {
-        private readonly List<ElementFilter> m_filters;
-        public LogicalAndFilter(IList<ElementFilter> filters) { m_filters = filters.ToList(); }
+        public LogicalAndFilter(IList<ElementFilter> filters) : base(filters) { }
         public override bool PassesFilter(Element element) => m_filters.All(f => f.PassesFilter(element));
-        public IList<ElementFilter> GetFilters() => m_filters.ToList();
     }
 }

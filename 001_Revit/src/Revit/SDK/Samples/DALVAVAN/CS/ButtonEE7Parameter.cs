@@ -67,9 +67,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             else if (V.idx_myEE7ActionParameter == 2)
             {
-                // The insert that E_.Execute does with l_DatInsTubM; E_ is out of the build (README),
-                // so it is found by name and runs once it is built.
-                System.Type.GetType("Revit.SDK.Samples.DALVAVAN.CS.E_")?.GetMethod("Execute", System.Type.EmptyTypes)?.Invoke(null, null);
+                E_.Execute();
                 return;
             }
             else if (V.idx_myEE7ActionParameter == 3)

@@ -3,24 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using A.A1.A2.A3.A4.A5;
-using PE.CS.PIC_V.V;
-using PE.CS.Redimensionar_Eletrocalha;
-using RJ.PE_REBOX_TUBO.A_1_2_3_4.B_1;
-using Revit.SDK.Samples.TipoEducador.CS.A_1_2_3_4.B_1;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
-using static A.A.A1.A2.A3.A4.A5.ARQ_V;
-using static A.A.A1.A2.A3.A4.A5.FUNC;
-using static A.A.A1.A2.A3.A4.A5.INT;
-using static A.A.A1.A2.A3.A4.A5.S_SEL;
-using static PE.CS.PIC_V.V.FOM_Z._;
-using static RJ.PE_REBOX_TUBO.A_1_2_3_4.B_1.ARQ_AUX;
 
 namespace Revit.SDK.Samples.DALVAVAN.CS
 {
     using Autodesk.Revit.DB;
     using Autodesk.Revit.DB.Electrical;
-    using A.A1.A2.A3.A4.A5;
 
     partial class E_
     {
@@ -35,7 +23,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         {
             // The command stops with a message unless this check on 19 passes. Nothing is read or
             // picked before then.
-            if (!_.Z.D.Verificar(19))
+            if (!A.a.bdn(19))
             {
                 TaskDialog.Show(TXT_Msg.INF04, TXT_Msg.INF04_msg);
                 return;
@@ -47,16 +35,16 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // These are the saved settings for this command. Index 6 holds the per-mode type list
             // and index 8 holds the per-mode initial type list. Both are written back as positions
             // 6 and 8 of lStr further down.
-            List<string> ltmPrhRvt = _.Z.D.RetPreenche(TXT_Var.Var28);
+            List<string> ltmPrhRvt = PIC.le_arq_dat(PIC.get_path_app(true) + TXT_Var.Var28);
             if (ltmPrhRvt != null)
             {
                 if (ltmPrhRvt.Count > 6)
                 {
-                    lTiSt = _.Z.D.StringToList<string>(ltmPrhRvt[6], TXT_Var.Span01);
+                    lTiSt = PIC.str_to_list(ltmPrhRvt[6], TXT_Var.Span01);
                 }
                 if (ltmPrhRvt.Count > 8)
                 {
-                    lTiSt_ini = _.Z.D.StringToList<string>(ltmPrhRvt[8], TXT_Var.Span01);
+                    lTiSt_ini = PIC.str_to_list(ltmPrhRvt[8], TXT_Var.Span01);
                 }
                 // A saved list shorter than six is padded with copies of its first entry, so
                 // lTiSt[StRK_] stays in range for any mode 0 to 5. An empty saved list would throw
@@ -131,14 +119,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // veriHN branch, which uses a separate diameter pair and skips the later type and
                 // parameter adjustments.
                 int trI = Convert.ToInt32(PIC_V.V.lstdatInsTubM[1]);
-                List<string> lSrTISR = _.Z.D.StringToList<string>(PIC_V.V.lstdatInsTubM[2], TXT_Var.Span01);
-                List<string> HDifS = _.Z.D.StringToList<string>(PIC_V.V.lstdatInsTubM[3], TXT_Var.Span01);
+                List<string> lSrTISR = PIC.str_to_list(PIC_V.V.lstdatInsTubM[2], TXT_Var.Span01);
+                List<string> HDifS = PIC.str_to_list(PIC_V.V.lstdatInsTubM[3], TXT_Var.Span01);
                 var dicPolDia = new Dictionary<string, List<string>>(PIC_V.V.ldiaInsTubM);
                 var dicTypPrmTip_Fi = new Dictionary<string, ParameterFilterElement>(PIC_V.V.dtypInsTubM);
                 string SndSdmD = TXT_.F_V;
                 string SsndSdmD = TXT_.F_V;
                 string SsndAlaTip = TXT_Var.SH0;
-                string SsnAHjHUT = _.Z.D.P_V(true);
+                string SsnAHjHUT = PIC.get_path_app(true);
                 View viewActu = DocA.ActiveView;
                 bool viewActuTg = viewActu.ViewType == ViewType.ThreeD;
                 // Both lists are filled from the current selection, so the user can preselect up
@@ -150,14 +138,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     Element element = DocA.GetElement(elementId);
                     // The category is compared as long on both sides, because BuiltInCategory
                     // values are negative ids.
-                    if ((long)_.Z.D.IntParameter(element) == (long)BuiltInCategory.OST_CableTray || (long)_.Z.D.IntParameter(element) == (long)BuiltInCategory.OST_Conduit ||
-                        (long)_.Z.D.IntParameter(element) == (long)BuiltInCategory.OST_CableTrayFitting || (long)_.Z.D.IntParameter(element) == (long)BuiltInCategory.OST_ConduitFitting)
+                    if ((long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_CableTray || (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_Conduit ||
+                        (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_CableTrayFitting || (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_ConduitFitting)
                     {
                         ElementsOcupado.Add(element.Id);
                     }
                     // An element that has conduit connectors counts as a routing endpoint straight
                     // away.
-                    if (_.Z.D.RetorCondut(element, true) != null)
+                    if (PIC.get_lconectores(element, true) != null)
                     {
                         s_ID.Add(elementId);
                         continue;
@@ -167,8 +155,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         FamilyInstance familyInstance = (FamilyInstance)element;
                         bool filhos = false;
                         // A family instance qualifies when one of its nested subcomponents is in
-                        // one of the listed electrical or fixture categories and the isBackground
-                        // check also passes.
+                        // one of the listed electrical or fixture categories and the conduit
+                        // connector check also passes.
                         foreach (ElementId subcomponentId in familyInstance.GetSubComponentIds())
                         {
                             Element sub_element = DocA.GetElement(subcomponentId);
@@ -188,7 +176,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 filhos = true;
                             }
                         }
-                        if (filhos && _.Z.D.isBackground(element, true))
+                        if (filhos && PIC.tem_conector_para_eletroduto(element, true))
                         {
                             s_ID.Add(elementId);
                             continue;
@@ -206,12 +194,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
                 // Index 0 is the unit label shown in prompts, index 1 is the scale factor dlFDZs,
                 // and index 2 is the number of decimals.
-                List<String> ListParamAmbiente = ParamAmbiente();
+                List<String> ListParamAmbiente = A.a.k();
 
                 // dlFDZs converts between display units and the internal integer units. A value v
                 // entered in display units becomes v / dlFDZs * 10. For example, with dlFDZs = 10,
                 // a display value of 3 becomes 3.
-                double dlFDZs = Converter(ListParamAmbiente[1]);
+                double dlFDZs = A.a.J(ListParamAmbiente[1]);
                 List<string> lRTSr_Nvl = new List<string>();
                 // This rebuilds the settings as an ordered list of strings. The positions are: 0
                 // type index, 1 diameter index, 2 height mode, 3 height thi, 4 second diameter
@@ -220,7 +208,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 lRTSr_Nvl.Add(eci.m_val01);
                 lRTSr_Nvl.Add(eci.m_val03);
                 lRTSr_Nvl.Add(eci.m_val06);
-                lRTSr_Nvl.Add(ConveterStringChanel(Converter(eci.m_val07), false, 1 / dlFDZs * 10, 1));
+                lRTSr_Nvl.Add(PIC.num_to_str(A.a.J(eci.m_val07), false, 1 / dlFDZs * 10, 1));
                 lRTSr_Nvl.Add(eci.m_val05);
                 lRTSr_Nvl.Add(TXT_Var.N0);
                 lRTSr_Nvl.Add(eci.m_val14);
@@ -228,7 +216,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 lRTSr_Nvl.Add(eci.m_val10);
                 lRTSr_Nvl.Add(eci.m_val11);
                 lRTSr_Nvl.Add(TXT_Var.N0);
-                lRTSr_Nvl.Add(ConveterStringChanel(Converter(eci.m_val08), false, 1 / dlFDZs * 10, 1));
+                lRTSr_Nvl.Add(PIC.num_to_str(A.a.J(eci.m_val08), false, 1 / dlFDZs * 10, 1));
                 lRTSr_Nvl.Add(eci.m_val15);
                 lRTSr_Nvl.Add(eci.m_val16);
 
@@ -249,8 +237,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 {
                     StRK--;
                 }
-                double thi = Converter(lRTSr_Nvl[3]);
-                double wi = Converter(lRTSr_Nvl[11]);
+                double thi = A.a.J(lRTSr_Nvl[3]);
+                double wi = A.a.J(lRTSr_Nvl[11]);
                 int nCodM = Int32.Parse(lRTSr_Nvl[4]);
                 // The parsed value is discarded. The call only makes the command fail if position
                 // 10 is not an integer.
@@ -320,7 +308,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                     // The user picks a type and a line. Cancelling, or getting fewer than two
                     // results, ends the command before anything is written.
-                    List<string> skdop = lstsMudtPiScDpl(lSrTISR, fio, ig, ltypTiuSpr);
+                    List<string> skdop = new ecpic_148().get_valor(lSrTISR, fio, ig, ltypTiuSpr);
                     if (skdop == null || skdop.Count < 2)
                     {
                         return;
@@ -379,17 +367,17 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     lStr.Add(iPoNvl.ToString());
                     lStr.Add(iOkG.ToString());
                     lStr.Add(StRK_.ToString());
-                    lStr.Add(ConveterStringChanel(thi, false, 1, 2));
+                    lStr.Add(PIC.num_to_str(thi, false, 1, 2));
                     lStr.Add(nCodM.ToString());
                     lStr.Add(iPTm.ToString());
-                    lStr.Add(_.Z.D.ListToString(lTiSt, TXT_Var.Span01));
+                    lStr.Add(PIC.list_to_str(lTiSt, TXT_Var.Span01));
                     lStr.Add(SndSdmAhs);
-                    lStr.Add(_.Z.D.ListToString(lTiSt_ini, TXT_Var.Span01));
+                    lStr.Add(PIC.list_to_str(lTiSt_ini, TXT_Var.Span01));
                     lStr.Add(sato.ToString());
-                    lStr.Add(ConveterStringChanel(wi, false, 1, 2));
+                    lStr.Add(PIC.num_to_str(wi, false, 1, 2));
                     lStr.Add(iSAch.ToString());
                     lStr.Add(iTod.ToString());
-                    Escr_File_2(SsnAHjHUT + TXT_Var.Var28, lStr);
+                    PIC.grava_arq_dat(SsnAHjHUT + TXT_Var.Var28, lStr);
                 }
 
                 ConduitType _ConduiteType01 = null;
@@ -397,7 +385,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // command stops before any pick.
                 if (StRK_ == 2 && iSAch == 5)
                 {
-                    _ConduiteType01 = PRF03a03(SssnativTp01);
+                    _ConduiteType01 = A.a.l(SssnativTp01);
                     if (_ConduiteType01 != null && _ConduiteType01.IsWithFitting)
                     {
                         TaskDialog.Show(TXT_Msg.INF10, TXT_Msg.INF10_msg);
@@ -438,16 +426,16 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             Element ceR1 = DocA.GetElement(r1e);
                             if (ceR1 != null)
                             {
-                                List<Connector> ConExisteced = _.Z.D.RetorCondut(ceR1, true);
+                                List<Connector> ConExisteced = PIC.get_lconectores(ceR1, true);
                                 if (ConExisteced != null && ConExisteced.Count > 0)
                                 {
-                                    XYZ ConP = _.Z.D.A(ceR1);
+                                    XYZ ConP = A.a.J(ceR1);
                                     if (ConP != null)
                                     {
                                         // Elements are keyed by a string made from their point.
                                         // Two picks that resolve to the same key count once, and
                                         // the first one is kept.
-                                        var stul = _.Z.D.A(ConP, true, 1, 0);
+                                        var stul = PIC.point_to_str(ConP, true, 1, 0);
                                         if (!dcEused.ContainsKey(stul))
                                         {
                                             dcEused.Add(stul, ceR1);
@@ -465,11 +453,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // it in display units; a null answer means cancel.
                         int dtstDPL = 15;
                         int numDKFw = Convert.ToInt32(ListParamAmbiente[2]);
-                        var layerToSelectoStr = _.Z.D.ReceiveUserString(PRF01.msg08, null, PRF01.msg09 + ListParamAmbiente[0] + PRF01.m01_0, ConveterStringChanel(dtstDPL * dlFDZs, numDKFw, true), 6);
+                        var layerToSelectoStr = A.a.A(PRF01.msg08, null, PRF01.msg09 + ListParamAmbiente[0] + PRF01.m01_0, A.a.A(dtstDPL * dlFDZs, numDKFw, true), 6);
                         if (layerToSelectoStr == null)
                             return;
 
-                        dtstDPL = Convert.ToInt32(Math.Round(Converter(layerToSelectoStr) / dlFDZs * 10));
+                        dtstDPL = Convert.ToInt32(Math.Round(A.a.J(layerToSelectoStr) / dlFDZs * 10));
 
                         // Each element joins the existing row whose rounded coordinate is nearest
                         // to its own, within dtstDPL. If no row is that close it starts a new row
@@ -482,12 +470,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             if (iPTm == 2)
                             {
                                 KeyValuePair<string, XYZ> kvp_e1 = dc_uuid_MediaEleme.ElementAt(cs);
-                                oscr = Convert.ToInt32(Math.Round(FeetToMeters(kvp_e1.Value.Y)));
+                                oscr = Convert.ToInt32(Math.Round(PIC.unit_int_to_mm(kvp_e1.Value.Y)));
                             }
                             else
                             {
                                 KeyValuePair<string, XYZ> kvp_e1 = dc_uuid_MediaEleme.ElementAt(cs);
-                                oscr = Convert.ToInt32(Math.Round(FeetToMeters(kvp_e1.Value.X)));
+                                oscr = Convert.ToInt32(Math.Round(PIC.unit_int_to_mm(kvp_e1.Value.X)));
                             }
 
                             int indexKeyToChange = ltMudoSgM.Count + 1;
@@ -551,7 +539,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // the nearest remaining point, and points within dtstDPL of the
                                 // last kept point are skipped. Each consecutive pair of kept
                                 // points becomes one routing pair.
-                                List<XYZ> dteriosdf = _.Z.E8895.pointPoly_all(r_dklrdts_ld_B);
+                                List<XYZ> dteriosdf = A.a.A(r_dklrdts_ld_B);
                                 if (dteriosdf != null && dteriosdf.Count >= 2)
                                 {
                                     XYZ logzk = dteriosdf[0];
@@ -562,12 +550,12 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         int SdksEOGW = 0;
                                         for (int r = 0; r < r_dklrdts_ld_B.Count; r++)
                                         {
-                                            if (_.Z.E8895.A(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[r]) < _.Z.E8895.A(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[SdksEOGW]))
+                                            if (A.a.A(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[r]) < A.a.A(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[SdksEOGW]))
                                             {
                                                 SdksEOGW = r;
                                             }
                                         }
-                                        if (!_.Z.E8895.A(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[SdksEOGW], MeterToFeet(dtstDPL)))
+                                        if (!PIC.equal_pt(dteriosdf[dteriosdf.Count - 1], r_dklrdts_ld_B[SdksEOGW], PIC.mm_to_unit_int(dtstDPL)))
                                         {
                                             dteriosdf.Add(r_dklrdts_ld_B[SdksEOGW]);
                                         }
@@ -605,7 +593,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // units and the command ends.
                         if (lsGtGsByEquipaments.Count == 0)
                         {
-                            TaskDialog.Show(TXT_Msg.INF, TXT_Msg.INF4_Msg + (iPTm == 2 ? TXT_Msg.INF4_m2 : TXT_Msg.INF4_m3) + TXT_Msg.INF4_m4 + MetToFepee(dtstDPL / 10 * dlFDZs, numDKFw) + TXT_Msg.INF4_m5 + ListParamAmbiente[0]);
+                            TaskDialog.Show(TXT_Msg.INF, TXT_Msg.INF4_Msg + (iPTm == 2 ? TXT_Msg.INF4_m2 : TXT_Msg.INF4_m3) + TXT_Msg.INF4_m4 + A.a.A(dtstDPL / 10 * dlFDZs, numDKFw) + TXT_Msg.INF4_m5 + ListParamAmbiente[0]);
                             return;
                         }
                     }
@@ -654,7 +642,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             Reference r01 = null;
                             if (s_ID.Count == 1)
                             {
-                                XYZ o = _.Z.D.A(DocA.GetElement(s_ID[0]).Location);
+                                XYZ o = PIC.get_pt_from_location(DocA.GetElement(s_ID[0]).Location);
                             }
                             String m1 = TXT_Msg.INFs3;
                             if (viewActuTg || (iPTm == 1 && !sndMDOD))
@@ -675,10 +663,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // and the second's to CCMDntTubo.
                                 if (iTod == 1 || (StRK_ == 2 && iSAch == 5))
                                 {
-                                    if (e01 != null && _.Z.D.IsConduit(e01))
+                                    if (e01 != null && A.a.f(e01))
                                     {
                                         Element mr = e01;
-                                        Connector con = _.Z.D.E1(mr, TXT_Msg.FatG01 + (IecpMA + 1) + TXT_Msg.FatG02, (IecpMA + 1) + TXT_Msg.FatG03, true);
+                                        Connector con = A.a.A(mr, TXT_Msg.FatG01 + (IecpMA + 1) + TXT_Msg.FatG02, (IecpMA + 1) + TXT_Msg.FatG03, true);
                                         if (con != null && con.IsValidObject)
                                         {
                                             if (IecpMA == 0)
@@ -723,18 +711,18 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         P2l2 = P1l1;
                         P1l1 = null;
                     }
-                    // The level comes from either endpoint. It is resolved before f_hxDU, which
+                    // The level comes from either endpoint. It is resolved before the end preparation, which
                     // may replace the elements.
                     if (Lev1 == null)
                     {
-                        Lev1 = _.Z.D.ndpoLands(PpT01);
+                        Lev1 = A.a.I(PpT01);
                         if (Lev1 == null)
                         {
-                            Lev1 = _.Z.D.ndpoLands(Pp2L2);
+                            Lev1 = A.a.I(Pp2L2);
                         }
                     }
 
-                    // The original elements are kept. If f_hxDU replaces one and invalidates it,
+                    // The original elements are kept. If the end preparation replaces one and invalidates it,
                     // the free point of the other side is moved to the new element's height.
                     Element akltn = PpT01;
                     Element jfstf = Pp2L2;
@@ -743,14 +731,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         // Each endpoint is prepared against the other side. A null result cancels
                         // the whole command, and runs from earlier loop passes stay in the model.
-                        PpT01 = f_hxDU(PpT01, veriHN, SndSdmD, SsndSdmD, SsndAlaTipAhs, Pp2L2, P2l2, CCMDntTubo, SssnativTp01);
+                        PpT01 = A.a.A(PpT01, veriHN, SndSdmD, SsndSdmD, SsndAlaTipAhs, Pp2L2, P2l2, CCMDntTubo, SssnativTp01);
                         if (PpT01 == null)
                             return;
                     }
 
                     if (Pp2L2 != null)
                     {
-                        Pp2L2 = f_hxDU(Pp2L2, veriHN, SndSdmD, SsndSdmD, SsndAlaTipAhs, PpT01, P1l1, Ccde, SssnativTp01);
+                        Pp2L2 = A.a.A(Pp2L2, veriHN, SndSdmD, SsndSdmD, SsndAlaTipAhs, PpT01, P1l1, Ccde, SssnativTp01);
                         if (Pp2L2 == null)
                         {
                             return;
@@ -760,30 +748,30 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     if (akltn != null && PpT01 != null && !akltn.IsValidObject &&
                         Pp2L2 == null && P2l2 != null)
                     {
-                        XYZ ptA_C1 = _.Z.D.A(PpT01, true, true);
+                        XYZ ptA_C1 = PIC.get_lconectores(PpT01, true).OrderBy(c => c.Origin.Z).Last().Origin;
                         P2l2 = new XYZ(P2l2.X, P2l2.Y, ptA_C1.Z);
                     }
                     if (jfstf != null && Pp2L2 != null && !jfstf.IsValidObject &&
                         PpT01 == null && P1l1 != null)
                     {
-                        XYZ ptb_C1 = _.Z.D.A(Pp2L2, true, true);
+                        XYZ ptb_C1 = PIC.get_lconectores(Pp2L2, true).OrderBy(c => c.Origin.Z).Last().Origin;
                         P1l1 = new XYZ(P1l1.X, P1l1.Y, ptb_C1.Z);
                     }
 
                     if (viewActuTg == false && s_ID.Count == 1 && P2l2 != null)
                     {
-                        P2l2 = new XYZ(P2l2.X, P2l2.Y, _.Z.D.A(PpT01.Id, P2l2));
+                        P2l2 = new XYZ(P2l2.X, P2l2.Y, PIC.fcn_elevation(PpT01.Id, P2l2));
                     }
                     // If no level is found, the fallbacks are: the view's parameter matched to a
                     // level parameter, then either element's level parameter. With no level at all
-                    // the user is told and the command ends. The result of the second ndpoLands
+                    // the user is told and the command ends. The result of the second level lookup
                     // call is not stored.
                     if (Lev1 == null)
                     {
-                        Lev1 = _.Z.D.ndpoLands(PpT01);
+                        Lev1 = A.a.I(PpT01);
                         if (Lev1 == null)
                         {
-                            _.Z.D.ndpoLands(Pp2L2);
+                            A.a.I(Pp2L2);
                         }
                         if (Lev1 == null)
                         {
@@ -822,8 +810,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             }
                         }
                     }
-                    var C4df = _.Z.D.RetVarIndx(PpT01);
-                    var C5d = _.Z.D.RetVarIndx(Pp2L2);
+                    var C4df = PIC.get_lpt_obj(PpT01);
+                    var C5d = PIC.get_lpt_obj(Pp2L2);
                     // A free point stands in for a missing element position, so the height checks
                     // below can read index 0.
                     if (C4df == null && P1l1 != null)
@@ -842,42 +830,42 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // Otherwise thi is derived. For example, with wi = 300 and diameter 25, the
                     // Hff case gives thi = 275 and the Hf case gives thi + 25.
                     if (C4df != null && SsndAlaTip.Contains(TXT_Var.Hff) &&
-                        _.Z.E8895.A(0, C4df[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5)) &&
-                        _.Z.E8895.A(MeterToFeet(wi), C4df[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5)) || (C5d != null &&
-                        SsndAlaTip.Contains(TXT_Var.Hff) && _.Z.E8895.A(0, C5d[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5))
-                        && _.Z.E8895.A(MeterToFeet(wi), C5d[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5)) || (C4df != null &&
-                        SsndAlaTip.Contains(TXT_Var.Hf) && _.Z.E8895.A(MeterToFeet(thi), C4df[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5))
-                        || C5d != null && SsndAlaTip.Contains(TXT_Var.Hf) && _.Z.E8895.A(MeterToFeet(thi), C5d[0].Z, MeterToFeet(Converter(SsndAlaTipAhs) * 1.5)))))
+                        PIC.equal_num(0, C4df[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5)) &&
+                        PIC.equal_num(PIC.mm_to_unit_int(wi), C4df[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5)) || (C5d != null &&
+                        SsndAlaTip.Contains(TXT_Var.Hff) && PIC.equal_num(0, C5d[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5))
+                        && PIC.equal_num(PIC.mm_to_unit_int(wi), C5d[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5)) || (C4df != null &&
+                        SsndAlaTip.Contains(TXT_Var.Hf) && PIC.equal_num(PIC.mm_to_unit_int(thi), C4df[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5))
+                        || C5d != null && SsndAlaTip.Contains(TXT_Var.Hf) && PIC.equal_num(PIC.mm_to_unit_int(thi), C5d[0].Z, PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs) * 1.5)))))
                     {
                         eithie = false;
                         if (SsndAlaTip.Contains(TXT_Var.Hff) && PpT01 == null && viewActuTg == false)
                         {
-                            P1l1 = new XYZ(P1l1.X, P1l1.Y, 0 - MeterToFeet(Converter(SsndAlaTipAhs)));
+                            P1l1 = new XYZ(P1l1.X, P1l1.Y, 0 - PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs)));
                         }
                         if (SsndAlaTip.Contains(TXT_Var.Hff) && Pp2L2 == null && viewActuTg == false)
                         {
-                            P2l2 = new XYZ(P2l2.X, P2l2.Y, 0 - MeterToFeet(Converter(SsndAlaTipAhs)));
+                            P2l2 = new XYZ(P2l2.X, P2l2.Y, 0 - PIC.mm_to_unit_int(A.a.J(SsndAlaTipAhs)));
                         }
                     }
                     else if (SsndAlaTip.Contains(TXT_Var.Hff))
                     {
-                        thi = wi - Converter(SsndAlaTipAhs);
+                        thi = wi - A.a.J(SsndAlaTipAhs);
                     }
                     else if (SsndAlaTip.Contains(TXT_Var.Hf))
                     {
-                        thi = thi + Converter(SsndAlaTipAhs);
+                        thi = thi + A.a.J(SsndAlaTipAhs);
                     }
                     // A free point at floor level (within 10) under an Hf tag is lifted to the
                     // original height plus the diameter, and the preset height is not forced.
-                    if (SsndAlaTip.Contains(TXT_Var.Hf) && PpT01 == null && viewActuTg == false && _.Z.E8895.A(P1l1.Z, 0, MeterToFeet(10)))
+                    if (SsndAlaTip.Contains(TXT_Var.Hf) && PpT01 == null && viewActuTg == false && PIC.equal_num(P1l1.Z, 0, PIC.mm_to_unit_int(10)))
                     {
                         eithie = false;
-                        P1l1 = new XYZ(P1l1.X, P1l1.Y, MeterToFeet(dgsRPLBX_D_d + Converter(SsndAlaTipAhs)));
+                        P1l1 = new XYZ(P1l1.X, P1l1.Y, PIC.mm_to_unit_int(dgsRPLBX_D_d + A.a.J(SsndAlaTipAhs)));
                     }
-                    if (SsndAlaTip.Contains(TXT_Var.Hf) && Pp2L2 == null && viewActuTg == false && _.Z.E8895.A(P2l2.Z, 0, MeterToFeet(10)))
+                    if (SsndAlaTip.Contains(TXT_Var.Hf) && Pp2L2 == null && viewActuTg == false && PIC.equal_num(P2l2.Z, 0, PIC.mm_to_unit_int(10)))
                     {
                         eithie = false;
-                        P2l2 = new XYZ(P2l2.X, P2l2.Y, MeterToFeet(dgsRPLBX_D_d + Converter(SsndAlaTipAhs)));
+                        P2l2 = new XYZ(P2l2.X, P2l2.Y, PIC.mm_to_unit_int(dgsRPLBX_D_d + A.a.J(SsndAlaTipAhs)));
                     }
                     if (P1l1 == null)
                     {
@@ -887,31 +875,31 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // router takes the level separately.
                     if (P1l1 != null && Lev1 != null && Lev1.IsValidObject)
                     {
-                        P1l1 = _.Z.D.A(P1l1 - new XYZ(0, 0, Lev1.Elevation));
+                        P1l1 = PIC.point_to_mm(P1l1 - new XYZ(0, 0, Lev1.Elevation));
                     }
                     else if (P1l1 != null)
                     {
-                        P1l1 = _.Z.D.A(P1l1);
+                        P1l1 = PIC.point_to_mm(P1l1);
                     }
                     if (P2l2 != null && Lev1 != null && Lev1.IsValidObject)
                     {
-                        P2l2 = _.Z.D.A(P2l2 - new XYZ(0, 0, Lev1.Elevation));
+                        P2l2 = PIC.point_to_mm(P2l2 - new XYZ(0, 0, Lev1.Elevation));
                     }
                     else if (P2l2 != null)
                     {
-                        P2l2 = _.Z.D.A(P2l2);
+                        P2l2 = PIC.point_to_mm(P2l2);
                     }
                     List<Element> conduits = null;
-                    // Three routing paths: the veriHN pair of diameters, the Miss.A routine when
+                    // Three routing paths: the veriHN pair of diameters, the curve route A.B.A when
                     // iSAch is set for an Hf tag between two elements with no forced height, and
                     // the default router.
                     if (veriHN)
                     {
-                        conduits = _.Z.E8895.XZX(SssnativTp01, SndSdmD, SsndSdmD, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, Ccde, CCMDntTubo);
+                        conduits = A.a.A(SssnativTp01, SndSdmD, SsndSdmD, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, Ccde, CCMDntTubo);
                     }
                     else if (iSAch > 0 && SsndAlaTip.Contains(TXT_Var.Hf) && PpT01 != null && Pp2L2 != null && !eithie)
                     {
-                        conduits = Miss.A(
+                        conduits = A.B.A(
                                 PpT01,
                                 Pp2L2,
                                 P1l1,
@@ -930,7 +918,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                     else
                     {
-                        conduits = _.Z.E8895.XZX(SssnativTp01, SsndAlaTipAhs, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, true, Ccde, CCMDntTubo);
+                        conduits = A.a.A(SssnativTp01, SsndAlaTipAhs, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, true, Ccde, CCMDntTubo);
                     }
                     // A single straight run longer than 100 between two elements, rising less than
                     // 20% of its horizontal length, is replaced with a three-part route when the
@@ -942,15 +930,15 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     {
                         try
                         {
-                            List<Connector> conConduit01 = _.Z.D.RetorCondut(conduits[0], false);
+                            List<Connector> conConduit01 = PIC.get_lconectores(conduits[0], false);
 
                             if (conConduit01 != null && conConduit01.Count == 2 && conConduit01[0].IsValidObject && conConduit01[1].IsValidObject)
                             {
-                                if (conConduit01[0].Origin.DistanceTo(conConduit01[1].Origin) > MeterToFeet(100) &&
+                                if (conConduit01[0].Origin.DistanceTo(conConduit01[1].Origin) > PIC.mm_to_unit_int(100) &&
                                     Math.Abs(conConduit01[0].Origin.Z - conConduit01[1].Origin.Z) < (conConduit01[0].Origin.DistanceTo(new XYZ(conConduit01[1].Origin.X, conConduit01[1].Origin.Y, conConduit01[0].Origin.Z))) * 0.2)
                                 {
-                                    Connector u_coduit01 = _.Z.E8895.k(conConduit01[0], false, true, -1);
-                                    Connector u_coduit02 = _.Z.E8895.k(conConduit01[1], false, true, -1);
+                                    Connector u_coduit01 = PIC.get_conector_connected(conConduit01[0], false, true, -1);
+                                    Connector u_coduit02 = PIC.get_conector_connected(conConduit01[1], false, true, -1);
                                     // The endpoints are swapped so that PpT01 is the element on
                                     // the first run end. The two connecting pieces must attach on
                                     // the matching sides.
@@ -964,20 +952,20 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         !u_coduit02.CoordinateSystem.BasisZ.IsAlmostEqualTo(conConduit01[1].CoordinateSystem.BasisZ * -1) && u_coduit01.CoordinateSystem.BasisZ.IsAlmostEqualTo(u_coduit02.CoordinateSystem.BasisZ * -1) &&
                                         u_coduit01.CoordinateSystem.BasisZ.Z < 0.001 && u_coduit02.CoordinateSystem.BasisZ.Z < 0.001)
                                     {
-                                        double d1 = _.Z.E8895.Ang(XYZ.Zero, u_coduit01.CoordinateSystem.BasisZ);
-                                        double d2 = _.Z.E8895.Ang(XYZ.Zero, u_coduit02.CoordinateSystem.BasisZ);
-                                        if (_.Z.E8895.Ang(d1, d2 + Math.PI, 1 * (Math.PI / 180)))
+                                        double d1 = PIC.ang_plano_XY(XYZ.Zero, u_coduit01.CoordinateSystem.BasisZ);
+                                        double d2 = PIC.ang_plano_XY(XYZ.Zero, u_coduit02.CoordinateSystem.BasisZ);
+                                        if (PIC.equal_ang_rad(d1, d2 + Math.PI, 1 * (Math.PI / 180)))
                                         {
-                                            XYZ p1 = _.Z.D.A(u_coduit01);
-                                            XYZ p2 = _.Z.D.A(u_coduit02);
-                                            XYZ p3 = _.Z.E8895.A(p1, _.Z.E8895.A(p1, d1, 10), p2, _.Z.E8895.A(p2, d1 + (Math.PI) * 0.5, 10), false);
+                                            XYZ p1 = A.a.b(u_coduit01);
+                                            XYZ p2 = A.a.b(u_coduit02);
+                                            XYZ p3 = PIC.inters_pic(p1, PIC.polar_plano_XY(p1, d1, 10), p2, PIC.polar_plano_XY(p2, d1 + (Math.PI) * 0.5, 10), false);
                                             p3 = new XYZ(p3.X, p3.Y, p1.Z);
                                             // Each end is offset by a third of the distance to the
                                             // corner where the two connector lines meet, so the
                                             // middle piece sits between the two elbows.
                                             double dx = p1.DistanceTo(p3) / 3.0;
-                                            p1 = _.Z.E8895.A(p1, d1, dx);
-                                            p2 = _.Z.E8895.A(p2, d2, dx);
+                                            p1 = PIC.polar_plano_XY(p1, d1, dx);
+                                            p2 = PIC.polar_plano_XY(p2, d2, dx);
                                             using (Transaction t1 = new Transaction(DocA))
                                             {
                                                 t1.Start(PRF01.Pt402);
@@ -985,11 +973,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                 t1.Commit();
                                             }
                                             conduits = null;
-                                            List<Element> conduitsA = _.Z.E8895.XZX(SssnativTp01, SsndAlaTipAhs, null, null, _.Z.D.A(p1), _.Z.D.A(p2), thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
+                                            List<Element> conduitsA = A.a.A(SssnativTp01, SsndAlaTipAhs, null, null, PIC.point_to_mm(p1), PIC.point_to_mm(p2), thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
                                             if (conduitsA != null && conduitsA.Count == 1)
                                             {
-                                                conduits = _.Z.E8895.XZX(SssnativTp01, SsndAlaTipAhs, PpT01, conduitsA[0], null, null, thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
-                                                List<Element> conduitsB = _.Z.E8895.XZX(SssnativTp01, SsndAlaTipAhs, Pp2L2, conduitsA[0], null, null, thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
+                                                conduits = A.a.A(SssnativTp01, SsndAlaTipAhs, PpT01, conduitsA[0], null, null, thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
+                                                List<Element> conduitsB = A.a.A(SssnativTp01, SsndAlaTipAhs, Pp2L2, conduitsA[0], null, null, thi, false, Lev1, null, null, SsndAlaTip + TXT_Var.HfF, lstTtsA, null, null, true);
 
                                                 if (conduits == null)
                                                 {
@@ -1018,7 +1006,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             }
                                             else
                                             {
-                                                conduits = _.Z.E8895.XZX(SssnativTp01, SsndAlaTipAhs, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, true);
+                                                conduits = A.a.A(SssnativTp01, SsndAlaTipAhs, PpT01, Pp2L2, P1l1, P2l2, thi, eithie, Lev1, null, null, SsndAlaTip, lstTtsA, null, null, true);
                                             }
                                         }
                                     }
@@ -1070,8 +1058,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                                 {
                                                                     if (!SsndMdam.Equals(SsndSdmAhs))
                                                                     {
-                                                                        List<Connector> cons_sv = _.Z.D.RetorCondut(egat2x3_, false);
-                                                                        if (cons_sv != null && cons_sv.Count == 2 && _.Z.E8895.A(cons_sv[0].Origin.X, cons_sv[1].Origin.X, MeterToFeet(1)) && _.Z.E8895.A(cons_sv[0].Origin.Y, cons_sv[1].Origin.Y, MeterToFeet(1)))
+                                                                        List<Connector> cons_sv = PIC.get_lconectores(egat2x3_, false);
+                                                                        if (cons_sv != null && cons_sv.Count == 2 && PIC.equal_num(cons_sv[0].Origin.X, cons_sv[1].Origin.X, PIC.mm_to_unit_int(1)) && PIC.equal_num(cons_sv[0].Origin.Y, cons_sv[1].Origin.Y, PIC.mm_to_unit_int(1)))
                                                                         {
                                                                             continue;
                                                                         }
@@ -1108,8 +1096,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // elements with no forced height, or for a single element whose free end
                         // differs by more than 50 in height.
                         if (SsndAlaTip.Contains(TXT_Var.HfI) ||
-                            (!eithie && ElementosAmbiente(PpT01, true) == true &&
-                            (ElementosAmbiente(Pp2L2, true) == true || (Pp2L2 == null && P1l1 != null && P2l2 != null && Math.Abs(P2l2.Z - P1l1.Z) > 50))))
+                            (!eithie && PIC.tem_conector_direcao(PpT01, true) == true &&
+                            (PIC.tem_conector_direcao(Pp2L2, true) == true || (Pp2L2 == null && P1l1 != null && P2l2 != null && Math.Abs(P2l2.Z - P1l1.Z) > 50))))
                         {
                             double tugs = 0;
                             double ouIP = 0;
@@ -1121,11 +1109,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 if (con01.GetType() != typeof(Conduit))
                                     continue;
 
-                                List<Connector> ConexC = _.Z.D.RetorCondut(con01, false);
+                                List<Connector> ConexC = PIC.get_lconectores(con01, false);
                                 if (ConexC != null && ConexC.Count == 2)
                                 {
-                                    int pot01 = Convert.ToInt32(Math.Round(FeetToMeters(ConexC[0].Origin.Z)));
-                                    int pot02 = Convert.ToInt32(Math.Round(FeetToMeters(ConexC[1].Origin.Z)));
+                                    int pot01 = Convert.ToInt32(Math.Round(PIC.unit_int_to_mm(ConexC[0].Origin.Z)));
+                                    int pot02 = Convert.ToInt32(Math.Round(PIC.unit_int_to_mm(ConexC[1].Origin.Z)));
                                     if (!fty_v_1)
                                     {
                                         skd1 = Math.Max(pot01, pot02);
@@ -1135,7 +1123,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     {
                                         skd1 = Math.Max(skd1, Math.Max(pot01, pot02));
                                     }
-                                    if (Math.Abs(pot01 - pot02) < 5 && ConexC[0].Origin.DistanceTo(ConexC[1].Origin) > MeterToFeet(50))
+                                    if (Math.Abs(pot01 - pot02) < 5 && ConexC[0].Origin.DistanceTo(ConexC[1].Origin) > PIC.mm_to_unit_int(50))
                                     {
                                         if (!v_S1P)
                                         {
@@ -1175,18 +1163,18 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // and C5d.
                                 if (StRK_ == 1 && thi != 0)
                                 {
-                                    dsolmds2 = MeterToFeet(Math.Abs(thi));
+                                    dsolmds2 = PIC.mm_to_unit_int(Math.Abs(thi));
                                 }
                                 else if (StRK_ == 3 && thi != 0)
                                 {
-                                    dsolmds2 = Math.Abs(Math.Max(C4df[0].Z, C5d[0].Z) - MeterToFeet(thi));
+                                    dsolmds2 = Math.Abs(Math.Max(C4df[0].Z, C5d[0].Z) - PIC.mm_to_unit_int(thi));
                                 }
                                 foreach (Element con01 in conduits)
                                 {
                                     if (con01.GetType() == typeof(Conduit))
                                     {
-                                        List<Connector> con_RB = _.Z.D.RetorCondut(con01, false);
-                                        if (SsndAlaTip.Contains(TXT_Var.SHff) || (con_RB != null && con_RB.Count == 2 && _.Z.E8895.A(con_RB[0].Origin.X, con_RB[1].Origin.X, MeterToFeet(1)) && _.Z.E8895.A(con_RB[0].Origin.Y, con_RB[1].Origin.Y, MeterToFeet(1)) && con_RB[0].Origin.DistanceTo(con_RB[1].Origin) > dsolmds2))
+                                        List<Connector> con_RB = PIC.get_lconectores(con01, false);
+                                        if (SsndAlaTip.Contains(TXT_Var.SHff) || (con_RB != null && con_RB.Count == 2 && PIC.equal_num(con_RB[0].Origin.X, con_RB[1].Origin.X, PIC.mm_to_unit_int(1)) && PIC.equal_num(con_RB[0].Origin.Y, con_RB[1].Origin.Y, PIC.mm_to_unit_int(1)) && con_RB[0].Origin.DistanceTo(con_RB[1].Origin) > dsolmds2))
                                         {
                                             cs1.Add(con01.Id);
                                         }
@@ -1302,7 +1290,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                             {
                                                                 if (csczx.UsedInSizeLists)
                                                                 {
-                                                                    ooIll.Add(new List<double> { FeetToMeters(csczx.InnerDiameter), FeetToMeters(csczx.NominalDiameter) });
+                                                                    ooIll.Add(new List<double> { PIC.unit_int_to_mm(csczx.InnerDiameter), PIC.unit_int_to_mm(csczx.NominalDiameter) });
                                                                 }
                                                             }
                                                         }
@@ -1316,7 +1304,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
                                                     if (Diameter4 != null && Diameter4.HasValue && Diameter4.StorageType == StorageType.Double && Diameter4.AsDouble() > 0)
                                                     {
-                                                        double dxio3 = FeetToMeters(Diameter4.AsDouble());
+                                                        double dxio3 = PIC.unit_int_to_mm(Diameter4.AsDouble());
                                                         foreach (ElementId plm4_W_ in cs1)
                                                         {
                                                             Element cxdl = DocA.GetElement(plm4_W_);
@@ -1325,7 +1313,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                                 Diameter4 = cxdl.get_Parameter(PRF01.m_1140126L);
                                                                 if (Diameter4 != null && Diameter4.HasValue && Diameter4.StorageType == StorageType.Double && Diameter4.AsDouble() > 0)
                                                                 {
-                                                                    double dckis8 = FeetToMeters(Diameter4.AsDouble());
+                                                                    double dckis8 = PIC.unit_int_to_mm(Diameter4.AsDouble());
                                                                     try
                                                                     {
                                                                         double IpjErrrea = 99999;
@@ -1354,7 +1342,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                                                     Diameter4 = cxdl.get_Parameter(PRF01.m_1140123L);
                                                                                     if (Diameter4 != null)
                                                                                     {
-                                                                                        Diameter4.Set(MeterToFeet(DcpIpmPl));
+                                                                                        Diameter4.Set(PIC.mm_to_unit_int(DcpIpmPl));
                                                                                     }
                                                                                 }
                                                                                 catch { }
