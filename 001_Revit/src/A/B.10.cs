@@ -477,15 +477,15 @@ namespace A
                                 newCircuitNumCount *= -1;
                             }
                             string exCalCn = Strings.DefaultCountParam();
-                            sel_p = sel_el.LookupParameter(Strings.CountParamName());
-                            if (sel_p == null || !sel_p.HasValue || sel_p.StorageType != StorageType.String || sel_p.AsString().Trim().Length == 0)
+                            sel_p = sel_el?.LookupParameter(Strings.CountParamName());
+                            if (sel_el != null && (sel_p == null || !sel_p.HasValue || sel_p.StorageType != StorageType.String || sel_p.AsString().Trim().Length == 0))
                             {
                                 // When the count parameter is blank, it is reset on the element
                                 // first and read again, so that a populated value wins over the
                                 // default name.
                                 SetOrClearParameter(new List<ElementId> { sel_el.Id }, null);
                             }
-                            sel_p = sel_el.LookupParameter(Strings.CountParamName());
+                            sel_p = sel_el?.LookupParameter(Strings.CountParamName());
                             if (sel_p != null && sel_p.HasValue && sel_p.StorageType == StorageType.String && sel_p.AsString().Trim().Length > 0)
                             {
                                 exCalCn = sel_p.AsString().Trim();
@@ -673,7 +673,7 @@ namespace A
                                     {
                                         resultCnString = resultCnString.Substring(1);
                                     }
-                                    for (int iAW = 0; iAW < awgPlus; iAW++)
+                                    for (int iAW = 0; iAW < awgPlus && resultCnString.Length > 0; iAW++)
                                     {
                                         resultCnString = resultCnString.Substring(0, 1) + resultCnString;
                                     }
@@ -786,7 +786,10 @@ namespace A
                     }
                     // The old tag is rebuilt with the number being processed, so each number in a
                     // multi-edit matches its own tag.
-                    newCircuitTag = newCktNFrm + newCircuitTag.Substring(newCircuitTag.IndexOf(Strings.Separator()));
+                    if (newCircuitTag.Contains(Strings.Separator()))
+                    {
+                        newCircuitTag = newCktNFrm + newCircuitTag.Substring(newCircuitTag.IndexOf(Strings.Separator()));
+                    }
 
                     foreach (var eID in selNonCircuit_eids)
                     {
