@@ -185,6 +185,13 @@ namespace A
 									{
 									}
 								}
+								var baseName = name;
+								var dupCount = 0;
+								while (headsByName.ContainsKey(name))
+								{
+									dupCount++;
+									name = baseName + asa.auj.No() + dupCount.ToString() + asa.auj.Cc();
+								}
 								chainHeads.Add(headId);
 								chainNames.Add(name);
 								headsByName.Add(name, headId);
@@ -736,6 +743,10 @@ namespace A
 						}
 					}
 				}
+				if (items == null || items.Count == 0 || basePoint == null)
+				{
+					return;
+				}
 				Element hostRun = null;
 				var tagIdText = items[0].Id.Value.ToString();
 				Parameter linkParam = null;
@@ -1244,7 +1255,7 @@ namespace A
 				{
 					arrowheadStyle = arrowType.Name;
 				}
-				if (arrowheadStyle != null)
+				if (arrowheadStyle != null && createdNote == null)
 				{
 					var styleSize = global::A.a.A(activeView, 50);
 					var stylePoint = global::A.a.A(labelNear, tagAngle, global::A.a.C(styleSize * 0.12));
