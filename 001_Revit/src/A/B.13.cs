@@ -542,7 +542,7 @@ namespace A
                                         if (xxgsas == null || (!xxbtimore || (xxgsas.Elevation + xxgsas.ProjectElevation) > (xxpp + global::A.a.C(100) )))
                                         {
                                             xxbtimore = true;
-                                            xxpp = xxgsas.Elevation + xxgsas.ProjectElevation;
+                                            xxpp = xxgsas != null ? xxgsas.Elevation + xxgsas.ProjectElevation : xxpp;
 
 
                                             xxbifurcation = xxtreetempo.quadros.ElementAt(xxserpcmi ).Key;
