@@ -1595,8 +1595,7 @@ namespace A
                                 numbSTabCML = System.Math.Max(numbSTabCML, PopulatedRows_2_3[kk_k].Count);
                             }
                             // Columns beyond the widest output row are removed from the template.
-                            // Failures are swallowed so that the loop keeps retrying at the same
-                            // index.
+                            // A removal failure is swallowed and ends the removal.
                             while (numbSTabCML < MyBody_1.NumberOfColumns)
                             {
                                 try
@@ -1605,6 +1604,7 @@ namespace A
                                 }
                                 catch
                                 {
+                                    break;
                                 }
                             }
                             // Rows 0 and 1 hold the title line and the panel name. Each is merged
@@ -1823,8 +1823,8 @@ namespace A
                                 MyBody_1.MergeCells(new Autodesk.Revit.DB.TableMergedCell(num, 0, num, MyBody_1.NumberOfColumns - 1));
                                 num = num + 1;
                             }
-                            // Template rows left below the written content are removed. Removal
-                            // failures are swallowed.
+                            // Template rows left below the written content are removed. A removal
+                            // failure is swallowed and ends the removal.
                             while (num < MyBody_1.NumberOfRows)
                             {
                                 try
@@ -1833,6 +1833,7 @@ namespace A
                                 }
                                 catch
                                 {
+                                    break;
                                 }
                             }
                         }
@@ -1874,7 +1875,7 @@ namespace A
                         // second panel with the same name gets the suffix with n = 1.
                         string custo = displayorder1Save.Substring(0, displayorder1Save.Length - m_b_s_1_1.Length) + asa.auj.aF() + panel_name;
                         int suffix_index = 0;
-                        while (saved_names.Contains(custo + (suffix_index == 0 ? asa.auj.F() : asa.auj.Wf() + suffix_index.ToString() + asa.auj.Cc())))
+                        while (saved_names.Contains(custo + (suffix_index == 0 ? asa.auj.F() : asa.auj.Wf() + suffix_index.ToString() + asa.auj.Cc()) + m_b_s_1_1))
                         {
                             suffix_index++;
                         }
