@@ -1890,6 +1890,9 @@ namespace A
 
                             Transaction Trans = null;
 
+                            DistributionSysType dstTemplate
+                                    = selectionList.ElementAt(0) as DistributionSysType;
+
                             // There are at most two passes. The first pass reuses the matched type
                             // if one was found. If that transaction rolls back, the second pass
                             // (j25 == 1) always duplicates a fresh type instead.
@@ -1914,8 +1917,7 @@ namespace A
                                 if (equipmentSysType == null || j25 == 1)
                                 {
                                     DistributionSysType dst
-                                            = selectionList.ElementAt(0)
-                                                    as DistributionSysType;
+                                            = dstTemplate;
 
                                     dst = dst.Duplicate(
                                                     distSys.Substring(14))
@@ -2088,10 +2090,9 @@ namespace A
                                     }
                                     else if (dst.VoltageLineToLine != null)
                                     {
-                                        // When there is no line-to-line match, the voltage type
-                                        // already on the duplicate is zeroed. That voltage type is
-                                        // shared by other systems that reference it.
-                                        dst.VoltageLineToLine.SetVoltageValue(0, 0, 0);
+                                        // When there is no line-to-line match, the duplicate is
+                                        // left without a line-to-line voltage type.
+                                        dst.VoltageLineToLine = null;
                                     }
 
                                     equipmentSysType = dst;
@@ -2550,9 +2551,11 @@ namespace A
                 }
 
                 // Single-pole circuits use line-to-ground voltage and multi-pole circuits use
-                // line-to-line voltage. This assumes the system has a VoltageLineToGround value.
+                // line-to-line voltage. Without a VoltageLineToGround value, line-to-line is used.
                 double voltage
-                    = equipmentSysType.VoltageLineToGround.ActualValue;
+                    = equipmentSysType.VoltageLineToGround != null
+                        ? equipmentSysType.VoltageLineToGround.ActualValue
+                        : equipmentSysType.VoltageLineToLine.ActualValue;
 
                 if (deltaPhases > 1)
                     voltage
