@@ -762,8 +762,12 @@ namespace A
                 }
                 else
                 {
-                    targetView = planView;
                     viewsByName = planViewsByName;
+                    if (selectedPanelIndexes.Count == 1 && viewIndex >= 0 && viewIndex < planViewNames.Count && viewsByName.ContainsKey(planViewNames[viewIndex]))
+                    {
+                        planView = viewsByName[planViewNames[viewIndex]];
+                    }
+                    targetView = planView;
                     schemeView = planView;
                 }
 
