@@ -398,7 +398,7 @@ namespace A
                         }
                         catch
                         {
-                            ;
+                            break;
                         }
                         bodySection.GetColumnWidthInPixels(0);
                     }
@@ -556,7 +556,7 @@ namespace A
                         }
                         catch
                         {
-                            ;
+                            break;
                         }
                     }
                 }
