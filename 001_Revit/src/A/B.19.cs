@@ -201,7 +201,7 @@ namespace A
             // When no floor plan is chosen and the trailing "current plan" entry is picked as the
             // target, the target falls back to index 0, so the command creates a legend instead of
             // drawing into a plan.
-            if (viewprefillindex_viewtemplate == 0 & viewprefillindex_floorplan == vt_names.Count - 1)
+            if (viewprefillindex_viewtemplate == 0 & viewprefillindex_floorplan == vt_names.Count - 1 & bl_on_as_viewtemplate)
             {
                 viewprefillindex_floorplan = 0;
             }
@@ -432,11 +432,12 @@ namespace A
             {
                 level = fams[0];
                 groupTypeId = new List<ElementId> { level.Id };
+                ICollection<ElementId> copiedIds = null;
                 try
                 {
-                    // The template component is copied into the new legend view. Its copy is found
-                    // below by collecting in view.Id.
-                    ElementTransformUtils.CopyElements(document.GetElement(level.OwnerViewId) as View,
+                    // The template component is copied into the new legend view. Its copy is taken
+                    // from the returned ids.
+                    copiedIds = ElementTransformUtils.CopyElements(document.GetElement(level.OwnerViewId) as View,
                         groupTypeId, document.ActiveView, Transform.Identity, options22);
                 }
                 catch { }
@@ -446,7 +447,7 @@ namespace A
                 // exists in the target view.
                 fams = new FilteredElementCollector(document, view.Id).WherePasses(levelorfilter).ToList();
 
-                level = fams[0];
+                level = (copiedIds != null && copiedIds.Count > 0) ? document.GetElement(copiedIds.First()) : fams[0];
                 BoundingBoxXYZ boundingbox = level.get_BoundingBox(view);
                 entrypoint = global::A.a.B(boundingbox.Min, boundingbox.Max);
                 offset_pos = global::A.a.C((double)(-40 * viewprefillindex_titleblock));
