@@ -684,8 +684,8 @@ namespace A
                                     columnCount = Math.Max(columnCount, table[k].Count);
                                 }
                                 // Extra header columns beyond the widest table row are removed.
-                                // Failures are swallowed, which can make this loop endless if a
-                                // removal keeps failing.
+                                // A failed removal ends the loop and leaves the remaining columns
+                                // in place.
                                 while (columnCount < header.NumberOfColumns)
                                 {
                                     try
@@ -693,7 +693,7 @@ namespace A
                                         header.RemoveColumn(columnCount);
                                     }
                                     catch
-                                    { }
+                                    { break; }
                                 }
 
                                 header.SetCellText(0, 0, asa.auj.adV() + table[0][0]);
@@ -873,9 +873,12 @@ namespace A
                                                     int currentWidth = header.GetColumnWidthInPixels(col);
                                                     for (int other = 1; other < table.Count; other++)
                                                     {
-                                                        // This index assumes every row has at least col + 1
-                                                        // cells. The bounds check below runs only after the
-                                                        // read.
+                                                        // Rows with fewer than col + 1 cells are skipped
+                                                        // before the read.
+                                                        if (col >= table[other].Count)
+                                                        {
+                                                            continue;
+                                                        }
                                                         string cellText = table[other][col];
                                                         if (cellText.StartsWith(asa.auj.DJ()))
                                                         {
@@ -924,7 +927,7 @@ namespace A
                                 }
 
                                 // Leftover header rows from an older layout are removed, so the
-                                // header has exactly as many rows as the table.
+                                // header has as many rows as the table unless a removal fails.
                                 while (table.Count < header.NumberOfRows)
                                 {
                                     try
@@ -932,7 +935,7 @@ namespace A
                                         header.RemoveRow(table.Count);
                                     }
                                     catch
-                                    { }
+                                    { break; }
                                 }
                             }
                             else
