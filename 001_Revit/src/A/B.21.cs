@@ -253,6 +253,14 @@ namespace A
 						runPoints = global::A.a.A(runPoints);
 						runStart = runPoints[0];
 						runEnd = runPoints[runPoints.Count - 1];
+						for (int i = 0; i < runPoints.Count; i++)
+						{
+							if (global::A.a.A(global::A.a.A(runStart, runEnd, runPoints[i], global::A.a.A(runPoints[i], global::A.a.bdn(runStart, runEnd) + Math.PI / 2.0, 1.0), false, true), runPoints[i]) > global::A.a.C(50.0))
+							{
+								global::Autodesk.Revit.UI.TaskDialog.Show(asa.auj.ja(), asa.auj.apE());
+								return;
+							}
+						}
 						trayIds = new List<ElementId>
 						{
 							lastTrayId
