@@ -374,10 +374,11 @@ namespace A
                                                 if (or1 == null) or1 = conn1.Origin;
                                                 // The height at the cut comes from linear
                                                 // interpolation between xyz3 and xyz6, weighted by
-                                                // their plan distances to the cut. With xyz3.Z = 10,
-                                                // xyz6.Z = 12, a distance of 1 from xyz3 and 4 from
-                                                // xyz6, Z = 10 + 2 * 1 / 4 = 10.5.
-                                                XYZ or2 = new XYZ(xyz5.X, xyz5.Y, xyz3.Z + (((xyz6.Z - xyz3.Z) * xyz3.DistanceTo(xyz5)) / xyz6.DistanceTo(xyz5)));
+                                                // the cut's distance from xyz3 over the span from
+                                                // xyz3 to xyz6. With xyz3.Z = 10, xyz6.Z = 12, a
+                                                // distance of 1 from xyz3 and a span of 4,
+                                                // Z = 10 + 2 * 1 / 4 = 10.5.
+                                                XYZ or2 = new XYZ(xyz5.X, xyz5.Y, xyz3.Z + (((xyz6.Z - xyz3.Z) * xyz3.DistanceTo(xyz5)) / xyz3.DistanceTo(xyz6)));
                                                 // The fitting is adjusted only if it sits more than
                                                 // A.a.C(1) from the target or its first connector
                                                 // axis is neither parallel nor opposite to the
