@@ -577,8 +577,7 @@ namespace A
 									{
 										try
 										{
-											targetParameter.Set(0);
-											parameterSet = true;
+											parameterSet = targetParameter.Set(0.0);
 										}
 										catch
 										{
@@ -669,8 +668,7 @@ namespace A
 								{
 									try
 									{
-										systemParameter.Set(0);
-										upstreamSet = true;
+										upstreamSet = systemParameter.Set(0.0);
 									}
 									catch
 									{
@@ -751,11 +749,11 @@ namespace A
 					// The k factor is 143 by default, 115 for the marked insulation with a section
 					// below 300, and 103 for the marked insulation at 300 or more.
 					double kFactor = 143.0;
-					if (rowData[12].Contains(auj.bj()) && section < 300.0)
+					if (rowData[11].Contains(auj.bj()) && section < 300.0)
 					{
 						kFactor = 115.0;
 					}
-					else if (rowData[12].Contains(auj.bj()))
+					else if (rowData[11].Contains(auj.bj()))
 					{
 						kFactor = 103.0;
 					}
@@ -934,6 +932,7 @@ namespace A
 							}
 							catch
 							{
+								break;
 							}
 							body.GetColumnWidthInPixels(0);
 						}
@@ -1073,6 +1072,7 @@ namespace A
 							}
 							catch
 							{
+								break;
 							}
 						}
 					}
