@@ -322,12 +322,12 @@ namespace A
 				if (viTri == null) continue;
                 viTri = chuyenDoi.OfPoint(viTri);
 
-                // Level pick: the first level in ascending elevation order with pt >= elevation is
-                // taken. This is always the lowest level, unless the point is under every level,
-                // in which case the lowest is still the result.
+                // Level pick: levels are searched from the highest down and the first one with
+                // pt >= elevation is taken. If the point is under every level, the lowest is the
+                // result.
                 KeyValuePair<string, Level> v = TangThap.ElementAt(0);
                 Level tang = v.Value;
-                for (int i = 0; i < cacTangSo.Count; i++)
+                for (int i = cacTangSo.Count - 1; i >= 0; i--)
                 {
                     // The offset from a.C(5.00) is added to Z before comparing. It is computed
                     // inside the loop but does not change between passes.
@@ -384,6 +384,11 @@ namespace A
                 // X, Y, Z.
                 kcIndex = global::A.a.A(global::A.a.J(cotbl[1]) / 1000.00, 2) + asa.auj.aRo() + global::A.a.A(global::A.a.J(cotbl[2]) / 1000.00, 2) + asa.auj.aRP() + global::A.a.A(global::A.a.J(cotbl[0]) / 1000.00, 2);
                 dbgc.Add(asa.auj.aRp() + kcIndex + asa.auj.VP() + vhPc[1]);
+            }
+            if (dbgc.Count == 0)
+            {
+                TaskDialog.Show(asa.auj.Bw(), asa.auj.aRD());
+                return;
             }
             while (dbgc[0].Length < 40) dbgc[0] += asa.auj.E();
             while (global::A.a.e(dbgc[0]) < 40) dbgc[0] += asa.auj.E();
@@ -632,7 +637,7 @@ namespace A
                         }
                         // Records with no usable parts get no lgMap entry. During placement they
                         // are reported and their device is deleted.
-                        lgMap.Add(cd, ges2);
+                        lgMap.Add(i + asa.auj.CT() + cd, ges2);
                     }
                     catch
                     {
@@ -782,9 +787,9 @@ namespace A
                 {
                     cs2 = 0;
                     cacIdsSltb.Clear();
-                    if (lgMap.ContainsKey(cd))
+                    if (lgMap.ContainsKey(i + asa.auj.CT() + cd))
                     {
-                        List<List<string>> cacGesMapList = lgMap[cd];
+                        List<List<string>> cacGesMapList = lgMap[i + asa.auj.CT() + cd];
                         List<Element> cacSltbDoc = global::A.a.b(banve1, true);
                         if (cacSltbDoc != null)
                         {
