@@ -249,13 +249,18 @@ internal partial class B
 		loads = new List<List<double>>();
 		// Circuits that use every phase of the panel are kept as they are, heaviest first. They
 		// only add to the phase totals.
-		while (sorted.Count > 0 && sorted[0][3] == phaseCount)
+		for (int fullIndex = 0; fullIndex < sorted.Count; fullIndex++)
 		{
-			loads.Add(new List<double>(sorted[0]));
-			loads[loads.Count - 1][0] = sorted[0][0];
-			loads[loads.Count - 1][1] = sorted[0][1];
-			loads[loads.Count - 1][2] = sorted[0][2];
-			sorted.RemoveAt(0);
+			if (sorted[fullIndex][3] != phaseCount)
+			{
+				continue;
+			}
+			loads.Add(new List<double>(sorted[fullIndex]));
+			loads[loads.Count - 1][0] = sorted[fullIndex][0];
+			loads[loads.Count - 1][1] = sorted[fullIndex][1];
+			loads[loads.Count - 1][2] = sorted[fullIndex][2];
+			sorted.RemoveAt(fullIndex);
+			fullIndex--;
 		}
 		// With no full-pole circuit, the heaviest circuit seeds the totals.
 		if (loads.Count == 0 && sorted.Count > 0)
