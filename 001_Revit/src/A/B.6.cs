@@ -46,7 +46,7 @@ namespace A
             }
             // The built-in table seeds the list only when nothing usable is stored. Each entry
             // becomes the key followed by its two defaults, joined by the Cn() separator.
-            if (list.Count == 0)
+            if (list.Count == 0 || list.All(s => { List<string> p = FIA.bdn(s, asa.auj.Cn()); return p == null || p.Count == 0 || p[0].Trim().Length == 0; }))
             {
                 for (int i = 0; i < data.Count; i++)
                 {
