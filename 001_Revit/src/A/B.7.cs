@@ -447,7 +447,7 @@ namespace A
                                 bool _Parar = false;
                                 for (int i = 0; i < _W2_2.trechos.Count; i++)
                                 { if (_W2_2.trechos.ElementAt(i).Value.trechos != null) { if (_W2_2.trechos.ElementAt(i).Value.trechos.Count > 0) { _Parar = true; break; } } }
-                                if (_Parar == false) { _Id = _IdO; _IdO = _W3.ori; _parar = true; }
+                                if (_Parar == false) { _Id = _IdO; _IdO = _W2_2.ori; _parar = true; }
                             }
                             _W3 = _W2_2;
                         }
