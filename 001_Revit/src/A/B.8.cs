@@ -154,7 +154,7 @@ namespace A
                 // rows. In whole-model mode the short-circuit means panelRows is never read, so it
                 // may be null there.
                 bool fedFromSelected = num != 1 && element != null && element.IsValidObject && system != null && system.IsValidObject && system.BaseEquipment != null && system.BaseEquipment.Id.Equals(element.Id);
-                if (fedFromSelected && panelRows.Count > 0)
+                if (fedFromSelected && panelRows != null && panelRows.Count > 0)
                 {
                     foreach (List<string> row in panelRows)
                     {
