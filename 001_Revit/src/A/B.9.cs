@@ -678,6 +678,10 @@ namespace A
                                 {
                                     //---------------------------------------------
                                     // 無修改名稱
+                                    while (dicDrawData[oldKey].Count < 5)
+                                    {
+                                        dicDrawData[oldKey].Add(ChartElement.F());
+                                    }
                                     dicDrawData[oldKey][0]=rusult[1];
                                     dicDrawData[oldKey][1] = rusult[2];
                                     dicDrawData[oldKey][2] = rusult[3];
