@@ -96,9 +96,9 @@ namespace A
 				
 				
 				
-				// The collector already ran once; re-running WherePasses on it returns the systems
-				// again, now including those created by the copy.
-				ICollection<Autodesk.Revit.DB.Element> ductSystems_clone = collector.WherePasses(categoryFilter).ToElements();
+				// A fresh collector returns the systems again, now including those created by the
+				// copy.
+				ICollection<Autodesk.Revit.DB.Element> ductSystems_clone = new FilteredElementCollector(doc).WherePasses(categoryFilter).ToElements();
 				// comp still points at the original system here; it is reset so that only a system
 				// produced by the copy can be returned.
 				comp = null; // 有副本的类型参数改变，需要从复制后的系统中找到副本
@@ -276,9 +276,12 @@ namespace A
 				}
 				else
 				{
-					// When no copied system is found, the transaction is rolled back, whether it
-					// belongs to the caller or was opened here.
-					trans.RollBack();
+					// When no copied system is found, a transaction opened here is rolled back; a
+					// caller's transaction is left to the caller.
+					if (transaction == null)
+					{
+						trans.RollBack();
+					}
 					
 					if (showTaskDialog)
 					{
