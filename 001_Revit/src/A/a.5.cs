@@ -71,12 +71,20 @@ namespace A
 
             bool l_foi_proccess_default = false;
 
+            // The beam and curtain template is kept apart from the general template; the pair not
+            // in use sits in these variables and is swapped in when an entry needs it.
+            Autodesk.Revit.DB.Document l_default_doc_outro = null;
+            bool l_foi_proccess_default_outro = false;
+            bool l_default_eh_viga_cortina = false;
+
             string l_spathname_default = asa.auj.F();
 
             List<string> l_lsname_of_all_fams_and_types_to_exam = new List<string>(q);
 
             List<Autodesk.Revit.DB.ElementId> l_eids = new List<Autodesk.Revit.DB.ElementId>();
             List<string> l_lsstype = new List<string>();
+            List<Autodesk.Revit.DB.ElementId> l_eids_outro = new List<Autodesk.Revit.DB.ElementId>();
+            List<string> l_lsstype_outro = new List<string>();
 
 			Autodesk.Revit.DB.Family l_fm_foi = null;
 
@@ -188,6 +196,14 @@ namespace A
                         {
                             l_spathname_default = (C() + asa.auj.Wz());
                         }
+                        if ((l_foi_modelo_viga | l_foi_modelo_cortina) != l_default_eh_viga_cortina)
+                        {
+                            Trocar(ref l_default_doc, ref l_default_doc_outro);
+                            Trocar(ref l_foi_proccess_default, ref l_foi_proccess_default_outro);
+                            Trocar(ref l_eids, ref l_eids_outro);
+                            Trocar(ref l_lsstype, ref l_lsstype_outro);
+                            l_default_eh_viga_cortina = l_foi_modelo_viga | l_foi_modelo_cortina;
+                        }
 
                         // If the open project is the default template itself, the whole call
                         // returns null, discarding families gathered so far; the warning is shown
@@ -203,9 +219,9 @@ namespace A
                         }
 
 
-                        // The default document is opened at most once per call; the flag stops
+                        // Each default document is opened at most once per call; the flag stops
                         // later names from retrying after a failed open, while the user prompt
-                        // applies only when the first entry needing it is not a beam or curtain
+                        // applies only when the entry needing it is not a beam or curtain
                         // entry.
                         if (l_default_doc == null && l_foi_proccess_default == false)
                         {
@@ -556,6 +572,19 @@ namespace A
                     l_lfi.Add(l_fm_foi);
             }
 
+            if (l_default_eh_viga_cortina && l_default_doc_outro != null)
+            {
+                Trocar(ref l_default_doc, ref l_default_doc_outro);
+                Trocar(ref l_eids, ref l_eids_outro);
+                Trocar(ref l_lsstype, ref l_lsstype_outro);
+            }
+            if (l_default_doc_outro != null)
+            {
+                if (l_eids_outro.Count > 0)
+                    CopiarDoDefault(l_default_doc_outro, l_eids_outro, l_lsstype_outro, l_doc, l_foi_own_transaction, w, l_lfi);
+                l_default_doc_outro.Close(false);
+            }
+
             // Queued elements from the default document are copied in one operation after all
             // names are processed, then the families named in the list are looked up in the
             // project to add them to the result.
@@ -619,6 +648,44 @@ namespace A
 
         }
 
+
+        private static void Trocar<T>(ref T p0, ref T p1)
+        {
+            T tmp = p0;
+            p0 = p1;
+            p1 = tmp;
+        }
+
+        private static void CopiarDoDefault(Autodesk.Revit.DB.Document p0, List<Autodesk.Revit.DB.ElementId> p1, List<string> p2, Autodesk.Revit.DB.Document p3, bool p4, bool p5, List<Autodesk.Revit.DB.Family> p6)
+        {
+            Autodesk.Revit.DB.Transaction l_tr = null;
+            if (p4)
+            {
+                l_tr = new Autodesk.Revit.DB.Transaction(p3);
+                l_tr.Start(asa.auj.wF());
+                if (p5 == false)
+                {
+                    Autodesk.Revit.DB.FailureHandlingOptions opc = l_tr.GetFailureHandlingOptions();
+                    opc.SetFailuresPreprocessor(new asj());
+                    l_tr.SetFailureHandlingOptions(opc);
+                }
+            }
+            try
+            {
+                Autodesk.Revit.DB.ElementTransformUtils.CopyElements(p0, p1, p3, Autodesk.Revit.DB.Transform.Identity, new Autodesk.Revit.DB.CopyPasteOptions());
+            }
+            catch
+            {
+            }
+            if (p4)
+                l_tr.Commit();
+            foreach (string fam_or_type_name in p2)
+            {
+                Autodesk.Revit.DB.Family f = new Autodesk.Revit.DB.FilteredElementCollector(p3).OfClass(typeof(Autodesk.Revit.DB.Family)).Where(x => x.Name.Equals(fam_or_type_name)).FirstOrDefault() as Autodesk.Revit.DB.Family;
+                if (f != null)
+                    p6.Add(f);
+            }
+        }
 
         public static Autodesk.Revit.DB.Element A (Autodesk.Revit.DB.Document q, bool r, Autodesk.Revit.DB.XYZ s, Autodesk.Revit.DB.XYZ t, Int32 u, Int32 v, Int32 w, Autodesk.Revit.DB.Transaction x, bool y, string z, Int32 aa, string ab)
         { // PlaceFamilySymbol
