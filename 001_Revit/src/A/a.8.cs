@@ -685,6 +685,7 @@ namespace A
                         // are skipped without drawing.
                         if (circuit == null)
                         {
+                            column--;
                             continue;
                         }
                     }
@@ -1053,9 +1054,9 @@ namespace A
                             typeName = types[0];
                             if (!familyName.Equals(defaultCircuitFamily) && !familyName.Equals(defaultSingleCircuitFamily) && !familyName.Equals(spareFamily))
                             {
-                                // Substring(0, 13) needs the default circuit family name to be at
-                                // least 13 characters long.
-                                if (!familyName.StartsWith(defaultCircuitFamily.Substring(0, 13)) || !familyName.ToUpper().EndsWith(asa.auj.kc()))
+                                // The first 13 characters of the default circuit family name are
+                                // compared, or the whole name when it is shorter.
+                                if (!familyName.StartsWith(defaultCircuitFamily.Substring(0, Math.Min(13, defaultCircuitFamily.Length))) || !familyName.ToUpper().EndsWith(asa.auj.kc()))
                                 {
                                     TaskDialog.Show(asa.auj.Bw(), asa.auj.aCG() + typeSuffix + asa.auj.aCg() + familyName + asa.auj.aCH());
                                 }
@@ -2090,8 +2091,9 @@ namespace A
                             }
                             if (singleColumn == 0)
                             {
-                                ElementTransformUtils.MoveElement(doc, panelSymbol.Id, A(offset, Math.PI, C(3.5 * viewScale)));
+                                offset = A(offset, Math.PI, C(3.5 * viewScale));
                             }
+                            ElementTransformUtils.MoveElement(doc, panelSymbol.Id, offset);
                             transaction.Commit();
                         }
                     }
