@@ -460,7 +460,7 @@ namespace A
                                 {
                                     if ((!strictFilter) || (b(doc.GetElement(reference), false, false)))
                                     {
-                                        if (!pickElements.Contains(reference))
+                                        if (!pickElements.Any(r => r.ElementId.Equals(reference.ElementId)))
                                         {
                                             pickElements.Add(reference);
                                         }
@@ -860,10 +860,10 @@ namespace A
             List<ElementId> circuitIds = new List<ElementId>();
             try
             {
-                // Rows run from 1 through NumberOfRows inclusive, and only column 1 is read. The
+                // Rows run from FirstRowNumber through LastRowNumber inclusive, and only column 1 is read. The
                 // same circuit can appear on more than one row, so circuitIds keeps each circuit
                 // once, in the order it is first seen.
-                for (int i = 1; i <= sectionData.NumberOfRows; i++)
+                for (int i = sectionData.FirstRowNumber; i <= sectionData.LastRowNumber; i++)
                 {
                     if (panelScheduleView.IsRowInCircuitTable(i))
                     {

@@ -30,6 +30,8 @@ namespace Autodesk.Revit.DB
         internal TableSectionData(int rows, int columns) { m_rows = rows; m_columns = columns; }
         /// <summary>The body's rows (given), or the header's, which the schedule keeps (its title row first).</summary>
         public int NumberOfRows => m_view != null ? m_view.Header.Count : m_rows;
+        public int FirstRowNumber => 0;
+        public int LastRowNumber => NumberOfRows - 1;
         /// <summary>The header spans the body's columns.</summary>
         public int NumberOfColumns => m_view != null ? Widths.Count : m_columns;
 
