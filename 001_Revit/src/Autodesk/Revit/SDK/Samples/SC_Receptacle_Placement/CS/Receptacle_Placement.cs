@@ -444,8 +444,8 @@ namespace Autodesk.Revit.SDK.Samples.SC_Receptacle_Placement.CS
                         czone_Paras[5] = lretLux_Cal[7];
                         czone_Paras[6] = lretLux_Cal[8];
                         czone_Paras[7] = lretLux_Cal[9];
-                        czone_Paras[8] = lretLux_Cal[13];
-                        czone_Paras[9] = lretLux_Cal[14];
+                        if (lretLux_Cal.Count > 13) { czone_Paras[8] = lretLux_Cal[13]; }
+                        if (lretLux_Cal.Count > 14) { czone_Paras[9] = lretLux_Cal[14]; }
                         // The loop ends unless entry 10 or 11 carries the flag value. Otherwise
                         // the illuminance helper is run, told whether entry 10 was the flagged
                         // one, and the dialog is shown again.
@@ -920,6 +920,7 @@ namespace Autodesk.Revit.SDK.Samples.SC_Receptacle_Placement.CS
                         //根据上述条件算出初始坐标偏移值
                         double __offsetW = xmin + __stepW / 2d;
                         double __offsetH = ymin + __stepH / 2d;
+                        int __startIdx = ptsCalc.Count;
 
                         for (int wi = 0; wi < outWid; wi++)
                         {
@@ -940,8 +941,8 @@ namespace Autodesk.Revit.SDK.Samples.SC_Receptacle_Placement.CS
                         //对点进行矩阵的坐标旋转，如果旋转角不为0，则进行如下操作
                         if (!PIC_V.H.bdn(zAngOffset, 0, PIC_V.VERIFY.c(0.1)))
                         {
-                            List<XYZ> __lTmp = new List<XYZ>(ptsCalc);
-                            ptsCalc = new List<XYZ>();
+                            List<XYZ> __lTmp = ptsCalc.GetRange(__startIdx, ptsCalc.Count - __startIdx);
+                            ptsCalc.RemoveRange(__startIdx, ptsCalc.Count - __startIdx);
                             foreach (XYZ _xyz in __lTmp)
                             {
                                 // Grid points are turned back by plus the rotation about the same
