@@ -1136,7 +1136,7 @@ namespace A
                             }
                             if (suffix.StartsWith(Values.DashSpace) || suffix.StartsWith(Values.Text_Dash))
                             {
-                                suffix = suffix.Substring(2);
+                                suffix = suffix.Substring(suffix.StartsWith(Values.DashSpace) ? Values.DashSpace.Length : Values.Text_Dash.Length);
                                 while (suffix.StartsWith(Values.Space))
                                 {
                                     suffix = suffix.Substring(1);
@@ -1163,8 +1163,9 @@ namespace A
                                         }
                                         if (value.StartsWith(Values.DashSpace) || value.StartsWith(Values.Text_Dash))
                                         {
-                                            sizeText += Values.DashSpace;
-                                            value = value.Substring(2);
+                                            string dash = value.StartsWith(Values.DashSpace) ? Values.DashSpace : Values.Text_Dash;
+                                            sizeText += dash;
+                                            value = value.Substring(dash.Length);
                                             while (value.StartsWith(Values.Space))
                                             {
                                                 value = value.Substring(1);
