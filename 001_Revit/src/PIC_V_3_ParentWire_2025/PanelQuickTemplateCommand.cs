@@ -535,12 +535,12 @@ namespace PIC_V_3_ParentWire_2025
 						}
 						// The system text replaces the default only when non-empty. An empty
 						// stored value keeps the default text.
-						if (panelSettings[5].Length > 0)
+						if (panelSettings.Count > 5 && panelSettings[5].Length > 0)
 						{
 							systemText = panelSettings[5];
 						}
-						primarySize = PE_U.ToDouble(panelSettings[6]);
-						secondarySize = PE_U.ToDouble(panelSettings[7]);
+						primarySize = panelSettings.Count > 6 ? PE_U.ToDouble(panelSettings[6]) : primarySize;
+						secondarySize = panelSettings.Count > 7 ? PE_U.ToDouble(panelSettings[7]) : secondarySize;
 					}
 					// headerSize starts at zero, so it always falls back to the secondary size
 					// here. It is overwritten again from the saved panel settings once groups
@@ -1352,7 +1352,7 @@ namespace PIC_V_3_ParentWire_2025
 												totalC += spareLoad;
 											}
 										}
-										else
+										else if (panelSettings != null && panelSettings.Count > 3)
 										{
 											if (phase == 1)
 											{
@@ -1463,13 +1463,13 @@ namespace PIC_V_3_ParentWire_2025
 										{
 											// A group holding just this one circuit with a
 											// positive second tag number uses the paired row
-											// family. Index g - 1 is used because group 0 is the
+											// family. The tag index skips group 0 when that is the
 											// ungrouped list.
-											for (int g = 1; g < groups.Count; g++)
+											for (int g = ungroupedIndex + 1; g < groups.Count; g++)
 											{
 												try
 												{
-													if (groups[g].Contains(rowName) && groups[g].Count == 1 && g - 1 < groupTags.Count && groupTags[g - 1][1] > 0)
+													if (groups[g].Contains(rowName) && groups[g].Count == 1 && g - ungroupedIndex - 1 < groupTags.Count && groupTags[g - ungroupedIndex - 1][1] > 0)
 													{
 														rowFamily += PE_Text.PairedSuffix();
 														break;
