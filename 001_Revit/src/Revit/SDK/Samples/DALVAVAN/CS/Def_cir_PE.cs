@@ -672,7 +672,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                  }
                                  if (System.Convert.ToInt32(snametres.Substring(6, 3)) == 0) vs = null;
                                  if (vs != null) d.VoltageLineToLine = vs;
-                                 else if(d.VoltageLineToLine!=null) d.VoltageLineToLine.SetVoltageValue(0,0,0);
+                                 else if(d.VoltageLineToLine!=null) d.VoltageLineToLine = null;
                                  sty = d;
                              }
                          }
@@ -715,9 +715,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                  }
 
                  // The circuit voltage is phase to neutral for a one-phase circuit and phase to
-                 // phase otherwise. Both voltage types must be set on the type.
-                 double vlin = sty.VoltageLineToGround.ActualValue;
+                 // phase otherwise. The voltage type that is used must be set on the type.
+                 double vlin = 0;
                  if(num_f>1) vlin = sty.VoltageLineToLine.ActualValue;
+                 else vlin = sty.VoltageLineToGround.ActualValue;
                  ElectricalSystem elet = PIC.fcn_create_cir(doc, ele, lidf, vlin, num_f, num_n, lvl, true, st, null);
                  if(elet!=null  && st.Trim().Length>0)
                  {
