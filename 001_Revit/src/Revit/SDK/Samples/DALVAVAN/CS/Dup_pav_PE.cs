@@ -509,6 +509,13 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 if (kp == false) selidsr.RemoveAt(i);
             }
 
+            for (int i = selidsr.Count - 1; i >= 0; i--)
+            {
+                ElectricalSystem elecom = doc.GetElement(selidsr[i]) as ElectricalSystem;
+                if (elecom != null && PIC.fcn_getBuiltInCategory(elecom) == BuiltInCategory.OST_ElectricalCircuit &&
+                    elecom.BaseEquipment != null && selidsr.Contains(elecom.BaseEquipment.Id) == false) selidsr.RemoveAt(i);
+            }
+
             // In select-only mode the filtered objects become the current selection, and nothing
             // is copied.
             if (picktmp == 1) pl_selection.SetElementIds(selidsr);
