@@ -28,6 +28,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         private void CreateCommandControl(UIControlledApplication application)
         {
             RevitCommandId commandId = RevitCommandId.LookupCommandId("");
+            if (commandId == null)
+            {
+                return;
+            }
 
             AddInCommandBinding addInCommandBinding = application.CreateAddInCommandBinding(commandId);
             addInCommandBinding.Executed += new EventHandler<Autodesk.Revit.UI.Events.ExecutedEventArgs>(AddInCommandBinding_Executed);
