@@ -30,7 +30,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 // If m_i_d01 is zero or below, or m_dic01 is null or empty, list 1 drives no
                 // dependent list and only the final loadListBox runs.
-                if (ave.m_i_d01 > 0 && ave.m_dic01 != null && ave.m_dic01.Count > 0)
+                if (ave.m_i_d01 > 0 && ave.m_dic01 != null && ave.m_dic01.Count > 0
+                    && GetVForm_lst1.SelectedIndex >= 0 && GetVForm_lst1.SelectedIndex < ave.m_lst01.Count)
                 {
                     // The text of the picked entry in m_lst01 is the key into m_dic01. The control
                     // and m_lst01 must therefore keep the same order, and m_dic01 must hold every
