@@ -121,10 +121,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 ScheduleField sel_field = sch_def.GetField(sel_col_id);
                                 if (sel_field != null)
                                 {
-                                    // This override runs after the cell scan. Any field that is
-                                    // not of percentage type, and the field named "Comprimento
-                                    // Calculado", is hidden whatever its cells hold.
-                                    if (sel_field.FieldType != ScheduleFieldType.Percentage || sel_field.GetName() == "Comprimento Calculado")
+                                    // This override runs after the cell scan. The field named
+                                    // "Comprimento Calculado" is hidden whatever its cells hold.
+                                    if (sel_field.GetName() == "Comprimento Calculado")
                                     {
                                         status = true;
                                     }
