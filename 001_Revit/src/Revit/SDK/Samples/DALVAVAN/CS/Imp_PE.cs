@@ -1151,11 +1151,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         else
                                         {
                                             // With no line-to-line voltage, the copied system's
-                                            // inherited one is set to zero instead of being left
+                                            // inherited one is cleared instead of being left
                                             // at the source's value.
                                             if (fn_dist.VoltageLineToLine != null)
                                             {
-                                                fn_dist.VoltageLineToLine.SetVoltageValue(0, 0, 0);
+                                                fn_dist.VoltageLineToLine = null;
                                             }
                                         }
 
