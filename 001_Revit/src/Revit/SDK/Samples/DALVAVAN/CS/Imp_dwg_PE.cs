@@ -112,7 +112,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             Parameter l_par = l_view.get_Parameter(BuiltInParameter.VIEW_SCALE);
             // Only plan, legend and sheet views are accepted. The command ends with Succeeded
             // after the alert, so no failure is reported to Revit.
-            if (l_view == null || l_Doc.ActiveView.ViewType == ViewType.ProjectBrowser || (l_par == null && l_Doc.ActiveView.ViewType != ViewType.Legend && l_Doc.ActiveView.ViewType != ViewType.DrawingSheet))
+            if (l_view == null || l_view.ViewType == ViewType.ProjectBrowser || (l_par == null && l_view.ViewType != ViewType.Legend && l_view.ViewType != ViewType.DrawingSheet))
             {
                 TaskDialog.Show("Alerta", "Abra uma vista em Planta, de Legenda ou Prancha para inserir o Detalhe!");
                 return Result.Succeeded;
@@ -157,7 +157,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (opa.GetSelectedModelPath() == null) return Result.Succeeded;
             string arqCad = ModelPathUtils.ConvertModelPathToUserVisiblePath(opa.GetSelectedModelPath());
 
-            List<string> l_ret = get_valor(i_cor, eh_pe, i_und, d_scl, d_esc, l_Doc.ActiveView.ViewType == ViewType.DrawingSheet);
+            List<string> l_ret = get_valor(i_cor, eh_pe, i_und, d_scl, d_esc, l_view.ViewType == ViewType.DrawingSheet);
             // Null means the dialog was cancelled.
             if (l_ret == null || l_ret.Count < 5) return Result.Succeeded;
 
@@ -187,7 +187,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // Final import scale. On a sheet the model scale 1/d_esc is applied too. Example:
             // project in meters (d_und 0.001), unit m (l_Esc 1000), d_scl 1 and scale 1/50 gives
             // 1/50 × 0.001 × 1 × 1000 = 0.02. In a plan or legend the same inputs give 1.
-            if (l_Doc.ActiveView.ViewType == ViewType.DrawingSheet) d_scl = 1 / d_esc * d_und * d_scl * l_Esc;
+            if (l_view.ViewType == ViewType.DrawingSheet) d_scl = 1 / d_esc * d_und * d_scl * l_Esc;
             else d_scl = d_und * d_scl * l_Esc;
 
             var l_osmask = ObjectSnapTypes.Endpoints | ObjectSnapTypes.Midpoints | ObjectSnapTypes.Nearest | ObjectSnapTypes.WorkPlaneGrid | ObjectSnapTypes.Intersections | ObjectSnapTypes.Centers | ObjectSnapTypes.Perpendicular | ObjectSnapTypes.Tangents | ObjectSnapTypes.Quadrants | ObjectSnapTypes.Points;
@@ -229,7 +229,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 t.Start("LoadCAD");
                 ElementId elemId = null;
-                l_Doc.Import(arqCad, options, l_Doc.ActiveView, out elemId);
+                l_Doc.Import(arqCad, options, l_view, out elemId);
                 t.Commit();
             }
 
