@@ -148,7 +148,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             
                     // Re-collects the types, since the duplicate did not exist when the first
                     // collection was taken. bModify is set only when the new name is found.
-                    collection = collector.OfClass( typeof( ConduitType)).ToElements();  
+                    collection = new FilteredElementCollector( doc).OfClass( typeof( ConduitType)).ToElements();  
                     foreach( Element e in collection)
                     {
                         ConduitType ct = null;
@@ -159,6 +159,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             bModify = true;
                         }
                     }                
+                    
+                    if ( !bModify) return null;
                     
                     // The bend fitting is assigned only when the type has no valid default bend,
                     // and only if the loaded family has a type named sTip; otherwise the parameter
