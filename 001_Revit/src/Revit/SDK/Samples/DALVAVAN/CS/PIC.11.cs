@@ -60,7 +60,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // mm above the end. All inputs tied to each end are swapped as well: items, points and
             // connector lists. The inverteu flag reverses the returned list at the end, so the
             // caller still gets the elements in its own start-to-end order.
-            if (!buraco_temp_par && !tem_cz && sTrj.Contains("PAR") && unit_int_to_mm(pi.Z - pf.Z) > 140)
+            if (!buraco_temp_par && !tem_cz && sTrj.Contains("PAR") && pi != null && pf != null && unit_int_to_mm(pi.Z - pf.Z) > 140)
             {
                 inverteu = true;
                 Autodesk.Revit.DB.Element e_temp = ei;
@@ -247,7 +247,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // the horizontal leg at ctz does not start exactly above the connector. Example: pi at
             // 0, ctz 2700 mm, dia 25 mm gives a point at 2700 mm, 10 mm toward pf. That end's
             // connector list is dropped.
-            if (tem_cz && unit_int_to_mm(Math.Abs(pi.Z - ctz)) > dia * 1)
+            if (tem_cz && Math.Abs(unit_int_to_mm(pi.Z) - ctz) > dia * 1)
             {
                 pi_temp = new Autodesk.Revit.DB.XYZ(pi.X, pi.Y, mm_to_unit_int(ctz));
                 p_temp3 = new Autodesk.Revit.DB.XYZ(pf.X, pf.Y, pi_temp.Z);
@@ -257,7 +257,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 pi_temp = pi_temp.Add(p_temp3);
                 lcnxi = null;
             }
-            if (tem_cz && unit_int_to_mm(Math.Abs(pf.Z - ctz)) > dia * 1)
+            if (tem_cz && Math.Abs(unit_int_to_mm(pf.Z) - ctz) > dia * 1)
             {
                 pf_temp = new Autodesk.Revit.DB.XYZ(pf.X, pf.Y, mm_to_unit_int(ctz));
                 p_temp3 = new Autodesk.Revit.DB.XYZ(pi.X, pi.Y, pf_temp.Z);
@@ -1054,7 +1054,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     c_ver = c_fim;
                 }
 
-                p_canto = new Autodesk.Revit.DB.XYZ(pf_2.X, pf_2.Y, pi_2.Z);
+                p_canto = new Autodesk.Revit.DB.XYZ(pf_2.X, pf_2.Y, pi_temp != null ? pi_temp.Z : pi_2.Z);
                 using (Autodesk.Revit.DB.Transaction conduitBuild = new Autodesk.Revit.DB.Transaction(doc))
                 {
                     conduitBuild.Start("createConduit");
