@@ -357,11 +357,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             catch (Exception ex)
             {
-                // Changes made before an exception are still committed when this method owns the
+                // Changes made before an exception are rolled back when this method owns the
                 // transaction.
-                if (transaction_ori)
+                if (transaction_ori && tx != null && tx.GetStatus() == TransactionStatus.Started)
                 {
-                    tx.Commit();
+                    tx.RollBack();
                 }
             }
             // The file is rewritten only when the user picked a new mapping in this call. Each
