@@ -281,7 +281,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             lwaysfin.Add(entfim);
                             // Nested targets reuse the parent's route, with the parent id replaced
                             // by their own id at the end.
-                            if (ldicsupercomps.ContainsKey(entfim) && ldicsupercomps[entfim].Count > 1)
+                            if (ldicsupercomps.ContainsKey(entfim) && ldicsupercomps[entfim].Count > 0)
                             {
                                 foreach (ElementId entsuper in ldicsupercomps[entfim])
                                 {
@@ -336,7 +336,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             if(ltrecho_eqd_sel.ContainsKey(entiway))
                             {
                                 tem_asstub = true;
-                                foreach (ElementId elit_int in ltrecho_eqd_sel[entiway])
+                                List<ElementId> ltrecho_iway = ltrecho_eqd_sel[entiway];
+                                Int32 iprev = lway.IndexOf(entiway) - 1;
+                                if (iprev >= 0 && !ltrecho_iway[0].Equals(lway[iprev]))
+                                {
+                                    ltrecho_iway = new List<ElementId>(ltrecho_iway);
+                                    ltrecho_iway.Reverse();
+                                }
+                                foreach (ElementId elit_int in ltrecho_iway)
                                 {
                                     Element elit = Doc0.GetElement(elit_int);
                                     if (!lway2.Contains(elit_int) && elit != null)
