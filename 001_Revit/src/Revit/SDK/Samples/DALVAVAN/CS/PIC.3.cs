@@ -68,11 +68,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // tenta por nome
             if (itip == (-1) && ipfx < 0 && spfx == "" && stip != "") {
                 // The by-name path only fires for a plain named request (itip -1, no prefix, no
-                // index), and it then acts on the element's Mark (DOOR_NUMBER) whatever stip says.
-                // If the element has no Mark, the search falls through to the general lookups
-                // below.
+                // index), and it acts on the element's Mark (DOOR_NUMBER) only when stip names it.
+                // Otherwise, or if the element has no Mark, the search falls through to the general
+                // lookups below.
                 Parameter par = elem.get_Parameter(BuiltInParameter.DOOR_NUMBER);
-                if (par != null) {
+                if (par != null && par.Definition != null && par.Definition.Name == stip) {
                     //parâmetro Mark (Door Number)
                     if (setar) {
                         // A failed Set or Commit is swallowed here, and control falls through to
@@ -202,16 +202,15 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // therefore only found by the later scan.
             if (par1 != null && !par1.IsReadOnly) {
                 if (setar) {
-                    // The value here is written raw, with no unit conversion. The scan below
-                    // converts volts, volt-amperes and watts, so the same caller value can land
-                    // with different units depending on which path finds the parameter.
+                    // A double value for voltage, apparent power or power is taken as volts,
+                    // volt-amperes or watts and converted, as in the scan below.
                     try {
                         using (Transaction t = new Transaction(ELET_IN)) {
                             t.Start("change param");
                             if (rb1.v_type == 1) {
                                 par1.Set(rb1.v1_i);
                             } else if (rb1.v_type == 2) {
-                                par1.Set(rb1.v2_d);
+                                par1.Set(fcn_conv_unid_elet(itip, rb1.v2_d, true));
                             } else if (rb1.v_type == 3) {
                                 par1.Set(rb1.v3_s);
                             } else if (rb1.v_type == 4) {
@@ -228,7 +227,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         rb1.v1_i = par1.AsInteger();
                         return rb1;
                     } else if (rb1.v_type == 2) {
-                        rb1.v2_d = par1.AsDouble();
+                        rb1.v2_d = fcn_conv_unid_elet(itip, par1.AsDouble(), false);
                         return rb1;
                     } else if (rb1.v_type == 3) {
                         rb1.v3_s = par1.AsString();
@@ -842,6 +841,18 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         } else {
                             lret1.Add(cnt2_first.Owner);
                             lret2.Add(cnt2_first.Owner.Id);
+                            // segue pelo outro conector do mesmo trecho
+                            List<Connector> lcon2 = get_lconectores(cnt2_first.Owner, false);
+                            Connector cnx_outro = null;
+                            if (lcon2 != null) {
+                                foreach (Connector c2 in lcon2) {
+                                    if (c2.Id != cnt2_first.Id) {
+                                        cnx_outro = c2;
+                                        break;
+                                    }
+                                }
+                            }
+                            cnt2_first = cnx_outro;
                         }
                     } //while
                     // Kept pieces that the walk did not reach are added after the ordered chain.
@@ -868,6 +879,18 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // The two-argument form passes false for the last argument of the three-argument
             // overload.
             return get_lconectores(e1, livres, false);
+        }
+
+        // Converte tensao, potencia aparente e potencia entre unidades do usuario e internas.
+        private static double fcn_conv_unid_elet(int itip, double dv, bool para_interno) {
+            if (itip == 0) {
+                return para_interno ? UnitUtils.ConvertToInternalUnits(dv, UnitTypeId.Volts) : UnitUtils.ConvertFromInternalUnits(dv, UnitTypeId.Volts);
+            } else if (itip == 2) {
+                return para_interno ? UnitUtils.ConvertToInternalUnits(dv, UnitTypeId.VoltAmperes) : UnitUtils.ConvertFromInternalUnits(dv, UnitTypeId.VoltAmperes);
+            } else if (itip == 3) {
+                return para_interno ? UnitUtils.ConvertToInternalUnits(dv, UnitTypeId.Watts) : UnitUtils.ConvertFromInternalUnits(dv, UnitTypeId.Watts);
+            }
+            return dv;
         }
     }
 }
