@@ -223,6 +223,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                     catch (Exception)
                     {
+                        if (ownTransaction && tx != null && tx.GetStatus() == TransactionStatus.Started)
+                        {
+                            tx.RollBack();
+                        }
                     }
                     if (docTemplateOpened == null)
                     {
@@ -230,7 +234,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         {
                             // This saves the converted template where the next run looks first.
                             // Deleting the flag file then stops a further conversion.
-                            docTemplate.SaveAs(templateFile);
+                            SaveAsOptions saveOptions = new SaveAsOptions();
+                            saveOptions.OverwriteExistingFile = true;
+                            docTemplate.SaveAs(templateFile, saveOptions);
                             if (fU.Exists)
                             {
                                 fU.Delete();
@@ -291,14 +297,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     }
                 }
                 // Existing voltage types are reassigned in collection order, one missing voltage
-                // each, until the list is empty. The loop does not check whether a type already
-                // held one of the standard values.
+                // each, until the list is empty. Types already holding one of the standard values
+                // are skipped.
                 if (voltages.Count > 0)
                 {
                     foreach (Element e in elementsutils)
                     {
                         VoltageType voltageType = e as VoltageType;
-                        if (voltageType != null)
+                        if (voltageType != null && !new string[] { "127", "220", "380" }.Contains(num_to_str(voltageType.ActualValue, false, 1, 0)))
                         {
                             var voltageValue = str_to_num(voltages[0]);
                             // The range is -8.6 % to +4.5 %, rounded by Convert.ToInt32: 127 gives
@@ -460,7 +466,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             }
                             else if (distributionTemp.VoltageLineToLine != null)
                             {
-                                distributionTemp.VoltageLineToLine.SetVoltageValue(0, 0, 0);
+                                distributionTemp.VoltageLineToLine = null;
                             }
                             distributions.RemoveAt(0);
                         }
