@@ -195,7 +195,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         ElementTransformUtils.CopyElements(doc_fam, family_ids, doc, Transform.Identity, options);
                         if (flag_transaction) tx.Commit();
                     }
-                    catch (Exception) { }
+                    catch (Exception) { if (flag_transaction && tx.GetStatus() == TransactionStatus.Started) tx.RollBack(); }
                     // CopyElements does not return families by name, so they are found again by
                     // name in the project. If the copy failed, nothing is found and lfam just
                     // misses them.
@@ -213,7 +213,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // Saving over temp_a makes later calls open the converted template directly
                     // and skip the conversion; deleting UPD_TEMPLATE.TXT stops the next call from
                     // forcing the conversion again.
-                    doc_fam.SaveAs(temp_a);
+                    doc_fam.SaveAs(temp_a, new SaveAsOptions { OverwriteExistingFile = true });
                     if (finfo_template.Exists) finfo_template.Delete();
                 }
                 doc_fam.Close(false);
