@@ -95,7 +95,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 }
                                 // An element already tagged with this name is dropped from the
                                 // targets so a second run does not duplicate its tag.
-                                if (t.Name == sFtag) {
+                                if (t.Name == sSub) {
                                     annotations.Remove(t.TaggedElementId.HostElementId);
                                 }
                             }
@@ -335,10 +335,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             XYZ pp = null;
                             if (rotacionar) {
                                 double ang_p = Math.PI / 2;
-                                // Same quadrant rule as the rotated branch below, but on the
-                                // unwrapped sum, so a rotation near 2*PI can fall outside both
-                                // ranges and give Horizontal.
-                                if ((ang + ang_p > Math.PI / 4 && ang + ang_p < 3 * Math.PI / 4) || (ang + ang_p > (5 * Math.PI / 4) && ang + ang_p < (7 * Math.PI / 4))) {
+                                // Same quadrant rule as the rotated branch below, on the sum
+                                // wrapped back below a full turn.
+                                double ang_v = ang + ang_p;
+                                if (ang_v >= 2 * Math.PI) { ang_v -= 2 * Math.PI; }
+                                if ((ang_v > Math.PI / 4 && ang_v < 3 * Math.PI / 4) || (ang_v > (5 * Math.PI / 4) && ang_v < (7 * Math.PI / 4))) {
                                     orientation = TagOrientation.Vertical;
                                 }
                                 else {
@@ -558,7 +559,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     ElementTransformUtils.RotateElement(d, e_pai.Id, axis, rot_rad);
                                 }
                                 if (pti.Z != 0 && ajst_ele) {
-                                    fcn_elevation(e_pai.Id, true, mm_to_unit_int(pti.Z), true);
+                                    fcn_elevation(e_pai.Id, true, pti_em_mm ? mm_to_unit_int(pti.Z) : pti.Z, true);
                                 }
                             }
                             if (new_tx) {
