@@ -34,10 +34,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 foreach (ElementId idConn in lcnx_cir)
                 {
                     Autodesk.Revit.DB.Element ele = document.GetElement(idConn);
-                    // This cast assumes every connected element is point-based. A line-based
-                    // element gives a null LocationPoint and throws here. p1 keeps the position of
-                    // the last element in the list.
-                    p1 = (ele.Location as LocationPoint).Point;
+                    // A point-based element gives its point and a line-based element the middle
+                    // of its curve. p1 keeps the position of the last element in the list.
+                    if (ele.Location is LocationPoint) { p1 = (ele.Location as LocationPoint).Point; }
+                    else if (ele.Location is LocationCurve) { p1 = (ele.Location as LocationCurve).Curve.Evaluate(0.5, true); }
 
                     // The first element that has a valid level gives the level, and only when the
                     // caller passed none.
@@ -193,14 +193,24 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     {
                                         t5.Start("Select Panel");
                                         // A panel that does not fit makes this throw. The method
-                                        // then returns null without deleting the temporary device.
+                                        // then deletes the circuit and the temporary device and
+                                        // returns null.
                                         scir_01.SelectPanel(fam_qd);
                                         t5.Commit();
                                     }
 
                                 }
                                 catch
-                                { return null; }
+                                {
+                                    using (Transaction t6 = new Transaction(document))
+                                    {
+                                        t6.Start("delete circuit");
+                                        document.Delete(scir_01.Id);
+                                        if (newDevice != null && newDevice.IsValidObject) { document.Delete(newDevice.Id); }
+                                        t6.Commit();
+                                    }
+                                    return null;
+                                }
                             }
                             else
                             { alert("Error", "Circuito " + scir + " não foi atribuído ao quadro", lmsg); }
