@@ -319,6 +319,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         public static bool fcn_prj_param_new(BuiltInCategory builtin, string paramName, ParameterType paramType, bool visible, BuiltInParameterGroup group, bool instance)
         {
             bool blret = false;
+            string originFilename = null;
+            string tempfilename = null;
+            Autodesk.Revit.DB.Transaction tx = null;
             try
             {
                 BuiltInCategory bic = builtin;
@@ -336,17 +339,17 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // The application's shared parameter file is swapped for a new empty temp file, so
                 // the definition can be created without touching the user's file. The original
                 // name is put back before the temp file is deleted.
-                string originFilename = application.SharedParametersFilename;
+                originFilename = application.SharedParametersFilename;
                 // GetTempFileName already creates an empty file; the extra ".txt" makes a second,
                 // distinct path, and only that second file is created and deleted here.
-                string tempfilename = System.IO.Path.GetTempFileName() + ".txt";
+                tempfilename = System.IO.Path.GetTempFileName() + ".txt";
                 using (System.IO.FileStream fs = System.IO.File.Create(tempfilename))
                 {
                     fs.Close();
                 }
                 application.SharedParametersFilename = tempfilename;
                 //打开一个transaction用于操作
-                Autodesk.Revit.DB.Transaction tx = new Autodesk.Revit.DB.Transaction(PIC_V.V.Doc.Document);
+                tx = new Autodesk.Revit.DB.Transaction(PIC_V.V.Doc.Document);
                 tx.Start("insert parameter");
                 Category targetCategory = PIC_V.V.Doc.Document.Settings.Categories[bic];
                 CategorySet bindCategorySet = application.Create.NewCategorySet();
@@ -384,7 +387,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             catch (Exception ex)
             {
                 // Any failure, including one raised while the temp shared parameter file is still
-                // active, returns false without restoring the file name or ending the transaction.
+                // active, restores the file name, rolls back the transaction and returns false.
+                if (tempfilename != null)
+                    PIC_V.V.App.SharedParametersFilename = originFilename;
+                if (tx != null && tx.GetStatus() == TransactionStatus.Started)
+                    tx.RollBack();
                 return false;
             }
             return blret;
@@ -395,6 +402,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // user-modifiable instance parameter with a description.
             if (paramName.Equals("Seção do Condutor Adotado") == true)
                 return fcn_prj_param_new(builtin, paramName, paramType, true, biparg, true);
+            string originFilename = null;
+            string tempfilename = null;
             try
             {
                 BuiltInCategory bic = builtin;
@@ -404,8 +413,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     return true;
                 //构建一个临时的共享参数文件
                 Autodesk.Revit.ApplicationServices.Application application = PIC_V.V.App;
-                string originFilename = application.SharedParametersFilename;
-                string tempfilename = System.IO.Path.GetTempFileName() + ".txt";
+                originFilename = application.SharedParametersFilename;
+                tempfilename = System.IO.Path.GetTempFileName() + ".txt";
                 using (System.IO.FileStream fs = System.IO.File.Create(tempfilename))
                 {
                     fs.Close();
@@ -449,6 +458,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             catch (Exception ex)
             {
+                if (tempfilename != null)
+                    PIC_V.V.App.SharedParametersFilename = originFilename;
                 return false;
             }
         }
@@ -741,7 +752,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             // A geometry length wins over the elevation only when the elevation is 50 mm or less
             // and the length is larger. For example, 30 mm elevation and 900 mm length gives 900
             // mm, with bz marking that the length parameter is the source.
-            if (unit_int_to_mm(dbm) <= 50 && dbz > dbm)
+            if (unit_int_to_mm(dbm) <= 50 && pz != null && dbz > dbm)
             {
                 dbm = dbz;
                 bz = true;
@@ -797,7 +808,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             // The return is in internal units, not millimetres. It is 0 when nothing positive was
             // found, unless the element is a fitting.
-            if (dbm > 0 || dbm > dbz)
+            if (dbm > 0 || dbm > dbz || pz == null)
                 return dbm;
             else
                 return dbz;
