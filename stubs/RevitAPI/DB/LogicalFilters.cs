@@ -7,6 +7,7 @@ namespace Autodesk.Revit.DB
     public class LogicalOrFilter : ElementLogicalFilter
     {
         public LogicalOrFilter(IList<ElementFilter> filters) : base(filters) { }
+        public LogicalOrFilter(ElementFilter filter1, ElementFilter filter2) : base(new List<ElementFilter> { filter1, filter2 }) { }
         public override bool PassesFilter(Element element) => m_filters.Any(f => f.PassesFilter(element));
     }
 

@@ -972,7 +972,7 @@ public static bool tem_abertura_parede(Autodesk.Revit.DB.Document doc, Level lv,
                                    collector = new FilteredElementCollector( doc ).WherePasses(filter);
                             }
                             else {
-                                   collector = new FilteredElementCollector( doc );
+                                   collector = new FilteredElementCollector( doc ).WherePasses( new LogicalOrFilter( new ElementIsElementTypeFilter(false), new ElementIsElementTypeFilter(true) ) );
                             }
 
 
