@@ -109,10 +109,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                 FSRI = new List<string>();
                 FSHAN = new List<string>();
 
-                // The key joins twelve fields, each followed by "_". A missing integer contributes
-                // "0", and a missing string field contributes an empty field.
+                // The key joins twelve fields, each followed by a unit separator (U+001F). A missing
+                // integer contributes "0", and a missing string field contributes an empty field.
                 string F = "";
-                string FASP = "_";
+                string FASP = "\u001F";
                 foreach (Element ele in eles)
                 {
                     if (ele != null && ele.IsValidObject && ele.GetType() == typeof(AnnotationSymbol))
