@@ -630,7 +630,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                                     else if (!vertical)
                                     {
                                         if ((pieceStart.A(runEnd) - (maxLength - startTrim)) <
-                                            TVal.C(150))
+                                            TVal.C(150) && pieceStart.A(runEnd) > TVal.C(150))
                                         {
                                             pieceEnd = pieceStart + (direction * (pieceStart.A(runEnd) -
                                                 TVal.C(150)));
@@ -648,7 +648,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS.PIC_V
                                     else // if (vertical)
                                     {
                                         if ((pieceStart.DistanceTo(runEnd) - (maxLength - startTrim)) <
-                                            TVal.C(150))
+                                            TVal.C(150) && pieceStart.DistanceTo(runEnd) > TVal.C(150))
                                         {
                                             pieceEnd = pieceStart + (direction * (pieceStart.DistanceTo(runEnd) -
                                                 TVal.C(150)));
