@@ -355,7 +355,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     ViewPlan l_OtherPlan = document.GetElement(elementId) as ViewPlan;
                     // Only the first plan view whose generating level is this level is found, and
                     // only that view gets the new pé-direito and scale.
-                    if (null != l_OtherPlan && l_OtherPlan.GenLevel.Id.Equals(level.Id))
+                    if (null != l_OtherPlan && null != l_OtherPlan.GenLevel && l_OtherPlan.GenLevel.Id.Equals(level.Id))
                     {
                         l_ThePlan = l_OtherPlan;
                         break;
