@@ -229,7 +229,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             { 
                 if(eo.Category != null)
                     if (null != eo.LevelId)
-                        if (eo.LevelId == lvl.Id)
+                        if (lvl != null && eo.LevelId == lvl.Id)
                             if (null != eo.get_Geometry(new Options()))
                             {
                                 e_f = true;
@@ -245,7 +245,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 { 
                     if(ew.Category != null)
                         if (null != ew.LevelId)
-                            if (ew.LevelId == lvl.Id)
+                            if (lvl != null && ew.LevelId == lvl.Id)
                                 if (null != ew.Location)
                                     if (null != ew.get_Geometry(new Options()))
                                     {
@@ -505,6 +505,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             SaveAsOptions so = new SaveAsOptions();
                             so.OverwriteExistingFile = true;
                             editedDoc.SaveAs(pp + name + ".rfa", so);
+                            editedDoc.Close(false);
                         }
                     }
 
@@ -1253,6 +1254,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // the application path. Errors, including a missing folder, are
                             // swallowed for each family.
                             editedDoc.SaveAs(pp + r + "\\" + n2 + ".rfa", so);
+                            editedDoc.Close(false);
                         }
                     }
                     catch (Exception)
@@ -1299,6 +1301,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             SaveAsOptions so = new SaveAsOptions();
                             so.OverwriteExistingFile = true;
                             editedDoc.SaveAs(pp + r + "\\" + n2 + ".rfa", so);
+                            editedDoc.Close(false);
                         }
                     }
                     catch (Exception)
@@ -1367,7 +1370,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         // new line.
                                         while (a != null && a.Length >= 9)
                                         {
-                                            if ((a.Substring(0, 2).Equals("\t#") && a.Substring(7, 2).Equals("# ")) || (a.Substring(0, 2).Equals("\t%") && a.Substring(7, 2).Equals("% ")) || a.Substring(0, 3).Equals("\t\t%") || a.Substring(0, 3).Equals("\t\t#"))
+                                            if ((a.Substring(0, 2).Equals("\t#") && a.Substring(7, 2).Equals("# ")) || (a.Substring(0, 2).Equals("\t%") && a.Substring(7, 1).Equals("%")) || a.Substring(0, 3).Equals("\t\t%") || a.Substring(0, 3).Equals("\t\t#"))
                                             {
                                                 if (!rf.EndOfStream)
                                                 {
