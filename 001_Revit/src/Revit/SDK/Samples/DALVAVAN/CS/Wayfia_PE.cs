@@ -284,9 +284,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         imax_str = Math.Max(imax_str, s_u.Length);
                                         s_u = s_u + "\t\t\t\t\t\t\t#" + elBase.Id.IntegerValue;
 
-                                        // Throws when the active view has no level; a match
+                                        // A match with the active view's level, when it has one,
                                         // preselects that panel in the list.
-                                        if (lvl_ref.Id == lvl.Id)
+                                        if (lvl_ref != null && lvl_ref.Id == lvl.Id)
                                         {
                                             lvl_ref_nome_com_id = s_u;
                                         }
@@ -1402,9 +1402,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                                                 idu_a = loElInt[1];
                                                                                 idu_b = loElInt[0];
                                                                             }
-                                                                            // Throws when idu_a has no path from the panel,
-                                                                            // since the key is read without a check.
-                                                                            lelid = dic_way_and_tub_a[idu_a];
+                                                                            // When idu_a has no path from the panel, the
+                                                                            // element's own path is kept.
+                                                                            lelid = dic_way_and_tub_a.ContainsKey(idu_a) ? dic_way_and_tub_a[idu_a] : null;
                                                                             if (lelid != null)
                                                                             {
                                                                                 loElemento = lelid;
