@@ -1152,7 +1152,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     LstContGrupos.Remove(NomGrupo);
                                     LstContGrupos.Add(NomGrupo, NumOrden);
                                 }
-                                else
+                                else if (!LstContGrupos.ContainsKey(NomGrupo))
                                 {
                                     LstContGrupos.Add(NomGrupo, NumOrden);
                                 }
