@@ -1155,7 +1155,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     List<string> unitInfo = A.a.k();
                     double unitFactor = A.a.J(unitInfo[1]);
                     int unitDecimals = A.a.j(unitInfo[2]);
-                    string toleranceText = A.a.A(auj.MA(), null, auj.Ma() + unitInfo[0] + auj.lF(), A.a.A((double)tolerance * unitFactor, unitDecimals, true), 6);
+                    string toleranceText = A.a.A(auj.MA(), null, auj.Ma() + unitInfo[0] + auj.lF(), A.a.A((double)tolerance / 10.0 * unitFactor, unitDecimals, true), 6);
                     if (toleranceText == null)
                     {
                         return Autodesk.Revit.UI.Result.Succeeded;
@@ -1301,10 +1301,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             while (repeat)
             {
-                // In single mode each new route starts fresh. The state kept from a continuation
-                // is cleared here, because continuation sets repeat and then reuses connectorIds
-                // only in the same pass.
-                if (multiMode == 1)
+                // In single mode each new route starts fresh. The state is cleared here unless
+                // the previous route is being continued from its new run.
+                if (multiMode == 1 && !(continueAnswer == Autodesk.Revit.UI.TaskDialogResult.Yes && connectorIds.Count == 1))
                 {
                     level = null;
                     createdNames = new List<string>();
