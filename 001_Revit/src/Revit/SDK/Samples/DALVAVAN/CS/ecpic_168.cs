@@ -695,10 +695,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             // fcn_componentes_cjt ends its list with str_ERR002 to flag a
                                             // problem. The user is asked once per export, and
                                             // answering No aborts without writing the file.
-                                            if (file20 != null && file20.Count > 0 && file20[file20.Count - 1] == PIC_V.V.str_ERR002 && !bln_MsgFCap)
+                                            if (file20 != null && file20.Count > 0 && file20[file20.Count - 1] == PIC_V.V.str_ERR002)
                                             {
                                                 file20.Remove(PIC_V.V.str_ERR002);
-                                                if (TaskDialog.Show(PIC_V.V.str_ERR_096, PIC_V.V.str_ERR_099, TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No)
+                                                if (!bln_MsgFCap && TaskDialog.Show(PIC_V.V.str_ERR_096, PIC_V.V.str_ERR_099, TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No)
                                                 {
                                                     return;
                                                 }
