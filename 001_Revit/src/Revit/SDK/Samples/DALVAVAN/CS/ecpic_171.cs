@@ -58,7 +58,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     if (lstelec == null) continue;
                     foreach (var el in lstelec)
                     {
-                        elids.Add(el);
+                        if (!elids.Contains(el)) elids.Add(el);
                     }
                 }
                 
