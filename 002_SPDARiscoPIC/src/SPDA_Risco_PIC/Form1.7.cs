@@ -31,6 +31,7 @@ namespace SPDA_Risco_PIC
         private void BuildReport(bool restart)
         {
             List<string> previousLines = null;
+            var previousIdxRelat = idxRelat;
             if (restart)
             {
                 idxRelat = 0;
@@ -128,6 +129,12 @@ namespace SPDA_Risco_PIC
             else
             {
                 // With no entry selected, nothing changes and only a message is shown.
+                if (previousLines != null)
+                {
+                    linhas.Clear();
+                    linhas.AddRange(previousLines);
+                    idxRelat = previousIdxRelat;
+                }
                 MessageBox.Show(StringTable.@is(), StringTable.GetString3());
             }
         }
