@@ -267,7 +267,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                     }
                                 }
-                                if (t.Name == sFtag) {
+                                if (t.Name == sSub) {
                                     annotations.Remove(t.TaggedElementId.HostElementId);
                                 }
                             }
