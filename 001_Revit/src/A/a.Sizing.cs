@@ -105,10 +105,17 @@ namespace A
                     string sharedFile = application.SharedParametersFilename;
                     string passingFile = System.IO.Path.GetTempFileName();
                     application.SharedParametersFilename = passingFile;
-                    ExternalDefinitionCreationOptions options = new ExternalDefinitionCreationOptions(name, type);
-                    options.UserModifiable = userModifiable;
-                    Definition definition = application.OpenSharedParameterFile().Groups.Create(groupName.Trim().Length == 0 ? "PARAM_DALVAVAN" : groupName).Definitions.Create(options);
-                    application.SharedParametersFilename = sharedFile;
+                    Definition definition;
+                    try
+                    {
+                        ExternalDefinitionCreationOptions options = new ExternalDefinitionCreationOptions(name, type);
+                        options.UserModifiable = userModifiable;
+                        definition = application.OpenSharedParameterFile().Groups.Create(groupName.Trim().Length == 0 ? "PARAM_DALVAVAN" : groupName).Definitions.Create(options);
+                    }
+                    finally
+                    {
+                        application.SharedParametersFilename = sharedFile;
+                    }
                     System.IO.File.Delete(passingFile);
                     InstanceBinding binding = application.Create.NewInstanceBinding(set1);
                     if (parameterGroup == null || parameterGroup.TypeId.Length == 0)
