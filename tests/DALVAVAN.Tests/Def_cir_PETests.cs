@@ -35,5 +35,20 @@ namespace DALVAVAN.Tests
             Assert.Equal(Result.Succeeded, result);
             Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)));
         }
+
+        [Fact]
+        public void MakesACircuitWithALineBasedFixtureToo()
+        {
+            // The second fixture runs along a line instead of standing at a point.
+            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Iluminacao");
+            string model = Path.Combine(PECommand.Dir, "Def_cir_PE_line.model");
+            File.WriteAllText(model, File.ReadAllText(Path.Combine(PECommand.Dir, "Def_cir_PE.model")).Replace("| 9,4,8.5 |", "| 8,4,8.5 10,4,8.5 |"));
+
+            Document doc = PECommand.Run(model, "Def_cir_PE", out Result result, PECommand.Ok);
+
+            Assert.Equal(Result.Succeeded, result);
+            ElectricalSystem circuit = new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)).Cast<ElectricalSystem>().Single();
+            Assert.Equal(new long[] { 20, 21 }, circuit.Elements.Cast<Element>().Select(e => e.Id.Value).OrderBy(v => v));
+        }
     }
 }
