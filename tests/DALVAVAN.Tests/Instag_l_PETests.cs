@@ -1,6 +1,7 @@
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Revit.SDK.Samples.DALVAVAN.CS;
 using Xunit;
 
 namespace DALVAVAN.Tests
@@ -21,6 +22,16 @@ namespace DALVAVAN.Tests
             Assert.Equal(new long[] { 20, 21 }, tags.Select(t => t.TaggedElementId.HostElementId.Value).OrderBy(v => v));
             Assert.All(tags, t => Assert.Equal(11, t.GetTypeId().Value));
             Assert.All(tags, t => Assert.True(((LocationPoint)doc.GetElement(t.TaggedLocalElementId).Location).Point.IsAlmostEqualTo(t.TagHeadPosition)));
+        }
+
+        [Fact]
+        public void TaggingAgainWithoutReinsertingLeavesOneTagAFixture()
+        {
+            Document doc = PECommand.Open("Instag_l_PE.model");
+            for (int run = 0; run < 2; run++)
+                PIC.fcn_ins_tag(BuiltInCategory.OST_LightingFixtures, BuiltInCategory.OST_LightingFixtureTags, null, "Tag Luminaria", "Circuito Apenas", true, false, false, 0, 0, null, false, TagOrientation.Horizontal);
+
+            Assert.Equal(2, new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).ToElementIds().Count);
         }
     }
 }
