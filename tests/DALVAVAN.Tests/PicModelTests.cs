@@ -48,6 +48,17 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
+        public void ANamedParameterIsWrittenUnderItsNameAndTheMarkIsLeftAsItIs()
+        {
+            Document doc = PECommand.Open("PIC.model");
+            PIC.fcn_dat_elet(new ElementId(41L), true, new resBuf { v_type = 3, v3_s = "C2" }, -1, "Circuito");
+
+            Element e = doc.GetElement(new ElementId(41L));
+            Assert.Equal("C2", e.LookupParameter("Circuito").AsString());
+            Assert.Equal("T1", e.get_Parameter(BuiltInParameter.DOOR_NUMBER).AsString());
+        }
+
+        [Fact]
         public void DataFilesRoundTripAndAMissingOrEmptyFileReadsNull()
         {
             string f = Path.GetTempFileName();
