@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Electrical;
 using Revit.SDK.Samples.DALVAVAN.CS;
 using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 using Xunit;
@@ -56,6 +57,18 @@ namespace DALVAVAN.Tests
             Element e = doc.GetElement(new ElementId(41L));
             Assert.Equal("C2", e.LookupParameter("Circuito").AsString());
             Assert.Equal("T1", e.get_Parameter(BuiltInParameter.DOOR_NUMBER).AsString());
+        }
+
+        [Fact]
+        public void TheStandardVoltagesAndSystemsAreAddedAndTheExistingVoltageKeepsItsValue()
+        {
+            Document doc = PECommand.Open("PIC.model");
+            PIC.set_electrical_params(null, null);
+
+            var voltages = new FilteredElementCollector(doc).OfClass(typeof(VoltageType)).Cast<VoltageType>().ToList();
+            Assert.Equal(220, voltages.Single(t => t.Id.Value == 50).ActualValue);
+            Assert.Equal(new double[] { 127, 220, 380 }, voltages.Select(t => t.ActualValue).OrderBy(x => x));
+            Assert.Null(new FilteredElementCollector(doc).OfClass(typeof(DistributionSysType)).Cast<DistributionSysType>().Single(s => s.Name == "127/220V Mofásico (F+N+T)").VoltageLineToLine);
         }
 
         [Fact]
