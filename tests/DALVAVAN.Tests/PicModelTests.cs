@@ -72,6 +72,15 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
+        public void ARunIsListedInOrderFromThePanelWhicheverPieceItIsFoundFrom()
+        {
+            Document doc = PECommand.Open("PIC.model");
+            List<Element> run = PIC.get_trecho_tub(doc.GetElement(new ElementId(203L)), false, false, true);
+
+            Assert.Equal(new long[] { 35, 201, 202, 203 }, run.Select(e => e.Id.Value));
+        }
+
+        [Fact]
         public void DataFilesRoundTripAndAMissingOrEmptyFileReadsNull()
         {
             string f = Path.GetTempFileName();
