@@ -145,6 +145,20 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
+        public void ANewConduitTypeIsACopyOfTheTemplateWithItsOwnStandardAndSizes()
+        {
+            Document doc = PECommand.Open("PIC.model");
+            var template = (Autodesk.Revit.DB.Electrical.ConduitType)doc.GetElement(new ElementId(80L));
+            var type = PIC.create_type_tub("Novo", "32", 0, 0, 0, null, new List<string> { "TUB_C  32" });
+
+            Assert.Equal("Novo", type.Name);
+            Assert.NotEqual(template.Id, type.Id);
+            var settings = Autodesk.Revit.DB.Electrical.ConduitSizeSettings.GetConduitSizeSettings(doc);
+            Assert.Equal(2, settings.First(kv => kv.Key == "ABNT").Value.Count());
+            Assert.Equal(91L, template.get_Parameter(BuiltInParameter.RBS_CONDUIT_STANDARD_TYPE_PARAM).AsElementId().Value);
+        }
+
+        [Fact]
         public void TheLicenceCheckRefusesWithoutTheChecksumFiles()
         {
             PECommand.Open("PIC.model");
