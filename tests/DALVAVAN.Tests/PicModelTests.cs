@@ -159,6 +159,16 @@ namespace DALVAVAN.Tests
         }
 
         [Fact]
+        public void RoutesFromThePanelRunInOrderAndReachATargetNestedAloneInItsBox()
+        {
+            PECommand.Open("Way.model");
+            var ways = PIC.get_way_tub(new ElementId(40L), new List<ElementId> { new ElementId(20L), new ElementId(51L) }, false);
+
+            Assert.Equal(new long[] { 40, 30, 31, 20 }, ways[new ElementId(20L)].Select(id => id.Value));
+            Assert.Equal(new long[] { 40, 32, 51 }, ways[new ElementId(51L)].Select(id => id.Value));
+        }
+
+        [Fact]
         public void TheLicenceCheckRefusesWithoutTheChecksumFiles()
         {
             PECommand.Open("PIC.model");
