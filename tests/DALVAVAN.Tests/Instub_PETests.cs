@@ -24,5 +24,17 @@ namespace DALVAVAN.Tests
             Assert.Contains(20L, joined);
             Assert.Contains(21L, joined);
         }
+
+        [Fact]
+        public void OutletsJustBelowTheCeilingHeightAreJoinedByOneStraightRun()
+        {
+            Document doc = PECommand.Open("Instub_PE.model");
+            Level level = (Level)doc.GetElement(new ElementId(1L));
+
+            // Both outlets stand at 304.8 mm, 5 mm below the height, closer than a diameter (20 mm).
+            var run = Revit.SDK.Samples.DALVAVAN.CS.PIC.fcn_ins_tub("Eletroduto PVC", "20", doc.GetElement(new ElementId(20L)), doc.GetElement(new ElementId(21L)), null, null, 309.8, true, level, null, null, " TET", new System.Collections.Generic.List<string>());
+
+            Assert.Single(run.OfType<Conduit>());
+        }
     }
 }
