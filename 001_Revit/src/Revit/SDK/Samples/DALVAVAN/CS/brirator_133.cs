@@ -130,9 +130,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 ScheduleField Field = SD.GetField(FID);
                 if (Field != null)
                 {
-                    // Only percentage fields keep the cell-based verdict; any other field type, or
-                    // a name containing that text, is forced into the hidden list.
-                    if (Field.FieldType != ScheduleFieldType.Percentage || Field.GetName().ToUpper().Contains(asa.auj.me()))
+                    // A name containing that text is forced into the hidden list.
+                    if (Field.GetName().ToUpper().Contains(asa.auj.me()))
                         Nok = true;
 
                     if (Field.GetName().Contains(asa.auj.mF())
