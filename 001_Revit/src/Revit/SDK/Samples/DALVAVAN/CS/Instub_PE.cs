@@ -454,9 +454,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
 
             // In "several runs" mode each pass starts with fresh state: level, messages, the
-            // continue answer, the suggested start point and any earlier connectors. This makes
-            // every run an independent pick of two ends.
-            if (ivarios == 1) { tmpLevel = null; lmensf = new List<string>(); boutua = TaskDialogResult.No; btudo_ok = false; tmpPt2_sugerido = null; lst_cnx.Clear(); }
+            // continue answer, the suggested start point and any earlier connectors, unless the
+            // previous run is being continued from its new conduit or tray.
+            if (ivarios == 1 && !(boutua == TaskDialogResult.Yes && lst_cnx.Count == 1)) { tmpLevel = null; lmensf = new List<string>(); boutua = TaskDialogResult.No; btudo_ok = false; tmpPt2_sugerido = null; lst_cnx.Clear(); }
             XYZ tmpPt = null;  XYZ tmpPt2 = null;            // pontos
             // Selecionar 2 conectores
             Element eCnx1 = null;
