@@ -50,5 +50,18 @@ namespace DALVAVAN.Tests
             ElectricalSystem circuit = new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)).Cast<ElectricalSystem>().Single();
             Assert.Equal(new long[] { 20, 21 }, circuit.Elements.Cast<Element>().Select(e => e.Id.Value).OrderBy(v => v));
         }
+
+        [Fact]
+        public void MakesAThreePhaseCircuitOnADeltaPanelThatHasNoLineToGroundVoltage()
+        {
+            // The saved choices: three phases, no neutral, the circuit's description.
+            PECommand.Settings("DEF_CIR.DEF", "3", "0", "Motor");
+
+            Document doc = PECommand.Run("Def_cir_PE_delta.model", "Def_cir_PE", out Result result, PECommand.Ok);
+
+            Assert.Equal(Result.Succeeded, result);
+            ElectricalSystem circuit = new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)).Cast<ElectricalSystem>().Single();
+            Assert.Equal(40, circuit.BaseEquipment.Id.Value);
+        }
     }
 }
