@@ -63,5 +63,20 @@ namespace DALVAVAN.Tests
             ElectricalSystem circuit = new FilteredElementCollector(doc).OfClass(typeof(ElectricalSystem)).Cast<ElectricalSystem>().Single();
             Assert.Equal(40, circuit.BaseEquipment.Id.Value);
         }
+
+        [Fact]
+        public void DefinesASinglePhaseDistributionWithoutChangingTheSharedLineToLineVoltage()
+        {
+            // The saved choices: one phase with neutral; the panel's new distribution: one phase, 127 V.
+            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Tomadas");
+            PECommand.Settings("DEF_DIST_SYS.DEF", "1", "1", "220", "127");
+
+            Document doc = PECommand.Run("Def_cir_PE_define.model", "Def_cir_PE", out Result result, PECommand.Ok, PECommand.Ok);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(220, ((VoltageType)doc.GetElement(new ElementId(52L))).ActualValue);
+            DistributionSysType made = (DistributionSysType)doc.GetElement(doc.GetElement(new ElementId(40L)).get_Parameter(BuiltInParameter.RBS_FAMILY_CONTENT_DISTRIBUTION_TYPE).AsElementId());
+            Assert.Null(made.VoltageLineToLine);
+        }
     }
 }
