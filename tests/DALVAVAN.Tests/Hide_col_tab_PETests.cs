@@ -21,5 +21,16 @@ namespace DALVAVAN.Tests
             Assert.True(hidden["Reserva"]);
             Assert.True(hidden["Fase"]);
         }
+
+        [Fact]
+        public void KeepsAFilledColumnOfAnyFieldTypeVisible()
+        {
+            Document doc = PECommand.Run("Hide_col_tab_PE_text.model", "Hide_col_tab_PE", out Result result);
+
+            ScheduleDefinition def = ((ViewSchedule)doc.ActiveView).Definition;
+            var hidden = def.GetFieldOrder().Select(def.GetField).ToDictionary(f => f.GetName(), f => f.IsHidden);
+            Assert.False(hidden["Descricao"]);
+            Assert.True(hidden["Observacao"]);
+        }
     }
 }
