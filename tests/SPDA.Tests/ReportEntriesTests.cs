@@ -82,5 +82,23 @@ namespace SPDA.Tests
             Assert.Equal(0, Pending);
             Assert.Equal(risk, Report(form));
         }
+
+        [Fact]
+        public void GenerateAllWithNoEntrySelectedKeepsTheSectionsAlreadyGenerated()
+        {
+            Form1 form = Reported("5", "4", "3");
+            ListBox list = Control<ListBox>(form, "ReportSelectionList");
+            list.SelectedItem = "1";
+            Click(form, "generateButton");
+            list.ClearSelected();
+            Answer(Box(DialogResult.OK));
+            Click(form, "generateAllButton");
+            list.SelectedItem = "2";
+            Click(form, "generateButton");
+            string[] report = Report(form);
+            Assert.Equal(report.Length - 9, System.Array.IndexOf(report, "7" + S("iS")));
+            Assert.Equal(report.Length - 3, System.Array.IndexOf(report, "8" + S("iS")));
+            Assert.Equal(0, Pending);
+        }
     }
 }
