@@ -184,6 +184,10 @@ namespace A
                 xyzPLs = global::A.a.A(xyzPLs);
                 xyzInO = xyzPLs[0];
                 xyzInD = xyzPLs[xyzPLs.Count - 1];
+                for (int i = 0; i < xyzPLs.Count; i++)
+                {
+                    if (global::A.a.A(global::A.a.A(xyzInO, xyzInD, xyzPLs[i], global::A.a.A(xyzPLs[i], global::A.a.bdn(xyzInO, xyzInD) + (Math.PI / 2.0), 1.0), false, true), xyzPLs[i]) > global::A.a.C(50)) { TaskDialog.Show(auj.ja(), auj.apl()); return; }
+                }
                 RemEI = new List<ElementId> { idC };
             }
             foreach (ElementId f7 in RemEI)
