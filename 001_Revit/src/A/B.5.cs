@@ -376,8 +376,9 @@ internal partial class B
 		}
 		try
 		{
-			// Schedule body rows are 1-based, and column 1 holds the circuit cell.
-			for (int row = 1; row <= body.NumberOfRows; row++)
+			// Schedule body rows run from FirstRowNumber through LastRowNumber, and column 1 holds
+			// the circuit cell.
+			for (int row = body.FirstRowNumber; row <= body.LastRowNumber; row++)
 			{
 				if (!schedule.IsRowInCircuitTable(row))
 				{
