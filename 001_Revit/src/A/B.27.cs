@@ -732,12 +732,12 @@ namespace A
                 }
                 
                 // Fallback level for records without a stored level, using the same
-                // ascending-first test on raw Z with no offset.
+                // highest-first test on raw Z with no offset.
                 if (banVeTang == null)
                 {
                     KeyValuePair<string, Level> vs = TangThap.ElementAt(0);
                     banVeTang = vs.Value;
-                    for (int i2 = 0; i2 < cacTangSo.Count; i2++)
+                    for (int i2 = cacTangSo.Count - 1; i2 >= 0; i2--)
                     {
                         double ptt = viTri.Z;
 		                KeyValuePair<string, double> vs22 = cacTangSo.ElementAt(i2);
