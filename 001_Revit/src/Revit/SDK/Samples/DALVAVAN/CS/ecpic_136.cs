@@ -976,7 +976,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                         else if (NewTipoSis.VoltageLineToLine != null)
                                         {
-                                            NewTipoSis.VoltageLineToLine.SetVoltageValue(0, 0, 0);
+                                            NewTipoSis.VoltageLineToLine = null;
                                         }
 
                                         SisMasComp = NewTipoSis;
