@@ -615,10 +615,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                         // warning is shown only once per export. Answering
                                                         // No ends the export without writing any file, and
                                                         // the temporary instance is left in place.
-                                                        if (cis[cis.Count - 1] == "*" && !e_c)
+                                                        if (cis[cis.Count - 1] == "*")
                                                         {
                                                             cis.Remove("*");
-                                                            if (Autodesk.Revit.UI.TaskDialog.Show("Template Incompatível", "Este template tem problemas de compatibilidade com o ProElétrica.\nA importação do Projeto no Revit pode ser incompleta ou incorreta.\n\nDeseja Continuar?", TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No)
+                                                            if (!e_c && Autodesk.Revit.UI.TaskDialog.Show("Template Incompatível", "Este template tem problemas de compatibilidade com o ProElétrica.\nA importação do Projeto no Revit pode ser incompleta ou incorreta.\n\nDeseja Continuar?", TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No) == TaskDialogResult.No)
                                                             {
                                                                 return;
                                                             }
