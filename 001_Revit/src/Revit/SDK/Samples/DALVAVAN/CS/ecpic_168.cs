@@ -551,6 +551,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 SaveAsOptions SAO = new SaveAsOptions();
                                 SAO.OverwriteExistingFile = true;
                                 doc_te.SaveAs(str_Dir + PIC_F.F.str_DEC(name_fam) + PIC_V.V.str_RFA, SAO);
+                                doc_te.Close(false);
                             }
                             catch { }
                         }
@@ -1347,6 +1348,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             SaveAsOptions SAO = new SaveAsOptions();
                             SAO.OverwriteExistingFile = true;
                             doc_te.SaveAs(str_Dir + sDir + PIC_V.V.str_ALM + PIC_F.F.str_DEC(nomwock) + PIC_V.V.str_RFA, SAO);
+                            doc_te.Close(false);
                         }
                     }
                     catch (System.Exception)
@@ -1390,6 +1392,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             SaveAsOptions SAO = new SaveAsOptions();
                             SAO.OverwriteExistingFile = true;
                             doc_te.SaveAs(str_Dir + sDir + PIC_V.V.str_ALM + PIC_F.F.str_DEC(nomwire) + PIC_V.V.str_RFA, SAO);
+                            doc_te.Close(false);
                         }
                     }
                     catch (System.Exception)
