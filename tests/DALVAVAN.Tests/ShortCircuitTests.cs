@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DALVAVAN.Tests
 {
-    /// <summary>The short-circuit check (A.B.c) and the licence check a.bdn(int) (a.7.cs) that it sits behind.</summary>
+    /// <summary>The short-circuit check (A.B.c) and the licence check a.bdn(int) (a.LicenceCheck.cs) that it sits behind.</summary>
     public class ShortCircuitTests
     {
         /// <summary>The board's own row as B.c(bool) starts it (the start fault value, its name, then blanks; 13 slots

@@ -1,7 +1,7 @@
 namespace EX
 {
     /// <summary>
-    /// Hidden strings of the command-code dispatcher (B.3.cs), read as properties.
+    /// Hidden strings of the command-code dispatcher (B.FillSizing.cs), read as properties.
     /// The text of its strings is not in the source: the store is a blank placeholder, one space
     /// for each byte that the accessors read, with one cache slot for each accessor.
     /// </summary>

@@ -9,7 +9,7 @@ using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 namespace A
 {
     /// <summary>
-    /// The members of a that the import of families, types and schedules (a.5.cs, which the bill
+    /// The members of a that the import of families, types and schedules (a.FamilyLoading.cs, which the bill
     /// of materials calls for its schedule) calls: where class PIC holds one under a readable
     /// name, the member hands on to it; the rest is written from the callers.
     /// </summary>

@@ -8,9 +8,9 @@ using Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 namespace A
 {
     /// <summary>
-    /// The members of a that the licence check bdn(int) (a.7.cs) calls and no other part of a
+    /// The members of a that the licence check bdn(int) (a.LicenceCheck.cs) calls and no other part of a
     /// holds. Where class PIC does the work under its readable name, the member hands on to it;
-    /// the licence file reader is the older check's BSScons (a.6.cs, out of the build) on a.7's names.
+    /// the licence file reader is the older check's BSScons (a.OldLicenceCheck.cs, out of the build) on the names of a.LicenceCheck.cs.
     /// </summary>
     internal partial class a
     {

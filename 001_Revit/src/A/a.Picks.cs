@@ -13,7 +13,7 @@ namespace A
     /// </summary>
     internal partial class a
     {
-        /// <summary>The dongle's request data, which the NeoKeyCall import fills (a.7.cs sets its two characters).</summary>
+        /// <summary>The dongle's request data, which the NeoKeyCall import fills (a.LicenceCheck.cs sets its two characters).</summary>
         public struct asi
         {
             public char A;

@@ -10,7 +10,7 @@ using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 namespace A
 {
     /// <summary>
-    /// The members of a that the conduit and tray runs of ecpic_148 and its routes (B.4) call and no
+    /// The members of a that the conduit and tray runs of ecpic_148 and its routes (B.RunRoutes.cs) call and no
     /// other part of a holds. Where class PIC does the work under its readable name (as Instub_PE
     /// calls it), the member hands on to it; the rest is written from the callers.
     /// </summary>

@@ -7,8 +7,8 @@ using Revit.SDK.Samples.DALVAVAN.CS;
 namespace A
 {
     /// <summary>
-    /// The members of a that the short-circuit check (B.c(bool), B.24.cs) and its fault calculation
-    /// (B.Fault.cs) call and no other built part of a holds: C(Element), moved here from a.2.cs (out of
+    /// The members of a that the short-circuit check (B.c(bool), B.ShortCircuit.cs) and its fault calculation
+    /// (B.Fault.cs) call and no other built part of a holds: C(Element), moved here from a.ListDialogs.cs (out of
     /// the build), and the rest written from those calls.
     /// </summary>
     internal partial class a

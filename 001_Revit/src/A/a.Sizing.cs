@@ -10,8 +10,8 @@ using PIC_V = Revit.SDK.Samples.DALVAVAN.CS.PIC_V;
 namespace A
 {
     /// <summary>
-    /// The members of a that the fill sizing (B.3, B.5.a, B.6.bfn) and the panel phase balance
-    /// (B.5) call, that class PIC does not hold under a readable name and no other part of a
+    /// The members of a that the fill sizing (B.FillSizing.cs, a() in B.PhaseBalance.cs, bfn in B.WireTypes.cs) and the panel phase balance
+    /// (B.PhaseBalance.cs) call, that class PIC does not hold under a readable name and no other part of a
     /// holds, written from those callers.
     /// </summary>
     internal partial class a

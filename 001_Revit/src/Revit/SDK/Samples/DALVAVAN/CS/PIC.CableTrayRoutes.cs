@@ -1111,7 +1111,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         }
 
         /// <summary>
-        /// Joins two connectors of the run, each step in its own transaction as PIC.11 does: the
+        /// Joins two connectors of the run, each step in its own transaction as fcn_ins_tub (PIC.ConduitRoutes.cs) does: the
         /// connectors are connected, then an elbow is tried between them when both belong to runs.
         /// Returns the elbow, or null when none was placed (a failed elbow leaves the plain
         /// connection).
