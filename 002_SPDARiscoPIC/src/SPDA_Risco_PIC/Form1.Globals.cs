@@ -122,13 +122,13 @@ namespace SpdaRisco.Host
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resources2
+    internal class Resources
     {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;
 
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources2()
+        internal Resources()
         {
         }
 
@@ -142,7 +142,7 @@ namespace SpdaRisco.Host
                 // stored is kept.
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("A.a", typeof(Resources2).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("A.a", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -173,10 +173,10 @@ namespace SpdaRisco.Host
     }
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
-    internal sealed class AppSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
     {
 
-        public static AppSettings Default()
+        public static Settings Default()
         {
             return defaultInstance;
         }
@@ -185,6 +185,6 @@ namespace SpdaRisco.Host
         /// Synchronized wraps the settings instance so that property access is thread-safe.
         /// Default() always returns this same instance.
         /// </summary>
-        private static AppSettings defaultInstance = ((AppSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new AppSettings())));
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
     }
 }

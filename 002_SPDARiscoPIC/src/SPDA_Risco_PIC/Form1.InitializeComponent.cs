@@ -3643,7 +3643,7 @@ namespace SPDA_Risco_PIC
             this.exitMenuItem});
             this.fileMenu.Font = new System.Drawing.Font("Tahoma", 9F);
             this.fileMenu.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.fileMenu.Image = global::SpdaRisco.Host.Resources2.Image();
+            this.fileMenu.Image = global::SpdaRisco.Host.Resources.Image();
             this.fileMenu.Name = "fileMenu";
             this.fileMenu.Size = new System.Drawing.Size(131, 20);
             this.fileMenu.Text = "Rahmenzeichnung";
