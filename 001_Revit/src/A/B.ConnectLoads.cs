@@ -29,7 +29,6 @@ using View = Autodesk.Revit.DB.View;
 using ViewSchedule = Autodesk.Revit.DB.ViewSchedule;
 using FontStyle = System.Drawing.FontStyle;
 using Level = Autodesk.Revit.DB.Level;
-using MepSize = Autodesk.Revit.DB.Plumbing.Pipe;
 using TaskDialog = Autodesk.Revit.UI.TaskDialog;
 using Autodesk.Revit.DB.IFC;
    
