@@ -15,7 +15,7 @@ namespace SPDA.Tests
             Form1 form = Build(false);
             // The project open now, under a name with the program's project extension, so a save
             // goes to it without asking for a path.
-            string file = Form1.pasta_pe + "house" + S(93);
+            string file = Form1.pasta_pe + "house" + Hidden(93);
             File.WriteAllText(file, "");
             Form1.projeto_atual = file;
             Control<TextBox>(form, "ProjectNameBox").Text = "house";
@@ -35,7 +35,7 @@ namespace SPDA.Tests
             // zone's name and 36 values; then the form starts a new project.
             Answer(Box(DialogResult.Yes));
             Menu(form, "newProjectMenuItem");
-            string sep = Form1.sSepList, line = S(36);
+            string sep = Form1.sSepList, line = Hidden(36);
             string[] fields = File.ReadAllText(file, Encoding.Default).Split(new[] { line }, System.StringSplitOptions.None);
             Assert.StartsWith("house" + sep, File.ReadAllText(file, Encoding.Default));
             Assert.Contains(line + "Z1" + line + "1" + line + "Z1" + sep + "4" + sep, File.ReadAllText(file, Encoding.Default));
@@ -46,13 +46,13 @@ namespace SPDA.Tests
             Assert.Equal(Form1.defaultProjectData[4], Control<TextBox>(form, "LengthBox").Text);
             Assert.Empty(Control<ListBox>(form, "zoneList").Items);
             Assert.Empty(Form1.dZonas);
-            Assert.Equal(S(4), Form1.projeto_atual);
+            Assert.Equal(Hidden(4), Form1.projeto_atual);
         }
 
         static bool Closing(Form1 form)
         {
             FormClosingEventArgs e = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
-            typeof(Form).GetMethod("OnFormClosing", Any).Invoke(form, new object[] { e });
+            typeof(Form).GetMethod("OnFormClosing", AllMembers).Invoke(form, new object[] { e });
             return e.Cancel;
         }
 

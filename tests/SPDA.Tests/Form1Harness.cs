@@ -18,7 +18,7 @@ namespace SPDA.Tests
     // message loop; a dialog that no answer was queued for is cancelled and recorded.
     static class Form1Harness
     {
-        public const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        public const BindingFlags AllMembers = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         static readonly List<Form> handled = new List<Form>();
@@ -32,7 +32,7 @@ namespace SPDA.Tests
             answers.Clear();
             Unexpected.Clear();
             Form1.student = student;
-            Form1.projeto_atual = S(4);
+            Form1.projeto_atual = Hidden(4);
             Form1.pasta_pe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Form1.pasta_pe);
             Form1 form = new Form1();
@@ -45,9 +45,9 @@ namespace SPDA.Tests
             combo.Items.Clear();
             foreach (string p in pictures)
             {
-                combo.Items.Add(S(52) + p);
+                combo.Items.Add(Hidden(52) + p);
             }
-            combo.Items.Add(S(53));
+            combo.Items.Add(Hidden(53));
             ListBox reports = Control<ListBox>(form, "ReportSelectionList");
             reports.Items.Clear();
             reports.Items.AddRange(new object[] { "1", "2", "3" });
@@ -61,19 +61,19 @@ namespace SPDA.Tests
         }
 
         /// <summary>The program's hidden string n, as the program reads it.</summary>
-        public static string S(int n) => S("GetString" + n);
+        public static string Hidden(int n) => Hidden("GetString" + n);
 
         /// <summary>The program's hidden string under that accessor, as the program reads it.</summary>
-        public static string S(string accessor) =>
-            (string)typeof(Form1).Assembly.GetType("Strings.StringTable").GetMethod(accessor, Any).Invoke(null, null);
+        public static string Hidden(string accessor) =>
+            (string)typeof(Form1).Assembly.GetType("Strings.StringTable").GetMethod(accessor, AllMembers).Invoke(null, null);
 
-        public static T Control<T>(Form1 form, string name) => (T)typeof(Form1).GetField(name, Any).GetValue(form);
+        public static T Control<T>(Form1 form, string name) => (T)typeof(Form1).GetField(name, AllMembers).GetValue(form);
 
         public static object Call(Form1 form, string method, params object[] args) =>
-            typeof(Form1).GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
+            typeof(Form1).GetMethod(method, AllMembers, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
 
         public static void Raise(Control control, string onEvent) =>
-            typeof(Control).GetMethod(onEvent, Any).Invoke(control, new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod(onEvent, AllMembers).Invoke(control, new object[] { EventArgs.Empty });
 
         public static void Click(Form1 form, string button) => Raise(Control<Button>(form, button), "OnClick");
 

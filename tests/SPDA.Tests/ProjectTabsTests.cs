@@ -21,7 +21,7 @@ namespace SPDA.Tests
             // The picture file as ShowSelectedPicture names it from the list entry.
             using (Bitmap map = new Bitmap(40, 30))
             {
-                map.Save(Form1.pasta_pe + S(65) + "map" + S(66), ImageFormat.Png);
+                map.Save(Form1.pasta_pe + Hidden(65) + "map" + Hidden(66), ImageFormat.Png);
             }
             ComboBox pictures = Control<ComboBox>(form, "projectCombo");
             PictureBox picture = Control<PictureBox>(form, "pictureBox");
@@ -89,7 +89,7 @@ namespace SPDA.Tests
             Assert.EndsWith("0.02", Row(form, "projectCheckList34", 7));
             // A later value rewrites the same rows.
             Type(form, "projectSetting28", "0.2");
-            Assert.StartsWith(S(67) + "0.20", Row(form, "projectCheckList33", 5));
+            Assert.StartsWith(Hidden(67) + "0.20", Row(form, "projectCheckList33", 5));
             Assert.EndsWith("0.90", Row(form, "projectCheckList33", 5));
         }
 
@@ -139,7 +139,7 @@ namespace SPDA.Tests
         {
             Form1 form = Build(false);
             // The two texts kept from an earlier solve, one a line, are offered again.
-            File.WriteAllText(Form1.pasta_pe + S(912), "Equivalent" + S(36) + "Dimensions" + S(36));
+            File.WriteAllText(Form1.pasta_pe + Hidden(912), "Equivalent" + Hidden(36) + "Dimensions" + Hidden(36));
             Type(form, "projectSetting3", "2");
             Solve(form, "10", "10", "", "248.27433388");
             Click(form, "reloadButton");
@@ -158,8 +158,8 @@ namespace SPDA.Tests
             Answer(Box(DialogResult.OK));
             Control<TextBox>(form, "HeightBox").Text = "3.5";
             Assert.Equal(0, Pending);
-            Assert.Equal(S(582), Text(form, "LengthBox"));
-            Assert.Equal(S(905), Text(form, "HeightBox"));
+            Assert.Equal(Hidden(582), Text(form, "LengthBox"));
+            Assert.Equal(Hidden(905), Text(form, "HeightBox"));
         }
     }
 }

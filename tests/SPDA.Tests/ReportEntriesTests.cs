@@ -38,7 +38,7 @@ namespace SPDA.Tests
             Click(form, "generateButton");
             Assert.Equal(7, Control<TabControl>(form, "mainTabs").SelectedIndex);
             Assert.Equal(risk, Report(form).Take(risk.Length));
-            Assert.Equal(new[] { "", "", "7" + S("iS"), "", S("ir") + "Earth" }, Report(form).Skip(risk.Length));
+            Assert.Equal(new[] { "", "", "7" + Hidden("iS"), "", Hidden("ir") + "Earth" }, Report(form).Skip(risk.Length));
             Assert.Equal(0, Pending);
         }
 
@@ -51,13 +51,13 @@ namespace SPDA.Tests
             Click(form, "generateButton");
             Click(form, "generateButton");
             string[] twice = Report(form);
-            Assert.Equal(twice.Length - 3, System.Array.IndexOf(twice, "8" + S("iS")));
-            Assert.Equal(twice.Length - 9, System.Array.IndexOf(twice, "7" + S("iS")));
+            Assert.Equal(twice.Length - 3, System.Array.IndexOf(twice, "8" + Hidden("iS")));
+            Assert.Equal(twice.Length - 9, System.Array.IndexOf(twice, "7" + Hidden("iS")));
 
             // Generate all keeps only the report's head (its end marker reads blank here, so
             // just the first line) and numbers the entries from 1.
             Click(form, "generateAllButton");
-            Assert.Equal(new[] { twice[0], "", "", "1" + S("iS"), "", S("ir") + "1" }, Report(form));
+            Assert.Equal(new[] { twice[0], "", "", "1" + Hidden("iS"), "", Hidden("ir") + "1" }, Report(form));
 
             // After an SPDA section (2 to 7 here), entries follow it and replace each other.
             Control<ListBox>(form, "projectCheckList24").SetSelected(3, true);
@@ -67,8 +67,8 @@ namespace SPDA.Tests
             Click(form, "generateButton");
             Click(form, "generateButton");
             string[] afterSpda = Report(form);
-            Assert.Equal(afterSpda.Length - 3, System.Array.IndexOf(afterSpda, "8" + S("iS")));
-            Assert.DoesNotContain("9" + S("iS"), afterSpda);
+            Assert.Equal(afterSpda.Length - 3, System.Array.IndexOf(afterSpda, "8" + Hidden("iS")));
+            Assert.DoesNotContain("9" + Hidden("iS"), afterSpda);
             Assert.Equal(0, Pending);
         }
 
@@ -96,8 +96,8 @@ namespace SPDA.Tests
             list.SelectedItem = "2";
             Click(form, "generateButton");
             string[] report = Report(form);
-            Assert.Equal(report.Length - 9, System.Array.IndexOf(report, "7" + S("iS")));
-            Assert.Equal(report.Length - 3, System.Array.IndexOf(report, "8" + S("iS")));
+            Assert.Equal(report.Length - 9, System.Array.IndexOf(report, "7" + Hidden("iS")));
+            Assert.Equal(report.Length - 3, System.Array.IndexOf(report, "8" + Hidden("iS")));
             Assert.Equal(0, Pending);
         }
     }

@@ -56,7 +56,7 @@ namespace SPDA.Tests
             // The designer's loss lists carry no factor, so R1 is 0 and within its limit (ratio 1).
             int r1 = Heading(lines, "6 1");
             Assert.True(r1 > Heading(lines, "6"));
-            Assert.Equal("0.00" + S(503) + "-5", lines[r1 + 3].Trim());
+            Assert.Equal("0.00" + Hidden(503) + "-5", lines[r1 + 3].Trim());
             Assert.Equal("1.00000", lines[r1 + 4].Trim());
             Assert.NotEqual("", Control<TextBox>(form, "zoneNotesBox").Text);
             Assert.True(Control<Button>(form, "saveProjectButton").Enabled);

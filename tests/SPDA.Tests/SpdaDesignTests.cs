@@ -55,9 +55,9 @@ namespace SPDA.Tests
             Assert.Equal(7, Control<TabControl>(form, "mainTabs").SelectedIndex);
             Assert.Equal(Form1.linhas, lines.Take(riskLines));
             Assert.Equal("7", lines[riskLines + 1].Trim());
-            Assert.Contains(lines, l => l == S(825) + "8" + S(826));
-            Assert.Contains(lines, l => l == S(866) + "Earth ring");
-            Assert.Contains(lines, l => l == S(848) + "3.180" + S(849));
+            Assert.Contains(lines, l => l == Hidden(825) + "8" + Hidden(826));
+            Assert.Contains(lines, l => l == Hidden(866) + "Earth ring");
+            Assert.Contains(lines, l => l == Hidden(848) + "3.180" + Hidden(849));
         }
 
         [Fact]
