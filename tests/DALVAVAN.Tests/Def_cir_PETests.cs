@@ -13,7 +13,7 @@ namespace DALVAVAN.Tests
         public void MakesACircuitOfTheSelectedFixturesFedByTheSelectedPanel()
         {
             // The saved choices: one phase, with neutral, the circuit's description.
-            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Iluminacao");
+            PECommand.WriteSettings("DEF_CIR.DEF", "1", "1", "Iluminacao");
 
             Document doc = PECommand.Run("Def_cir_PE.model", "Def_cir_PE", out Result result, PECommand.Ok);
 
@@ -28,7 +28,7 @@ namespace DALVAVAN.Tests
         public void RefusesACircuitOfMorePhasesThanThePanelsDistribution()
         {
             // The saved choices: two phases, on a single-phase panel.
-            PECommand.Settings("DEF_CIR.DEF", "2", "1", "Chuveiro");
+            PECommand.WriteSettings("DEF_CIR.DEF", "2", "1", "Chuveiro");
 
             Document doc = PECommand.Run("Def_cir_PE.model", "Def_cir_PE", out Result result, PECommand.Ok);
 
@@ -40,7 +40,7 @@ namespace DALVAVAN.Tests
         public void MakesACircuitWithALineBasedFixtureToo()
         {
             // The second fixture runs along a line instead of standing at a point.
-            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Iluminacao");
+            PECommand.WriteSettings("DEF_CIR.DEF", "1", "1", "Iluminacao");
             string model = Path.Combine(PECommand.Dir, "Def_cir_PE_line.model");
             File.WriteAllText(model, File.ReadAllText(Path.Combine(PECommand.Dir, "Def_cir_PE.model")).Replace("| 9,4,8.5 |", "| 8,4,8.5 10,4,8.5 |"));
 
@@ -55,7 +55,7 @@ namespace DALVAVAN.Tests
         public void MakesAThreePhaseCircuitOnADeltaPanelThatHasNoLineToGroundVoltage()
         {
             // The saved choices: three phases, no neutral, the circuit's description.
-            PECommand.Settings("DEF_CIR.DEF", "3", "0", "Motor");
+            PECommand.WriteSettings("DEF_CIR.DEF", "3", "0", "Motor");
 
             Document doc = PECommand.Run("Def_cir_PE_delta.model", "Def_cir_PE", out Result result, PECommand.Ok);
 
@@ -68,8 +68,8 @@ namespace DALVAVAN.Tests
         public void DefinesASinglePhaseDistributionWithoutChangingTheSharedLineToLineVoltage()
         {
             // The saved choices: one phase with neutral; the panel's new distribution: one phase, 127 V.
-            PECommand.Settings("DEF_CIR.DEF", "1", "1", "Tomadas");
-            PECommand.Settings("DEF_DIST_SYS.DEF", "1", "1", "220", "127");
+            PECommand.WriteSettings("DEF_CIR.DEF", "1", "1", "Tomadas");
+            PECommand.WriteSettings("DEF_DIST_SYS.DEF", "1", "1", "220", "127");
 
             Document doc = PECommand.Run("Def_cir_PE_define.model", "Def_cir_PE", out Result result, PECommand.Ok, PECommand.Ok);
 

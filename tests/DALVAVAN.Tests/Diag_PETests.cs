@@ -11,7 +11,7 @@ namespace DALVAVAN.Tests
         public void DrawsThePanelsSingleLineDiagramWithItsSymbolsAtThePickedPoint()
         {
             // The saved choices: the first type of each symbol family, the first legend, no wires.
-            PECommand.Settings("RVT_DIAG_U.DEF", "Unifilar_CIR_PIC", "Unifilar_GEN_PIC", "Unifilar_IDR_PIC", "Unifilar_MED_PIC",
+            PECommand.WriteSettings("RVT_DIAG_U.DEF", "Unifilar_CIR_PIC", "Unifilar_GEN_PIC", "Unifilar_IDR_PIC", "Unifilar_MED_PIC",
                 "Unifilar_RES_PIC", "Unifilar_ENT_PIC", "Unifilar_DPS_PIC", "0", "50", "0", "1", "1", "1.5", "1", "1200");
 
             Document doc = PECommand.Run("Diag_PE.model", "Diag_PE", out Result result, PECommand.ListOk, PECommand.Ok, PECommand.ListOk);

@@ -12,7 +12,7 @@ namespace DALVAVAN.Tests
         public void ImportsTheFloorsWallsFromTheChosenFileWithATypeOfTheirThickness()
         {
             // The saved choices: every part of the file that it holds.
-            PECommand.Settings("IMP_PE.DEF", "1", "1", "1", "1", "1", "1", "1");
+            PECommand.WriteSettings("IMP_PE.DEF", "1", "1", "1", "1", "1", "1", "1");
 
             Document doc = PECommand.Run("Imp_PE.model", "Imp_PE", out Result result,
                 PECommand.OpenFile(Path.Combine(PECommand.Dir, "Imp_PE.rvtpe")), PECommand.Ok);

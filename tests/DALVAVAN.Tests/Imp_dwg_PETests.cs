@@ -12,7 +12,7 @@ namespace DALVAVAN.Tests
         public void ImportsTheChosenDwgIntoThePlanAtThePickedPointWithTheScaleOfItsUnit()
         {
             // The saved choices: inverted colours, not a ProElétrica detail, drawn in centimetres, scaled by 2.
-            PECommand.Settings("RVT_INS_DWG.DEF", "2", "0", "1", "2", "50");
+            PECommand.WriteSettings("RVT_INS_DWG.DEF", "2", "0", "1", "2", "50");
             string dwg = Path.Combine(PECommand.Dir, "detalhe.DWG");
             File.WriteAllText(dwg, "");
 
@@ -32,7 +32,7 @@ namespace DALVAVAN.Tests
         public void AProElétricaDetailIsImportedInMillimetresAtItsOwnScale()
         {
             // The saved choices: monochrome, a ProElétrica detail (which sets aside the unit and the scale given).
-            PECommand.Settings("RVT_INS_DWG.DEF", "0", "1", "2", "3", "50");
+            PECommand.WriteSettings("RVT_INS_DWG.DEF", "0", "1", "2", "3", "50");
             string dwg = Path.Combine(PECommand.Dir, "detalhe.DWG");
             File.WriteAllText(dwg, "");
 

@@ -11,7 +11,7 @@ namespace DALVAVAN.Tests
         public void MarksEachConductorOfAConduitsWiringAtItsMiddle()
         {
             // The saved choices: all conduits, marks on the conduit line (one family), legend A, no arrow.
-            PECommand.Settings("RVT_INS_FIA.DEF", "1", "0", "A", "1", "10", "20", "[Nenhuma]", "1");
+            PECommand.WriteSettings("RVT_INS_FIA.DEF", "1", "0", "A", "1", "10", "20", "[Nenhuma]", "1");
 
             Document doc = PECommand.Run("Insfia_PE.model", "Insfia_PE", out Result result, PECommand.Ok);
 

@@ -11,7 +11,7 @@ namespace DALVAVAN.Tests
         public void TagsEveryOneOfTheLightingDevicesOfThePlanWithTheChosenTagType()
         {
             // The saved choices: the second tag type of the sorted list (id 11), all of the plan, reinsert, no offsets.
-            PECommand.Settings("RVT_INS_TAGI.DEF", "1", "1", "1", "0", "0", "0");
+            PECommand.WriteSettings("RVT_INS_TAGI.DEF", "1", "1", "1", "0", "0", "0");
 
             Document doc = PECommand.Run("Instag_i_PE.model", "Instag_i_PE", out Result result, PECommand.Ok);
 

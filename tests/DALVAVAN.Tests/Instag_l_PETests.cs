@@ -13,7 +13,7 @@ namespace DALVAVAN.Tests
         {
             // The saved choices: the second tag type of the sorted list (id 11), all of the plan, reinsert, centred,
             // with offsets of 5 cm plotted that centring sets aside.
-            PECommand.Settings("RVT_INS_TAGL.DEF", "1", "1", "1", "1", "5", "5");
+            PECommand.WriteSettings("RVT_INS_TAGL.DEF", "1", "1", "1", "1", "5", "5");
 
             Document doc = PECommand.Run("Instag_l_PE.model", "Instag_l_PE", out Result result, PECommand.Ok);
 

@@ -11,7 +11,7 @@ namespace DALVAVAN.Tests
         public void TagsEveryOneOfTheElectricalFixturesOfThePlanWithTheChosenTagType()
         {
             // The saved choices: the first tag type (the one load_tags brings from TAGS_EF), all of the plan, reinsert, no offsets.
-            PECommand.Settings("RVT_INS_TAGT.DEF", "0", "1", "1", "0", "0", "0");
+            PECommand.WriteSettings("RVT_INS_TAGT.DEF", "0", "1", "1", "0", "0", "0");
 
             Document doc = PECommand.Run("Instag_t_PE.model", "Instag_t_PE", out Result result, PECommand.Ok);
 

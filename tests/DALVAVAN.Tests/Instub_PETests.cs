@@ -12,7 +12,7 @@ namespace DALVAVAN.Tests
         public void JoinsTheTwoSelectedOutletsWithARunOfTheChosenConduitType()
         {
             // The saved choices: the first conduit type and its first size, straight to the points.
-            PECommand.Settings("RVT_INS_TUB.DEF", "0", "0", "3", "0", "0", "0");
+            PECommand.WriteSettings("RVT_INS_TUB.DEF", "0", "0", "3", "0", "0", "0");
 
             Document doc = PECommand.Run("Instub_PE.model", "Instub_PE", out Result result, PECommand.Ok);
 

@@ -21,7 +21,7 @@ namespace DALVAVAN.Tests
         public static string SettingsDir => Path.GetDirectoryName(Dir.TrimEnd('/', '\\')) + Path.DirectorySeparatorChar;
 
         /// <summary>Writes a command's settings file, as an earlier run would have left it.</summary>
-        public static void Settings(string file, params string[] lines) => File.WriteAllLines(SettingsDir + file, lines);
+        public static void WriteSettings(string file, params string[] lines) => File.WriteAllLines(SettingsDir + file, lines);
 
         /// <summary>Starts the host and opens the model, with PIC_V.V set as a command sets it, for a test that begins
         /// behind a command's check or menu.</summary>

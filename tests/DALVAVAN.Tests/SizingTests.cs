@@ -24,7 +24,7 @@ namespace DALVAVAN.Tests
         static Document Run(string model, string command, Dictionary<string, List<string>> wireTypes, string[] settings, params Action<Form>[] answers)
         {
             File.Delete(PECommand.SettingsDir + EX.Resource1.bd_f_dtFiap);
-            if (settings != null) PECommand.Settings(EX.Resource1.bd_f_dtFiap, settings);
+            if (settings != null) PECommand.WriteSettings(EX.Resource1.bd_f_dtFiap, settings);
             Revit.SDK.Samples.DALVAVAN.CS.PIC_V.V.dTipFiaLog = wireTypes ?? new Dictionary<string, List<string>>();
             Document doc = PECommand.Run(model, command, out Result result, answers);
             Assert.Equal(Result.Succeeded, result);
