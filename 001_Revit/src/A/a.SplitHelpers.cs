@@ -117,13 +117,13 @@ namespace A
             for (int i = 0; i < labels.Count; i++)
             {
                 List<string> items = lists != null && i < lists.Count ? lists[i] : null;
-                Row(dialog, "m_tip", i, items != null ? asa.auj.Cl() : asa.auj.CK());
-                Row(dialog, "m_tit", i, labels[i]);
-                Row(dialog, "m_val", i, values[i]);
-                Row(dialog, "m_lin", i, (double)(i + 1));
-                Row(dialog, "m_edt_w", i, items != null && widths[i] <= 0 ? items.Select(PIC.strlen_real).DefaultIfEmpty(0).Max() + 5 : widths[i]);
-                if (items != null) { Row(dialog, "m_lst", i, items); Row(dialog, "m_h", i, Math.Min(items.Count, 10)); }
-                else Row(dialog, "m_act", i, checks[i]);
+                SetRowField(dialog, "m_tip", i, items != null ? asa.auj.Cl() : asa.auj.CK());
+                SetRowField(dialog, "m_tit", i, labels[i]);
+                SetRowField(dialog, "m_val", i, values[i]);
+                SetRowField(dialog, "m_lin", i, (double)(i + 1));
+                SetRowField(dialog, "m_edt_w", i, items != null && widths[i] <= 0 ? items.Select(PIC.strlen_real).DefaultIfEmpty(0).Max() + 5 : widths[i]);
+                if (items != null) { SetRowField(dialog, "m_lst", i, items); SetRowField(dialog, "m_h", i, Math.Min(items.Count, 10)); }
+                else SetRowField(dialog, "m_act", i, checks[i]);
             }
             dialog.m_Titulo = title;
             using (GetValorForm form = new GetValorForm(dialog))
@@ -134,7 +134,7 @@ namespace A
         }
 
         /// <summary>Sets field name of row i (0 for m_xxx01) of the dialog's data.</summary>
-        private static void Row(GetValorParam dialog, string name, int i, object value)
+        private static void SetRowField(GetValorParam dialog, string name, int i, object value)
         {
             typeof(GetValorParam).GetField(name + (i + 1).ToString("00")).SetValue(dialog, value);
         }
