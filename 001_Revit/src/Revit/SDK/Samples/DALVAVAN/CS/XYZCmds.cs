@@ -12,14 +12,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
         /// </summary>
         public static List<Element> FindAllParentsOrSelf(Element e, bool isInterActive)
         {
-            List<Element> l = new List<Element>();
-            if (e == null) return l;
+            List<Element> parents = new List<Element>();
+            if (e == null) return parents;
             for (Element p = (e as FamilyInstance)?.SuperComponent; p != null; p = (p as FamilyInstance)?.SuperComponent)
             {
-                l.Add(p);
+                parents.Add(p);
             }
-            if (l.Count == 0) l.Add(e);
-            return l;
+            if (parents.Count == 0) parents.Add(e);
+            return parents;
         }
     }
 }
