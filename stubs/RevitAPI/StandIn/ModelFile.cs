@@ -34,8 +34,8 @@ namespace Autodesk.Revit.StandIn
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                string[] f = line.Split('|').Select(s => s.Trim()).ToArray();
-                if (f.Length == 1)
+                string[] fields = line.Split('|').Select(s => s.Trim()).ToArray();
+                if (fields.Length == 1)
                 {
                     string[] kv = line.Split(new[] { '=' }, 2).Select(s => s.Trim()).ToArray();
                     if (kv[0] == "view") doc.SetActiveView(new ElementId(long.Parse(kv[1])));
@@ -44,30 +44,30 @@ namespace Autodesk.Revit.StandIn
                     else doc.Picks.Enqueue(kv[0] + "=" + kv[1]);
                     continue;
                 }
-                Array.Resize(ref f, 9);
-                Type cls = typeof(Element).Assembly.GetTypes().FirstOrDefault(t => t.Name == f[1] && typeof(Element).IsAssignableFrom(t))
-                    ?? throw new InvalidDataException("Unknown element class: " + f[1]);
+                Array.Resize(ref fields, 9);
+                Type cls = typeof(Element).Assembly.GetTypes().FirstOrDefault(t => t.Name == fields[1] && typeof(Element).IsAssignableFrom(t))
+                    ?? throw new InvalidDataException("Unknown element class: " + fields[1]);
                 var e = (Element)Activator.CreateInstance(cls, true);
-                e.Id = new ElementId(long.Parse(f[0]));
-                e.Name = f[3] ?? "";
-                if (!string.IsNullOrEmpty(f[2]))
-                    e.Category = doc.GetCategory(long.TryParse(f[2], out long cid) ? new ElementId(cid) : new ElementId((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), f[2])));
-                if (!string.IsNullOrEmpty(f[4])) e.SetTypeId(new ElementId(long.Parse(f[4])));
-                if (!string.IsNullOrEmpty(f[5])) e.LevelId = new ElementId(long.Parse(f[5]));
+                e.Id = new ElementId(long.Parse(fields[0]));
+                e.Name = fields[3] ?? "";
+                if (!string.IsNullOrEmpty(fields[2]))
+                    e.Category = doc.GetCategory(long.TryParse(fields[2], out long cid) ? new ElementId(cid) : new ElementId((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), fields[2])));
+                if (!string.IsNullOrEmpty(fields[4])) e.SetTypeId(new ElementId(long.Parse(fields[4])));
+                if (!string.IsNullOrEmpty(fields[5])) e.LevelId = new ElementId(long.Parse(fields[5]));
                 doc.AddElement(e);
-                SetLocation(e, f[6]);
+                SetLocation(e, fields[6]);
                 int n = 0;
-                foreach (string c in (f[7] ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string c in (fields[7] ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] to = c.Split('>');
-                    string[] pd = to[0].Split('/');
-                    Domain dom = pd.Length < 2 ? Domain.DomainCableTrayConduit
-                        : pd[1] == "e" ? Domain.DomainElectrical : pd[1] == "h" ? Domain.DomainHvac : pd[1] == "p" ? Domain.DomainPiping : Domain.DomainCableTrayConduit;
-                    var con = new Connector(e, ++n, Point(pd[0]), dom);
+                    string[] pointAndDomain = to[0].Split('/');
+                    Domain dom = pointAndDomain.Length < 2 ? Domain.DomainCableTrayConduit
+                        : pointAndDomain[1] == "e" ? Domain.DomainElectrical : pointAndDomain[1] == "h" ? Domain.DomainHvac : pointAndDomain[1] == "p" ? Domain.DomainPiping : Domain.DomainCableTrayConduit;
+                    var con = new Connector(e, ++n, Point(pointAndDomain[0]), dom);
                     e.ConnectorList.Add(con);
                     if (to.Length > 1) { string[] r = to[1].Split('.'); links.Add(Tuple.Create(con, long.Parse(r[0]), int.Parse(r[1]))); }
                 }
-                foreach (string p in (f[8] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string p in (fields[8] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] kv = p.Split(new[] { '=' }, 2);
                     SetParameter(doc, e, kv[0].Trim(), kv.Length > 1 ? kv[1].Trim() : "");
@@ -180,11 +180,11 @@ namespace Autodesk.Revit.StandIn
                 string cons = string.Join(" ", e.ConnectorList.Select(c => pt(c.Origin) + dom(c.Domain) + (c.IsConnected ? ">" + c.Refs[0].Owner.Id + "." + c.Refs[0].Id : "")));
                 var pars = new List<string>();
                 if (e is FamilyInstance fi && fi.Host != null) pars.Add("@host=" + fi.Host.Id);
-                if (e is FamilyInstance fs && fs.SuperComponent != null) pars.Add("@super=" + fs.SuperComponent.Id);
+                if (e is FamilyInstance nested && nested.SuperComponent != null) pars.Add("@super=" + nested.SuperComponent.Id);
                 if (e.ViewSpecific) pars.Add("@view=" + e.OwnerViewId);
                 if (e is View vw) pars.Add("@viewtype=" + vw.ViewType + ";@scale=" + vw.Scale);
                 if (e is ElementType et && et.FamilyName != "") pars.Add("@family=" + et.FamilyName);
-                if (e.Location is LocationPoint r && r.Rotation != 0) pars.Add("@rotation=" + r.Rotation.ToString("R", CultureInfo.InvariantCulture));
+                if (e.Location is LocationPoint rotated && rotated.Rotation != 0) pars.Add("@rotation=" + rotated.Rotation.ToString("R", CultureInfo.InvariantCulture));
                 foreach (Parameter p in e.ParameterList.Where(p => p.HasValue))
                 {
                     object v = p.RawValue;
