@@ -649,21 +649,21 @@ namespace A
         }
 
 
-        private static void Trocar<T>(ref T p0, ref T p1)
+        private static void Trocar<T>(ref T first, ref T second)
         {
-            T tmp = p0;
-            p0 = p1;
-            p1 = tmp;
+            T tmp = first;
+            first = second;
+            second = tmp;
         }
 
-        private static void CopiarDoDefault(Autodesk.Revit.DB.Document p0, List<Autodesk.Revit.DB.ElementId> p1, List<string> p2, Autodesk.Revit.DB.Document p3, bool p4, bool p5, List<Autodesk.Revit.DB.Family> p6)
+        private static void CopiarDoDefault(Autodesk.Revit.DB.Document source, List<Autodesk.Revit.DB.ElementId> ids, List<string> names, Autodesk.Revit.DB.Document target, bool ownTransaction, bool showWarnings, List<Autodesk.Revit.DB.Family> families)
         {
             Autodesk.Revit.DB.Transaction l_tr = null;
-            if (p4)
+            if (ownTransaction)
             {
-                l_tr = new Autodesk.Revit.DB.Transaction(p3);
+                l_tr = new Autodesk.Revit.DB.Transaction(target);
                 l_tr.Start(asa.auj.wF());
-                if (p5 == false)
+                if (showWarnings == false)
                 {
                     Autodesk.Revit.DB.FailureHandlingOptions opc = l_tr.GetFailureHandlingOptions();
                     opc.SetFailuresPreprocessor(new asj());
@@ -672,18 +672,18 @@ namespace A
             }
             try
             {
-                Autodesk.Revit.DB.ElementTransformUtils.CopyElements(p0, p1, p3, Autodesk.Revit.DB.Transform.Identity, new Autodesk.Revit.DB.CopyPasteOptions());
+                Autodesk.Revit.DB.ElementTransformUtils.CopyElements(source, ids, target, Autodesk.Revit.DB.Transform.Identity, new Autodesk.Revit.DB.CopyPasteOptions());
             }
             catch
             {
             }
-            if (p4)
+            if (ownTransaction)
                 l_tr.Commit();
-            foreach (string fam_or_type_name in p2)
+            foreach (string fam_or_type_name in names)
             {
-                Autodesk.Revit.DB.Family f = new Autodesk.Revit.DB.FilteredElementCollector(p3).OfClass(typeof(Autodesk.Revit.DB.Family)).Where(x => x.Name.Equals(fam_or_type_name)).FirstOrDefault() as Autodesk.Revit.DB.Family;
+                Autodesk.Revit.DB.Family f = new Autodesk.Revit.DB.FilteredElementCollector(target).OfClass(typeof(Autodesk.Revit.DB.Family)).Where(x => x.Name.Equals(fam_or_type_name)).FirstOrDefault() as Autodesk.Revit.DB.Family;
                 if (f != null)
-                    p6.Add(f);
+                    families.Add(f);
             }
         }
 
