@@ -83,11 +83,11 @@ internal partial class B
 		foreach (ElectricalSystem circuit in circuits)
 		{
 			circuitIds.Add(circuit.Id);
-			if (!((MEPSystem)circuit).Elements.IsEmpty && ((MEPSystem)circuit).Elements.Size == 1)
+			if (!circuit.Elements.IsEmpty && circuit.Elements.Size == 1)
 			{
 				try
 				{
-					Element load = Enumerable.ElementAt(Enumerable.Cast<Element>((IEnumerable)((MEPSystem)circuit).Elements), 0);
+					Element load = Enumerable.ElementAt(Enumerable.Cast<Element>(circuit.Elements), 0);
 					// Only a circuit feeding exactly one element of this built-in category is
 					// handled as a sub-panel.
 					if (load != null && load.IsValidObject && load.Category.Id.Value == -2001040)
@@ -434,11 +434,11 @@ internal partial class B
 					transaction.Commit();
 					// Once the row matches, a single sub-panel load on it is processed, as in the
 					// first pass.
-					if ((global::A.a.A(target[0], rowCircuit.ApparentLoadPhaseA, target[0] * 0.01) || (target[0] > 1E-05 && rowCircuit.ApparentLoadPhaseA > 1E-05)) && (global::A.a.A(target[1], rowCircuit.ApparentLoadPhaseB, target[1] * 0.01) || (target[1] > 1E-05 && rowCircuit.ApparentLoadPhaseB > 1E-05)) && (global::A.a.A(target[2], rowCircuit.ApparentLoadPhaseC, target[2] * 0.01) || (target[2] > 1E-05 && rowCircuit.ApparentLoadPhaseC > 1E-05)) && !((MEPSystem)rowCircuit).Elements.IsEmpty && ((MEPSystem)rowCircuit).Elements.Size == 1)
+					if ((global::A.a.A(target[0], rowCircuit.ApparentLoadPhaseA, target[0] * 0.01) || (target[0] > 1E-05 && rowCircuit.ApparentLoadPhaseA > 1E-05)) && (global::A.a.A(target[1], rowCircuit.ApparentLoadPhaseB, target[1] * 0.01) || (target[1] > 1E-05 && rowCircuit.ApparentLoadPhaseB > 1E-05)) && (global::A.a.A(target[2], rowCircuit.ApparentLoadPhaseC, target[2] * 0.01) || (target[2] > 1E-05 && rowCircuit.ApparentLoadPhaseC > 1E-05)) && !rowCircuit.Elements.IsEmpty && rowCircuit.Elements.Size == 1)
 					{
 						try
 						{
-							Element rowLoad = Enumerable.ElementAt(Enumerable.Cast<Element>((IEnumerable)((MEPSystem)rowCircuit).Elements), 0);
+							Element rowLoad = Enumerable.ElementAt(Enumerable.Cast<Element>(rowCircuit.Elements), 0);
 							if (rowLoad != null && rowLoad.IsValidObject && rowLoad.Category.Id.Value == -2001040)
 							{
 								try
@@ -939,7 +939,7 @@ internal partial class B
 				flagValue = 0;
 			}
 			Parameter flagParameter = element.LookupParameter(asa.auj.aGA());
-			if (flagParameter != null && !((APIObject)flagParameter).IsReadOnly && flagParameter.StorageType == StorageType.Integer)
+			if (flagParameter != null && !flagParameter.IsReadOnly && flagParameter.StorageType == StorageType.Integer)
 			{
 				flagParameter.Set(flagValue);
 			}

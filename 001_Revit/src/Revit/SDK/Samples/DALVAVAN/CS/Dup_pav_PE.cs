@@ -317,11 +317,11 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             if (path1.Length > 0) PIC.grava_arq_dat(path1 + @"RVT_CPY_PAV.DEF", lista);
 
             //======================================================  vistas de origem e destino
-            ViewPlan vw_org = dic_views[list1[i_org]] as ViewPlan;
+            ViewPlan vw_org = dic_views[list1[i_org]];
             ViewPlan vw_dst = null;
             // In select-only mode there is no destination view, and the transactions below are
             // skipped.
-            if(picktmp == 0) vw_dst = dic_views[list1[i_dst]] as ViewPlan;
+            if(picktmp == 0) vw_dst = dic_views[list1[i_dst]];
 
             List<ElementId> ids = new List<ElementId>();
             foreach (var item in PIC_V.V.Doc.GetOpenUIViews()) ids.Add(item.ViewId);

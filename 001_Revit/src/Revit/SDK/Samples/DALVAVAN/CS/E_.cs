@@ -269,14 +269,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 // and either position 9 is false or neither a type nor an initial type is known
                 // yet.
                 bool jukcvse = iPoLin == 1 && (lRTSr_Nvl[9].Equals(TXT_.P_False) || ((SndSdmA.Equals(TXT_.F_V)) && SsndSdmAhs.Equals(TXT_Var.None)));
-                String SsndAlaTipAhs = dicPolDia[SssnativTp01][(int)iOkG];
+                String SsndAlaTipAhs = dicPolDia[SssnativTp01][iOkG];
                 // veriHN routes with both diameters, SsndAlaTipAhs and the entry at nCodM. The
                 // diameter and filter adjustments further down are skipped for it.
                 bool veriHN = iPoNvl >= trI;
                 if (veriHN)
                 {
                     SndSdmD = SsndAlaTipAhs;
-                    SsndSdmD = dicPolDia[SssnativTp01][(int)nCodM];
+                    SsndSdmD = dicPolDia[SssnativTp01][nCodM];
                 }
                 else if (jukcvse)
                 {
@@ -1033,7 +1033,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 var dlkfx8 = dgdsls4w as LogicalAndFilter;
                                 if (dlkfx8 != null)
                                 {
-                                    foreach (ElementFilter eplf in ((ElementLogicalFilter)dlkfx8).GetFilters())
+                                    foreach (ElementFilter eplf in dlkfx8.GetFilters())
                                     {
                                         var eleftf = eplf as ElementParameterFilter;
                                         if (eleftf != null)
@@ -1374,7 +1374,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             var SSdoFiltff = dgdsls4w as LogicalAndFilter;
                                             if (SSdoFiltff != null)
                                             {
-                                                foreach (ElementFilter c1411b in ((ElementLogicalFilter)SSdoFiltff).GetFilters())
+                                                foreach (ElementFilter c1411b in SSdoFiltff.GetFilters())
                                                 {
                                                     var ParamFit = c1411b as ElementParameterFilter;
                                                     if (ParamFit != null)

@@ -126,7 +126,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             Dictionary<string, string> dic_pretty_names = new Dictionary<string, string>();
             List<ElementFilter> elementFilterList = new List<ElementFilter>();
             PIC.load_tags(BuiltInCategory.OST_LightingFixtureTags);
-            elementFilterList.Add((ElementFilter)new ElementCategoryFilter(BuiltInCategory.OST_LightingFixtureTags));
+            elementFilterList.Add(new ElementCategoryFilter(BuiltInCategory.OST_LightingFixtureTags));
             LogicalOrFilter type1 = new LogicalOrFilter(elementFilterList);
             foreach (Element e in new FilteredElementCollector(doc).WherePasses(type1))
             {

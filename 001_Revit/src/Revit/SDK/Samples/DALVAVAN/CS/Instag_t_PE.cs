@@ -128,7 +128,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             Dictionary<string, string> dic_pretty_names = new Dictionary<string, string>();
             List<ElementFilter> elementFilterList = new List<ElementFilter>();
             PIC.load_tags(BuiltInCategory.OST_ElectricalFixtureTags);
-            elementFilterList.Add((ElementFilter)new ElementCategoryFilter(BuiltInCategory.OST_ElectricalFixtureTags));
+            elementFilterList.Add(new ElementCategoryFilter(BuiltInCategory.OST_ElectricalFixtureTags));
             LogicalOrFilter type1 = new LogicalOrFilter(elementFilterList);
             // Collects electrical-fixture tag types, skipping families whose names begin with
             // "Fiação" and type names of 5 characters or fewer.

@@ -270,7 +270,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 if (ee != null && ct1 != null)
                 {
                     Element conduitStandard = null;
-                    ParameterSetIterator param = ((Element)ct1).Parameters.ForwardIterator();
+                    ParameterSetIterator param = ct1.Parameters.ForwardIterator();
                     while (param.MoveNext())
                     {
                         Parameter p = param.Current as Parameter;
@@ -279,7 +279,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             BuiltInParameter target = ((InternalDefinition)p.Definition).BuiltInParameter;
                             if (target.Equals(BuiltInParameter.CONDUIT_STANDARD_PARAM))
                             {
-                                conduitStandard = ((Element)ct1).Document.GetElement(p.AsElementId());
+                                conduitStandard = ct1.Document.GetElement(p.AsElementId());
                                 break;
                             }
                         }

@@ -574,7 +574,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
             // Reads the type's conduit standard, whose name selects the size table below. With no
             // standard, ns stays "" and only a table whose trimmed key is "" can match.
-            Autodesk.Revit.DB.ParameterSet ps = ((Autodesk.Revit.DB.Element)ctype).Parameters;
+            Autodesk.Revit.DB.ParameterSet ps = ctype.Parameters;
             Autodesk.Revit.DB.ParameterSetIterator psIter = ps.ForwardIterator();
             while (psIter.MoveNext())
             {
@@ -584,7 +584,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     Autodesk.Revit.DB.BuiltInParameter bip = (para.Definition as Autodesk.Revit.DB.InternalDefinition).BuiltInParameter;
                     if (bip.Equals(Autodesk.Revit.DB.BuiltInParameter.RBS_CONDUIT_STANDARD_TYPE_PARAM))//-1140118
                     {
-                        te = ((Autodesk.Revit.DB.Element)ctype).Document.GetElement(para.AsElementId());
+                        te = ctype.Document.GetElement(para.AsElementId());
                         break;
                     }
                 }
@@ -595,7 +595,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             {
                 ns = te.Name;
             }
-            Autodesk.Revit.DB.Electrical.ConduitSizeSettings csst = Autodesk.Revit.DB.Electrical.ConduitSizeSettings.GetConduitSizeSettings(((Autodesk.Revit.DB.Element)ctype).Document);
+            Autodesk.Revit.DB.Electrical.ConduitSizeSettings csst = Autodesk.Revit.DB.Electrical.ConduitSizeSettings.GetConduitSizeSettings(ctype.Document);
             Autodesk.Revit.DB.Electrical.ConduitSizes cs = null;
             foreach (KeyValuePair<string, Autodesk.Revit.DB.Electrical.ConduitSizes> kvp in csst)
             {
@@ -788,15 +788,15 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     using (Autodesk.Revit.DB.Transaction conduitBuild = new Autodesk.Revit.DB.Transaction(doc))
                     {
                         conduitBuild.Start("createConduit");
-                        c = Autodesk.Revit.DB.Electrical.Conduit.Create(doc, ((Autodesk.Revit.DB.Element)ctype).Id, pa, pc, ((Autodesk.Revit.DB.Element)lv).Id);
+                        c = Autodesk.Revit.DB.Electrical.Conduit.Create(doc, ctype.Id, pa, pc, lv.Id);
                         conduitBuild.Commit();
                     }
                     if (c != null)
                     {
-                        li_n.Add((Autodesk.Revit.DB.Element)c);
+                        li_n.Add(c);
                         if (dia > 0 && c != null)
                         {
-                            Autodesk.Revit.DB.Parameter pdia = ((Autodesk.Revit.DB.Element)c).get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
+                            Autodesk.Revit.DB.Parameter pdia = c.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
                             using (Autodesk.Revit.DB.Transaction conduitSize = new Autodesk.Revit.DB.Transaction(doc))
                             {
                                 conduitSize.Start("changeSize");
@@ -809,7 +809,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         }
                         // The new conduit's connector nearer pa joins the item's connector. The
                         // far one, cnf_temp, becomes the new end for the following steps.
-                        Autodesk.Revit.DB.ConnectorSetIterator csi = ((Autodesk.Revit.DB.MEPCurve)c).ConnectorManager.UnusedConnectors.ForwardIterator();
+                        Autodesk.Revit.DB.ConnectorSetIterator csi = c.ConnectorManager.UnusedConnectors.ForwardIterator();
                         Autodesk.Revit.DB.Connector cni_temp = null;
                         Autodesk.Revit.DB.Connector cnf_temp = null;
                         while (csi.MoveNext())
@@ -857,15 +857,15 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             using (Autodesk.Revit.DB.Transaction conduitBuild = new Autodesk.Revit.DB.Transaction(doc))
                             {
                                 conduitBuild.Start("createConduit");
-                                c = Autodesk.Revit.DB.Electrical.Conduit.Create(doc, ((Autodesk.Revit.DB.Element)ctype).Id, pc, pb, ((Autodesk.Revit.DB.Element)lv).Id);
+                                c = Autodesk.Revit.DB.Electrical.Conduit.Create(doc, ctype.Id, pc, pb, lv.Id);
                                 conduitBuild.Commit();
                             }
                             if (c != null)
                             {
-                                li_n.Add((Autodesk.Revit.DB.Element)c);
+                                li_n.Add(c);
                                 if (dia > 0 && c != null)
                                 {
-                                    Autodesk.Revit.DB.Parameter pdia = ((Autodesk.Revit.DB.Element)c).get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
+                                    Autodesk.Revit.DB.Parameter pdia = c.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_CONDUIT_DIAMETER_PARAM);
                                     using (Autodesk.Revit.DB.Transaction conduitSize = new Autodesk.Revit.DB.Transaction(doc))
                                     {
                                         conduitSize.Start("changeSize");
@@ -876,7 +876,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         conduitSize.Commit();
                                     }
                                 }
-                                csi = ((Autodesk.Revit.DB.MEPCurve)c).ConnectorManager.UnusedConnectors.ForwardIterator();
+                                csi = c.ConnectorManager.UnusedConnectors.ForwardIterator();
                                 Autodesk.Revit.DB.Connector cni4 = null;
                                 Autodesk.Revit.DB.Connector cnf4 = null;
                                 while (csi.MoveNext())
@@ -919,7 +919,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             Autodesk.Revit.DB.FamilyInstance cfit = doc.Create.NewElbowFitting(cnf4, cnf_temp);
                                             if (cfit != null)
                                             {
-                                                li_n.Add((Autodesk.Revit.DB.Element)cfit);
+                                                li_n.Add(cfit);
                                             }
                                             build.Commit();
                                         }
@@ -938,7 +938,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             Autodesk.Revit.DB.FamilyInstance cfit = doc.Create.NewElbowFitting(cni, cni_temp);
                                             if (cfit != null)
                                             {
-                                                li_n.Add((Autodesk.Revit.DB.Element)cfit);
+                                                li_n.Add(cfit);
                                             }
                                             build.Commit();
                                         }
@@ -955,7 +955,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                             Autodesk.Revit.DB.FamilyInstance cfit = doc.Create.NewElbowFitting(cnf, cni4);
                                             if (cfit != null)
                                             {
-                                                li_n.Add((Autodesk.Revit.DB.Element)cfit);
+                                                li_n.Add(cfit);
                                             }
                                             build.Commit();
                                         }

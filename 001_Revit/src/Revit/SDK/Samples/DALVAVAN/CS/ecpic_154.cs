@@ -144,8 +144,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     auj.Mt()
                     ) continue;
                 // Type names of five characters or fewer are dropped.
-                if (ele.Name.Trim() == auj.F() || ((ElementType)tipoele).Name.Trim().Length <= 5) continue;
-                string namelec = ((ElementType)tipoele).Name;
+                if (ele.Name.Trim() == auj.F() || tipoele.Name.Trim().Length <= 5) continue;
+                string namelec = tipoele.Name;
                 // Duplicate type names get a numeric suffix so each list entry is a unique key;
                 // doclecbd maps the suffixed key back to the real type name used as the tag code.
                 if (famlecbd.ContainsKey(namelec))
@@ -267,8 +267,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         foreach (ElectricalSystem ew in dicwire[lsttip1[ficodi]])
                         {
                             // Empty or deleted systems are skipped.
-                            if (!ew.IsValidObject || ((MEPSystem)ew).Elements.Size == 0) continue;
-                            foreach (Element ele in ((MEPSystem)ew).Elements)
+                            if (!ew.IsValidObject || ew.Elements.Size == 0) continue;
+                            foreach (Element ele in ew.Elements)
                             {
                                 if (!ele.IsValidObject) continue;
                                 if (!a.H(ele) && !a.g(ele)) continue;
