@@ -55,10 +55,10 @@ namespace A
                     Element el = PIC_V.V.Doc.Document.GetElement(rid);
                     if( el != null )
                     {
-                        if((int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_CableTray ||
-                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_Conduit || 
-                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_CableTrayFitting ||
-                           (int)PIC.fcn_getBuiltInCategory(el) == (int)BuiltInCategory.OST_ConduitFitting)
+                        if(PIC.fcn_getBuiltInCategory(el) == BuiltInCategory.OST_CableTray ||
+                           PIC.fcn_getBuiltInCategory(el) == BuiltInCategory.OST_Conduit || 
+                           PIC.fcn_getBuiltInCategory(el) == BuiltInCategory.OST_CableTrayFitting ||
+                           PIC.fcn_getBuiltInCategory(el) == BuiltInCategory.OST_ConduitFitting)
                         {
                             lElemSel.Add(el.Id);
                         }

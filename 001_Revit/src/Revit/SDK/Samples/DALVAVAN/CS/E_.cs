@@ -138,8 +138,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     Element element = DocA.GetElement(elementId);
                     // The category is compared as long on both sides, because BuiltInCategory
                     // values are negative ids.
-                    if ((long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_CableTray || (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_Conduit ||
-                        (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_CableTrayFitting || (long)PIC.fcn_getBuiltInCategory(element) == (long)BuiltInCategory.OST_ConduitFitting)
+                    if (PIC.fcn_getBuiltInCategory(element) == BuiltInCategory.OST_CableTray || PIC.fcn_getBuiltInCategory(element) == BuiltInCategory.OST_Conduit ||
+                        PIC.fcn_getBuiltInCategory(element) == BuiltInCategory.OST_CableTrayFitting || PIC.fcn_getBuiltInCategory(element) == BuiltInCategory.OST_ConduitFitting)
                     {
                         ElementsOcupado.Add(element.Id);
                     }

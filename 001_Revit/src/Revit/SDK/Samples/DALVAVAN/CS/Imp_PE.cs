@@ -1893,8 +1893,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                     }
 
-                                    if ((int)PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != (int)BuiltInCategory.OST_CableTrayFitting
-                                        && (int)PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != (int)BuiltInCategory.OST_ConduitFitting)
+                                    if (PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != BuiltInCategory.OST_CableTrayFitting
+                                        && PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != BuiltInCategory.OST_ConduitFitting)
                                     {
                                         lsc.Add(dict_imp_cnx_eletrica[idx]);
                                     }
@@ -1916,8 +1916,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                     }
 
-                                    if ((int)PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != (int)BuiltInCategory.OST_CableTrayFitting
-                                        && (int)PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != (int)BuiltInCategory.OST_ConduitFitting)
+                                    if (PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != BuiltInCategory.OST_CableTrayFitting
+                                        && PIC.fcn_getBuiltInCategory(dict_imp_cnx_eletrica[idx]) != BuiltInCategory.OST_ConduitFitting)
                                     {
                                         lbc.Add(dict_imp_cnx_eletrica[idx]);
                                     }
