@@ -90,7 +90,7 @@ internal partial class B
 					Element load = Enumerable.ElementAt(Enumerable.Cast<Element>(circuit.Elements), 0);
 					// Only a circuit feeding exactly one element of this built-in category is
 					// handled as a sub-panel.
-					if (load != null && load.IsValidObject && load.Category.Id.Value == -2001040)
+					if (load != null && load.IsValidObject && load.Category.Id.Value == (long)BuiltInCategory.OST_ElectricalEquipment)
 					{
 						try
 						{
@@ -439,7 +439,7 @@ internal partial class B
 						try
 						{
 							Element rowLoad = Enumerable.ElementAt(Enumerable.Cast<Element>(rowCircuit.Elements), 0);
-							if (rowLoad != null && rowLoad.IsValidObject && rowLoad.Category.Id.Value == -2001040)
+							if (rowLoad != null && rowLoad.IsValidObject && rowLoad.Category.Id.Value == (long)BuiltInCategory.OST_ElectricalEquipment)
 							{
 								try
 								{

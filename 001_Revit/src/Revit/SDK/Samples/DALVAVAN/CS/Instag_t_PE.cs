@@ -254,14 +254,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         bool thereIsAChild = false;
                         foreach (ElementId cEle in que_sym.GetSubComponentIds())
                         {
-                            if (doc.GetElement(cEle).Category.Id.IntegerValue == -2001060)
+                            if (doc.GetElement(cEle).Category.Id.IntegerValue == (int)BuiltInCategory.OST_ElectricalFixtures)
                             {
                                 thereIsAChild = true;
                                 ter_lst_eid.Add(cEle);
                             }
                         }
                         if (!thereIsAChild)
-                            if (element.Category != null && element.Category.Id.IntegerValue == -2001060)
+                            if (element.Category != null && element.Category.Id.IntegerValue == (int)BuiltInCategory.OST_ElectricalFixtures)
                                 ter_lst_eid.Add(eleId);
                     }
                 }

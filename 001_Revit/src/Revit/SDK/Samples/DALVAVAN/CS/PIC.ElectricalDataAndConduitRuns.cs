@@ -127,9 +127,9 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 foreach (ElementId sei in sub) {
                     Element sube1 = ELET_IN.GetElement(sei);
                     if (sube1 != null) {
-                        // The three category ids are compared as raw integers. The <param> note
-                        // above ties them to Equipment, Fixture and Lighting Device.
-                        if (sube1.Category.Id.IntegerValue == (int)-2001060) {
+                        // The <param> note above calls these three categories Equipment, Fixture
+                        // and Lighting Device.
+                        if (sube1.Category.Id.IntegerValue == (int)BuiltInCategory.OST_ElectricalFixtures) {
                             if (ipfx == iel) {
                                 // Once the sub-component is picked, it becomes the target. ipfx
                                 // and spfx are cleared so that the later scans take the first
@@ -141,7 +141,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             } else {
                                 ++iel;
                             }
-                        } else if (sube1.Category.Id.IntegerValue == (int)-2001120) {
+                        } else if (sube1.Category.Id.IntegerValue == (int)BuiltInCategory.OST_LightingFixtures) {
                             if (ipfx == iel) {
                                 subelet = sube1;
                                 fi1 = sube1 as FamilyInstance;
@@ -150,7 +150,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             } else {
                                 ++iel;
                             }
-                        } else if (sube1.Category.Id.IntegerValue == (int)-2008087) {
+                        } else if (sube1.Category.Id.IntegerValue == (int)BuiltInCategory.OST_LightingDevices) {
                             if (ipfx == iel) {
                                 subelet = sube1;
                                 fi1 = sube1 as FamilyInstance;
