@@ -1011,9 +1011,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                     }
                                 }
-                                // These two ids are compared as raw BuiltInParameter values. Their
-                                // symbols feed the %TE__U% and %TE__D% lines.
-                                if (d.BuiltInParameter.Equals((BuiltInParameter)(-1114389)))
+                                // The up and down tees' symbols feed the %TE__U% and %TE__D% lines.
+                                if (d.BuiltInParameter.Equals(BuiltInParameter.RBS_CABLE_TRAY_UP_TEE_TYPE_PARAM))
                                 {
                                     Element e2 = p.Element.Document.GetElement(p.AsElementId());
                                     if (e2 != null)
@@ -1025,7 +1024,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                         }
                                     }
                                 }
-                                if (d.BuiltInParameter.Equals((BuiltInParameter)(-1114390)))
+                                if (d.BuiltInParameter.Equals(BuiltInParameter.RBS_CABLE_TRAY_DOWN_TEE_TYPE_PARAM))
                                 {
                                     Element e2 = p.Element.Document.GetElement(p.AsElementId());
                                     if (e2 != null)

@@ -475,7 +475,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 Autodesk.Revit.UI.TaskDialog.Show(auj.ak(), auj.lS());
                 return Autodesk.Revit.UI.Result.Succeeded;
             }
-            viewLevelParam = view.get_Parameter((BuiltInParameter)(-1005166));
+            viewLevelParam = view.get_Parameter(BuiltInParameter.PLAN_VIEW_LEVEL);
             bool is3D = view.ViewType == ViewType.ThreeD;
             string typeName = auj.F();
             string size = auj.@as();
@@ -607,7 +607,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                             // The standard is read from the type's parameter with this id. Types
                             // without it get an empty standard name and then match only a size
                             // group whose trimmed key is equal.
-                            if (builtInParameter.Equals((BuiltInParameter)(-1140118)))
+                            if (builtInParameter.Equals(BuiltInParameter.RBS_CONDUIT_STANDARD_TYPE_PARAM))
                             {
                                 standard = conduitType.Document.GetElement(parameter.AsElementId());
                                 break;
@@ -1558,7 +1558,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // command stops.
                     if (level == null)
                     {
-                        viewLevelParam = view.get_Parameter((BuiltInParameter)(-1005166));
+                        viewLevelParam = view.get_Parameter(BuiltInParameter.PLAN_VIEW_LEVEL);
                         if (viewLevelParam != null)
                         {
                             level = (new FilteredElementCollector(document).OfClass(typeof(Level)).FirstOrDefault((Element lv) => lv.Name == viewLevelParam.AsString()) as Level);
