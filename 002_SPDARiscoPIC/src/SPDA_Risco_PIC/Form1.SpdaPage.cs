@@ -265,8 +265,7 @@ namespace SPDA_Risco_PIC
 			{
 				// Rounds up only when the fraction exceeds 0.1. 7.05 becomes 7, while 7.2 becomes
 				// 8, so tiny floating remainders never add a conductor.
-				bool flag2 = Form1.xDistances[i] - Math.Truncate(Form1.xDistances[i]) > 0.1;
-				if (flag2)
+				if (Form1.xDistances[i] - Math.Truncate(Form1.xDistances[i]) > 0.1)
 				{
 					Form1.xDistances[i] = Math.Truncate(Form1.xDistances[i]) + 1.0;
 				}
@@ -281,15 +280,13 @@ namespace SPDA_Risco_PIC
 			// value split over (count - 2) or (count - 1) stays under the spacing limit. For
 			// example, with 60, limit 20 and count 7: 60 / 5 = 12 < 20, so 5 is used. The guards >
 			// 3 and > 2 keep the divisor at 1 or more.
-			bool flag3 = Form1.xDistances[4] > 3.0 && list2[1] / (Form1.xDistances[4] - 2.0) < list2[3];
-			if (flag3)
+			if (Form1.xDistances[4] > 3.0 && list2[1] / (Form1.xDistances[4] - 2.0) < list2[3])
 			{
 				Form1.xDistances.Add(Form1.xDistances[4] - 2.0);
 			}
 			else
 			{
-				bool flag4 = Form1.xDistances[4] > 2.0 && list2[1] / (Form1.xDistances[4] - 1.0) < list2[3];
-				if (flag4)
+				if (Form1.xDistances[4] > 2.0 && list2[1] / (Form1.xDistances[4] - 1.0) < list2[3])
 				{
 					Form1.xDistances.Add(Form1.xDistances[4] - 1.0);
 				}
@@ -474,8 +471,7 @@ namespace SPDA_Risco_PIC
 					string text3 = Strings.StringTable.GetString644();
 					// The notes are filled only when the reference length is below the max height.
 					// For example, 12 and 8 give a difference of 4.00 and a half of 2.00.
-					bool flag4 = this.ReferenceLength < str_to_num(this.MaxHeightBox.Text);
-					if (flag4)
+					if (this.ReferenceLength < str_to_num(this.MaxHeightBox.Text))
 					{
 						this.FirstNote = num_to_str(str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength, 2, true);
 						this.SecondNote = num_to_str((str_to_num(this.MaxHeightBox.Text) - this.ReferenceLength) / 2.0, 2, true);
@@ -511,8 +507,7 @@ namespace SPDA_Risco_PIC
 		}
 		private void OnProtectionLevelChanged(object sender, EventArgs e)
 		{
-			bool flag = this.ProtectionLevelList.SelectedIndex == 2;
-			if (flag)
+			if (this.ProtectionLevelList.SelectedIndex == 2)
 			{
 				this.infoLabelA.Text = Strings.StringTable.GetString648();
 				this.infoLabelB.Text = Strings.StringTable.GetString649();
@@ -565,8 +560,7 @@ namespace SPDA_Risco_PIC
 		{
 			string text = InputDialog.Show(Strings.StringTable.GetString654(), Strings.StringTable.GetString655(), Strings.StringTable.GetString4(), Strings.StringTable.GetString656(), Strings.StringTable.GetString4(), 100);
 			// Cancelled, blank and exact-duplicate entries are ignored.
-			bool flag = text == null || text.Trim().Equals(Strings.StringTable.GetString4()) || listBox.Items.Contains(text);
-			if (!flag)
+			if (!(text == null || text.Trim().Equals(Strings.StringTable.GetString4()) || listBox.Items.Contains(text)))
 			{
 				listBox.Items.Add(text);
 				button.Enabled = true;
@@ -593,27 +587,23 @@ namespace SPDA_Risco_PIC
 					list.Add(i);
 				}
 			}
-			bool flag = list.Count == 0;
-			if (flag)
+			if (list.Count == 0)
 			{
 				MessageBox.Show(Strings.StringTable.GetString657(), Strings.StringTable.GetString3());
 			}
 			else
 			{
-				bool flag2 = list.Count > 1;
-				if (flag2)
+				if (list.Count > 1)
 				{
 					MessageBox.Show(Strings.StringTable.GetString658(), Strings.StringTable.GetString3());
 				}
 			}
 			// Editing proceeds only with exactly one selected item; zero or several only show a
 			// message.
-			bool flag3 = list.Count != 1;
-			if (!flag3)
+			if (list.Count == 1)
 			{
 				string text = InputDialog.Show(Strings.StringTable.GetString654(), Strings.StringTable.GetString659(), listBox.Text, Strings.StringTable.GetString660(), Strings.StringTable.GetString4(), 100);
-				bool flag4 = text == null || text.Trim().Equals(Strings.StringTable.GetString4());
-				if (!flag4)
+				if (!(text == null || text.Trim().Equals(Strings.StringTable.GetString4())))
 				{
 					button.Enabled = true;
 					listBox.Items[list[0]] = text;
@@ -641,15 +631,13 @@ namespace SPDA_Risco_PIC
 					list2.Add(listBox.Items[i].ToString());
 				}
 			}
-			bool flag = list.Count == 0;
-			if (flag)
+			if (list.Count == 0)
 			{
 				MessageBox.Show(Strings.StringTable.GetString661(), Strings.StringTable.GetString3());
 			}
 			else
 			{
-				bool flag2 = MessageBox.Show(Strings.StringTable.GetString662() + list_to_str(list2, Strings.StringTable.GetString36()) + Strings.StringTable.GetString36(), Strings.StringTable.GetString663(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
-				if (flag2)
+				if (MessageBox.Show(Strings.StringTable.GetString662() + list_to_str(list2, Strings.StringTable.GetString36()) + Strings.StringTable.GetString36(), Strings.StringTable.GetString663(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					button.Enabled = true;
 					List<string> list3 = listBox.Items.Cast<string>().ToList<string>();
@@ -657,22 +645,19 @@ namespace SPDA_Risco_PIC
 					// checked.
 					for (int i = list3.Count - 1; i >= 0; i--)
 					{
-						bool flag3 = list.Contains(i);
-						if (flag3)
+						if (list.Contains(i))
 						{
 							list3.RemoveAt(i);
 						}
 					}
 					list3.Sort();
 					listBox.Items.Clear();
-					bool flag4 = list3.Count == 0;
-					if (!flag4)
+					if (list3.Count != 0)
 					{
 						listBox.Items.AddRange(list3.ToArray());
 						// Selection moves to the first removed position, clamped to the last
 						// remaining item.
-						bool flag5 = list[0] >= list3.Count;
-						if (flag5)
+						if (list[0] >= list3.Count)
 						{
 							list[0] = list3.Count - 1;
 						}
@@ -772,8 +757,7 @@ namespace SPDA_Risco_PIC
 		}
 		private void ShowSpdaReport(bool reset)
 		{
-			bool flag = reset;
-			if (flag)
+			if (reset)
 			{
 				// A reset keeps only the leading lines of linhas: those before the marker line,
 				// with trailing blank lines dropped. If that position is negative or beyond 20,
@@ -784,8 +768,7 @@ namespace SPDA_Risco_PIC
 				{
 					num++;
 				}
-				bool flag2 = num < Form1.linhas.Count && Form1.linhas[num].StartsWith(Strings.StringTable.GetString664());
-				if (flag2)
+				if (num < Form1.linhas.Count && Form1.linhas[num].StartsWith(Strings.StringTable.GetString664()))
 				{
 					num--;
 				}
@@ -793,8 +776,7 @@ namespace SPDA_Risco_PIC
 				{
 					num--;
 				}
-				bool flag3 = num < 0 || num > 20;
-				if (flag3)
+				if (num < 0 || num > 20)
 				{
 					num = 0;
 				}
@@ -813,8 +795,7 @@ namespace SPDA_Risco_PIC
 			Form1.linhasSPDA = list2;
 			this.ReportText.Clear();
 			List<string> list3 = new List<string>(Form1.linhas);
-			bool flag7 = list2 != null;
-			if (flag7)
+			if (list2 != null)
 			{
 				list3.AddRange(list2);
 			}
