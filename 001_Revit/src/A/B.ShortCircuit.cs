@@ -203,8 +203,7 @@ namespace A
 			int width = Math.Max(10, global::A.a.e(panelName));
 			for (int l = 0; l < rows.Count; l++)
 			{
-				int previousWidth = width;
-				width = Math.Max(previousWidth, global::A.a.e(rows.ElementAt(l).Value[1]));
+				width = Math.Max(width, global::A.a.e(rows.ElementAt(l).Value[1]));
 			}
 			if (mode != 0)
 			{

@@ -227,8 +227,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                  }
              }
              // Clears the Revit selection so that a later PickObjects starts empty.
-             List<ElementId> lsi = new List<ElementId>();
-             selection.SetElementIds(lsi);
+             selection.SetElementIds(new List<ElementId>());
              // A selected panel was also collected as a load in lidf, so it is taken out there.
              if (lidp.Count == 1 && lidf.Contains(lidp[0])) lidf.Remove(lidp[0]);
              if (lidp.Count == 2 )

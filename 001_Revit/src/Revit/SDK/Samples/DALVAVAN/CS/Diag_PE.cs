@@ -1003,8 +1003,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         i_new = 0;
                     }
                     Autodesk.Revit.DB.View vr = huvi_.ElementAt(i_new).Value;
-                    Autodesk.Revit.DB.ViewDuplicateOption vopt = ViewDuplicateOption.Duplicate;
-                    ElementId idvi = vr.Duplicate(vopt);
+                    ElementId idvi = vr.Duplicate(ViewDuplicateOption.Duplicate);
                     vivi_ = doc.GetElement(idvi) as Autodesk.Revit.DB.View;
                     string sdti = "Diagrama ";
                     for (i_new = 1; huvi_.ContainsKey(sdti + i_new.ToString()); i_new++) { }

@@ -665,8 +665,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 {
                                     if (e01 != null && A.a.f(e01))
                                     {
-                                        Element mr = e01;
-                                        Connector con = A.a.A(mr, TXT_Msg.FatG01 + (IecpMA + 1) + TXT_Msg.FatG02, (IecpMA + 1) + TXT_Msg.FatG03, true);
+                                        Connector con = A.a.A(e01, TXT_Msg.FatG01 + (IecpMA + 1) + TXT_Msg.FatG02, (IecpMA + 1) + TXT_Msg.FatG03, true);
                                         if (con != null && con.IsValidObject)
                                         {
                                             if (IecpMA == 0)

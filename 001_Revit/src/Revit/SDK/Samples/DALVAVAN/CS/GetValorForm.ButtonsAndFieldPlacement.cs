@@ -332,8 +332,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                + len_to_width(w);
 
             // Height is always 0, so only the new right edge is returned.
-            System.Drawing.Size size = new System.Drawing.Size(ave.v_lw[nlin], 0);
-            return size;
+            return new System.Drawing.Size(ave.v_lw[nlin], 0);
         }
         /// <summary>
         /// Position Variable Size Text Label

@@ -2950,8 +2950,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                                     double wt = dbl_w * 0.8;
                                                     ElementId e_m = w_ty.GetCompoundStructure().GetLayers()[0].MaterialId;
                                                     MaterialFunctionAssignment mfa = w_ty.GetCompoundStructure().GetLayers()[0].Function;
-                                                    MaterialFunctionAssignment mfa_0 = MaterialFunctionAssignment.Finish1;
-                                                    CompoundStructureLayer csl_d = new CompoundStructureLayer(wd, mfa_0, e_m);
+                                                    CompoundStructureLayer csl_d = new CompoundStructureLayer(wd, MaterialFunctionAssignment.Finish1, e_m);
                                                     CompoundStructureLayer csl_d0 = new CompoundStructureLayer(wd, MaterialFunctionAssignment.Finish2, e_m);
                                                     CompoundStructure cs = w_ty.GetCompoundStructure();
                                                     IList<CompoundStructureLayer> lay_earth = cs.GetLayers();

@@ -318,8 +318,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
 
                         Category lncategory = null;
                         var lncategories = document.Settings.Categories;
-                        var lnbuiltincategory = BuiltInCategory.OST_Lines;
-                        var cat_lines = lncategories.get_Item(lnbuiltincategory);
+                        var cat_lines = lncategories.get_Item(BuiltInCategory.OST_Lines);
                         foreach (Category cat in cat_lines.SubCategories)
                         {
                             if (cat.Name.ToUpper() == lt_name.ToUpper())
@@ -551,8 +550,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // requested.
                     if ((p4 != null) && (lpt != null) && (seta==null))  //Sem seta definida, remover a seta.
                     {
-                        var em = new ElementId(BuiltInCategory.INVALID);
-                        p4.Set(em);
+                        p4.Set(new ElementId(BuiltInCategory.INVALID));
                     }
                     else if ((p4 != null) && (lpt != null))  //Achar um SketchType do outro idioma.
                     {
