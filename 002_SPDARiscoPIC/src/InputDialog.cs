@@ -23,7 +23,7 @@ public class InputDialog : Form
         // Zero or negative keeps the 350 px minimum; e.g. 80 characters * 6.23 = 498 px, which
         // beats 350.
         if (largura_caracteres > 0)
-            larg_min = Math.Max(Convert.ToInt32((double)largura_caracteres * 6.23), larg_min);
+            larg_min = Math.Max(Convert.ToInt32(largura_caracteres * 6.23), larg_min);
             
         Text = title;
         Width = larg_min;

@@ -391,7 +391,7 @@ namespace SPDA_Risco_PIC
 						text = Strings.StringTable.GetString633();
 						list = new List<double>
 						{
-							(double)this.ProtectionLevelList.SelectedIndex,
+							this.ProtectionLevelList.SelectedIndex,
 							str_to_num(this.FirstDimensionBox.Text),
 							str_to_num(this.SideLengthBox.Text)
 						};
@@ -401,7 +401,7 @@ namespace SPDA_Risco_PIC
 						text = Strings.StringTable.GetString635();
 						list = new List<double>
 						{
-							(double)this.ProtectionLevelList.SelectedIndex,
+							this.ProtectionLevelList.SelectedIndex,
 							str_to_num(this.FirstDimensionBox.Text),
 							str_to_num(this.SecondDimensionBox.Text)
 						};

@@ -49,7 +49,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         // 220 V plus its running index (220, 221, ...), so that nested instances
                         // whose values follow these parameters can be traced back to one of them
                         // later. The change is committed and stays in the model.
-                        p1.Set(UnitUtils.ConvertToInternalUnits(220.0 + (double)ctd, UnitTypeId.Volts));
+                        p1.Set(UnitUtils.ConvertToInternalUnits(220.0 + ctd, UnitTypeId.Volts));
 
                         // ctd goes up only when the Set succeeds, so the keys in res2 are 0..n-1
                         // with no gaps and key k means 220+k volts.

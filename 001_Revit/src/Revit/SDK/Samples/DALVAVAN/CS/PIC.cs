@@ -46,7 +46,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 }
                 // The dialog shows metres with 2 decimals, so its value is scaled back to
                 // millimetres: 2.80 m becomes 2800 mm.
-                ped_mm = PIC.str_to_num(gvp.m_val01) * (double)1000;
+                ped_mm = PIC.str_to_num(gvp.m_val01) * 1000;
                 vesc = Convert.ToInt32(gvp.m_val02);
             }
             if (outside_transaction)
@@ -109,10 +109,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                     // The cut and top planes sit 50 mm above the ceiling height, and the bottom
                     // and depth planes sit 50 mm below alti_mm. For example, 2800 mm gives 2850
                     // mm, and 0 gives -50 mm.
-                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.CutPlane, PIC.mm_to_unit_int(ped_mm + (double)50));
-                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.TopClipPlane, PIC.mm_to_unit_int(ped_mm + (double)50));
-                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.BottomClipPlane, PIC.mm_to_unit_int(alti_mm - (double)50));
-                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.ViewDepthPlane, PIC.mm_to_unit_int(alti_mm - (double)50));
+                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.CutPlane, PIC.mm_to_unit_int(ped_mm + 50));
+                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.TopClipPlane, PIC.mm_to_unit_int(ped_mm + 50));
+                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.BottomClipPlane, PIC.mm_to_unit_int(alti_mm - 50));
+                    pvr.SetOffset(Autodesk.Revit.DB.PlanViewPlane.ViewDepthPlane, PIC.mm_to_unit_int(alti_mm - 50));
                     viewp.SetViewRange(pvr);
                 }
                 Level level = PIC.get_view_level(viewp);

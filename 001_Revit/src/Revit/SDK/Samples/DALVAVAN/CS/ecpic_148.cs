@@ -1874,14 +1874,14 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                     {
                                         if (!hasHorizontal)
                                         {
-                                            maxLevel = (double)Math.Max(z1, z2);
-                                            minLevel = (double)Math.Min(z1, z2);
+                                            maxLevel = Math.Max(z1, z2);
+                                            minLevel = Math.Min(z1, z2);
                                             hasHorizontal = true;
                                         }
                                         else
                                         {
-                                            maxLevel = Math.Max(maxLevel, (double)Math.Max(z1, z2));
-                                            minLevel = Math.Min(minLevel, (double)Math.Min(z1, z2));
+                                            maxLevel = Math.Max(maxLevel, Math.Max(z1, z2));
+                                            minLevel = Math.Min(minLevel, Math.Min(z1, z2));
                                         }
                                     }
                                 }
@@ -1890,7 +1890,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                         string verticalMark = auj.Mj();
                         // The riser mark is left off when all long horizontal segments lie at one
                         // height, within 5, and nothing rises above them.
-                        if (hasHorizontal && hasAny && maxLevel - minLevel < 5.0 && Math.Abs((double)topZ - maxLevel) < 5.0)
+                        if (hasHorizontal && hasAny && maxLevel - minLevel < 5.0 && Math.Abs(topZ - maxLevel) < 5.0)
                         {
                             verticalMark = auj.F();
                         }
