@@ -1371,7 +1371,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 // Two red lines crossing at the first point, 100 units to each
                                 // side, mark the start while the second point is picked. They are
                                 // deleted whether the pick succeeds or is cancelled.
-                                crossLine1 = A.a.A(document, is3D, A.a.A(firstPoint, 0.0, A.a.C(100.0)), A.a.A(firstPoint, 3.141592653589793, A.a.C(100.0)), 255, 0, 0, null, false, auj.F(), 1, auj.F());
+                                crossLine1 = A.a.A(document, is3D, A.a.A(firstPoint, 0.0, A.a.C(100.0)), A.a.A(firstPoint, Math.PI, A.a.C(100.0)), 255, 0, 0, null, false, auj.F(), 1, auj.F());
                                 crossLine2 = A.a.A(document, is3D, A.a.A(firstPoint, 1.5707963267948966, A.a.C(100.0)), A.a.A(firstPoint, 4.71238898038469, A.a.C(100.0)), 255, 0, 0, null, false, auj.F(), 1, auj.F());
                             }
                             try
