@@ -86,9 +86,8 @@ namespace Autodesk.Revit.DB
         VIEW_DISCIPLINE,
         VIEW_SCALE,
         VIEW_SHOW_HIDDEN_LINES,
-        // named by raw id too: the view level that ecpic_148 matches a level's name with, the conduit type's standard
-        // (PIC.ConduitRoutes.cs), the conduit diameter that ecpic_148 sets a resized run's nominal size in, and the up and down
-        // tees that Util_PE lists between the tee and the cross, as PIC.CircuitsAndTrayTypes.cs names them
+        // named by raw id too (E_'s PRF01, ecpic_148, a.FamilyLoading.cs): the plan view's level, the conduit type's
+        // standard, the conduit diameter, and the cable tray's up and down tees
         PLAN_VIEW_LEVEL = -1005166,
         RBS_CONDUIT_STANDARD_TYPE_PARAM = -1140118,
         RBS_CONDUIT_DIAMETER_PARAM = -1140123,
