@@ -591,38 +591,7 @@ namespace A
             if (l_default_doc != null)
             {
                 if (l_eids.Count > 0)
-                {
-                    Autodesk.Revit.DB.CopyPasteOptions o = new Autodesk.Revit.DB.CopyPasteOptions();
-                    if (l_foi_own_transaction)
-                    {
-                        l_tr = new Autodesk.Revit.DB.Transaction(l_doc);
-                        l_tr.Start(asa.auj.wF());
-
-                        if (w == false)
-                        {
-                            Autodesk.Revit.DB.FailureHandlingOptions opc = l_tr.GetFailureHandlingOptions();
-                            opc.SetFailuresPreprocessor(new asj());
-                            l_tr.SetFailureHandlingOptions(opc);
-                        }
-                    }
-                    try
-                    {
-                        // Copy errors are ignored; the lookup that follows then finds nothing for
-                        // the names that failed.
-                        Autodesk.Revit.DB.ElementTransformUtils.CopyElements(l_default_doc, l_eids, l_doc, Autodesk.Revit.DB.Transform.Identity, o);
-                    }
-                    catch
-                    {
-                    }
-                    if (l_foi_own_transaction)
-                        l_tr.Commit();
-                    foreach (string fam_or_type_name in l_lsstype)
-                    {
-                        l_fm_foi = new Autodesk.Revit.DB.FilteredElementCollector(l_doc).OfClass(typeof(Autodesk.Revit.DB.Family)).Where(x => x.Name.Equals(fam_or_type_name)).FirstOrDefault() as Autodesk.Revit.DB.Family;
-                        if (l_fm_foi != null)
-                            l_lfi.Add(l_fm_foi);
-                    }
-                }
+                    CopiarDoDefault(l_default_doc, l_eids, l_lsstype, l_doc, l_foi_own_transaction, w, l_lfi);
 
 
                 if (u)
@@ -672,6 +641,8 @@ namespace A
             }
             try
             {
+                // Copy errors are ignored; the lookup that follows then finds nothing for the
+                // names that failed.
                 Autodesk.Revit.DB.ElementTransformUtils.CopyElements(source, ids, target, Autodesk.Revit.DB.Transform.Identity, new Autodesk.Revit.DB.CopyPasteOptions());
             }
             catch
