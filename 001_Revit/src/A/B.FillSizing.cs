@@ -952,12 +952,11 @@ namespace A
                             }
                         }
 
-                        lFufPa.Add(lParFU);
-
                         lConFU[0].DisconnectFrom(lcn[0]);
                         lConFU[1].DisconnectFrom(lcn[1]);
 
                         PIC_V.V.Doc.Document.Delete(elTmp.Id);
+                        lFufPa.Add(lParFU);
                         lFufFi.Add(lConFU);
                     }
                     catch
