@@ -536,7 +536,7 @@ namespace A
                     {
                         if (m_dtForm.m_lst != null &&
                          ict < m_dtForm.m_lst.Count &&
-                         m_dtForm.m_lst[ict].Count > 6)
+                         m_dtForm.m_lst[ict].Count > 7)
                         {
                             //string[][]   0 referencia, 1 valor, 2 tipo valor e destino (ficheiro + parametro)
                             string[][] lSt = new string[][] {
