@@ -1578,7 +1578,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                                 {
                                     wreta = s;
                                 }
-                                else if (s.Length > wnb.Length)
+                                else if (s.Length > wnb.Length && s.Substring(s.Length - wnb.Length) == wnb)
                                 {
                                     char cf = s.ToUpper()[s.Length - wnb.Length - 1];
                                     if (cf < '0' || cf > '9')
