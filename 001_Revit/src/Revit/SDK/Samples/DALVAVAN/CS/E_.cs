@@ -325,7 +325,8 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 ltypTiuSpr.RemoveAt(0);
                 // The offset is 0 when sidpg[8] equals 68 and 1 otherwise. In mode 3 it becomes
                 // -1. It shifts the compact mode, the diameter index and the raw mode together.
-                // Math.Min keeps the diameter index within the list for the table lookup only.
+                // Math.Max and Math.Min keep the diameter index within the list for the table
+                // lookup only.
                 int tipStKp = Math.Min(1, Math.Abs(PIC_V.V.sidpg[8] - 68));
                 if (StRK == 3)
                 {
@@ -333,7 +334,7 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
                 }
                 StRK = StRK + tipStKp;
                 iOkG = iOkG + tipStKp;
-                SsndAlaTipAhs = dicPolDia[SssnativTp01][Math.Min(dicPolDia[SssnativTp01].Count - 1, iOkG)];
+                SsndAlaTipAhs = dicPolDia[SssnativTp01][Math.Max(0, Math.Min(dicPolDia[SssnativTp01].Count - 1, iOkG))];
                 StRK_ = StRK_ + tipStKp;
                 // This uses && before ||: it is true for (compact 1 and raw 1) or raw 3, after the
                 // shift.
