@@ -1052,10 +1052,10 @@ namespace Revit.SDK.Samples.DALVAVAN.CS
             }
             pathIndex += offset;
             sizeIndex += offset;
-            // The shifted size index can run past the end of the list, so it is clamped to the
-            // last size. For example, with four sizes and sizeIndex 3 plus offset 1, index 3 is
-            // used.
-            size = sizesByType[typeName][Math.Min(sizesByType[typeName].Count - 1, sizeIndex)];
+            // The shifted size index can run past either end of the list, so it is clamped to the
+            // first or last size. For example, with four sizes and sizeIndex 3 plus offset 1, index
+            // 3 is used; with sizeIndex 0 and offset -1 (path index 3), index 0 is used.
+            size = sizesByType[typeName][Math.Max(0, Math.Min(sizesByType[typeName].Count - 1, sizeIndex))];
             pathChoice += offset;
             if (pathIndex == 0)
             {
