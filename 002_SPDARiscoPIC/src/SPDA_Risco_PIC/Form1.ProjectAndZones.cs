@@ -938,9 +938,9 @@ namespace SPDA_Risco_PIC
                             }
                         }
 
-                        zona = dZonas.ElementAt(0).Key;
+                        if (dZonas.Count > 0) zona = dZonas.ElementAt(0).Key;
                         // Restores the zone that was selected when saved, if it still exists;
-                        // otherwise the first loaded zone is used.
+                        // otherwise the first loaded zone is used, or none when no line held one.
                         if (dZonas.ContainsKey(txt_lin[1]))
                         {
                             zona = txt_lin[1];
