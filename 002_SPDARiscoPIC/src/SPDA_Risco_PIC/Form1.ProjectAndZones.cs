@@ -703,7 +703,8 @@ namespace SPDA_Risco_PIC
         public bool salvarPrj(object sender, EventArgs e)
         {
             // Returns true only when the user cancels; callers use that to abort closing, opening
-            // or resetting.
+            // or resetting. The open zone is flushed into dZonas first, so its edits count.
+            if (zoneDirty) StoreCurrentZone();
             List<string> dt1 = BuildProjectData(true);
             bool funcionaSalvar = true;
             // If every project field equals its default (index 36 excepted) and there are no
