@@ -108,6 +108,20 @@ namespace SPDA.Tests
         }
 
         [Fact]
+        public void ANewProjectKeepsNoZoneOfTheOldOneWhenTheZonePageIsVisited()
+        {
+            Form1 form = OnZonePage(false);
+            AddZone(form, "A");
+            Answer(Box(DialogResult.No));
+            Menu(form, "newProjectMenuItem");
+
+            Control<TabControl>(form, "mainTabs").SelectedIndex = 6;
+            Control<TabControl>(form, "mainTabs").SelectedIndex = 5;
+            Assert.Empty(Form1.dZonas);
+            Assert.Equal(0, Pending);
+        }
+
+        [Fact]
         public void StudentEditionRefusesASecondZoneAndKeepsTheFirstZonesValues()
         {
             Form1 form = OnZonePage(true);

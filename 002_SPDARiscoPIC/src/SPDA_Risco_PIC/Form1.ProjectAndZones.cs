@@ -79,6 +79,7 @@ namespace SPDA_Risco_PIC
         private void ResetProject()
         {
             zoneDirty = false;
+            ZonaAtual = Strings.StringTable.GetString4();
             // isLoading suppresses zone selection handling while lists and fields are cleared and
             // refilled.
             isLoading = true;
