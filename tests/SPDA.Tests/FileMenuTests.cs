@@ -68,5 +68,17 @@ namespace SPDA.Tests
             Assert.False(Closing(form));
             Assert.Equal(0, Pending);
         }
+
+        // The project's file was removed while it was open: closing still offers to save.
+        [Fact]
+        public void ClosingAProjectWhoseFileIsGoneOffersToSave()
+        {
+            Form1 form = Build(false);
+            Form1.projeto_atual = Form1.pasta_pe + "house" + Hidden(93);
+            Control<TextBox>(form, "ProjectNameBox").Text = "house";
+            Answer(Box(DialogResult.Cancel));
+            Assert.True(Closing(form));
+            Assert.Equal(0, Pending);
+        }
     }
 }

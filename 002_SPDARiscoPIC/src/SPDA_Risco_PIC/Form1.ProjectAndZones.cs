@@ -721,7 +721,7 @@ namespace SPDA_Risco_PIC
 
             // When a project file exists, the current state is compared with the file. If they
             // match exactly, no prompt is shown.
-            if (projeto_atual.ToUpper().EndsWith(Strings.StringTable.GetString93()))
+            if (projeto_atual.ToUpper().EndsWith(Strings.StringTable.GetString93()) && File.Exists(projeto_atual))
             {
                 string txt = File.ReadAllText(projeto_atual, Encoding.Default);
                 List<string> linhas = null;
