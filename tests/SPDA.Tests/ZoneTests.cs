@@ -121,6 +121,19 @@ namespace SPDA.Tests
             Assert.Equal(0, Pending);
         }
 
+        // Deleting the last zone leaves no rename (the designer's addZoneButton), which would
+        // have no zone to rename.
+        [Fact]
+        public void DeletingTheLastZoneDisablesRename()
+        {
+            Form1 form = OnZonePage(false);
+            AddZone(form, "A");
+            Answer(Box(DialogResult.Yes));
+            Click(form, "deleteZoneButton");
+            Assert.Empty(Control<ListBox>(form, "zoneList").Items);
+            Assert.False(Control<Button>(form, "addZoneButton").Enabled);
+        }
+
         [Fact]
         public void StudentEditionRefusesASecondZoneAndKeepsTheFirstZonesValues()
         {

@@ -672,8 +672,9 @@ namespace SPDA_Risco_PIC
             // deleted item afterwards.
             int ind_sel = zoneList.SelectedIndex;
             zoneList.Items.Remove(zoneList.Text);
-            // With no zones left it returns early and the delete button stays disabled.
-            if (zoneList.Items.Count == 0) { return; }
+            // With no zones left the page takes its state for no zones, as on entering it, so
+            // the delete, copy and rename buttons stay disabled, and it returns early.
+            if (zoneList.Items.Count == 0) { ApplyZonePageState(); return; }
             // Deleting the last item moves to the previous one. For example, with 3 zones and
             // index 2 deleted, index 1 is selected; otherwise the same index, now the next zone,
             // is kept.
