@@ -515,11 +515,12 @@ namespace A
 
             XYZ arcPoint = null;
             XYZ arcCenter = null;
-            XYZ startPoint = startEnd.Origin;
-            XYZ endPoint = endEnd.Origin;
-            // Mode 1 lets the user pick a point on the arc. Otherwise the point is found from
-            // where the two connector directions cross, pushed past the chord midpoint.
-            if (pickMode == 1)
+            XYZ startPoint = startEnd?.Origin;
+            XYZ endPoint = endEnd?.Origin;
+            // Mode 1 lets the user pick a point on the arc once both ends have a connector.
+            // Otherwise the point is found from where the two connector directions cross, pushed
+            // past the chord midpoint.
+            if (pickMode == 1 && startEnd != null && endEnd != null)
             {
                 arcPoint = global::A.a.A(null, auj.afP(), null, auj.afP(), null);
             }
